@@ -11,7 +11,7 @@ namespace NeQualExport.eplug {
 		public const string WCDATE = "2020/06/30 13:35:59";
 		public const string WCBUILD = "2020/07/01 23:34:25";
 		public const string ReleaseType = "R";
-		public const string AssemblyName = "RVCReport.eplug";
+		public const string AssemblyName = "NeQualExport.eplug";
 		
 		public static string FullVersionInfo {
 			get {

@@ -2,17 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using ENVIS.Facade;
-using QUADETOR.Structures.SMP;
-using QUADETOR.Types;
+using KMB.Structures.SMP;
+using KMB.Types;
 using System.Windows.Forms;
 using ENVIS.Model;
-using QUADETOR.Structures;
+using KMB.Structures;
 using System.Globalization;
 using System.Threading;
 using DevExpress.Xpo;
 using QUADETOR.IO;
 using System.IO;
-using QUADETOR.Lib;
+using KMB.Lib;
 
 namespace V2dipExport.eplug
 {
@@ -154,7 +154,6 @@ namespace V2dipExport.eplug
 				// even then no file is created without rows.
 				if (cnt == 0 && !config.CreateEmptyFiles) return null;
 
-				Type tk = null;
 				string folderName = Path.GetDirectoryName(fileName);
 				#region Variables
 
@@ -184,12 +183,14 @@ namespace V2dipExport.eplug
 
 
 					bool LoopA = true;
+					Type tk = null;
 					DateTime lastTime = DateTime.MinValue;
 					bool isI = false;
 					IList<UniConfig> configs = ds.DataStore.GetConfs(data.Item1, dr, aSession as Session);
 					// Default header used until a configuration applies: only time and sample
 					// rate, other columns left empty.
 					measNo_M_or_I_cfg = "{0:MM/dd/yy HH:mm:ss.fffffff}, , , {1}, , , , , , , , A";
+					measNo_U_or_V2cfg = null;
 					int cfgcnt;
 					DateTime nextCfg;
 					// With no configurations, nextCfg = MaxValue so the lookup below never runs
@@ -296,7 +297,7 @@ namespace V2dipExport.eplug
 
 							// File name example: U_20.06.30_133559.12_<MZSN>.txt, with invalid
 							// characters replaced by '_'.
-							fileName = folderName + "\\" + QUADETORConvert.CorrectFileName(((isI)? "I" : "U") + string.Format("_{0:yy.MM.dd_HHmmss.ff}_{1}.txt", timeDateU, measNo_U_or_V2cfg), '_');
+							fileName = folderName + "\\" + KMBConvert.CorrectFileName(((isI)? "I" : "U") + string.Format("_{0:yy.MM.dd_HHmmss.ff}_{1}.txt", timeDateU, measNo_U_or_V2cfg), '_');
 							// A true result means the user chose to stop; the open stream is left
 							// unclosed on this path.
 							if (ENVIS.Facade.Export.ExistFile(ref fileName, parentForm, ref Auto))
@@ -328,10 +329,10 @@ namespace V2dipExport.eplug
 						float[] __U = pd_U == null ? null : (float[])pd_U.GetValue(item);
 						float[] phi = pd_phiU == null ? null : (float[])pd_phiU.GetValue(item);
 						#region write
-						// Magnitude and phase columns are only written when their arrays hold at
-						// least sr values.
-						if (__U == null || __U.Length < sr) {
-							if (phi == null || phi.Length < sr) {
+						// Magnitude and phase columns are only written when their arrays hold
+						// index sr.
+						if (__U == null || __U.Length <= sr) {
+							if (phi == null || phi.Length <= sr) {
 								for (int i = Skip; i <= sr; i++) {
 									// Sample time offset in ticks: i / SampleRate seconds × 10^7,
 									// e.g. i = 3 at 1000 Hz adds 30000 ticks (3 ms).
@@ -343,7 +344,7 @@ namespace V2dipExport.eplug
 								}
 							}
 						} else {
-							if (phi == null || phi.Length < sr) {
+							if (phi == null || phi.Length <= sr) {
 								for (int i = Skip; i <= sr; i++) {
 									stream.WriteLine(string.Format("{0:HH:mm:ss.fffffff}, {1}, {2}", timeOnly.AddTicks((long)(i / SampleRate * 10000000)), DU[i], __U[i]));
 								}
@@ -408,7 +409,7 @@ namespace V2dipExport.eplug
 					// Notebook2 holds key|value pairs; an odd trailing key without a value would
 					// index past the end.
 					if (note2 != null) {
-						string res = QUADETORConvert.BytesToString(note2);
+						string res = KMBConvert.BytesToString(note2);
 						string[] parts = res.Split('|');
 						for (int i = 0, len = parts.Length; i < len; i += 2) {
 							switch (parts[i]) {

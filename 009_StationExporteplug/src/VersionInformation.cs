@@ -27,7 +27,7 @@ namespace StationExport.eplug
 		/// <summary>The type of the build release</summary>
 		public const string ReleaseType = "R";
 		/// <summary>The name of the building assembly</summary>
-        public const string AssemblyName = "RVCReport.eplug";
+        public const string AssemblyName = "StationExport.eplug";
 		#endregion
 
 		#region Public Properties

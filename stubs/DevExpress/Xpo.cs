@@ -1,0 +1,10 @@
+// Stand-in for the commercial UI library's persistence session: holds nothing, the host's data source does the work.
+using System;
+
+namespace DevExpress.Xpo
+{
+	public class Session : IDisposable
+	{
+		public void Dispose() { }
+	}
+}

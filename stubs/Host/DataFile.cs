@@ -1,0 +1,209 @@
+// Stand-in for the host's store: reads the plain text data file described in the README, and makes the
+// uni row types at run time, one subclass of UniArchiveBase per set of columns, with the columns'
+// names as fields and properties.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
+using System.Text;
+using ENVIS.Model;
+using KMB.Structures.SMP;
+
+namespace QUADETOR.IO
+{
+	public partial class DataFile
+	{
+		public class Archive
+		{
+			public byte Number;
+			public Type RowType;
+			public List<UniArchiveBase> Rows = new List<UniArchiveBase>();
+		}
+
+		class Config
+		{
+			public DateTime ValidFrom;
+			public List<string> Description = new List<string>();
+			public List<string> Values = new List<string>();
+		}
+
+		public readonly List<SmpMeasNameDB> Records = new List<SmpMeasNameDB>();
+		readonly Dictionary<SmpMeasNameDB, List<Archive>> archives = new Dictionary<SmpMeasNameDB, List<Archive>>();
+		readonly Dictionary<SmpMeasNameDB, List<Config>> configs = new Dictionary<SmpMeasNameDB, List<Config>>();
+
+		public static DataFile Load(string path)
+		{
+			DataFile f = new DataFile();
+			SmpMeasNameDB rec = null;
+			Config cfg = null;
+			string section = null;
+			Archive arc = null;
+			string[][] columns = null;
+			int lineNo = 0;
+			foreach (string line in File.ReadAllLines(path, Encoding.UTF8)) {
+				lineNo++;
+				if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#")) continue;
+				string[] p = line.Split('\t');
+				try {
+					switch (p[0]) {
+						case "record":
+							rec = f.AddRecord(int.Parse(p[1]), p[2] == "uni", p[3], p[4]);
+							break;
+						case "config":
+							cfg = new Config { ValidFrom = DateTime.SpecifyKind(ParseTime(p[1]), DateTimeKind.Utc) };
+							f.configs[rec].Add(cfg);
+							break;
+						case "section":
+							section = p[1];
+							break;
+						case "value":
+							cfg.Description.Add(section + "\t" + p[1] + "\t" + p[2]);
+							cfg.Values.Add(p.Length > 3 ? p[3] : "");
+							break;
+						case "archive":
+							columns = p.Skip(2).Select(c => new[] { c.Substring(0, c.LastIndexOf(':')), c.Substring(c.LastIndexOf(':') + 1) }).ToArray();
+							arc = f.AddArchive(rec, byte.Parse(p[1]), columns.Select(c => c[0]).ToArray(), columns.Select(c => TypeOf(c[1])).ToArray());
+							break;
+						case "row":
+							UniArchiveBase row = (UniArchiveBase)Activator.CreateInstance(arc.RowType);
+							row.TimeLocal = ParseTime(p[1]);
+							for (int i = 0; i < columns.Length; i++)
+								arc.RowType.GetField(columns[i][0]).SetValue(row, Parse(i + 2 < p.Length ? p[i + 2] : "", columns[i][1]));
+							arc.Rows.Add(row);
+							break;
+						default:
+							throw new FormatException("unknown line kind '" + p[0] + "'");
+					}
+				} catch (Exception ex) {
+					throw new FormatException(path + ":" + lineNo + ": " + ex.Message, ex);
+				}
+			}
+			return f;
+		}
+
+		public SmpMeasNameDB AddRecord(int id, bool uni, string objectName, string recordName)
+		{
+			SmpMeasNameDB rec = new SmpMeasNameDB { ObjectName = objectName, measName = recordName, identifyDB = new SmpIdentify { ID = id, IsUni = uni } };
+			Records.Add(rec);
+			archives[rec] = new List<Archive>();
+			configs[rec] = new List<Config>();
+			return rec;
+		}
+
+		public Archive AddArchive(SmpMeasNameDB rec, byte number, string[] names, Type[] types)
+		{
+			Archive arc = new Archive { Number = number, RowType = RowType(names, types) };
+			archives[rec].Add(arc);
+			rec.identifyDB.Archives.Add(number);
+			return arc;
+		}
+
+		/// <summary>The rows of the record's archive in time order.</summary>
+		public IEnumerable<UniArchiveBase> Rows(SmpMeasNameDB rec, byte number)
+		{
+			List<Archive> list;
+			if (rec == null || !archives.TryGetValue(rec, out list)) return Enumerable.Empty<UniArchiveBase>();
+			return list.Where(a => a.Number == number).SelectMany(a => a.Rows).OrderBy(r => r.TimeLocal);
+		}
+
+		/// <summary>The rows of all the record's archives.</summary>
+		public IEnumerable<UniArchiveBase> AllRows(SmpMeasNameDB rec)
+		{
+			List<Archive> list;
+			return rec != null && archives.TryGetValue(rec, out list) ? list.SelectMany(a => a.Rows) : Enumerable.Empty<UniArchiveBase>();
+		}
+
+		public IEnumerable<UniConfig> Configs(SmpMeasNameDB rec)
+		{
+			List<Config> list;
+			if (rec == null || !configs.TryGetValue(rec, out list)) yield break;
+			foreach (Config c in list.OrderBy(c => c.ValidFrom)) {
+				UniConfig u = new UniConfig();
+				u.key.Time = c.ValidFrom;
+				u.Description.Data = Encoding.UTF8.GetBytes(string.Join("\n", c.Description));
+				u.Data.Data = Encoding.UTF8.GetBytes(string.Join("\n", c.Values));
+				yield return u;
+			}
+		}
+
+		static readonly string[] timeFormats = { "yyyy-MM-dd HH:mm:ss.FFFFFFF", "yyyy-MM-dd HH:mm", "yyyy-MM-dd" };
+
+		public static DateTime ParseTime(string text)
+		{
+			return DateTime.ParseExact(text.Trim(), timeFormats, CultureInfo.InvariantCulture, DateTimeStyles.None);
+		}
+
+		static readonly Dictionary<string, Type> types = new Dictionary<string, Type> {
+			{ "byte", typeof(byte) }, { "sbyte", typeof(sbyte) }, { "short", typeof(short) }, { "ushort", typeof(ushort) },
+			{ "int", typeof(int) }, { "uint", typeof(uint) }, { "long", typeof(long) }, { "ulong", typeof(ulong) },
+			{ "float", typeof(float) }, { "double", typeof(double) }, { "bool", typeof(bool) }, { "string", typeof(string) },
+			{ "datetime", typeof(DateTime) }, { "bytes", typeof(byte[]) },
+		};
+
+		public static Type TypeOf(string name)
+		{
+			if (name.EndsWith("[]") && name != "bytes") return TypeOf(name.Substring(0, name.Length - 2)).MakeArrayType();
+			Type t;
+			if (!types.TryGetValue(name, out t)) throw new FormatException("unknown type '" + name + "'");
+			return t;
+		}
+
+		/// <summary>
+		/// The value of a text in the data file's type: arrays as numbers separated by spaces, bytes as the
+		/// text's own UTF-8 bytes, times as yyyy-MM-dd HH:mm:ss.fff.
+		/// </summary>
+		public static object Parse(string text, string type)
+		{
+			Type t = TypeOf(type);
+			if (t == typeof(string)) return text;
+			if (t == typeof(byte[])) return Encoding.UTF8.GetBytes(text);
+			if (t.IsArray) {
+				string[] items = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				Array a = Array.CreateInstance(t.GetElementType(), items.Length);
+				for (int i = 0; i < items.Length; i++) a.SetValue(Parse(items[i], type.Substring(0, type.Length - 2)), i);
+				return a;
+			}
+			if (text.Trim().Length == 0) return Activator.CreateInstance(t);
+			if (t == typeof(DateTime)) return ParseTime(text);
+			return Convert.ChangeType(text.Trim(), t, CultureInfo.InvariantCulture);
+		}
+
+		static ModuleBuilder module;
+		static readonly Dictionary<string, Type> rowTypes = new Dictionary<string, Type>();
+
+		/// <summary>A subclass of UniArchiveBase with one field and one property of each name; one type per set of columns.</summary>
+		public static Type RowType(string[] names, Type[] columnTypes)
+		{
+			string key = string.Join("\n", names.Zip(columnTypes, (n, t) => n + "\t" + t.FullName));
+			Type rt;
+			if (rowTypes.TryGetValue(key, out rt)) return rt;
+			if (module == null)
+				module = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("UniRows"), AssemblyBuilderAccess.Run).DefineDynamicModule("UniRows");
+			TypeBuilder tb = module.DefineType("UniRow" + rowTypes.Count, TypeAttributes.Public | TypeAttributes.Class, typeof(UniArchiveBase));
+			for (int i = 0; i < names.Length; i++) {
+				FieldBuilder fb = tb.DefineField(names[i], columnTypes[i], FieldAttributes.Public);
+				PropertyBuilder pb = tb.DefineProperty(names[i], PropertyAttributes.None, columnTypes[i], null);
+				MethodAttributes ma = MethodAttributes.Public | MethodAttributes.SpecialName | MethodAttributes.HideBySig;
+				MethodBuilder get = tb.DefineMethod("get_" + names[i], ma, columnTypes[i], Type.EmptyTypes);
+				ILGenerator il = get.GetILGenerator();
+				il.Emit(OpCodes.Ldarg_0);
+				il.Emit(OpCodes.Ldfld, fb);
+				il.Emit(OpCodes.Ret);
+				MethodBuilder set = tb.DefineMethod("set_" + names[i], ma, null, new[] { columnTypes[i] });
+				il = set.GetILGenerator();
+				il.Emit(OpCodes.Ldarg_0);
+				il.Emit(OpCodes.Ldarg_1);
+				il.Emit(OpCodes.Stfld, fb);
+				il.Emit(OpCodes.Ret);
+				pb.SetGetMethod(get);
+				pb.SetSetMethod(set);
+			}
+			rt = tb.CreateType();
+			rowTypes[key] = rt;
+			return rt;
+		}
+	}
+}

@@ -1,0 +1,122 @@
+// Stand-in for the host program's facade: the plug-in contracts and attributes, the operation manager,
+// the export helpers and the data source over a plain text data file (see README).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.Xpo;
+using ENVIS.Model;
+using KMB.Structures.SMP;
+using KMB.Types;
+
+namespace ENVIS.Facade
+{
+	[AttributeUsage(AttributeTargets.Class)]
+	public class PluginIDAttribute : Attribute
+	{
+		public int ID;
+		public PluginIDAttribute(int id) { ID = id; }
+	}
+
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public class PluginDescAttribute : Attribute
+	{
+		public string Language, Name, Description;
+		public PluginDescAttribute(string name, string description) : this("en", name, description) { }
+		public PluginDescAttribute(string language, string name, string description) { Language = language; Name = name; Description = description; }
+	}
+
+	public interface IOperationManager
+	{
+		void ReportProgress(DownloadProgressSummary progress, object state);
+	}
+
+	/// <summary>The export panel that an export plug-in may offer.</summary>
+	public partial class SettingPanel : UserControl
+	{
+	}
+
+	public partial class ExportConfig
+	{
+		public bool CreateEmptyFiles;
+	}
+
+	public interface IExportPlugin
+	{
+		bool SupportMultyRecords { get; }
+		bool SupportProps { get; }
+		bool ShowMainConfig { get; }
+		string GetFilter();
+		SettingPanel CreatePanel();
+		Type GetSettingType();
+		DateRange Export(string fileName, ExportConfig config, SmpArchiveTypes[] archList, string[] Props, DateRange dr, SmpArcConfig arc, SmpMeasNameDB[] record, IDataSource ds, IOperationManager OM, IDisposable session, ref bool transactionStarted, Form parentForm, ref ResultEnum Auto, bool firstArchOnly);
+	}
+
+	public static partial class Export
+	{
+		/// <summary>
+		/// Asks nothing: an existing file is overwritten unless Auto says to stop (Cancel) or to skip (No).
+		/// Returns true when the export should stop.
+		/// </summary>
+		public static bool ExistFile(ref string fileName, Form parentForm, ref ResultEnum Auto)
+		{
+			if (!File.Exists(fileName)) return false;
+			return Auto == ResultEnum.Cancel || Auto == ResultEnum.No;
+		}
+	}
+
+	public partial interface IDataSource
+	{
+		IDisposable NewSession();
+		DataStore DataStore { get; }
+		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending);
+	}
+
+	/// <summary>The store behind the data source: transactions and configurations.</summary>
+	public partial class DataStore
+	{
+		internal readonly QUADETOR.IO.DataFile file;
+
+		public DataStore(QUADETOR.IO.DataFile file) { this.file = file; }
+
+		public void BeginTransactionG(Session session) { }
+
+		public void CommitTransactionG(Session session) { }
+
+		/// <summary>The record's configurations valid from before the end of the range, oldest first.</summary>
+		public IList<UniConfig> GetConfs(SmpMeasNameDB record, DateRange dr, Session session)
+		{
+			return file.Configs(record).Where(c => dr == null || c.key.Time <= dr.DateMax.ToUniversalTime()).ToList();
+		}
+	}
+
+	/// <summary>The data source over the records of one data file.</summary>
+	public partial class FileDataSource : IDataSource
+	{
+		public readonly QUADETOR.IO.DataFile File;
+
+		public FileDataSource(QUADETOR.IO.DataFile file)
+		{
+			File = file;
+			DataStore = new DataStore(file);
+		}
+
+		public static FileDataSource Load(string path) { return new FileDataSource(QUADETOR.IO.DataFile.Load(path)); }
+
+		public DataStore DataStore { get; private set; }
+
+		public SmpMeasNameDB[] Records { get { return File.Records.ToArray(); } }
+
+		public IDisposable NewSession() { return new Session(); }
+
+		/// <summary>Rows of the archive whose time falls in the range; maxRows 0 takes all.</summary>
+		public RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending)
+		{
+			IEnumerable<UniArchiveBase> rows = File.Rows(record, arch.ArchiveType).Where(r => dr == null || dr.Contains(r.TimeLocal));
+			if (descending) rows = rows.Reverse();
+			if (maxRows > 0) rows = rows.Take(maxRows);
+			return new RowCollection(rows.Cast<object>());
+		}
+	}
+}

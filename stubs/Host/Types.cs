@@ -1,0 +1,88 @@
+// Stand-in for the host's type library: date ranges, property descriptions, progress and conversions.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+
+namespace KMB.Types
+{
+	public partial class DateRange
+	{
+		public DateTime DateMin;
+		public DateTime DateMax;
+
+		public DateRange(DateTime min, DateTime max)
+		{
+			DateMin = min;
+			DateMax = max;
+		}
+
+		public bool Contains(DateTime time) { return time >= DateMin && time <= DateMax; }
+	}
+
+	/// <summary>A property of a row type, found by the name the data file gives it.</summary>
+	public partial class PropertyDescEx
+	{
+		public readonly PropertyInfo Prop;
+
+		public PropertyDescEx(PropertyInfo prop) { Prop = prop; }
+
+		public string Name { get { return Prop.Name; } }
+
+		public static PropertyDescEx GetByName2(string name, Type type)
+		{
+			PropertyInfo pi = type == null ? null : type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+			return pi == null ? null : new PropertyDescEx(pi);
+		}
+
+		public object GetValue(object row) { return Prop.GetValue(row, null); }
+	}
+
+	public class DownloadManager
+	{
+	}
+
+	public partial class DownloadProgressSummary
+	{
+		public uint OperationCount;
+		public int OperationsCompleted;
+
+		public DownloadProgressSummary(uint operationCount, DownloadManager manager) { OperationCount = operationCount; }
+
+		public override string ToString() { return OperationsCompleted + " / " + OperationCount; }
+	}
+
+	public static partial class KMBConvert
+	{
+		/// <summary>Text of a zero-terminated byte string.</summary>
+		public static string BytesToString(byte[] bytes)
+		{
+			if (bytes == null) return null;
+			int len = Array.IndexOf(bytes, (byte)0);
+			return Encoding.UTF8.GetString(bytes, 0, len < 0 ? bytes.Length : len);
+		}
+
+		/// <summary>The name with every character that a file name cannot hold replaced.</summary>
+		public static string CorrectFileName(string name, char replacement)
+		{
+			char[] invalid = Path.GetInvalidFileNameChars().Concat(new[] { '\\', '/', ':', '*', '?', '"', '<', '>', '|' }).ToArray();
+			return new string(name.Select(c => invalid.Contains(c) ? replacement : c).ToArray());
+		}
+	}
+}
+
+namespace KMB.Lib
+{
+	public class TupleC<T1, T2>
+	{
+		public T1 Item1;
+		public T2 Item2;
+
+		public TupleC(T1 item1, T2 item2)
+		{
+			Item1 = item1;
+			Item2 = item2;
+		}
+	}
+}
