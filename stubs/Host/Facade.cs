@@ -27,6 +27,30 @@ namespace ENVIS.Facade
 		public PluginDescAttribute(string language, string name, string description) { Language = language; Name = name; Description = description; }
 	}
 
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public class PluginMenuAttribute : Attribute
+	{
+		public string Language, Text;
+		public PluginMenuAttribute(string text) : this("en", text) { }
+		public PluginMenuAttribute(string language, string text) { Language = language; Text = text; }
+	}
+
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public class PluginGenAttribute : Attribute
+	{
+		public uint Val;
+		public PluginGenAttribute(uint val) { Val = val; }
+	}
+
+	/// <summary>The row type and archive number whose records a plug-in works on.</summary>
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public class PluginTypeSupportAttribute : Attribute
+	{
+		public Type RowType;
+		public byte Archive;
+		public PluginTypeSupportAttribute(Type rowType, byte archive) { RowType = rowType; Archive = archive; }
+	}
+
 	public interface IOperationManager
 	{
 		void ReportProgress(DownloadProgressSummary progress, object state);
