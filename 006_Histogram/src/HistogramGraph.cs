@@ -274,7 +274,7 @@ namespace Histogram
                     break;
                 case 1:
                     alpha = 150;
-                    GraphPane.BarSettings.Type = BarType.ClusterHiLow;
+                    GraphPane.BarSettings.Type = BarType.Cluster;
                     barBorder = true;
                     break;
                 case 2:
@@ -295,7 +295,7 @@ namespace Histogram
             return "[" + pUnit + "]";
         }
 
-        private string XAxis_ScaleFormatEvent(GraphPane pane, Axis axis, double val, int index, ref Brush UserBrush, ref bool ignore)
+        private string XAxis_ScaleFormatEvent(GraphPane pane, Axis axis, double val, int index)
         {
             return (val * mul).ToString("0.###");
         }
@@ -1311,8 +1311,8 @@ namespace Histogram
                         return;
                     }
                     size--;
-                    Y = new int[size];
-                    X = new float[size];
+                    Y = new int[size - 1];
+                    X = new float[size - 1];
                     for (int j = 1; j < size; j++)
                     {
                         X[j - 1] = min + j * BarWidth;

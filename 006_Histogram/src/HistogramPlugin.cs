@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using QUADETOR.Types;
+using KMB.Types;
 using ENVIS.Facade;
 using ENVIS.Model;
 

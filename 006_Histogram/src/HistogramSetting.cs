@@ -1,4 +1,4 @@
-using QUADETOR.Types;
+using KMB.Types;
 
 namespace Histogram
 {

@@ -34,10 +34,10 @@ namespace Histogram
     using DevExpress.XtraGrid.Views.Grid.Handler;
     using DevExpress.XtraGrid.Views.Grid.ViewInfo;
     using DevExpress.XtraGrid.Views.Printing;
-    using QUADETOR;
-    using QUADETOR.GUILib;
-    using QUADETOR.Lib;
-    using QUADETOR.Types;
+    using KMB;
+    using KMB.GUILib;
+    using KMB.Lib;
+    using KMB.Types;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -300,7 +300,6 @@ namespace Histogram
             this.histogram1.ScrollMinX = 0.0;
             this.histogram1.ScrollMinY = 0.0;
             this.histogram1.ScrollMinY2 = 0.0;
-            this.histogram1.ToolTipPopDelay = 0x1388;
             this.labelControl2.AccessibleDescription = null;
             this.labelControl2.AccessibleName = null;
             resources.ApplyResources(this.labelControl2, "labelControl2");

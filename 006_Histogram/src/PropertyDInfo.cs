@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using QUADETOR.Types;
-using QUADETOR.Structures;
+using KMB.Types;
+using KMB.Structures;
 
 namespace Histogram
 {

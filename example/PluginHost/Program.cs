@@ -20,6 +20,8 @@ namespace PluginHost
 		{
 			Console.WriteLine("progress: " + progress);
 		}
+
+		public bool isCanceling { get { return false; } }
 	}
 
 	public static partial class Program
@@ -38,6 +40,7 @@ namespace PluginHost
 			FileDataSource ds = FileDataSource.Load(args[1]);
 			foreach (Type t in Assembly.LoadFrom(args[0]).GetExportedTypes().Where(t => t.IsClass && !t.IsAbstract)) {
 				if (typeof(IExportPlugin).IsAssignableFrom(t)) return RunExport((IExportPlugin)Activator.CreateInstance(t), ds);
+				if (typeof(IValueListFunction).IsAssignableFrom(t)) return RunGraph((IValueListFunction)Activator.CreateInstance(t), ds);
 			}
 			Console.Error.WriteLine("no plug-in class in " + args[0]);
 			return 1;
@@ -71,25 +74,39 @@ namespace PluginHost
 				Console.WriteLine("nothing to show");
 				return 0;
 			}
-			Form form = new Form { Text = "PluginHost", ClientSize = new Size(1000, 700) };
+			Form form = NewWindow();
 			foreach (Control c in controls.Reverse()) {
 				if (c.Dock == DockStyle.None) c.Dock = controls.Length == 1 ? DockStyle.Fill : DockStyle.Top;
 				form.Controls.Add(c);
 			}
+			return ShowForm(form);
+		}
+
+		static Form NewWindow() { return new Form { Text = "PluginHost", ClientSize = new Size(1000, 700) }; }
+
+		static int ShowForm(Form form)
+		{
 			string png = Option("--png");
 			if (png == null) {
 				Application.Run(form);
 				return 0;
 			}
 			form.Show();
+			SavePicture(form, png);
+			form.Close();
+			return 0;
+		}
+
+		static void SavePicture(Form form, string png)
+		{
+			form.Refresh();
 			Application.DoEvents();
 			using (Bitmap bmp = new Bitmap(form.Width, form.Height)) {
-				form.DrawToBitmap(bmp, new Rectangle(0, 0, form.Width, form.Height));
+				using (Graphics g = Graphics.FromImage(bmp))
+					g.CopyFromScreen(form.Location, Point.Empty, form.Size);
 				bmp.Save(png);
 			}
-			form.Close();
 			Console.WriteLine("saved " + png);
-			return 0;
 		}
 	}
 }

@@ -64,8 +64,8 @@ namespace QUADETOR.IO
 							cfg.Values.Add(p.Length > 3 ? p[3] : "");
 							break;
 						case "archive":
-							columns = p.Skip(2).Select(c => new[] { c.Substring(0, c.LastIndexOf(':')), c.Substring(c.LastIndexOf(':') + 1) }).ToArray();
-							arc = f.AddArchive(rec, byte.Parse(p[1]), columns.Select(c => c[0]).ToArray(), columns.Select(c => TypeOf(c[1])).ToArray());
+							columns = p.Skip(2).Select(c => (c + "::").Split(':')).ToArray();
+							arc = f.AddArchive(rec, byte.Parse(p[1]), columns.Select(c => c[0]).ToArray(), columns.Select(c => TypeOf(c[1])).ToArray(), columns.Select(c => c[2]).ToArray());
 							break;
 						case "row":
 							UniArchiveBase row = (UniArchiveBase)Activator.CreateInstance(arc.RowType);
@@ -93,9 +93,9 @@ namespace QUADETOR.IO
 			return rec;
 		}
 
-		public Archive AddArchive(SmpMeasNameDB rec, byte number, string[] names, Type[] types)
+		public Archive AddArchive(SmpMeasNameDB rec, byte number, string[] names, Type[] types, string[] units)
 		{
-			Archive arc = new Archive { Number = number, RowType = RowType(names, types) };
+			Archive arc = new Archive { Number = number, RowType = RowType(names, types, units) };
 			archives[rec].Add(arc);
 			rec.identifyDB.Archives.Add(number);
 			return arc;
@@ -112,8 +112,13 @@ namespace QUADETOR.IO
 		/// <summary>The rows of all the record's archives.</summary>
 		public IEnumerable<UniArchiveBase> AllRows(SmpMeasNameDB rec)
 		{
+			return Archives(rec).SelectMany(a => a.Rows);
+		}
+
+		public IEnumerable<Archive> Archives(SmpMeasNameDB rec)
+		{
 			List<Archive> list;
-			return rec != null && archives.TryGetValue(rec, out list) ? list.SelectMany(a => a.Rows) : Enumerable.Empty<UniArchiveBase>();
+			return rec != null && archives.TryGetValue(rec, out list) ? list : Enumerable.Empty<Archive>();
 		}
 
 		public IEnumerable<UniConfig> Configs(SmpMeasNameDB rec)
@@ -174,10 +179,13 @@ namespace QUADETOR.IO
 		static ModuleBuilder module;
 		static readonly Dictionary<string, Type> rowTypes = new Dictionary<string, Type>();
 
-		/// <summary>A subclass of UniArchiveBase with one field and one property of each name; one type per set of columns.</summary>
-		public static Type RowType(string[] names, Type[] columnTypes)
+		/// <summary>
+		/// A subclass of UniArchiveBase with one field and one property of each name, the property described
+		/// by its quantity and unit; one type per set of columns.
+		/// </summary>
+		public static Type RowType(string[] names, Type[] columnTypes, string[] units)
 		{
-			string key = string.Join("\n", names.Zip(columnTypes, (n, t) => n + "\t" + t.FullName));
+			string key = string.Join("\n", names.Select((n, i) => n + "\t" + columnTypes[i].FullName + "\t" + units[i]));
 			Type rt;
 			if (rowTypes.TryGetValue(key, out rt)) return rt;
 			if (module == null)
@@ -198,6 +206,7 @@ namespace QUADETOR.IO
 				il.Emit(OpCodes.Ldarg_1);
 				il.Emit(OpCodes.Stfld, fb);
 				il.Emit(OpCodes.Ret);
+				pb.SetCustomAttribute(new CustomAttributeBuilder(typeof(KMB.Types.QuantityDescriptAttribute).GetConstructor(new[] { typeof(string), typeof(string) }), new object[] { names[i], units[i] }));
 				pb.SetGetMethod(get);
 				pb.SetSetMethod(set);
 			}

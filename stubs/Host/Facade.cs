@@ -54,6 +54,7 @@ namespace ENVIS.Facade
 	public interface IOperationManager
 	{
 		void ReportProgress(DownloadProgressSummary progress, object state);
+		bool isCanceling { get; }
 	}
 
 	/// <summary>The export panel that an export plug-in may offer.</summary>
@@ -95,6 +96,7 @@ namespace ENVIS.Facade
 		IDisposable NewSession();
 		DataStore DataStore { get; }
 		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending);
+		DateRange GetDateRange(SmpMeasNameDB record, ArchDescriptionDB arch, IDisposable session);
 	}
 
 	/// <summary>The store behind the data source: transactions and configurations.</summary>
@@ -141,6 +143,13 @@ namespace ENVIS.Facade
 			if (descending) rows = rows.Reverse();
 			if (maxRows > 0) rows = rows.Take(maxRows);
 			return new RowCollection(rows.Cast<object>());
+		}
+
+		/// <summary>From the first to the last row of the archive, null when it has none.</summary>
+		public DateRange GetDateRange(SmpMeasNameDB record, ArchDescriptionDB arch, IDisposable session)
+		{
+			List<UniArchiveBase> rows = File.Rows(record, arch.ArchiveType).ToList();
+			return rows.Count == 0 ? null : new DateRange(rows[0].TimeLocal, rows[rows.Count - 1].TimeLocal);
 		}
 	}
 }

@@ -4,6 +4,13 @@ using Microsoft.Win32;
 
 namespace KMB.Lib
 {
+	public enum EDeviceType
+	{
+		Unknown,
+		Pic,
+		CosPhi,
+	}
+
 	/// <summary>Settings kept under HKEY_CURRENT_USER\Software\ENVIS\&lt;key&gt;.</summary>
 	public static partial class RegENVIS
 	{

@@ -15,6 +15,8 @@ namespace ENVIS.Model
 		public SmpIdentify identifyDB;
 		public string ObjectName;
 		public string measName;
+
+		public string MeasurementPath { get { return ObjectName + "/" + measName; } }
 	}
 
 	public partial class ArchDescriptionDB
@@ -36,7 +38,7 @@ namespace ENVIS.Model
 	}
 
 	/// <summary>Base of the rows of the uni archives; the row types themselves are made from the data file.</summary>
-	public partial class UniArchiveBase
+	public partial class UniArchiveBase : KMB.Structures.KmbStructure
 	{
 		public DateTime TimeLocal { get; set; }
 	}
@@ -74,5 +76,13 @@ namespace ENVIS.Model
 		public UniConfigKey key = new UniConfigKey();
 		public UniConfigBlob Description = new UniConfigBlob();
 		public UniConfigBlob Data = new UniConfigBlob();
+
+		public KMB.Structures.UniversalConfigs ToUniversalConfigs()
+		{
+			KMB.Structures.UniversalConfigs u = new KMB.Structures.UniversalConfigs();
+			u.SetConfigDescription(new KMB.Structures.ByteArray(Description.Data));
+			u.SetConfigData(new KMB.Structures.ByteArray(Data.Data));
+			return u;
+		}
 	}
 }

@@ -22,11 +22,27 @@ namespace KMB.Structures.SMP
 		public int ID;
 		public bool IsUni;
 		public HashSet<byte> Archives = new HashSet<byte>();
+		public DeviceIdentification Identifycation = new DeviceIdentification();
+
+		public bool IsUniArch { get { return IsUni; } }
+	}
+
+	/// <summary>The kind of device a record was measured by.</summary>
+	public partial class DeviceIdentification
+	{
+		public KMB.Lib.EDeviceType DeviceType;
+
+		public bool isDeviceType(KMB.Lib.EDeviceType[] types) { return Array.IndexOf(types, DeviceType) >= 0; }
 	}
 }
 
 namespace KMB.Structures
 {
+	/// <summary>Base of every archive row.</summary>
+	public partial class KmbStructure
+	{
+	}
+
 	public partial class ByteArray
 	{
 		public readonly byte[] Data;

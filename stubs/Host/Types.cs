@@ -19,6 +19,22 @@ namespace KMB.Types
 		}
 
 		public bool Contains(DateTime time) { return time >= DateMin && time <= DateMax; }
+
+		public TimeSpan timeSpan { get { return DateMax - DateMin; } }
+
+		/// <summary>The range that covers both; a null side gives the other.</summary>
+		public static DateRange operator +(DateRange a, DateRange b)
+		{
+			if (a == null) return b;
+			if (b == null) return a;
+			return new DateRange(a.DateMin < b.DateMin ? a.DateMin : b.DateMin, a.DateMax > b.DateMax ? a.DateMax : b.DateMax);
+		}
+
+		/// <summary>Both ends in the date format given, in local time when local is set.</summary>
+		public string ToString(string format, bool local)
+		{
+			return (local ? DateMin.ToLocalTime() : DateMin).ToString(format) + " - " + (local ? DateMax.ToLocalTime() : DateMax).ToString(format);
+		}
 	}
 
 	/// <summary>A property of a row type, found by the name the data file gives it.</summary>

@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraBars.Docking;
+using ENVIS.Facade;
+using ENVIS.Model;
+using KMB.Types;
+using ZedGraph;
+
+namespace PluginHost
+{
+	public static partial class Program
+	{
+		/// <summary>
+		/// Calls Do over the first record with the properties named in --props (separated by ';') or all its
+		/// float properties, docks the graphs into a window and prints their curves. With --settings the
+		/// plug-in shows its setting form first; with --png as well, that form is saved and accepted.
+		/// </summary>
+		static int RunGraph(IValueListFunction plugin, FileDataSource ds)
+		{
+			SmpMeasNameDB record = ds.Records[0];
+			Form form = NewWindow();
+			bool settings = Option("--settings") != null;
+			if (settings && Option("--png") != null) AcceptDialog(form, Option("--png"));
+			List<Control> controls = plugin.Do(record, WholeRange(ds), ArchPropsOf(ds, record, Option("--props")), ds, new DockManager(form),
+				new ConsoleOperationManager(), null, settings);
+			if (controls == null) {
+				Console.WriteLine("no graphs");
+				return 0;
+			}
+			foreach (Control c in controls) {
+				if (c.Parent == null) form.Controls.Add(c);
+				PrintGraph(c);
+			}
+			return settings && Option("--png") != null ? 0 : ShowForm(form);
+		}
+
+		public static List<ArchProps> ArchPropsOf(FileDataSource ds, SmpMeasNameDB record, string props)
+		{
+			string[] names = props == null ? null : props.Split(';');
+			return ds.File.Archives(record).Select(a => new ArchProps {
+				arch = new ArchDescriptionDB(a.Number, record.identifyDB),
+				Props = a.RowType.GetProperties().Where(p => names == null ? p.PropertyType == typeof(float) : names.Contains(p.Name)).Select(p => new PropertyDescEx(p)).ToList()
+			}).ToList();
+		}
+
+		/// <summary>Saves the first dialog that opens over the window, then presses its accept button.</summary>
+		static void AcceptDialog(Form window, string png)
+		{
+			EventHandler idle = null;
+			idle = delegate {
+				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != window && f.Visible);
+				if (dialog == null) return;
+				Application.Idle -= idle;
+				SavePicture(dialog, png);
+				if (dialog.AcceptButton != null) dialog.AcceptButton.PerformClick();
+			};
+			Application.Idle += idle;
+		}
+
+		static void PrintGraph(Control c)
+		{
+			Console.WriteLine("graph: " + (c.Parent is DockPanel ? ((DockPanel)c.Parent).TabText : c.Parent is TabPage ? c.Parent.Text : c.Name));
+			ZedGraphControl z = c as ZedGraphControl;
+			if (z == null) return;
+			foreach (CurveItem curve in z.GraphPane.CurveList) {
+				IEnumerable<string> points = Enumerable.Range(0, curve.Points.Count).Select(i => curve.Points[i].X.ToString("0.###") + "=" + curve.Points[i].Y.ToString("0.###"));
+				Console.WriteLine("  " + (curve is BarItem ? "bars " : "line ") + curve.Label.Text + ": " + string.Join(" ", points));
+			}
+			foreach (TextObj text in z.GraphPane.GraphObjList.OfType<TextObj>())
+				Console.WriteLine("  text: " + text.Text.Replace("\r\n", " |"));
+		}
+	}
+}

@@ -1,0 +1,23 @@
+// Stand-in: namespaces of the UI library that the plug-ins import without using a type of them; each holds an internal marker so that the import resolves.
+namespace DevExpress.XtraEditors.Filtering { internal class NamespaceMarker { } }
+namespace DevExpress.XtraEditors.ViewInfo { internal class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Accessibility { internal class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Blending { internal class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.FilterEditor { internal class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Frames { internal class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Menu { internal class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Printing { internal class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Views.Base.Drawing { internal class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Views.Base.Handler { internal class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Views.Base.ViewInfo { internal class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Views.BandedGrid.Drawing { internal class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Views.BandedGrid.Handler { internal class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Views.BandedGrid.ViewInfo { internal class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Views.Card { internal class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Views.Card.Drawing { internal class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Views.Card.Handler { internal class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Views.Card.ViewInfo { internal class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Views.Grid.Drawing { internal class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Views.Grid.Handler { internal class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Views.Grid.ViewInfo { internal class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Views.Printing { internal class NamespaceMarker { } }

@@ -1,0 +1,307 @@
+// Stand-in for the UI library's editors: each derives from the nearest WinForms control; the Properties
+// objects hold what is set and pass on what the control shows.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Mask;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors
+{
+	public enum ImageLocation { Default, TopLeft, TopCenter, TopRight, MiddleLeft, MiddleCenter, MiddleRight, BottomLeft, BottomCenter, BottomRight }
+
+	public enum NavigatorButtonsTextLocation { None, Center, End, Begin }
+
+	public enum SplitFixedPanel { None, Panel1, Panel2 }
+
+	public class XtraForm : Form
+	{
+	}
+
+	public class SimpleButton : Button
+	{
+	}
+
+	public class LabelControl : Label
+	{
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+	}
+
+	public class ProgressBarControl : ProgressBar
+	{
+		public int Position { get { return Value; } set { Value = Math.Max(Minimum, Math.Min(Maximum, value)); } }
+	}
+
+	public class CheckEdit : CheckBox
+	{
+		public CheckEdit() { Properties = new RepositoryItemCheckEdit(this); }
+
+		public RepositoryItemCheckEdit Properties { get; private set; }
+	}
+
+	public class ButtonEdit : TextBox
+	{
+		public ButtonEdit() { Properties = new RepositoryItemButtonEdit(); }
+
+		public RepositoryItemButtonEdit Properties { get; private set; }
+
+		public object EditValue { get { return Text; } set { Text = value == null ? "" : value.ToString(); } }
+	}
+
+	public class SpinEdit : NumericUpDown
+	{
+		public SpinEdit() { Properties = new RepositoryItemSpinEdit(this); }
+
+		public RepositoryItemSpinEdit Properties { get; private set; }
+	}
+
+	public class ComboBoxEdit : ComboBox
+	{
+		public ComboBoxEdit() { Properties = new RepositoryItemComboBox(this); }
+
+		public RepositoryItemComboBox Properties { get; private set; }
+	}
+
+	/// <summary>Radio buttons made from the items; EditValue is the selected item's value.</summary>
+	public class RadioGroup : GroupBox
+	{
+		readonly List<RadioButton> buttons = new List<RadioButton>();
+
+		public RadioGroup() { Properties = new RepositoryItemRadioGroup(this); }
+
+		public RepositoryItemRadioGroup Properties { get; private set; }
+
+		public event EventHandler EditValueChanged;
+
+		public int SelectedIndex
+		{
+			get { return buttons.FindIndex(b => b.Checked); }
+			set {
+				if (value == SelectedIndex) return;
+				for (int i = 0; i < buttons.Count; i++) buttons[i].Checked = i == value;
+				if (EditValueChanged != null) EditValueChanged(this, EventArgs.Empty);
+			}
+		}
+
+		public object EditValue
+		{
+			get { int i = SelectedIndex; return i < 0 ? null : Properties.Items[i].Value; }
+			set { SelectedIndex = Properties.Items.FindIndex(item => Equals(item.Value, value)); }
+		}
+
+		internal void Rebuild()
+		{
+			foreach (RadioButton b in buttons) Controls.Remove(b);
+			buttons.Clear();
+			int columns = Math.Max(1, Properties.Columns);
+			for (int i = 0; i < Properties.Items.Count; i++) {
+				RadioButton b = new RadioButton { Text = Properties.Items[i].Description, AutoSize = true, Left = 6 + i % columns * 110, Top = 16 + i / columns * 22 };
+				b.Click += delegate { SelectedIndex = buttons.IndexOf(b); };
+				b.AutoCheck = false;
+				buttons.Add(b);
+				Controls.Add(b);
+			}
+		}
+	}
+
+	public class SplitContainerControl : SplitContainer, ISupportInitialize
+	{
+		public SplitFixedPanel FixedPanel
+		{
+			get { return base.FixedPanel == System.Windows.Forms.FixedPanel.Panel1 ? SplitFixedPanel.Panel1 : base.FixedPanel == System.Windows.Forms.FixedPanel.Panel2 ? SplitFixedPanel.Panel2 : SplitFixedPanel.None; }
+			set { base.FixedPanel = value == SplitFixedPanel.Panel1 ? System.Windows.Forms.FixedPanel.Panel1 : value == SplitFixedPanel.Panel2 ? System.Windows.Forms.FixedPanel.Panel2 : System.Windows.Forms.FixedPanel.None; }
+		}
+
+		public bool Horizontal
+		{
+			get { return Orientation == Orientation.Vertical; }
+			set { Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
+		}
+
+		/// <summary>The size of the fixed panel.</summary>
+		public int SplitterPosition { get; set; }
+
+		void ISupportInitialize.BeginInit() { }
+
+		void ISupportInitialize.EndInit() { }
+
+		protected override void OnLayout(LayoutEventArgs e)
+		{
+			base.OnLayout(e);
+			int size = Orientation == Orientation.Horizontal ? Height : Width;
+			int distance = FixedPanel == SplitFixedPanel.Panel2 ? size - SplitterPosition - SplitterWidth : SplitterPosition;
+			if (SplitterPosition > 0 && distance > Panel1MinSize && distance < size - Panel2MinSize && distance != SplitterDistance) SplitterDistance = distance;
+		}
+	}
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+	public enum ButtonPredefines { Glyph, Close, Right, Left, Up, Down, Ellipsis, Plus, Minus, Delete, OK, Undo, Redo, Search, Clear, Combo, SpinUp, SpinDown }
+
+	public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
+
+	public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
+
+	public enum EditValueChangedFiringMode { Default, Buffered }
+
+	public class RadioGroupItem
+	{
+		public object Value;
+		public string Description;
+
+		public RadioGroupItem(object value, string description)
+		{
+			Value = value;
+			Description = description;
+		}
+	}
+
+	public class EditorButton
+	{
+		public ButtonPredefines Kind;
+		public string Caption;
+		public bool Enabled = true;
+		public bool Visible = true;
+
+		public EditorButton() : this(ButtonPredefines.Combo) { }
+
+		public EditorButton(ButtonPredefines kind) { Kind = kind; }
+
+		public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft, ImageLocation imageLocation, Image image, KeyShortcut shortcut, AppearanceObject appearance, string toolTip, object tag, object superTip, bool enableImageTransparency)
+		{
+			Kind = kind;
+			Caption = caption;
+			Enabled = enabled;
+			Visible = visible;
+		}
+	}
+
+	public class EditorButtonCollection : List<EditorButton>
+	{
+	}
+
+	public class ButtonPressedEventArgs : EventArgs
+	{
+		public EditorButton Button;
+		public ButtonPressedEventArgs(EditorButton button) { Button = button; }
+	}
+
+	public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
+}
+
+namespace DevExpress.XtraEditors.Mask
+{
+	public enum MaskType { None, DateTime, DateTimeAdvancingCaret, Numeric, RegEx, Regular, Simple, Custom }
+
+	public enum AutoCompleteType { Default, None, Strong, Optimistic }
+
+	public class MaskProperties
+	{
+		public AutoCompleteType AutoComplete;
+		public bool BeepOnError;
+		public string EditMask;
+		public bool IgnoreMaskBlank;
+		public MaskType MaskType;
+		public char PlaceHolder;
+		public bool SaveLiteral;
+		public bool ShowPlaceHolders;
+		public bool UseMaskAsDisplayFormat;
+	}
+}
+
+namespace DevExpress.XtraEditors.Repository
+{
+	/// <summary>The settings of an editor.</summary>
+	public class RepositoryItem : Component, ISupportInitialize
+	{
+		public string AccessibleDescription { get; set; }
+		public string AccessibleName { get; set; }
+		public bool AutoHeight { get; set; }
+		public BorderStyles BorderStyle { get; set; }
+
+		public void BeginInit() { }
+
+		public void EndInit() { }
+	}
+
+	public class RepositoryItemTextEdit : RepositoryItem
+	{
+		public MaskProperties Mask { get; } = new MaskProperties();
+		public string NullValuePrompt { get; set; }
+		public bool NullValuePromptShowForEmptyValue { get; set; }
+		public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
+	}
+
+	public class RepositoryItemButtonEdit : RepositoryItemTextEdit
+	{
+		public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
+		public virtual TextEditStyles TextEditStyle { get; set; }
+		public event ButtonPressedEventHandler ButtonClick;
+	}
+
+	public class RepositoryItemSpinEdit : RepositoryItemButtonEdit
+	{
+		readonly NumericUpDown owner;
+
+		public RepositoryItemSpinEdit(NumericUpDown owner) { this.owner = owner; }
+
+		public decimal MinValue { get { return owner.Minimum; } set { owner.Minimum = value; } }
+		public decimal MaxValue { get { return owner.Maximum; } set { owner.Maximum = value; } }
+		public bool IsFloatValue { get { return owner.DecimalPlaces > 0; } set { owner.DecimalPlaces = value ? 2 : 0; } }
+	}
+
+	public class RepositoryItemComboBox : RepositoryItemButtonEdit
+	{
+		readonly ComboBox owner;
+
+		public RepositoryItemComboBox(ComboBox owner) { this.owner = owner; }
+
+		public ComboBox.ObjectCollection Items { get { return owner.Items; } }
+
+		public override TextEditStyles TextEditStyle
+		{
+			get { return owner.DropDownStyle == ComboBoxStyle.DropDownList ? TextEditStyles.DisableTextEditor : TextEditStyles.Standard; }
+			set { owner.DropDownStyle = value == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList; }
+		}
+	}
+
+	public class RepositoryItemCheckEdit : RepositoryItem
+	{
+		readonly CheckBox owner;
+
+		public RepositoryItemCheckEdit(CheckBox owner) { this.owner = owner; }
+
+		public string Caption { get { return owner.Text; } set { owner.Text = value; } }
+		public string DisplayValueChecked { get; set; }
+		public string DisplayValueGrayed { get; set; }
+		public string DisplayValueUnchecked { get; set; }
+	}
+
+	public class RepositoryItemRadioGroup : RepositoryItem
+	{
+		public RepositoryItemRadioGroup(RadioGroup owner) { Items = new RadioGroupItemCollection(owner); }
+
+		public int Columns { get; set; }
+
+		public RadioGroupItemCollection Items { get; private set; }
+	}
+
+	public class RadioGroupItemCollection : List<RadioGroupItem>
+	{
+		readonly RadioGroup owner;
+
+		public RadioGroupItemCollection(RadioGroup owner) { this.owner = owner; }
+
+		public new void AddRange(IEnumerable<RadioGroupItem> items)
+		{
+			base.AddRange(items);
+			owner.Rebuild();
+		}
+	}
+}
