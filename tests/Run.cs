@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 
+// Run.Host takes over the console and the data files share the emitted row types: one test at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Plugins.Tests
 {
 	/// <summary>Runs the example host on a plug-in of bin/ and a data file of tests/data, and returns what it printed.</summary>

@@ -1,13 +1,13 @@
 using System;
-using QUADETOR.Structures;
-using QUADETOR.Types;
-using QUADETOR.ITable;
-using QUADETOR.Tables;
+using KMB.Structures;
+using KMB.Types;
+using KMB.ITable;
+using KMB.Tables;
 using ENVIS.Model;
 using System.Reflection;
 using ENVIS.Model.Formatters;
 using ENVIS.Model.Structures;
-using QUADETOR.GUILib.TT.Reports;
+using KMB.GUILib.TT.Reports;
 
 namespace PowerReport.eplug
 {
@@ -59,7 +59,7 @@ namespace PowerReport.eplug
 		float VPlus, fiVPlus, IPlus, fiIPlus, P1;
 		public float P, P1Plus, PH, PeH, Se, Se1, S1Plus, S1U, SeN, SeH, N, Q1Plus, DeI, DeV, DeH, PF, PFPlus, SeNSe1, S1US1Plus;
 
-		public bool Calculate(QuadetorStructure row)
+		public bool Calculate(KmbStructure row)
 		{
 			if (row is UniArchiveBase)
 			{

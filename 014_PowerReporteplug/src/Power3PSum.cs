@@ -2,11 +2,11 @@ using DevExpress.XtraReports.UI;
 using ENVIS.Model;
 using ENVIS.Model.Formatters;
 using ENVIS.Model.Structures;
-using QUADETOR;
-using QUADETOR.GUILib.TT.Reports;
-using QUADETOR.GUILib.TT.UserControl;
-using QUADETOR.Structures;
-using QUADETOR.Types;
+using KMB;
+using KMB.GUILib.TT.Reports;
+using KMB.GUILib.TT.UserControl;
+using KMB.Structures;
+using KMB.Types;
 
 namespace PowerReport.eplug
 {

@@ -1,20 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using QUADETOR.Structures;
+using KMB.Structures;
 using ENVIS.Model;
 using ENVIS.Facade;
-using QUADETOR.Lib;
+using KMB.Lib;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraPrinting;
-using QUADETOR.GUILib.TT.Reports;
+using KMB.GUILib.TT.Reports;
 using ENVIS.Model.Formatters;
 using DevExpress.XtraReports.UI;
-using QUADETOR.GUILib.TT.UserControl;
-using QUADETOR.Types;
-using QUADETOR.GUILib;
+using KMB.GUILib.TT.UserControl;
+using KMB.Types;
+using KMB.GUILib;
 using PowerReport.eplug.Resources;
 
 namespace PowerReport.eplug
@@ -67,7 +67,7 @@ namespace PowerReport.eplug
 				SmpMeasNameDB rec = r;
 				using (RowCollection rows = ds.GetRows(rec, ad, range, session, 0,false))
 				{
-					foreach (QuadetorStructure row in rows)
+					foreach (KmbStructure row in rows)
 					{
 					DateTime t = uni ? ((UniArchiveBase) row).Time : ((SmpSimonMainDBBase) row).key.Time;
 					// maxt restarts at MinValue for each record, so each record's first row always
@@ -84,7 +84,7 @@ namespace PowerReport.eplug
 						else
 						{
 							stop = interval.GetStartOfInterval(t.ToLocalTime());
-							interval.AddInterval(stop, out stop);
+							interval.AddInterval(stop, ref stop);
 							maxt = stop.ToUniversalTime();
 						}
 
@@ -159,7 +159,7 @@ namespace PowerReport.eplug
 				foreach (SmpMeasNameDB nodat in noData)
 				{
 					xrlNoData = Report_UT.CreateLabel(nodat.MeasurementPath, 10, x, 650, TextAlignment.MiddleLeft,
-																	Report_UT.fontN, out x);
+																	Report_UT.fontN, ref x);
 					pCaption.Controls.Add(xrlNoData);
 				}
 			}

@@ -529,42 +529,42 @@ namespace PowerReport.eplug
           {
             for (int i = 0; i < colls; i++)
             {
-              P[i] = Phases[i].P.maxAbs;
-              P1[i] = Phases[i].P1.maxAbs;
-              PH[i] = Phases[i].PH.maxAbs;
-              N[i] = Phases[i].N.maxAbs;
-              Q1[i] = Phases[i].Q1.maxAbs;
-              DI[i] = Phases[i].DI.maxAbs;
-              DV[i] = Phases[i].DV.maxAbs;
-              DH[i] = Phases[i].DH.maxAbs;
-              S[i] = Phases[i].S.maxAbs;
-              S1[i] = Phases[i].S1.maxAbs;
-              SN[i] = Phases[i].SN.maxAbs;
-              SH[i] = Phases[i].SH.maxAbs;
-              PF[i] = Phases[i].PF.maxAbs;
-              PF1[i] = Phases[i].PF1.maxAbs;
-              SNSH[i] = Phases[i].SNS1.maxAbs;
+              P[i] = vals[i].P.maxAbs;
+              P1[i] = vals[i].P1.maxAbs;
+              PH[i] = vals[i].PH.maxAbs;
+              N[i] = vals[i].N.maxAbs;
+              Q1[i] = vals[i].Q1.maxAbs;
+              DI[i] = vals[i].DI.maxAbs;
+              DV[i] = vals[i].DV.maxAbs;
+              DH[i] = vals[i].DH.maxAbs;
+              S[i] = vals[i].S.maxAbs;
+              S1[i] = vals[i].S1.maxAbs;
+              SN[i] = vals[i].SN.maxAbs;
+              SH[i] = vals[i].SH.maxAbs;
+              PF[i] = vals[i].PF.maxAbs;
+              PF1[i] = vals[i].PF1.maxAbs;
+              SNSH[i] = vals[i].SNS1.maxAbs;
             }
           }
           else
           {
             for (int i = 0; i < colls; i++)
             {
-              P[i] = Phases[i].P.val;
-              P1[i] = Phases[i].P1.val;
-              PH[i] = Phases[i].PH.val;
-              N[i] = Phases[i].N.val;
-              Q1[i] = Phases[i].Q1.val;
-              DI[i] = Phases[i].DI.val;
-              DV[i] = Phases[i].DV.val;
-              DH[i] = Phases[i].DH.val;
-              S[i] = Phases[i].S.val;
-              S1[i] = Phases[i].S1.val;
-              SN[i] = Phases[i].SN.val;
-              SH[i] = Phases[i].SH.val;
-              PF[i] = Phases[i].PF.val;
-              PF1[i] = Phases[i].PF1.val;
-              SNSH[i] = Phases[i].SNS1.val;
+              P[i] = vals[i].P.val;
+              P1[i] = vals[i].P1.val;
+              PH[i] = vals[i].PH.val;
+              N[i] = vals[i].N.val;
+              Q1[i] = vals[i].Q1.val;
+              DI[i] = vals[i].DI.val;
+              DV[i] = vals[i].DV.val;
+              DH[i] = vals[i].DH.val;
+              S[i] = vals[i].S.val;
+              S1[i] = vals[i].S1.val;
+              SN[i] = vals[i].SN.val;
+              SH[i] = vals[i].SH.val;
+              PF[i] = vals[i].PF.val;
+              PF1[i] = vals[i].PF1.val;
+              SNSH[i] = vals[i].SNS1.val;
             }
           }
 
@@ -774,7 +774,7 @@ namespace PowerReport.eplug
 
       double k = 1.0;
       // k scales the raw values to match the returned prefixed unit.
-      unit = KMBConvert.GetPrefixUnit(unit, max, out k);
+      unit = KMBConvert.GetPrefixUnit(unit, max, ref k);
 
       List<string> ds = new List<string>();
 
@@ -795,7 +795,7 @@ namespace PowerReport.eplug
     {
 
       double k = 1.0;
-      unit = KMBConvert.GetPrefixUnit(unit, val, out k);
+      unit = KMBConvert.GetPrefixUnit(unit, val, ref k);
 
       t.Table.Rows[row].Cells[cel].Text = unit == null ? Name : Name + "[" + unit + "]";
       t.Table.Rows[row].Cells[cel].TextAlignment = DevExpress.XtraPrinting.TextAlignment.MiddleLeft;

@@ -4,9 +4,9 @@ using DevExpress.XtraEditors;
 using ENVIS.Model;
 using ENVIS.Model.Formatters;
 using System.Windows.Forms;
-using QUADETOR.GUILib.TT.Reports;
+using KMB.GUILib.TT.Reports;
 using ENVIS.Model.Structures;
-using QUADETOR.Lib;
+using KMB.Lib;
 
 namespace PowerReport.eplug
 {

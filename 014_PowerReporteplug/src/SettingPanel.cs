@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using QUADETOR.GUILib.TT.Reports;
+using KMB.GUILib.TT.Reports;
 using System.Windows.Forms;
 
 namespace PowerReport.eplug

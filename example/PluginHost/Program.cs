@@ -38,6 +38,7 @@ namespace PluginHost
 			FileDataSource ds = FileDataSource.Load(args[1]);
 			foreach (Type t in Assembly.LoadFrom(args[0]).GetExportedTypes().Where(t => t.IsClass && !t.IsAbstract)) {
 				if (typeof(IExportPlugin).IsAssignableFrom(t)) return RunExport((IExportPlugin)Activator.CreateInstance(t), ds);
+				if (typeof(IReportPlugin).IsAssignableFrom(t)) return RunReport((IReportPlugin)Activator.CreateInstance(t), ds);
 			}
 			Console.Error.WriteLine("no plug-in class in " + args[0]);
 			return 1;

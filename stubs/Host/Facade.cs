@@ -15,8 +15,8 @@ namespace ENVIS.Facade
 	[AttributeUsage(AttributeTargets.Class)]
 	public class PluginIDAttribute : Attribute
 	{
-		public int ID;
-		public PluginIDAttribute(int id) { ID = id; }
+		public uint ID;
+		public PluginIDAttribute(uint id) { ID = id; }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

@@ -1,0 +1,87 @@
+// The example host's report path: the plug-in's settings page, CreateReport over every record and the
+// data's whole range, and the report's text printed in order.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraReports.UI;
+using ENVIS.Facade;
+using ENVIS.Model;
+using KMB.GUILib.TT.Reports;
+
+namespace PluginHost
+{
+	public static partial class Program
+	{
+		/// <summary>
+		/// Loads the page's settings (defaults: the stand-in's pages have no registry key), shows the page
+		/// with --settings (--png saves a picture of it), then makes the report with what the page holds.
+		/// </summary>
+		static int RunReport(IReportPlugin plugin, FileDataSource ds)
+		{
+			ReportPage page = plugin.SettingPanel;
+			if (page != null) {
+				page.LoadSetting();
+				if (Option("--settings") != null && Option("--png") != null) SavePicture(page, Option("--png"));
+				else if (Option("--settings") != null) ShowWindow(page);
+			}
+			string name = Option("--interval") ?? ReportIntervalEnum.wholePeriod.ToString();
+			ReportIntervalEnum value;
+			if (!Enum.TryParse(name, true, out value)) {
+				Console.Error.WriteLine("unknown interval " + name + "; one of " + string.Join(", ", Enum.GetNames(typeof(ReportIntervalEnum))));
+				return 2;
+			}
+			foreach (string line in Report(plugin, ds, new ReportInterval(value))) Console.WriteLine(line);
+			return 0;
+		}
+
+		/// <summary>
+		/// Shows the control in a window and saves a picture of the window as the screen shows it (under Mono a
+		/// form's DrawToBitmap draws none of the controls on it).
+		/// </summary>
+		static void SavePicture(Control control, string png)
+		{
+			Form form = new Form { Text = "PluginHost", ClientSize = new Size(600, 300), StartPosition = FormStartPosition.Manual, Location = Point.Empty };
+			control.Dock = DockStyle.Fill;
+			form.Controls.Add(control);
+			form.Show();
+			form.Refresh();
+			Application.DoEvents();
+			using (Bitmap bmp = new Bitmap(form.ClientSize.Width, form.ClientSize.Height)) {
+				using (Graphics g = Graphics.FromImage(bmp))
+					g.CopyFromScreen(form.PointToScreen(Point.Empty), Point.Empty, form.ClientSize);
+				bmp.Save(png);
+			}
+			form.Close();
+			Console.WriteLine("saved " + png);
+		}
+
+		/// <summary>The text of the plug-in's report over every record and the whole range of the data.</summary>
+		public static List<string> Report(IReportPlugin plugin, FileDataSource ds, ReportInterval interval)
+		{
+			XRSubreport report;
+			using (IDisposable session = ds.NewSession())
+				report = plugin.CreateReport(ds.Records.ToList(), WholeRange(ds), ds, session, interval, new ConsoleOperationManager());
+			List<string> lines = new List<string>();
+			if (report == null) lines.Add("no report");
+			else ReportText(report, lines);
+			return lines;
+		}
+
+		/// <summary>The report's text in order: a label a line, a table row as its cells joined by " | ".</summary>
+		static void ReportText(XRControl control, List<string> lines)
+		{
+			XRSubreport sub = control as XRSubreport;
+			XRTable table = control as XRTable;
+			if (sub != null && sub.ReportSource != null) {
+				foreach (Band band in sub.ReportSource.Bands) ReportText(band, lines);
+			} else if (table != null) {
+				foreach (XRTableRow row in table.Rows) lines.Add(string.Join(" | ", row.Cells.Select(c => c.Text ?? "")));
+			} else if (control is XRLabel) {
+				if (!string.IsNullOrEmpty(control.Text)) lines.Add(control.Text);
+			}
+			foreach (XRControl c in control.Controls) ReportText(c, lines);
+		}
+	}
+}
