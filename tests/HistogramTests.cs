@@ -88,7 +88,7 @@ namespace Plugins.Tests
 			RegENVIS.writeInt("Histogram", "Count", 6);
 			string output = Run.Host("Histogram.eplug.dll", "histogram.txt", "--settings", "--png", Path.Combine(Run.TempDir(), "form.png"));
 			// The form groups U1 and U2 into one graph, captioned by its unit; type 0 plots just the six bins.
-			Assert.Contains("graph: H:A/F1 - V", output);
+			Assert.Contains("graph: H:A\\F1 - V", output);
 			string bars = output.Split('\n').First(l => l.Contains("bars U1 avg:"));
 			Assert.Equal(6, bars.Trim().Split(' ').Length - 3);
 		}

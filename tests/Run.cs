@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Xunit;
 
+// Run.Host takes over the console and the data files share the emitted row types: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Plugins.Tests

@@ -41,6 +41,7 @@ namespace PluginHost
 			foreach (Type t in Assembly.LoadFrom(args[0]).GetExportedTypes().Where(t => t.IsClass && !t.IsAbstract)) {
 				if (typeof(IExportPlugin).IsAssignableFrom(t)) return RunExport((IExportPlugin)Activator.CreateInstance(t), ds);
 				if (typeof(IValueListFunction).IsAssignableFrom(t)) return RunGraph((IValueListFunction)Activator.CreateInstance(t), ds);
+				if (typeof(IReportPlugin).IsAssignableFrom(t)) return RunReport((IReportPlugin)Activator.CreateInstance(t), ds);
 			}
 			Console.Error.WriteLine("no plug-in class in " + args[0]);
 			return 1;
@@ -97,13 +98,14 @@ namespace PluginHost
 			return 0;
 		}
 
+		/// <summary>Saves the window as the screen shows it (under Mono a form's DrawToBitmap draws none of its controls).</summary>
 		static void SavePicture(Form form, string png)
 		{
 			form.Refresh();
 			Application.DoEvents();
-			using (Bitmap bmp = new Bitmap(form.Width, form.Height)) {
+			using (Bitmap bmp = new Bitmap(form.ClientSize.Width, form.ClientSize.Height)) {
 				using (Graphics g = Graphics.FromImage(bmp))
-					g.CopyFromScreen(form.Location, Point.Empty, form.Size);
+					g.CopyFromScreen(form.PointToScreen(Point.Empty), Point.Empty, form.ClientSize);
 				bmp.Save(png);
 			}
 			Console.WriteLine("saved " + png);

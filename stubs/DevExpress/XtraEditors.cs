@@ -2,6 +2,7 @@
 // objects hold what is set and pass on what the control shows.
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
@@ -81,11 +82,7 @@ namespace DevExpress.XtraEditors
 		public int SelectedIndex
 		{
 			get { return buttons.FindIndex(b => b.Checked); }
-			set {
-				if (value == SelectedIndex) return;
-				for (int i = 0; i < buttons.Count; i++) buttons[i].Checked = i == value;
-				if (EditValueChanged != null) EditValueChanged(this, EventArgs.Empty);
-			}
+			set { for (int i = 0; i < buttons.Count; i++) buttons[i].Checked = i == value; }
 		}
 
 		public object EditValue
@@ -101,12 +98,50 @@ namespace DevExpress.XtraEditors
 			int columns = Math.Max(1, Properties.Columns);
 			for (int i = 0; i < Properties.Items.Count; i++) {
 				RadioButton b = new RadioButton { Text = Properties.Items[i].Description, AutoSize = true, Left = 6 + i % columns * 110, Top = 16 + i / columns * 22 };
-				b.Click += delegate { SelectedIndex = buttons.IndexOf(b); };
-				b.AutoCheck = false;
+				b.CheckedChanged += delegate { if (b.Checked && EditValueChanged != null) EditValueChanged(this, EventArgs.Empty); };
 				buttons.Add(b);
 				Controls.Add(b);
 			}
 		}
+	}
+
+	/// <summary>
+	/// The WinForms checked list box with the library's items: an item's CheckState and the box's check
+	/// marks follow each other, and ItemCheck tells the index and the new state of an item that changed.
+	/// </summary>
+	public partial class CheckedListBoxControl : CheckedListBox, ISupportInitialize
+	{
+		public CheckedListBoxControl() { Items = new CheckedListBoxItemCollection(this); }
+
+		public new CheckedListBoxItemCollection Items { get; private set; }
+
+		public new event DevExpress.XtraEditors.Controls.ItemCheckEventHandler ItemCheck;
+
+		internal void ItemInserted(int index, CheckedListBoxItem item)
+		{
+			base.Items.Insert(index, item);
+			base.SetItemCheckState(index, item.state);
+		}
+
+		internal void ItemRemoved(int index) { base.Items.RemoveAt(index); }
+
+		internal void ItemStateSet(CheckedListBoxItem item)
+		{
+			int i = Items.IndexOf(item);
+			if (i >= 0 && GetItemCheckState(i) != item.state) SetItemCheckState(i, item.state);
+		}
+
+		protected override void OnItemCheck(System.Windows.Forms.ItemCheckEventArgs ice)
+		{
+			base.OnItemCheck(ice);
+			if (ice.Index < 0 || ice.Index >= Items.Count) return;
+			Items[ice.Index].state = ice.NewValue;
+			if (ItemCheck != null) ItemCheck(this, new DevExpress.XtraEditors.Controls.ItemCheckEventArgs(ice.Index, ice.NewValue));
+		}
+
+		public void BeginInit() { }
+
+		public void EndInit() { }
 	}
 
 	public class SplitContainerControl : SplitContainer, ISupportInitialize
@@ -193,6 +228,81 @@ namespace DevExpress.XtraEditors.Controls
 	}
 
 	public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
+
+	/// <summary>An item of a checked list box: value, text and check state.</summary>
+	public partial class CheckedListBoxItem
+	{
+		internal CheckedListBoxControl owner;
+		internal CheckState state;
+
+		public CheckedListBoxItem(object value, string description, CheckState checkState)
+		{
+			Value = value;
+			Description = description;
+			state = checkState;
+		}
+
+		public object Value { get; set; }
+		public string Description { get; set; }
+
+		public CheckState CheckState
+		{
+			get { return state; }
+			set
+			{
+				state = value;
+				if (owner != null) owner.ItemStateSet(this);
+			}
+		}
+
+		public override string ToString() { return Description ?? Convert.ToString(Value); }
+	}
+
+	public partial class CheckedListBoxItemCollection : Collection<CheckedListBoxItem>
+	{
+		readonly CheckedListBoxControl owner;
+
+		public CheckedListBoxItemCollection(CheckedListBoxControl owner) { this.owner = owner; }
+
+		public void AddRange(CheckedListBoxItem[] items)
+		{
+			foreach (CheckedListBoxItem i in items) Add(i);
+		}
+
+		protected override void InsertItem(int index, CheckedListBoxItem item)
+		{
+			base.InsertItem(index, item);
+			item.owner = owner;
+			owner.ItemInserted(index, item);
+		}
+
+		protected override void RemoveItem(int index)
+		{
+			this[index].owner = null;
+			base.RemoveItem(index);
+			owner.ItemRemoved(index);
+		}
+
+		protected override void ClearItems()
+		{
+			while (Count > 0) RemoveItem(Count - 1);
+		}
+	}
+
+	/// <summary>The item's index and its new check state.</summary>
+	public partial class ItemCheckEventArgs : EventArgs
+	{
+		public int Index { get; private set; }
+		public CheckState State { get; private set; }
+
+		public ItemCheckEventArgs(int index, CheckState state)
+		{
+			Index = index;
+			State = state;
+		}
+	}
+
+	public delegate void ItemCheckEventHandler(object sender, DevExpress.XtraEditors.Controls.ItemCheckEventArgs e);
 }
 
 namespace DevExpress.XtraEditors.Mask

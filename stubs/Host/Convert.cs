@@ -1,40 +1,63 @@
-// Stand-in for the host's number conversions: validity checks, significant digits and unit prefixes.
+// Stand-in for the host's number conversions: texts of numbers in reports and unit prefixes.
 using System;
+using System.Globalization;
 
 namespace KMB.Types
 {
 	public static partial class KMBConvert
 	{
-		public static bool IsNaNorInfinity(double value) { return double.IsNaN(value) || double.IsInfinity(value); }
-
-		/// <summary>True for NaN, an infinity, or the largest or smallest float or double, which mark values that are not set.</summary>
-		public static bool IsNaNInfinityOrMaxMin(double value)
+		/// <summary>True for a value that is no measurement: NaN, an infinity, or float's largest or smallest value.</summary>
+		public static bool IsNaNInfinityOrMaxMin(this float val)
 		{
-			return IsNaNorInfinity(value) || value == float.MaxValue || value == float.MinValue || value == double.MaxValue || value == double.MinValue;
+			return float.IsNaN(val) || float.IsInfinity(val) || val == float.MaxValue || val == float.MinValue;
 		}
-
-		/// <summary>The value rounded to the given number of significant digits, without trailing zeros.</summary>
-		public static string DoubleToString(double value, int digits)
-		{
-			if (value == 0 || IsNaNorInfinity(value)) return value.ToString();
-			int decimals = Math.Max(0, digits - (int)Math.Floor(Math.Log10(Math.Abs(value))) - 1);
-			return Math.Round(value, Math.Min(decimals, 15)).ToString("0." + new string('#', decimals));
-		}
-
-		static readonly string[] prefixes = { "n", "µ", "m", "", "k", "M", "G" };
 
 		/// <summary>
-		/// The unit with the prefix that brings the value between 1 and 1000; mul is the factor that
-		/// turns values into that unit. Units without a prefix (empty, %) keep mul 1.
+		/// The value with the given number of significant digits (at least the whole part), in the current
+		/// culture; "-" for NaN or an infinity. 1471.9 with 4 digits is "1472", 0.64 is "0.6400".
 		/// </summary>
+		public static string DoubleToString(double val, int digits)
+		{
+			if (double.IsNaN(val) || double.IsInfinity(val)) return "-";
+			if (val == 0) return "0";
+			int whole = (int)Math.Floor(Math.Log10(Math.Abs(val))) + 1;
+			int decimals = Math.Max(0, Math.Min(15, digits - whole));
+			return Math.Round(val, decimals, MidpointRounding.AwayFromZero).ToString("F" + decimals, CultureInfo.CurrentCulture);
+		}
+
+		static readonly string[] prefixes = { "n", "µ", "m", "", "k", "M", "G", "T" };
+
+		/// <summary>
+		/// The unit with the decimal prefix that suits the value (1 to 1000 of the prefixed unit), and in mul
+		/// the factor that turns values into that unit: "W" and 1472 give "kW" and 0.001. A null or empty
+		/// unit, zero or a value that is no number leave the unit as it is and mul 1.
+		/// </summary>
+		public static string GetPrefixUnit(string unit, double value, ref double mul)
+		{
+			mul = 1.0;
+			value = Math.Abs(value);
+			if (string.IsNullOrEmpty(unit) || value == 0 || double.IsNaN(value) || double.IsInfinity(value)) return unit;
+			int p = (int)Math.Floor(Math.Log10(value) / 3);
+			p = Math.Max(-3, Math.Min(4, p));
+			mul = Math.Pow(1000, -p);
+			return prefixes[p + 3] + unit;
+		}
+
 		public static string GetPrefixUnit(string unit, double value, ref float mul)
 		{
-			mul = 1f;
-			if (string.IsNullOrEmpty(unit) || unit == "%" || value == 0 || IsNaNInfinityOrMaxMin(value)) return unit;
-			int exp = (int)Math.Floor(Math.Log10(Math.Abs(value)) / 3);
-			exp = Math.Max(-3, Math.Min(3, exp));
-			mul = (float)Math.Pow(1000, -exp);
-			return prefixes[exp + 3] + unit;
+			double m = 1.0;
+			string prefixed = GetPrefixUnit(unit, value, ref m);
+			mul = (float)m;
+			return prefixed;
 		}
+	}
+}
+
+namespace KMB.GUILib
+{
+	public static partial class GridFunctions
+	{
+		/// <summary>Significant digits of the numbers in grids and reports.</summary>
+		public static int Digits = 4;
 	}
 }

@@ -15,8 +15,6 @@ namespace ENVIS.Model
 		public SmpIdentify identifyDB;
 		public string ObjectName;
 		public string measName;
-
-		public string MeasurementPath { get { return ObjectName + "/" + measName; } }
 	}
 
 	public partial class ArchDescriptionDB
