@@ -5,6 +5,8 @@ namespace DevExpress.Xpo
 {
 	public class Session : IDisposable
 	{
+		public static readonly Session DefaultSession = new Session();
+
 		public void Dispose() { }
 	}
 }

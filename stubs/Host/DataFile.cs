@@ -86,7 +86,7 @@ namespace QUADETOR.IO
 
 		public SmpMeasNameDB AddRecord(int id, bool uni, string objectName, string recordName)
 		{
-			SmpMeasNameDB rec = new SmpMeasNameDB { ObjectName = objectName, measName = recordName, identifyDB = new SmpIdentify { ID = id, IsUni = uni } };
+			SmpMeasNameDB rec = new SmpMeasNameDB { ObjectName = objectName, measName = recordName, identifyDB = new SmpIdentify { ID = id, IsUni = uni, objekt = new SmpObjekt(objectName) } };
 			Records.Add(rec);
 			archives[rec] = new List<Archive>();
 			configs[rec] = new List<Config>();
@@ -159,7 +159,7 @@ namespace QUADETOR.IO
 		{
 			Type t = TypeOf(type);
 			if (t == typeof(string)) return text;
-			if (t == typeof(byte[])) return Encoding.UTF8.GetBytes(text);
+			if (type == "bytes") return Encoding.UTF8.GetBytes(text);
 			if (t.IsArray) {
 				string[] items = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 				Array a = Array.CreateInstance(t.GetElementType(), items.Length);
@@ -183,6 +183,12 @@ namespace QUADETOR.IO
 			if (module == null)
 				module = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("UniRows"), AssemblyBuilderAccess.Run).DefineDynamicModule("UniRows");
 			TypeBuilder tb = module.DefineType("UniRow" + rowTypes.Count, TypeAttributes.Public | TypeAttributes.Class, typeof(UniArchiveBase));
+			// A new row that a job writes is made with its session, as the host's persistent rows are.
+			tb.DefineDefaultConstructor(MethodAttributes.Public);
+			ILGenerator ctor = tb.DefineConstructor(MethodAttributes.Public, CallingConventions.Standard, new[] { typeof(DevExpress.Xpo.Session) }).GetILGenerator();
+			ctor.Emit(OpCodes.Ldarg_0);
+			ctor.Emit(OpCodes.Call, typeof(UniArchiveBase).GetConstructor(Type.EmptyTypes));
+			ctor.Emit(OpCodes.Ret);
 			for (int i = 0; i < names.Length; i++) {
 				FieldBuilder fb = tb.DefineField(names[i], columnTypes[i], FieldAttributes.Public);
 				PropertyBuilder pb = tb.DefineProperty(names[i], PropertyAttributes.None, columnTypes[i], null);

@@ -54,6 +54,9 @@ namespace ENVIS.Facade
 	public interface IOperationManager
 	{
 		void ReportProgress(DownloadProgressSummary progress, object state);
+
+		/// <summary>True once the person has asked to stop the operation.</summary>
+		bool isCanceling { get; }
 	}
 
 	/// <summary>The export panel that an export plug-in may offer.</summary>
@@ -103,10 +106,6 @@ namespace ENVIS.Facade
 		internal readonly QUADETOR.IO.DataFile file;
 
 		public DataStore(QUADETOR.IO.DataFile file) { this.file = file; }
-
-		public void BeginTransactionG(Session session) { }
-
-		public void CommitTransactionG(Session session) { }
 
 		/// <summary>The record's configurations valid from before the end of the range, oldest first.</summary>
 		public IList<UniConfig> GetConfs(SmpMeasNameDB record, DateRange dr, Session session)
