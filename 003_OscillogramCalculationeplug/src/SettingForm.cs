@@ -16,6 +16,7 @@ using ENVIS.Facade;
 
 namespace OscillogramCalculation.eplug
 {
+	using static OscillogramCalculation;
 	public class SettingForm : XtraForm
 	{
 		string RegKey = @"Plugins\OscillogramCalculation";
