@@ -20,6 +20,8 @@ namespace PluginHost
 		{
 			Console.WriteLine("progress: " + progress);
 		}
+
+		public bool isCanceling { get { return false; } }
 	}
 
 	public static partial class Program
@@ -38,6 +40,7 @@ namespace PluginHost
 			FileDataSource ds = FileDataSource.Load(args[1]);
 			foreach (Type t in Assembly.LoadFrom(args[0]).GetExportedTypes().Where(t => t.IsClass && !t.IsAbstract)) {
 				if (typeof(IExportPlugin).IsAssignableFrom(t)) return RunExport((IExportPlugin)Activator.CreateInstance(t), ds);
+				if (typeof(IDataProcessing).IsAssignableFrom(t)) return RunProcessing((IDataProcessing)Activator.CreateInstance(t), ds);
 			}
 			Console.Error.WriteLine("no plug-in class in " + args[0]);
 			return 1;
@@ -83,8 +86,10 @@ namespace PluginHost
 			}
 			form.Show();
 			Application.DoEvents();
-			using (Bitmap bmp = new Bitmap(form.Width, form.Height)) {
-				form.DrawToBitmap(bmp, new Rectangle(0, 0, form.Width, form.Height));
+			// Mono's DrawToBitmap leaves the child controls out: the picture is taken from the screen.
+			Rectangle r = form.RectangleToScreen(form.ClientRectangle);
+			using (Bitmap bmp = new Bitmap(r.Width, r.Height)) {
+				using (Graphics g = Graphics.FromImage(bmp)) g.CopyFromScreen(r.Location, Point.Empty, r.Size);
 				bmp.Save(png);
 			}
 			form.Close();
