@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 
+// Run.Host drives the one example host, whose options and console are process-wide: one test at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Plugins.Tests
 {
 	/// <summary>Runs the example host on a plug-in of bin/ and a data file of tests/data, and returns what it printed.</summary>
