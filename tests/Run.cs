@@ -2,7 +2,8 @@ using System;
 using System.IO;
 using Xunit;
 
-// Run.Host takes over the console and the data files share the emitted row types: one test at a time.
+// Run.Host drives the one example host, whose options and console are process-wide, and the data files
+// share the emitted row types: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Plugins.Tests

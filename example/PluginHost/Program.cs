@@ -42,6 +42,7 @@ namespace PluginHost
 				if (typeof(IExportPlugin).IsAssignableFrom(t)) return RunExport((IExportPlugin)Activator.CreateInstance(t), ds);
 				if (typeof(IValueListFunction).IsAssignableFrom(t)) return RunGraph((IValueListFunction)Activator.CreateInstance(t), ds);
 				if (typeof(IReportPlugin).IsAssignableFrom(t)) return RunReport((IReportPlugin)Activator.CreateInstance(t), ds);
+				if (typeof(IDataProcessing).IsAssignableFrom(t)) return RunProcessing((IDataProcessing)Activator.CreateInstance(t), ds);
 			}
 			Console.Error.WriteLine("no plug-in class in " + args[0]);
 			return 1;

@@ -10,6 +10,8 @@ namespace DevExpress.Utils
 
 	public enum HorzAlignment { Default, Near, Center, Far }
 
+	public enum FormatType { None, Numeric, DateTime, Custom }
+
 	public enum ToolTipIconType { None, Application, Asterisk, Error, Exclamation, Hand, Information, Question, Warning, WindLogo }
 
 	public class KeyShortcut
@@ -39,6 +41,12 @@ namespace DevExpress.Utils
 
 	public class SerializableAppearanceObject : AppearanceObject
 	{
+	}
+
+	public class FormatInfo
+	{
+		public string FormatString;
+		public FormatType FormatType;
 	}
 }
 

@@ -61,11 +61,60 @@ namespace DevExpress.XtraEditors
 		public RepositoryItemSpinEdit Properties { get; private set; }
 	}
 
+	/// <summary>A combo box whose Properties.Items are its items.</summary>
 	public class ComboBoxEdit : ComboBox
 	{
-		public ComboBoxEdit() { Properties = new RepositoryItemComboBox(this); }
+		public readonly RepositoryItemComboBox Properties = new RepositoryItemComboBox();
 
-		public RepositoryItemComboBox Properties { get; private set; }
+		public ComboBoxEdit() { Properties.Items.Mirror = Items; }
+
+		public object EditValue { get { return SelectedItem; } set { SelectedItem = value; } }
+	}
+
+	public class TextEdit : TextBox
+	{
+		public readonly RepositoryItemTextEdit Properties = new RepositoryItemTextEdit();
+
+		public event EventHandler EditValueChanged;
+
+		protected override void OnTextChanged(EventArgs e)
+		{
+			base.OnTextChanged(e);
+			if (EditValueChanged != null) EditValueChanged(this, e);
+		}
+	}
+
+	/// <summary>A date picker that keeps the whole time set to it and asks EditValueChanging before it takes a new one.</summary>
+	public class DateEdit : DateTimePicker
+	{
+		public readonly RepositoryItemDateEdit Properties = new RepositoryItemDateEdit();
+		DateTime value = DateTime.Now;
+
+		public event ChangingEventHandler EditValueChanging;
+
+		public DateTime DateTime
+		{
+			get { return value; }
+			set
+			{
+				ChangingEventArgs e = new ChangingEventArgs(this.value, value);
+				if (EditValueChanging != null) EditValueChanging(this, e);
+				if (e.Cancel || !(e.NewValue is DateTime)) return;
+				this.value = (DateTime)e.NewValue;
+				Value = this.value;
+			}
+		}
+
+		/// <summary>null clears nothing here: the picker always shows a time.</summary>
+		public object EditValue { get { return value; } set { if (value is DateTime) DateTime = (DateTime)value; } }
+
+		protected override void OnCreateControl()
+		{
+			base.OnCreateControl();
+			if (Properties.DisplayFormat.FormatString == null) return;
+			Format = DateTimePickerFormat.Custom;
+			CustomFormat = Properties.DisplayFormat.FormatString;
+		}
 	}
 
 	/// <summary>Radio buttons made from the items; EditValue is the selected item's value.</summary>
@@ -229,6 +278,56 @@ namespace DevExpress.XtraEditors.Controls
 
 	public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
 
+	/// <summary>The items of a combo box; with a mirror (a combo box's own items) every change is made there too.</summary>
+	public class ComboBoxItemCollection : Collection<object>
+	{
+		internal ComboBox.ObjectCollection Mirror;
+
+		public void AddRange(object[] items)
+		{
+			foreach (object item in items) Add(item);
+		}
+
+		protected override void InsertItem(int index, object item)
+		{
+			base.InsertItem(index, item);
+			if (Mirror != null) Mirror.Insert(index, item);
+		}
+
+		protected override void SetItem(int index, object item)
+		{
+			base.SetItem(index, item);
+			if (Mirror != null) Mirror[index] = item;
+		}
+
+		protected override void RemoveItem(int index)
+		{
+			base.RemoveItem(index);
+			if (Mirror != null) Mirror.RemoveAt(index);
+		}
+
+		protected override void ClearItems()
+		{
+			base.ClearItems();
+			if (Mirror != null) Mirror.Clear();
+		}
+	}
+
+	/// <summary>A value about to change: a handler may replace NewValue or cancel.</summary>
+	public class ChangingEventArgs : CancelEventArgs
+	{
+		public readonly object OldValue;
+		public object NewValue;
+
+		public ChangingEventArgs(object oldValue, object newValue)
+		{
+			OldValue = oldValue;
+			NewValue = newValue;
+		}
+	}
+
+	public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);
+
 	/// <summary>An item of a checked list box: value, text and check state.</summary>
 	public partial class CheckedListBoxItem
 	{
@@ -330,9 +429,10 @@ namespace DevExpress.XtraEditors.Repository
 	/// <summary>The settings of an editor.</summary>
 	public class RepositoryItem : Component, ISupportInitialize
 	{
+		public string Name { get; set; }
 		public string AccessibleDescription { get; set; }
 		public string AccessibleName { get; set; }
-		public bool AutoHeight { get; set; }
+		public bool AutoHeight { get; set; } = true;
 		public BorderStyles BorderStyle { get; set; }
 
 		public void BeginInit() { }
@@ -351,7 +451,7 @@ namespace DevExpress.XtraEditors.Repository
 	public class RepositoryItemButtonEdit : RepositoryItemTextEdit
 	{
 		public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
-		public virtual TextEditStyles TextEditStyle { get; set; }
+		public TextEditStyles TextEditStyle { get; set; }
 		public event ButtonPressedEventHandler ButtonClick;
 	}
 
@@ -368,26 +468,33 @@ namespace DevExpress.XtraEditors.Repository
 
 	public class RepositoryItemComboBox : RepositoryItemButtonEdit
 	{
-		readonly ComboBox owner;
+		public readonly ComboBoxItemCollection Items = new ComboBoxItemCollection();
+		public bool AutoComplete = true;
 
-		public RepositoryItemComboBox(ComboBox owner) { this.owner = owner; }
+		public event KeyPressEventHandler KeyPress;
+	}
 
-		public ComboBox.ObjectCollection Items { get { return owner.Items; } }
+	public class RepositoryItemDateEdit : RepositoryItemButtonEdit
+	{
+		public DateTime MinValue = DateTime.MinValue, MaxValue = DateTime.MaxValue;
+		public readonly FormatInfo DisplayFormat = new FormatInfo(), EditFormat = new FormatInfo();
+		public readonly RepositoryItemButtonEdit VistaTimeProperties = new RepositoryItemButtonEdit();
+	}
 
-		public override TextEditStyles TextEditStyle
-		{
-			get { return owner.DropDownStyle == ComboBoxStyle.DropDownList ? TextEditStyles.DisableTextEditor : TextEditStyles.Standard; }
-			set { owner.DropDownStyle = value == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList; }
-		}
+	public class RepositoryItemCollection : List<RepositoryItem>
+	{
 	}
 
 	public class RepositoryItemCheckEdit : RepositoryItem
 	{
 		readonly CheckBox owner;
+		string caption;
+
+		public RepositoryItemCheckEdit() { }
 
 		public RepositoryItemCheckEdit(CheckBox owner) { this.owner = owner; }
 
-		public string Caption { get { return owner.Text; } set { owner.Text = value; } }
+		public string Caption { get { return owner == null ? caption : owner.Text; } set { caption = value; if (owner != null) owner.Text = value; } }
 		public string DisplayValueChecked { get; set; }
 		public string DisplayValueGrayed { get; set; }
 		public string DisplayValueUnchecked { get; set; }

@@ -65,7 +65,7 @@ namespace QUADETOR.IO
 							break;
 						case "archive":
 							columns = p.Skip(2).Select(c => (c + "::").Split(':')).ToArray();
-							arc = f.AddArchive(rec, byte.Parse(p[1]), columns.Select(c => c[0]).ToArray(), columns.Select(c => TypeOf(c[1])).ToArray(), columns.Select(c => c[2]).ToArray());
+							arc = f.AddArchive(rec, byte.Parse(p[1]), RowType(columns.Select(c => c[0]).ToArray(), columns.Select(c => TypeOf(c[1])).ToArray(), columns.Select(c => c[2]).ToArray()));
 							break;
 						case "row":
 							UniArchiveBase row = (UniArchiveBase)Activator.CreateInstance(arc.RowType);
@@ -86,16 +86,16 @@ namespace QUADETOR.IO
 
 		public SmpMeasNameDB AddRecord(int id, bool uni, string objectName, string recordName)
 		{
-			SmpMeasNameDB rec = new SmpMeasNameDB { ObjectName = objectName, measName = recordName, identifyDB = new SmpIdentify { ID = id, IsUni = uni } };
+			SmpMeasNameDB rec = new SmpMeasNameDB { ObjectName = objectName, measName = recordName, identifyDB = new SmpIdentify { ID = id, IsUni = uni, objekt = new SmpObjekt(objectName) } };
 			Records.Add(rec);
 			archives[rec] = new List<Archive>();
 			configs[rec] = new List<Config>();
 			return rec;
 		}
 
-		public Archive AddArchive(SmpMeasNameDB rec, byte number, string[] names, Type[] types, string[] units)
+		public Archive AddArchive(SmpMeasNameDB rec, byte number, Type rowType)
 		{
-			Archive arc = new Archive { Number = number, RowType = RowType(names, types, units) };
+			Archive arc = new Archive { Number = number, RowType = rowType };
 			archives[rec].Add(arc);
 			rec.identifyDB.Archives.Add(number);
 			return arc;
@@ -164,7 +164,7 @@ namespace QUADETOR.IO
 		{
 			Type t = TypeOf(type);
 			if (t == typeof(string)) return text;
-			if (t == typeof(byte[])) return Encoding.UTF8.GetBytes(text);
+			if (type == "bytes") return Encoding.UTF8.GetBytes(text);
 			if (t.IsArray) {
 				string[] items = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 				Array a = Array.CreateInstance(t.GetElementType(), items.Length);
@@ -191,6 +191,12 @@ namespace QUADETOR.IO
 			if (module == null)
 				module = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("UniRows"), AssemblyBuilderAccess.Run).DefineDynamicModule("UniRows");
 			TypeBuilder tb = module.DefineType("UniRow" + rowTypes.Count, TypeAttributes.Public | TypeAttributes.Class, typeof(UniArchiveBase));
+			// A new row that a job writes is made with its session, as the host's persistent rows are.
+			tb.DefineDefaultConstructor(MethodAttributes.Public);
+			ILGenerator ctor = tb.DefineConstructor(MethodAttributes.Public, CallingConventions.Standard, new[] { typeof(DevExpress.Xpo.Session) }).GetILGenerator();
+			ctor.Emit(OpCodes.Ldarg_0);
+			ctor.Emit(OpCodes.Call, typeof(UniArchiveBase).GetConstructor(Type.EmptyTypes));
+			ctor.Emit(OpCodes.Ret);
 			for (int i = 0; i < names.Length; i++) {
 				FieldBuilder fb = tb.DefineField(names[i], columnTypes[i], FieldAttributes.Public);
 				PropertyBuilder pb = tb.DefineProperty(names[i], PropertyAttributes.None, columnTypes[i], null);

@@ -106,10 +106,6 @@ namespace ENVIS.Facade
 
 		public DataStore(QUADETOR.IO.DataFile file) { this.file = file; }
 
-		public void BeginTransactionG(Session session) { }
-
-		public void CommitTransactionG(Session session) { }
-
 		/// <summary>The record's configurations valid from before the end of the range, oldest first.</summary>
 		public IList<UniConfig> GetConfs(SmpMeasNameDB record, DateRange dr, Session session)
 		{

@@ -9,7 +9,7 @@ namespace ENVIS.Model
 	public partial class UniArchiveBase
 	{
 		/// <summary>The row's time in UTC.</summary>
-		public DateTime Time { get { return TimeLocal.ToUniversalTime(); } }
+		public DateTime Time { get { return TimeLocal.ToUniversalTime(); } set { TimeLocal = value.ToLocalTime(); } }
 	}
 
 	public partial class SmpSimonMainDBKey
