@@ -143,23 +143,6 @@ namespace KMB.GUILib.TT.Reports
 		public DetailBand Detail { get; private set; }
 	}
 
-	/// <summary>Controls kept together from a top position and added to the report as one panel.</summary>
-	public partial class ReportBlok
-	{
-		XRPanel panel;
-
-		public ReportBlok(float y) { panel = new XRPanel { TopF = y, WidthF = Report_UT.Width }; }
-
-		public void Add(XRControl control) { panel.Controls.Add(control); }
-
-		public void AddToReport(XtraReport_TT report, float y)
-		{
-			panel.HeightF = Math.Max(0, y - panel.TopF);
-			report.Detail.Controls.Add(panel);
-			panel = new XRPanel { TopF = y, WidthF = Report_UT.Width };
-		}
-	}
-
 	/// <summary>
 	/// A report table of the given rows and columns, with the helpers that fill it, and the labels, colours
 	/// and fonts of the reports.
