@@ -104,15 +104,7 @@ namespace QUADETOR.IO
 		/// <summary>The rows of the record's archive in time order.</summary>
 		public IEnumerable<UniArchiveBase> Rows(SmpMeasNameDB rec, byte number)
 		{
-			List<Archive> list;
-			if (rec == null || !archives.TryGetValue(rec, out list)) return Enumerable.Empty<UniArchiveBase>();
-			return list.Where(a => a.Number == number).SelectMany(a => a.Rows).OrderBy(r => r.TimeLocal);
-		}
-
-		/// <summary>The rows of all the record's archives.</summary>
-		public IEnumerable<UniArchiveBase> AllRows(SmpMeasNameDB rec)
-		{
-			return Archives(rec).SelectMany(a => a.Rows);
+			return Archives(rec).Where(a => a.Number == number).SelectMany(a => a.Rows).OrderBy(r => r.TimeLocal);
 		}
 
 		public IEnumerable<Archive> Archives(SmpMeasNameDB rec)
