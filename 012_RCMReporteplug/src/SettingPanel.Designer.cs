@@ -24,7 +24,7 @@ namespace RCMReport.eplug {
 		/// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RCMReport.eplug.SettingPanel));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(global::RCMReport.eplug.SettingPanel));
             this.chkHideOK = new DevExpress.XtraEditors.CheckEdit();
             this.chkDetails = new DevExpress.XtraEditors.CheckEdit();
             this.chkDetailedSummary = new DevExpress.XtraEditors.CheckEdit();

@@ -3,8 +3,10 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 using DevExpress.XtraReports.UI;
 using ENVIS.Facade;
 using ENVIS.Model;
@@ -15,7 +17,8 @@ namespace PluginHost
 	public static partial class Program
 	{
 		/// <summary>
-		/// Loads the page's settings (defaults: the stand-in's pages have no registry key), shows the page
+		/// Loads the page's settings (defaults: the stand-in's pages have no registry key), or with --setup those
+		/// of an XML file of the page's setting class, shows the page
 		/// with --settings (--png saves a picture of it), then makes the report with what the page holds.
 		/// </summary>
 		static int RunReport(IReportPlugin plugin, FileDataSource ds)
@@ -23,6 +26,9 @@ namespace PluginHost
 			ReportPage page = plugin.SettingPanel;
 			if (page != null) {
 				page.LoadSetting();
+				if (Option("--setup") != null)
+					using (FileStream f = File.OpenRead(Option("--setup")))
+						page.setting = (PageSetup)new XmlSerializer(page.setting.GetType()).Deserialize(f);
 				if (Option("--settings") != null) ShowWindow(page);
 			}
 			string name = Option("--interval") ?? ReportIntervalEnum.wholePeriod.ToString();

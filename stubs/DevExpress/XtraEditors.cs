@@ -464,6 +464,7 @@ namespace DevExpress.XtraEditors.Repository
 		public decimal MinValue { get { return owner.Minimum; } set { owner.Minimum = value; } }
 		public decimal MaxValue { get { return owner.Maximum; } set { owner.Maximum = value; } }
 		public bool IsFloatValue { get { return owner.DecimalPlaces > 0; } set { owner.DecimalPlaces = value ? 2 : 0; } }
+		public decimal Increment { get { return owner.Increment; } set { owner.Increment = value; } }
 	}
 
 	public class RepositoryItemComboBox : RepositoryItemButtonEdit
@@ -498,6 +499,8 @@ namespace DevExpress.XtraEditors.Repository
 		public string DisplayValueChecked { get; set; }
 		public string DisplayValueGrayed { get; set; }
 		public string DisplayValueUnchecked { get; set; }
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+		public HorzAlignment GlyphAlignment { get; set; }
 	}
 
 	public class RepositoryItemRadioGroup : RepositoryItem

@@ -1,5 +1,6 @@
 // Stand-in for the host's registry wrapper and licence check.
 using System;
+using System.Globalization;
 using Microsoft.Win32;
 
 namespace KMB.Lib
@@ -39,6 +40,17 @@ namespace KMB.Lib
 		public static void writeString(string key, string name, string value) { Set(key, name, value, RegistryValueKind.String); }
 
 		public static void writeBytes(string key, string name, byte[] value) { Set(key, name, value, RegistryValueKind.Binary); }
+
+		/// <summary>A float is kept as its invariant text; a whole number kept as a number reads as that number.</summary>
+		public static float Read(string key, string name, float def)
+		{
+			object v = Get(key, name);
+			float f;
+			if (v is int) return (int)v;
+			return v is string && float.TryParse((string)v, NumberStyles.Float, CultureInfo.InvariantCulture, out f) ? f : def;
+		}
+
+		public static void writeFloat(string key, string name, float value) { Set(key, name, value.ToString("R", CultureInfo.InvariantCulture), RegistryValueKind.String); }
 	}
 }
 
