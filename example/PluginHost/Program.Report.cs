@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
@@ -17,17 +16,18 @@ namespace PluginHost
 	public static partial class Program
 	{
 		/// <summary>
-		/// Loads the page's settings (defaults: the stand-in's pages have no registry key), or with --setup those
-		/// of an XML file of the page's setting class, shows the page
-		/// with --settings (--png saves a picture of it), then makes the report with what the page holds.
+		/// Loads the page's settings (defaults: the stand-in's pages have no registry key), or with --setup FILE
+		/// those of an XML file of the page's settings class, shows the page with --settings (--png saves a
+		/// picture of it), then makes the report with what the page holds.
 		/// </summary>
 		static int RunReport(IReportPlugin plugin, FileDataSource ds)
 		{
 			ReportPage page = plugin.SettingPanel;
 			if (page != null) {
 				page.LoadSetting();
-				if (Option("--setup") != null)
-					using (FileStream f = File.OpenRead(Option("--setup")))
+				string setup = Option("--setup");
+				if (setup != null)
+					using (System.IO.Stream f = System.IO.File.OpenRead(setup))
 						page.setting = (PageSetup)new XmlSerializer(page.setting.GetType()).Deserialize(f);
 				if (Option("--settings") != null) ShowWindow(page);
 			}

@@ -40,9 +40,10 @@ namespace DevExpress.Utils
 		public AppearanceOptions Options { get; } = new AppearanceOptions();
 	}
 
+	/// <summary>Which of the appearance's settings are used.</summary>
 	public class AppearanceOptions
 	{
-		public bool UseTextOptions;
+		public bool UseFont, UseTextOptions;
 	}
 
 	public class SerializableAppearanceObject : AppearanceObject
