@@ -5,6 +5,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Serialization;
+using DevExpress.XtraCharts;
 using DevExpress.XtraReports.UI;
 using ENVIS.Facade;
 using ENVIS.Model;
@@ -15,14 +17,19 @@ namespace PluginHost
 	public static partial class Program
 	{
 		/// <summary>
-		/// Loads the page's settings (defaults: the stand-in's pages have no registry key), shows the page
-		/// with --settings (--png saves a picture of it), then makes the report with what the page holds.
+		/// Loads the page's settings (defaults: the stand-in's pages have no registry key), or with --setup FILE
+		/// those of an XML file of the page's settings class, shows the page with --settings (--png saves a
+		/// picture of it), then makes the report with what the page holds.
 		/// </summary>
 		static int RunReport(IReportPlugin plugin, FileDataSource ds)
 		{
 			ReportPage page = plugin.SettingPanel;
 			if (page != null) {
 				page.LoadSetting();
+				string setup = Option("--setup");
+				if (setup != null)
+					using (System.IO.Stream f = System.IO.File.OpenRead(setup))
+						page.setting = (PageSetup)new XmlSerializer(page.setting.GetType()).Deserialize(f);
 				if (Option("--settings") != null) ShowWindow(page);
 			}
 			string name = Option("--interval") ?? ReportIntervalEnum.wholePeriod.ToString();
@@ -31,7 +38,7 @@ namespace PluginHost
 				Console.Error.WriteLine("unknown interval " + name + "; one of " + string.Join(", ", Enum.GetNames(typeof(ReportIntervalEnum))));
 				return 2;
 			}
-			foreach (string line in Report(plugin, ds, new ReportInterval(value))) Console.WriteLine(line);
+			foreach (string line in Report(plugin, ds, ReportInterval.GetByValue(value))) Console.WriteLine(line);
 			return 0;
 		}
 
@@ -47,7 +54,10 @@ namespace PluginHost
 			return lines;
 		}
 
-		/// <summary>The report's text in order: a label a line, a table row as its cells joined by " | ".</summary>
+		/// <summary>
+		/// The report's text in order: a label a line, a table row as its cells joined by " | ", a chart's series
+		/// as its points (argument=value) and its strips.
+		/// </summary>
 		static void ReportText(XRControl control, List<string> lines)
 		{
 			XRSubreport sub = control as XRSubreport;
@@ -58,8 +68,19 @@ namespace PluginHost
 				foreach (XRTableRow row in table.Rows) lines.Add(string.Join(" | ", row.Cells.Select(c => c.Text ?? "")));
 			} else if (control is XRLabel) {
 				if (!string.IsNullOrEmpty(control.Text)) lines.Add(control.Text);
+			} else if (control is XRChart chart) {
+				foreach (Series s in chart.Series)
+					lines.Add("series " + s.Name + ": " + string.Join(" ", s.Points.Select(p => Argument(p.Argument) + "=" + string.Join("/", p.Values))));
+				XYDiagram d = chart.Diagram as XYDiagram;
+				if (d != null && d.AxisY.Strips.Count > 0)
+					lines.Add("strips: " + string.Join(", ", d.AxisY.Strips.Select(s => s.Name + " " + Limit(s.MinLimit) + ".." + Limit(s.MaxLimit))));
 			}
 			foreach (XRControl c in control.Controls) ReportText(c, lines);
 		}
+
+		static string Argument(object a) { return a is DateTime ? ((DateTime)a).ToString("yyyy-MM-dd HH:mm") : a + ""; }
+
+		/// <summary>A strip's limit; nothing for an open side.</summary>
+		static string Limit(StripLimit l) { return l.Enabled ? l.AxisValue + "" : ""; }
 	}
 }

@@ -37,6 +37,13 @@ namespace DevExpress.Utils
 		public Image HoverImage { get; set; }
 		public Image PressedImage { get; set; }
 		public TextOptions TextOptions { get; } = new TextOptions();
+		public AppearanceOptions Options { get; } = new AppearanceOptions();
+	}
+
+	/// <summary>Which of the appearance's settings are used.</summary>
+	public class AppearanceOptions
+	{
+		public bool UseFont, UseTextOptions;
 	}
 
 	public class SerializableAppearanceObject : AppearanceObject

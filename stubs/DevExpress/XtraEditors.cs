@@ -43,6 +43,9 @@ namespace DevExpress.XtraEditors
 		public CheckEdit() { Properties = new RepositoryItemCheckEdit(this); }
 
 		public RepositoryItemCheckEdit Properties { get; private set; }
+
+		public object StyleController { get; set; }
+		public bool AutoSizeInLayoutControl { get; set; }
 	}
 
 	public class ButtonEdit : TextBox
@@ -69,6 +72,8 @@ namespace DevExpress.XtraEditors
 		public ComboBoxEdit() { Properties.Items.Mirror = Items; }
 
 		public object EditValue { get { return SelectedItem; } set { SelectedItem = value; } }
+
+		public object StyleController { get; set; }
 	}
 
 	public class TextEdit : TextBox
@@ -402,6 +407,18 @@ namespace DevExpress.XtraEditors.Controls
 	}
 
 	public delegate void ItemCheckEventHandler(object sender, DevExpress.XtraEditors.Controls.ItemCheckEventArgs e);
+
+	/// <summary>An edited value about to be taken: a handler may make it not Valid.</summary>
+	public class BaseContainerValidateEditorEventArgs : EventArgs
+	{
+		public object Value;
+		public bool Valid = true;
+		public string ErrorText;
+
+		public BaseContainerValidateEditorEventArgs(object value) { Value = value; }
+	}
+
+	public delegate void BaseContainerValidateEditorEventHandler(object sender, BaseContainerValidateEditorEventArgs e);
 }
 
 namespace DevExpress.XtraEditors.Mask
@@ -461,6 +478,9 @@ namespace DevExpress.XtraEditors.Repository
 
 		public RepositoryItemSpinEdit(NumericUpDown owner) { this.owner = owner; }
 
+		/// <summary>The settings of the spinners of a grid column, kept in a spinner of its own.</summary>
+		public RepositoryItemSpinEdit() : this(new NumericUpDown()) { }
+
 		public decimal MinValue { get { return owner.Minimum; } set { owner.Minimum = value; } }
 		public decimal MaxValue { get { return owner.Maximum; } set { owner.Maximum = value; } }
 		public bool IsFloatValue { get { return owner.DecimalPlaces > 0; } set { owner.DecimalPlaces = value ? 2 : 0; } }
@@ -498,6 +518,7 @@ namespace DevExpress.XtraEditors.Repository
 		public string DisplayValueChecked { get; set; }
 		public string DisplayValueGrayed { get; set; }
 		public string DisplayValueUnchecked { get; set; }
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
 	}
 
 	public class RepositoryItemRadioGroup : RepositoryItem

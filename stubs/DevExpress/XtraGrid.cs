@@ -9,6 +9,8 @@ using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
@@ -46,7 +48,7 @@ namespace DevExpress.XtraGrid
 		public BaseView MainView
 		{
 			get { return mainView; }
-			set { mainView = value; value.GridControl = this; }
+			set { mainView = value; value.GridControl = this; (value as ColumnView)?.Attach(this); }
 		}
 
 		public new object DataSource
@@ -97,6 +99,7 @@ namespace DevExpress.XtraGrid.Columns
 		public bool Visible { get; set; } = true;
 		public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
 		public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
+		public RepositoryItem ColumnEdit { get; set; }
 
 		internal bool IsBool(object list)
 		{
@@ -116,6 +119,29 @@ namespace DevExpress.XtraGrid.Views.Base
 	}
 
 	public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
+
+	public class FocusedRowChangedEventArgs : EventArgs
+	{
+		public readonly int PrevFocusedRowHandle, FocusedRowHandle;
+
+		public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
+		{
+			PrevFocusedRowHandle = prevFocusedRowHandle;
+			FocusedRowHandle = focusedRowHandle;
+		}
+	}
+
+	public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
+
+	/// <summary>A row about to be left: a handler may make it not Valid, and the grid stays on it.</summary>
+	public class ValidateRowEventArgs : EventArgs
+	{
+		public int RowHandle;
+		public object Row;
+		public bool Valid = true;
+	}
+
+	public delegate void ValidateRowEventHandler(object sender, ValidateRowEventArgs e);
 
 	public class BaseView : Component, ISupportInitialize
 	{
@@ -158,6 +184,44 @@ namespace DevExpress.XtraGrid.Views.Base
 		public void ClearSelection() { if (GridControl != null) GridControl.ClearSelection(); }
 
 		public void SelectRow(int rowHandle) { if (GridControl != null && rowHandle >= 0 && rowHandle < GridControl.Rows.Count) GridControl.Rows[rowHandle].Selected = true; }
+
+		public event FocusedRowChangedEventHandler FocusedRowChanged;
+		public event CellValueChangedEventHandler CellValueChanged;
+		public event ValidateRowEventHandler ValidateRow;
+		public event BaseContainerValidateEditorEventHandler ValidatingEditor;
+		public event KeyEventHandler KeyDown;
+
+		/// <summary>Removes the selected rows from the bound list.</summary>
+		public void DeleteSelectedRows()
+		{
+			IList rows = Rows;
+			foreach (int i in GetSelectedRows().Reverse()) rows.RemoveAt(i);
+		}
+
+		/// <summary>Raises the view's events from the grid's: a new current row, a cell's new value, a key, the checks of a row and of an edited value.</summary>
+		internal virtual void Attach(GridControl grid)
+		{
+			int focused = -1;
+			grid.CurrentCellChanged += delegate {
+				int prev = focused;
+				focused = FocusedRowHandle;
+				if (focused != prev && FocusedRowChanged != null) FocusedRowChanged(this, new FocusedRowChangedEventArgs(prev, focused));
+			};
+			grid.CellValueChanged += (s, e) => {
+				if (e.RowIndex >= 0 && CellValueChanged != null) CellValueChanged(this, new CellValueChangedEventArgs { RowHandle = e.RowIndex, Column = Columns[e.ColumnIndex], Value = grid[e.ColumnIndex, e.RowIndex].Value });
+			};
+			grid.KeyDown += (s, e) => { if (KeyDown != null) KeyDown(this, e); };
+			grid.RowValidating += (s, e) => {
+				ValidateRowEventArgs a = new ValidateRowEventArgs { RowHandle = e.RowIndex, Row = GetRow(e.RowIndex) };
+				if (ValidateRow != null) ValidateRow(this, a);
+				e.Cancel = !a.Valid;
+			};
+			grid.CellValidating += (s, e) => {
+				BaseContainerValidateEditorEventArgs a = new BaseContainerValidateEditorEventArgs(e.FormattedValue);
+				if (ValidatingEditor != null) ValidatingEditor(this, a);
+				e.Cancel = !a.Valid;
+			};
+		}
 	}
 }
 
@@ -171,6 +235,24 @@ namespace DevExpress.XtraGrid.Views.Grid
 	}
 
 	public delegate void RowCellStyleEventHandler(object sender, RowCellStyleEventArgs e);
+
+	public enum NewItemRowPosition { None, Top, Bottom }
+
+	/// <summary>A cell about to be edited: a handler may choose its editor.</summary>
+	public class CustomRowCellEditEventArgs : EventArgs
+	{
+		public int RowHandle;
+		public GridColumn Column;
+		public RepositoryItem RepositoryItem;
+	}
+
+	public delegate void CustomRowCellEditEventHandler(object sender, CustomRowCellEditEventArgs e);
+
+	public class GridOptionsBehavior
+	{
+		public DefaultBoolean AllowAddRows = DefaultBoolean.Default;
+		public DefaultBoolean AllowDeleteRows = DefaultBoolean.Default;
+	}
 
 	public class GridViewAppearances
 	{
@@ -188,6 +270,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 	{
 		public bool EnableAppearanceEvenRow;
 		public bool ShowGroupPanel = true;
+		public bool ColumnAutoWidth = true;
+		public bool ShowBands = true;
+		public NewItemRowPosition NewItemRowPosition;
 	}
 
 	public class GridView : ColumnView
@@ -197,6 +282,19 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public GridOptionsView OptionsView { get; } = new GridOptionsView();
 
 		public event RowCellStyleEventHandler RowCellStyle;
+
+		public GridOptionsBehavior OptionsBehavior { get; } = new GridOptionsBehavior();
+
+		public event CustomRowCellEditEventHandler CustomRowCellEditForEditing;
+
+		internal override void Attach(GridControl grid)
+		{
+			base.Attach(grid);
+			grid.CellBeginEdit += (s, e) => {
+				CustomRowCellEditEventArgs a = new CustomRowCellEditEventArgs { RowHandle = e.RowIndex, Column = Columns[e.ColumnIndex], RepositoryItem = Columns[e.ColumnIndex].ColumnEdit };
+				if (CustomRowCellEditForEditing != null) CustomRowCellEditForEditing(this, a);
+			};
+		}
 	}
 }
 
@@ -216,5 +314,9 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
 	public class BandedGridView : GridView
 	{
 		public List<GridBand> Bands { get; } = new List<GridBand>();
+	}
+
+	public class AdvBandedGridView : BandedGridView
+	{
 	}
 }

@@ -25,6 +25,13 @@ namespace KMB.Types
 			return Math.Round(val, decimals, MidpointRounding.AwayFromZero).ToString("F" + decimals, CultureInfo.CurrentCulture);
 		}
 
+		/// <summary>The value's text as DoubleToString gives it.</summary>
+		public static string DoubleToString2(double val, int digits) { return DoubleToString(val, digits); }
+
+		public static bool IsNaN(float val) { return float.IsNaN(val); }
+
+		public static bool IsNaNorInfinity(float val) { return float.IsNaN(val) || float.IsInfinity(val); }
+
 		static readonly string[] prefixes = { "n", "µ", "m", "", "k", "M", "G", "T" };
 
 		/// <summary>

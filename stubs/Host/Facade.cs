@@ -96,6 +96,7 @@ namespace ENVIS.Facade
 		IDisposable NewSession();
 		DataStore DataStore { get; }
 		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending);
+		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows);
 		DateRange GetDateRange(SmpMeasNameDB record, ArchDescriptionDB arch, IDisposable session);
 	}
 
@@ -139,6 +140,11 @@ namespace ENVIS.Facade
 			if (descending) rows = rows.Reverse();
 			if (maxRows > 0) rows = rows.Take(maxRows);
 			return new RowCollection(rows.Cast<object>());
+		}
+
+		public RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows)
+		{
+			return GetRows(record, arch, dr, session, maxRows, false);
 		}
 
 		/// <summary>From the first to the last row of the archive, null when it has none.</summary>

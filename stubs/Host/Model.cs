@@ -61,6 +61,8 @@ namespace ENVIS.Model
 	{
 		/// <summary>Valid-from time of the configuration, UTC.</summary>
 		public DateTime Time;
+
+		public DateTime TimeLocal { get { return Time.ToLocalTime(); } }
 	}
 
 	public partial class UniConfigBlob

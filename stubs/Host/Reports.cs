@@ -28,8 +28,12 @@ namespace ENVIS.Model
 		Minute, Hour, Day, Week, Month, Quarter, Year,
 		/// <summary>The whole range asked for, one part.</summary>
 		wholePeriod,
+		/// <summary>The whole range: the same value as wholePeriod.</summary>
+		AllData = wholePeriod,
 		/// <summary>A range relative to now, one part.</summary>
 		relative,
+		/// <summary>No report interval: the whole range, one part.</summary>
+		None,
 	}
 
 	/// <summary>The length of a report's parts: start, end and text of the part a time falls in.</summary>
@@ -39,7 +43,7 @@ namespace ENVIS.Model
 
 		public ReportInterval(ReportIntervalEnum value) { Value = value; }
 
-		bool Whole { get { return Value == ReportIntervalEnum.wholePeriod || Value == ReportIntervalEnum.relative; } }
+		bool Whole { get { return Value == ReportIntervalEnum.wholePeriod || Value == ReportIntervalEnum.relative || Value == ReportIntervalEnum.None; } }
 
 		/// <summary>Start of the part that the time falls in (weeks start on Monday); the time itself for a whole range. Keeps the time's kind.</summary>
 		public DateTime GetStartOfInterval(DateTime t)
@@ -56,10 +60,10 @@ namespace ENVIS.Model
 			}
 		}
 
-		/// <summary>end = start plus one part; for a whole range the end of time.</summary>
+		/// <summary>end = start plus one part; for a whole range end is left as it is.</summary>
 		public void AddInterval(DateTime start, ref DateTime end)
 		{
-			end = Whole ? DateTime.MaxValue : Add(start, 1);
+			if (!Whole) end = Add(start, 1);
 		}
 
 		/// <summary>start = end less one part; for a whole range start is left as it is.</summary>
@@ -93,6 +97,44 @@ namespace ENVIS.Model
 				case ReportIntervalEnum.Year: return t.Year.ToString();
 				default: return t.ToString("g");
 			}
+		}
+
+		/// <summary>The instances that reports compare by reference.</summary>
+		public static readonly ReportInterval Minute = new ReportInterval(ReportIntervalEnum.Minute), Hour = new ReportInterval(ReportIntervalEnum.Hour),
+			Day = new ReportInterval(ReportIntervalEnum.Day), Week = new ReportInterval(ReportIntervalEnum.Week), Month = new ReportInterval(ReportIntervalEnum.Month),
+			Quarter = new ReportInterval(ReportIntervalEnum.Quarter), Year = new ReportInterval(ReportIntervalEnum.Year), AllData = new ReportInterval(ReportIntervalEnum.AllData);
+
+		static readonly ReportInterval[] instances = { Minute, Hour, Day, Week, Month, Quarter, Year, AllData };
+
+		/// <summary>The static instance of the value; a new one for a value that has none.</summary>
+		public static ReportInterval GetByValue(ReportIntervalEnum value)
+		{
+			return Array.Find(instances, i => i.Value == value) ?? new ReportInterval(value);
+		}
+
+		/// <summary>Short text of the part that starts at t: the time for minutes and hours, the date for days and weeks.</summary>
+		public string TimeToStringShort(DateTime t)
+		{
+			switch (Value) {
+				case ReportIntervalEnum.Minute:
+				case ReportIntervalEnum.Hour: return t.ToString("t");
+				case ReportIntervalEnum.Day:
+				case ReportIntervalEnum.Week: return t.ToString("d");
+				case ReportIntervalEnum.Month: return t.ToString("MM/yyyy");
+				default: return TimeToString(t);
+			}
+		}
+
+		/// <summary>A duration in milliseconds in short units, the largest first: "1 d 2 h 15 min", "0 min" for none.</summary>
+		public static string GetInflectedStringShort(long ms)
+		{
+			TimeSpan t = TimeSpan.FromMilliseconds(ms);
+			List<string> parts = new List<string>();
+			if (t.Days > 0) parts.Add(t.Days + " d");
+			if (t.Hours > 0) parts.Add(t.Hours + " h");
+			if (t.Minutes > 0 || parts.Count == 0 && t.Seconds == 0) parts.Add(t.Minutes + " min");
+			if (t.Seconds > 0) parts.Add(t.Seconds + " s");
+			return string.Join(" ", parts);
 		}
 	}
 }
@@ -141,6 +183,14 @@ namespace KMB.GUILib.TT.Reports
 		}
 
 		public DetailBand Detail { get; private set; }
+
+		/// <summary>Adds the label to the detail band as a bookmark under parent.</summary>
+		public void AddLabelBM(XRControl label, XRControl parent)
+		{
+			label.Bookmark = label.Text;
+			label.BookmarkParent = parent;
+			Detail.Controls.Add(label);
+		}
 	}
 
 	/// <summary>
@@ -160,19 +210,56 @@ namespace KMB.GUILib.TT.Reports
 		public readonly XRTable Table;
 
 		/// <summary>A table 650 wide; the first column is firstColumn times as wide as each of the others.</summary>
-		public Report_UT(int rows, int cols, float firstColumn)
+		public Report_UT(int rows, int cols, float firstColumn) : this(rows, cols, Width, false, firstColumn, Color.Empty) { }
+
+		/// <summary>A table of the given width as above; with header its first row has the header colour.</summary>
+		public Report_UT(int rows, int cols, float width, bool header, float firstColumn, Color headerColor)
+			: this(rows, cols, width, header, firstColumn, headerColor, TextAlignment.MiddleCenter, 1, 1) { }
+
+		/// <summary>
+		/// A table of the given width, its cells aligned as given; with header its first headerRows rows have the
+		/// header colour and borders headerBorderWidth wide.
+		/// </summary>
+		public Report_UT(int rows, int cols, float width, bool header, float firstColumn, Color headerColor, TextAlignment alignment, int headerRows, int headerBorderWidth)
 		{
-			Table = new XRTable { WidthF = Width, HeightF = rows * RowHeight };
-			float w = Width / (firstColumn + cols - 1);
+			weights = new float[cols];
+			for (int c = 0; c < cols; c++) weights[c] = c == 0 ? firstColumn : 1;
+			Table = new XRTable { WidthF = width, HeightF = rows * RowHeight };
 			for (int r = 0; r < rows; r++) {
-				XRTableRow row = new XRTableRow { TopF = r * RowHeight, WidthF = Width, HeightF = RowHeight };
-				float x = 0;
+				XRTableRow row = new XRTableRow { TopF = r * RowHeight, WidthF = width, HeightF = RowHeight };
 				for (int c = 0; c < cols; c++) {
-					float cw = c == 0 ? w * firstColumn : w;
-					row.Cells.Add(new XRTableCell { LeftF = x, WidthF = cw, HeightF = RowHeight, Font = font, TextAlignment = TextAlignment.MiddleCenter });
-					x += cw;
+					XRTableCell cell = new XRTableCell { HeightF = RowHeight, Font = font, TextAlignment = alignment };
+					if (header && r < headerRows) {
+						cell.BackColor = headerColor;
+						cell.BorderWidth = headerBorderWidth;
+					}
+					row.Cells.Add(cell);
 				}
 				Table.Rows.Add(row);
+			}
+			LayOut();
+		}
+
+		readonly float[] weights;
+
+		/// <summary>Column col becomes weight times as wide as a column of weight 1; the cells of every row move to fit.</summary>
+		public void SetColumnWeight(int col, float weight)
+		{
+			weights[col] = weight;
+			LayOut();
+		}
+
+		void LayOut()
+		{
+			float sum = 0;
+			foreach (float w in weights) sum += w;
+			foreach (XRTableRow row in Table.Rows) {
+				float x = 0;
+				for (int c = 0; c < row.Cells.Count && c < weights.Length; c++) {
+					row.Cells[c].LeftF = x;
+					row.Cells[c].WidthF = Table.WidthF * weights[c] / sum;
+					x += row.Cells[c].WidthF;
+				}
 			}
 		}
 

@@ -24,6 +24,16 @@ namespace ENVIS.Model
 		public SmpSimonMainDBKey key = new SmpSimonMainDBKey();
 	}
 
+	/// <summary>A row of the main archive of the older devices of one kind.</summary>
+	public partial class SmpArchiveMainDB : SmpSimonMainDBBase
+	{
+	}
+
+	/// <summary>A row of the main archive of the older devices of the other kind.</summary>
+	public partial class SIMONArchiveMainDB : SmpSimonMainDBBase
+	{
+	}
+
 	public partial class ArchDescriptionDB
 	{
 		/// <summary>The base type of the archive's rows: UniArchiveBase for a uni device.</summary>
@@ -46,6 +56,36 @@ namespace KMB.Types
 		{
 			return type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
 				.Where(p => names == null || names.Contains(p.Name)).Select(p => new PropertyDescEx(p)).ToArray();
+		}
+
+		/// <summary>
+		/// The member of the type by its name, a dotted name for a member of a member (avg_Pc.p1C); each part a
+		/// property or a field. Null when a part is missing.
+		/// </summary>
+		public static PropertyDescEx GetByName(string name, Type type)
+		{
+			string[] parts = name.Split('.');
+			MemberInfo[] path = new MemberInfo[parts.Length];
+			for (int i = 0; i < parts.Length; i++) {
+				path[i] = type.GetProperty(parts[i]) ?? (MemberInfo)type.GetField(parts[i]);
+				if (path[i] == null) return null;
+				type = path[i] is PropertyInfo p ? p.PropertyType : ((FieldInfo)path[i]).FieldType;
+			}
+			return new MemberPath(path);
+		}
+
+		sealed class MemberPath : PropertyDescEx
+		{
+			readonly MemberInfo[] path;
+
+			public MemberPath(MemberInfo[] path) : base(path[path.Length - 1] as PropertyInfo) { this.path = path; }
+
+			public override object GetValue(object row)
+			{
+				foreach (MemberInfo m in path)
+					row = m is PropertyInfo p ? p.GetValue(row, null) : ((FieldInfo)m).GetValue(row);
+				return row;
+			}
 		}
 	}
 }

@@ -52,7 +52,7 @@ namespace KMB.Types
 			return pi == null ? null : new PropertyDescEx(pi);
 		}
 
-		public object GetValue(object row) { return Prop.GetValue(row, null); }
+		public virtual object GetValue(object row) { return Prop.GetValue(row, null); }
 	}
 
 	public class DownloadManager
