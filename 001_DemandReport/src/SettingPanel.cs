@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using QUADETOR.GUILib.TT.Reports;
+using KMB.GUILib.TT.Reports;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
@@ -238,7 +238,7 @@ namespace DemandReport
                 t = t.AddMinutes(15);
             }
             chart.EndInit();
-            d.AxisX.Range.SetMinMaxValues(t, t.AddDays(1));
+            d.AxisX.Range.SetMinMaxValues(t.AddDays(-1), t);
             // Same internal range as set in the designer for the preview axis.
             d.AxisX.Range.SetInternalMinMaxValues(-0.125, 23.875);
             d.AxisX.DateTimeGridAlignment = DateTimeMeasurementUnit.Hour;

@@ -64,6 +64,7 @@ namespace DevExpress.XtraGrid
 						Columns[i].HeaderText = v.Columns[i].Caption ?? v.Columns[i].FieldName;
 						Columns[i].ReadOnly = v.Columns[i].OptionsColumn.ReadOnly;
 					}
+				if (mainView is GridView g && g.OptionsView.ColumnAutoWidth) AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
 				base.DataSource = value;
 			}
 		}
@@ -270,7 +271,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 	{
 		public bool EnableAppearanceEvenRow;
 		public bool ShowGroupPanel = true;
-		public bool ColumnAutoWidth = true;
+		public bool ColumnAutoWidth;
 		public bool ShowBands = true;
 		public NewItemRowPosition NewItemRowPosition;
 	}

@@ -83,14 +83,8 @@ namespace DevExpress.XtraLayout.Utils
 {
 	public struct Padding
 	{
-		public int Left, Right, Top, Bottom;
+		public readonly DevExpress.XtraPrinting.PaddingInfo Value;
 
-		public Padding(int left, int right, int top, int bottom)
-		{
-			Left = left;
-			Right = right;
-			Top = top;
-			Bottom = bottom;
-		}
+		public Padding(int left, int right, int top, int bottom) { Value = new DevExpress.XtraPrinting.PaddingInfo(left, right, top, bottom); }
 	}
 }

@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
-using QUADETOR.GUILib.TT;
-using QUADETOR.GUILib.TT.Reports;
+using KMB.GUILib.TT;
+using KMB.GUILib.TT.Reports;
 using ENVIS.Model;
 using ENVIS.Facade;
-using QUADETOR.Types;
-using QUADETOR.Structures;
+using KMB.Types;
+using KMB.Structures;
 using DevExpress.XtraCharts;
 using DevExpress.XtraReports.UI;
 
@@ -122,7 +122,7 @@ namespace DemandReport.eplug
                 using (rows = ds.GetRows(rec, descrDB, range, session, 0))
                 {
                     rowTypePrev = null;
-                    foreach (QuadetorStructure row in rows)
+                    foreach (KmbStructure row in rows)
                     {
                         DateTime time = isUni?((UniArchiveBase)row).Time : ((SmpSimonMainDBBase)row).key.Time;
                         // A sample past the current report period first closes the open averaging
@@ -241,12 +241,12 @@ namespace DemandReport.eplug
             bool first = true;
             XRLabel parBookMark = null;
             DateTime tmp, prevTime = DateTime.MinValue;
-            SmpMeasNameDB rec;
+            SmpMeasNameDB record;
             foreach (var rr in records_props)
             {
                 // recID is the index of the record in records, set through CopyArray. It must stay
                 // in step with the order of the records list.
-                rec = records[rr[0].recID];
+                record = records[rr[0].recID];
                 tmp = rr[0].IntervalTime;
                 if (tmp != prevTime)
                 {
@@ -259,7 +259,7 @@ namespace DemandReport.eplug
                 {
                     if (rr[av_i].X.Count > 0)
                     {
-                        rr[av_i].AddToReport(report, rec, ref parBookMark, interval, ref y, showZero, set.AvgLen, set.AvgType, first, isNL);
+                        rr[av_i].AddToReport(report, record, ref parBookMark, interval, ref y, showZero, set.AvgLen, set.AvgType, first, isNL);
 						first = false;
                     }
                 }
@@ -335,7 +335,7 @@ namespace DemandReport.eplug
             {
                 PropName = r.Quantity.Name;
                 prop = null; // set later
-                unit = r.Unit;
+                unit = r.Unit.Trim();
                 mul = r.mul;
                 minOK = (float)(r.OKLow * mul);
                 maxOK = (float)(r.OKHigh * mul);
@@ -350,12 +350,12 @@ namespace DemandReport.eplug
                 Y = new List<float>();
             }
 
-            public virtual void Add(QuadetorStructure row, DateTime time)
+            public virtual void Add(KmbStructure row, DateTime time)
             {
                 // prop must be set through SetProp first, and the caller filters props whose prop
                 // is null. NaN, infinite and min/max sentinel values are skipped and do not count.
                 float val = (float)prop.GetValue(row);
-                if (!QUADETORConvert.IsNaNInfinityOrMaxMin(val))
+                if (!KMBConvert.IsNaNInfinityOrMaxMin(val))
                 {
                     sum += val;
                     cnt++;
@@ -649,17 +649,17 @@ namespace DemandReport.eplug
                     Color okH = Color.FromArgb(200, 255, 200);
                     Report_UT t = new Report_UT(5, 5, 650, true, 1f, Report_UT.HeaderColor);
                     t.SetText(0, Resources.Translation.Type, Resources.Translation.Count, Resources.Translation.Duration, Resources.Translation.Worst + " [" + unit + "]", Resources.Translation.Energy + " [" + unit + "h]");
-                    int def = QUADETOR.GUILib.GridFunctions.Digits;
+                    int def = KMB.GUILib.GridFunctions.Digits;
                     float testWorst, showCrit, showWarn, showOK;
 
-                    if (!QUADETORConvert.IsNaN(this.WorstCrit))
+                    if (!KMBConvert.IsNaN(this.WorstCrit))
                     {
                         testWorst = this.WorstCrit;
                         showCrit = this.WorstCrit;
                         showWarn = float.NaN;
                         showOK = float.NaN;
                     }
-                    else if (!QUADETORConvert.IsNaN(this.WorstWarn))
+                    else if (!KMBConvert.IsNaN(this.WorstWarn))
                     {
                         testWorst = this.WorstWarn;
                         showCrit = float.NaN;
@@ -722,18 +722,18 @@ namespace DemandReport.eplug
                     // windows of 15 min give 3,600,000 ms.
                     t.SetText(1, Resources.Translation.Critical, CriticalCnt.ToString(),
                         ReportInterval.GetInflectedStringShort(60000L * CriticalCnt * avgInt), 
-                        QUADETORConvert.DoubleToString((double)(showCrit / mul), def), QUADETORConvert.DoubleToString(eCRI, def));
+                        KMBConvert.DoubleToString((double)(showCrit / mul), def), KMBConvert.DoubleToString(eCRI, def));
                     t.SetText(2, Resources.Translation.Warning, WarningCnt.ToString(),
                         ReportInterval.GetInflectedStringShort(60000L * WarningCnt * avgInt), 
-                        QUADETORConvert.DoubleToString((double)(showWarn / mul), def), QUADETORConvert.DoubleToString(eWAR, def));
+                        KMBConvert.DoubleToString((double)(showWarn / mul), def), KMBConvert.DoubleToString(eWAR, def));
                     // OK windows are what is left after critical and warning windows are removed
                     // from all windows.
                     t.SetText(3, "OK", (yg - CriticalCnt - WarningCnt).ToString(),
                         ReportInterval.GetInflectedStringShort(60000L * (yg - CriticalCnt - WarningCnt) * avgInt), 
-                        QUADETORConvert.DoubleToString((double)(showOK / mul), def), QUADETORConvert.DoubleToString(eOK, def));
+                        KMBConvert.DoubleToString((double)(showOK / mul), def), KMBConvert.DoubleToString(eOK, def));
                     t.SetText(4, Resources.Translation.Total, yg.ToString(),
                         ReportInterval.GetInflectedStringShort(60000L * yg * avgInt), 
-                        QUADETORConvert.DoubleToString((double)(testWorst / mul), def), QUADETORConvert.DoubleToString(eTOT, def));
+                        KMBConvert.DoubleToString((double)(testWorst / mul), def), KMBConvert.DoubleToString(eTOT, def));
                     t.SetRowBackColor(1, alarmL);
                     t.SetRowBackColor(2, alarmM);
                     t.SetRowBackColor(3, okH);
@@ -975,10 +975,10 @@ namespace DemandReport.eplug
 				}
 			}
 
-			public override void Add(QuadetorStructure row, DateTime time)
+			public override void Add(KmbStructure row, DateTime time)
 			{
 				float val = (float)prop.GetValue(row);
-				if (!QUADETORConvert.IsNaNInfinityOrMaxMin(val))
+				if (!KMBConvert.IsNaNInfinityOrMaxMin(val))
 				{
 					data.Add(new DateFloat { time = time, val = val });
 					sum += val;
@@ -1111,7 +1111,7 @@ namespace DemandReport.eplug
                 float val = (float)prop.GetValue(row);
                 // Samples at or before the range start are ignored. This includes a value stamped
                 // exactly at the start, which belongs to the previous period.
-                if (QUADETORConvert.IsNaNorInfinity(val) || time <= rFrom)
+                if (KMBConvert.IsNaNorInfinity(val) || time <= rFrom)
                     return;
                 if (time > IntervalStart && time <= IntervalEnd)
                 {
@@ -1396,7 +1396,7 @@ namespace DemandReport.eplug
             }
 
             int col = 2;
-            int def = QUADETOR.GUILib.GridFunctions.Digits;
+            int def = KMB.GUILib.GridFunctions.Digits;
             DateVal val;
 
             string format = "dd.M.yy HH:mm";
@@ -1426,7 +1426,7 @@ namespace DemandReport.eplug
                     // cells stay empty.
                     if (val.Time != DateTime.MinValue)
                     {
-                        cells0[i * 2 + stat].Text = QUADETORConvert.DoubleToString2((double)val.Value / mul[i], def);
+                        cells0[i * 2 + stat].Text = KMBConvert.DoubleToString2((double)val.Value / mul[i], def);
                         cells0[i * 2 + stat + 1].Text = val.Time.ToString(format);
                     }
                 }
