@@ -1117,8 +1117,9 @@ namespace QuaneNo.eplug
 
 
                     sw.WriteLine( nulyL2 );
-                    // This clears the accumulation so that each line holds a single interval.
-                    foreach( StatsFloat s in statsN )
+                    // This clears the accumulation, the harmonic references included, so that each
+                    // line holds a single interval.
+                    foreach( StatsFloat s in statsN.Concat( statsP_M ) )
                     {
                         s.Reset();
                     }

@@ -50,6 +50,11 @@ namespace KMB.Types
 			mul = (float)m;
 			return prefixed;
 		}
+
+		/// <summary>True for NaN or an infinity.</summary>
+		public static bool IsNaNorInfinity(float val) { return float.IsNaN(val) || float.IsInfinity(val); }
+
+		public static bool IsNaNorInfinity(double val) { return double.IsNaN(val) || double.IsInfinity(val); }
 	}
 }
 

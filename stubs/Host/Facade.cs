@@ -111,6 +111,12 @@ namespace ENVIS.Facade
 		{
 			return file.Configs(record).Where(c => dr == null || c.key.Time <= dr.DateMax.ToUniversalTime()).ToList();
 		}
+
+		/// <summary>The record's configuration in force at the time: the last one valid from before it, null when none is.</summary>
+		public UniConfig GetConf(SmpMeasNameDB record, DateTime time, Session session)
+		{
+			return file.Configs(record).LastOrDefault(c => c.key.Time <= time.ToUniversalTime());
+		}
 	}
 
 	/// <summary>The data source over the records of one data file.</summary>

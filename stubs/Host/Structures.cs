@@ -108,5 +108,36 @@ namespace KMB.Structures
 		{
 			return b == null || b.Data == null ? new string[0] : Encoding.UTF8.GetString(b.Data).Split('\n');
 		}
+
+		/// <summary>The names and values of a section in the configuration's order; none for a missing section.</summary>
+		internal IEnumerable<KeyValuePair<string, object>> Values(int ic)
+		{
+			return ic < 0 || ic >= values.Count ? Enumerable.Empty<KeyValuePair<string, object>>() : values[ic];
+		}
+	}
+}
+
+namespace KMB.GUILib
+{
+	/// <summary>A line of the configuration summary that the host shows.</summary>
+	public class SummaryRow
+	{
+		public string cValue;
+	}
+
+	/// <summary>The install section of a uni device's configuration.</summary>
+	public static class C_UNI_Install_KLASA
+	{
+		/// <summary>The section's values on one line, "name value" each, separated by commas: "cType 3, Unom 230".</summary>
+		public static SummaryRow GetSummaryRow(KMB.Structures.UniversalConfigs conf)
+		{
+			return new SummaryRow { cValue = string.Join(", ", conf.Values(conf.GetConfIC("Install")).Select(v => v.Key + " " + Text(v.Value))) };
+		}
+
+		static string Text(object value)
+		{
+			Array a = value as Array;
+			return a == null ? Convert.ToString(value) : string.Join(" ", a.Cast<object>());
+		}
 	}
 }

@@ -46,9 +46,10 @@ namespace KMB.Types
 
 		public string Name { get { return Prop.Name; } }
 
+		/// <summary>The type's property of that name; null when it has none or no name is given.</summary>
 		public static PropertyDescEx GetByName2(string name, Type type)
 		{
-			PropertyInfo pi = type == null ? null : type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+			PropertyInfo pi = type == null || name == null ? null : type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
 			return pi == null ? null : new PropertyDescEx(pi);
 		}
 
