@@ -52,6 +52,12 @@ namespace QUADETOR.IO
 						case "record":
 							rec = f.AddRecord(int.Parse(p[1]), p[2] == "uni", p[3], p[4]);
 							break;
+						case "device":
+							rec.identifyDB.Identifycation.TypeName = p[1];
+							rec.identifyDB.DeviceNo = uint.Parse(p[2]);
+							rec.identifyDB.SoftwareVersion = p[3];
+							rec.identifyDB.IdentifyString = p[4];
+							break;
 						case "config":
 							cfg = new Config { ValidFrom = DateTime.SpecifyKind(ParseTime(p[1]), DateTimeKind.Utc) };
 							f.configs[rec].Add(cfg);

@@ -96,6 +96,7 @@ namespace ENVIS.Facade
 		IDisposable NewSession();
 		DataStore DataStore { get; }
 		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending);
+		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending, bool noCache);
 		DateRange GetDateRange(SmpMeasNameDB record, ArchDescriptionDB arch, IDisposable session);
 	}
 
@@ -145,6 +146,12 @@ namespace ENVIS.Facade
 			if (descending) rows = rows.Reverse();
 			if (maxRows > 0) rows = rows.Take(maxRows);
 			return new RowCollection(rows.Cast<object>());
+		}
+
+		/// <summary>As above; there is no cache here to bypass.</summary>
+		public RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending, bool noCache)
+		{
+			return GetRows(record, arch, dr, session, maxRows, descending);
 		}
 
 		/// <summary>From the first to the last row of the archive, null when it has none.</summary>

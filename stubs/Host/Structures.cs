@@ -10,6 +10,8 @@ namespace KMB.Structures.SMP
 	public enum SmpArchiveTypes : byte
 	{
 		RMS = 2,
+		ArchivM = 12,
+		ArchivH = 13,
 	}
 
 	public partial class SmpArcConfig
@@ -25,6 +27,10 @@ namespace KMB.Structures.SMP
 		public DeviceIdentification Identifycation = new DeviceIdentification();
 
 		public bool IsUniArch { get { return IsUni; } }
+
+		public uint DeviceNo;
+		public string SoftwareVersion;
+		public string IdentifyString;
 	}
 
 	/// <summary>The kind of device a record was measured by.</summary>
@@ -33,6 +39,13 @@ namespace KMB.Structures.SMP
 		public KMB.Lib.EDeviceType DeviceType;
 
 		public bool isDeviceType(KMB.Lib.EDeviceType[] types) { return Array.IndexOf(types, DeviceType) >= 0; }
+
+		/// <summary>The device type's name as the data file's device line gives it.</summary>
+		public string TypeName;
+
+		public string GetDeviceTypeString() { return TypeName; }
+
+		public override string ToString() { return TypeName; }
 	}
 }
 
