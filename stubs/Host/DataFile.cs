@@ -53,10 +53,12 @@ namespace QUADETOR.IO
 							rec = f.AddRecord(int.Parse(p[1]), p[2] == "uni", p[3], p[4]);
 							break;
 						case "device":
-							rec.identifyDB.Identifycation.TypeName = p[1];
-							rec.identifyDB.DeviceNo = uint.Parse(p[2]);
-							rec.identifyDB.SoftwareVersion = p[3];
-							rec.identifyDB.IdentifyString = p[4];
+							SmpIdentify id = rec.identifyDB;
+							id.Identifycation.TypeName = p[1];
+							Enum.TryParse(p[1], out id.Identifycation.DeviceType);
+							id.DeviceNo = p.Length > 2 ? uint.Parse(p[2]) : 0;
+							id.SoftwareVersion = p.Length > 3 ? p[3] : "";
+							id.IdentifyString = p.Length > 4 ? p[4] : null;
 							break;
 						case "config":
 							cfg = new Config { ValidFrom = DateTime.SpecifyKind(ParseTime(p[1]), DateTimeKind.Utc) };

@@ -96,7 +96,7 @@ namespace ENVIS.Facade
 		IDisposable NewSession();
 		DataStore DataStore { get; }
 		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending);
-		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending, bool noCache);
+		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending, bool readOnly);
 		DateRange GetDateRange(SmpMeasNameDB record, ArchDescriptionDB arch, IDisposable session);
 	}
 
@@ -148,8 +148,8 @@ namespace ENVIS.Facade
 			return new RowCollection(rows.Cast<object>());
 		}
 
-		/// <summary>As above; there is no cache here to bypass.</summary>
-		public RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending, bool noCache)
+		/// <summary>The same rows: the stand-in's rows are only read either way.</summary>
+		public RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending, bool readOnly)
 		{
 			return GetRows(record, arch, dr, session, maxRows, descending);
 		}

@@ -10,8 +10,8 @@ namespace KMB.Structures.SMP
 	public enum SmpArchiveTypes : byte
 	{
 		RMS = 2,
-		ArchivM = 12,
-		ArchivH = 13,
+		ArchivM = 2,
+		ArchivH = 5,
 	}
 
 	public partial class SmpArcConfig
@@ -28,9 +28,13 @@ namespace KMB.Structures.SMP
 
 		public bool IsUniArch { get { return IsUni; } }
 
+		/// <summary>The device's serial number, software version and identify string (the data file's device line).</summary>
 		public uint DeviceNo;
-		public string SoftwareVersion;
+		public string SoftwareVersion = "";
 		public string IdentifyString;
+
+		/// <summary>The device as a person names it: its identify string, else its type.</summary>
+		public override string ToString() { return IdentifyString ?? Identifycation.ToString(); }
 	}
 
 	/// <summary>The kind of device a record was measured by.</summary>
@@ -40,12 +44,12 @@ namespace KMB.Structures.SMP
 
 		public bool isDeviceType(KMB.Lib.EDeviceType[] types) { return Array.IndexOf(types, DeviceType) >= 0; }
 
-		/// <summary>The device type's name as the data file's device line gives it.</summary>
+		/// <summary>The type's name as the data file's device line gives it.</summary>
 		public string TypeName;
 
-		public string GetDeviceTypeString() { return TypeName; }
+		public string GetDeviceTypeString() { return TypeName ?? DeviceType.ToString(); }
 
-		public override string ToString() { return TypeName; }
+		public override string ToString() { return GetDeviceTypeString(); }
 	}
 }
 
