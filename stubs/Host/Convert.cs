@@ -25,6 +25,15 @@ namespace KMB.Types
 			return Math.Round(val, decimals, MidpointRounding.AwayFromZero).ToString("F" + decimals, CultureInfo.CurrentCulture);
 		}
 
+		/// <summary>The value's text as DoubleToString gives it.</summary>
+		public static string DoubleToString2(double val, int digits) { return DoubleToString(val, digits); }
+
+		public static bool IsNaN(float val) { return float.IsNaN(val); }
+
+		public static bool IsNaNorInfinity(float val) { return float.IsNaN(val) || float.IsInfinity(val); }
+
+		public static bool IsNaNorInfinity(double val) { return double.IsNaN(val) || double.IsInfinity(val); }
+
 		static readonly string[] prefixes = { "n", "µ", "m", "", "k", "M", "G", "T" };
 
 		/// <summary>
@@ -50,11 +59,6 @@ namespace KMB.Types
 			mul = (float)m;
 			return prefixed;
 		}
-
-		/// <summary>True for NaN or an infinity.</summary>
-		public static bool IsNaNorInfinity(float val) { return float.IsNaN(val) || float.IsInfinity(val); }
-
-		public static bool IsNaNorInfinity(double val) { return double.IsNaN(val) || double.IsInfinity(val); }
 	}
 }
 

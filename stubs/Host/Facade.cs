@@ -97,6 +97,7 @@ namespace ENVIS.Facade
 		DataStore DataStore { get; }
 		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending);
 		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending, bool readOnly);
+		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows);
 		DateRange GetDateRange(SmpMeasNameDB record, ArchDescriptionDB arch, IDisposable session);
 	}
 
@@ -152,6 +153,11 @@ namespace ENVIS.Facade
 		public RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending, bool readOnly)
 		{
 			return GetRows(record, arch, dr, session, maxRows, descending);
+		}
+
+		public RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows)
+		{
+			return GetRows(record, arch, dr, session, maxRows, false);
 		}
 
 		/// <summary>From the first to the last row of the archive, null when it has none.</summary>
