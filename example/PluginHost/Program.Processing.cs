@@ -13,10 +13,10 @@ namespace PluginHost
 	public static partial class Program
 	{
 		/// <summary>
-		/// --reg "KEY\NAME=VALUE;..." first writes registry values through RegENVIS (a whole number as a
-		/// number, anything else as a text), so that the form opens with them as after an earlier OK.
+		/// --reg "KEY\NAME=VALUE;..." writes registry values through RegENVIS (a whole number as a number,
+		/// anything else as a text) before any plug-in runs, so that it starts from them as after an earlier OK.
 		/// </summary>
-		static int RunProcessing(IDataProcessing plugin, FileDataSource ds)
+		static void WriteRegistry()
 		{
 			foreach (string item in (Option("--reg") ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)) {
 				int eq = item.IndexOf('='), slash = item.LastIndexOf('\\', eq);
@@ -25,6 +25,10 @@ namespace PluginHost
 				if (int.TryParse(value, out n)) RegENVIS.writeInt(key, name, n);
 				else RegENVIS.writeString(key, name, value);
 			}
+		}
+
+		static int RunProcessing(IDataProcessing plugin, FileDataSource ds)
+		{
 			// Every archive that the records hold, once a number, as the host offers the selected ones.
 			List<ArchDescriptionDB> archs = ds.Records.SelectMany(r => r.identifyDB.Archives.Select(a => new ArchDescriptionDB(a, r.identifyDB)))
 				.GroupBy(a => a.ArchiveType).Select(g => g.First()).ToList();

@@ -38,6 +38,7 @@ namespace PluginHost
 			for (int i = 2; i < args.Length; i++)
 				options[args[i]] = i + 1 < args.Length && !args[i + 1].StartsWith("--") ? args[++i] : "";
 			FileDataSource ds = FileDataSource.Load(args[1]);
+			WriteRegistry();
 			foreach (Type t in Assembly.LoadFrom(args[0]).GetExportedTypes().Where(t => t.IsClass && !t.IsAbstract)) {
 				if (typeof(IExportPlugin).IsAssignableFrom(t)) return RunExport((IExportPlugin)Activator.CreateInstance(t), ds);
 				if (typeof(IValueListFunction).IsAssignableFrom(t)) return RunGraph((IValueListFunction)Activator.CreateInstance(t), ds);
@@ -57,12 +58,25 @@ namespace PluginHost
 			return times.Length == 0 ? new DateRange(DateTime.MinValue, DateTime.MaxValue) : new DateRange(times.Min(), times.Max());
 		}
 
+		/// <summary>
+		/// With --settings the plug-in's panel is shown first and what it gives goes into the export's
+		/// configuration. The export gets every record, or the first one when it takes one, with the
+		/// records' archives.
+		/// </summary>
 		static int RunExport(IExportPlugin plugin, FileDataSource ds)
 		{
-			if (Option("--settings") != null) return ShowWindow(plugin.CreatePanel());
+			ExportConfig config = new ExportConfig();
+			if (Option("--settings") != null) {
+				SettingPanel panel = plugin.CreatePanel();
+				ShowWindow(panel);
+				if (panel != null) config.PluginConfig = panel.GetSetting();
+				if (Option("--out") == null) return 0;
+			}
+			SmpMeasNameDB[] records = plugin.SupportMultyRecords ? ds.Records : ds.Records.Take(1).ToArray();
+			SmpArchiveTypes[] archList = records.SelectMany(r => r.identifyDB.Archives).Distinct().OrderBy(a => a).Select(a => (SmpArchiveTypes)a).ToArray();
 			bool transactionStarted = false;
 			ResultEnum auto = ResultEnum.None;
-			DateRange done = plugin.Export(Option("--out"), new ExportConfig(), null, null, WholeRange(ds), new SmpArcConfig(), ds.Records, ds,
+			DateRange done = plugin.Export(Option("--out"), config, archList, null, WholeRange(ds), new SmpArcConfig(), records, ds,
 				new ConsoleOperationManager(), null, ref transactionStarted, null, ref auto, false);
 			Console.WriteLine("exported range: " + (done == null ? "none" : done.DateMin + " - " + done.DateMax));
 			return 0;

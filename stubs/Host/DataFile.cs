@@ -20,6 +20,7 @@ namespace QUADETOR.IO
 		{
 			public byte Number;
 			public Type RowType;
+			public uint Period;
 			public List<UniArchiveBase> Rows = new List<UniArchiveBase>();
 		}
 
@@ -52,6 +53,14 @@ namespace QUADETOR.IO
 						case "record":
 							rec = f.AddRecord(int.Parse(p[1]), p[2] == "uni", p[3], p[4]);
 							break;
+						case "device":
+							SmpIdentify id = rec.identifyDB;
+							id.Identifycation.TypeName = p[1];
+							Enum.TryParse(p[1], out id.Identifycation.DeviceType);
+							id.DeviceNo = p.Length > 2 ? uint.Parse(p[2]) : 0;
+							id.SoftwareVersion = p.Length > 3 ? p[3] : "";
+							id.IdentifyString = p.Length > 4 ? p[4] : null;
+							break;
 						case "config":
 							cfg = new Config { ValidFrom = DateTime.SpecifyKind(ParseTime(p[1]), DateTimeKind.Utc) };
 							f.configs[rec].Add(cfg);
@@ -67,9 +76,14 @@ namespace QUADETOR.IO
 							columns = p.Skip(2).Select(c => (c + "::").Split(':')).ToArray();
 							arc = f.AddArchive(rec, byte.Parse(p[1]), RowType(columns.Select(c => c[0]).ToArray(), columns.Select(c => TypeOf(c[1])).ToArray(), columns.Select(c => c[2]).ToArray()));
 							break;
+						case "period":
+							arc.Period = uint.Parse(p[1]);
+							arc.Rows.ForEach(r => r.Period = arc.Period);
+							break;
 						case "row":
 							UniArchiveBase row = (UniArchiveBase)Activator.CreateInstance(arc.RowType);
 							row.TimeLocal = ParseTime(p[1]);
+							row.Period = arc.Period;
 							for (int i = 0; i < columns.Length; i++)
 								arc.RowType.GetField(columns[i][0]).SetValue(row, Parse(i + 2 < p.Length ? p[i + 2] : "", columns[i][1]));
 							arc.Rows.Add(row);

@@ -123,6 +123,8 @@ namespace KMB.Structures.SMP
 
 		/// <summary>The object's path in the object tree; here the tree is flat, so its name.</summary>
 		public string GetPath(object root, int level) { return objekt; }
+
+		public override string ToString() { return objekt; }
 	}
 
 	public partial class SmpIdentify

@@ -35,6 +35,9 @@ namespace QUADETOR.IO
 			using (StreamWriter w = new StreamWriter(path, false, new UTF8Encoding(false))) {
 				foreach (SmpMeasNameDB rec in Records) {
 					w.WriteLine(string.Join("\t", "record", rec.identifyDB.ID, rec.identifyDB.IsUni ? "uni" : "old", rec.ObjectName, rec.measName));
+					SmpIdentify id = rec.identifyDB;
+					if (id.Identifycation.TypeName != null || id.IdentifyString != null)
+						w.WriteLine(string.Join("\t", "device", id.Identifycation.GetDeviceTypeString(), id.DeviceNo, id.SoftwareVersion, id.IdentifyString));
 					foreach (Config c in configs[rec]) {
 						w.WriteLine("config\t" + c.ValidFrom.ToString(TimeFormat));
 						string section = null;
@@ -46,6 +49,7 @@ namespace QUADETOR.IO
 					}
 					foreach (Archive a in archives[rec]) {
 						w.WriteLine("archive\t" + a.Number + string.Concat(Columns(a.RowType).Select(f => "\t" + f.Name + ":" + TypeName(f.FieldType) + Unit(a.RowType, f.Name))));
+						if (a.Period != 0) w.WriteLine("period\t" + a.Period);
 						foreach (UniArchiveBase row in a.Rows) w.WriteLine("row\t" + RowText(row));
 					}
 				}
@@ -100,7 +104,7 @@ namespace QUADETOR.IO
 
 namespace ENVIS.Facade
 {
-	public partial class DataStore
+	public partial class UniDataStore
 	{
 		int transactionStart = -1;
 
@@ -206,10 +210,10 @@ namespace ENVIS.Model
 	{
 		readonly SmpMeasNameDB record;
 		readonly UniArchiveDefinition def;
-		readonly DataStore store;
+		readonly UniDataStore store;
 		readonly List<UniArchiveBase> rows = new List<UniArchiveBase>();
 
-		public UniAppender(SmpMeasNameDB record, UniArchiveDefinition archiveDef, byte partition, uint period, DataStore store, Session session, int flags, bool create)
+		public UniAppender(SmpMeasNameDB record, UniArchiveDefinition archiveDef, byte partition, uint period, UniDataStore store, Session session, int flags, bool create)
 		{
 			this.record = record;
 			def = archiveDef;

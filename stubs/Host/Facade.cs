@@ -53,18 +53,28 @@ namespace ENVIS.Facade
 
 	public interface IOperationManager
 	{
-		void ReportProgress(DownloadProgressSummary progress, object state);
+		void ReportProgress(DownloadProgressSummary progress, object state = null);
 		bool isCanceling { get; }
+	}
+
+	/// <summary>The settings that an export panel gives and takes back.</summary>
+	public interface IExportSetting
+	{
 	}
 
 	/// <summary>The export panel that an export plug-in may offer.</summary>
 	public partial class SettingPanel : UserControl
 	{
+		public virtual IExportSetting GetSetting() { return null; }
+
+		public virtual bool SetSetting(IExportSetting setting) { return false; }
 	}
 
 	public partial class ExportConfig
 	{
 		public bool CreateEmptyFiles;
+		/// <summary>What the plug-in's panel gave; null when no panel was shown.</summary>
+		public IExportSetting PluginConfig;
 	}
 
 	public interface IExportPlugin
@@ -94,17 +104,18 @@ namespace ENVIS.Facade
 	public partial interface IDataSource
 	{
 		IDisposable NewSession();
-		DataStore DataStore { get; }
+		UniDataStore DataStore { get; }
 		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending);
+		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending, bool readOnly);
 		DateRange GetDateRange(SmpMeasNameDB record, ArchDescriptionDB arch, IDisposable session);
 	}
 
 	/// <summary>The store behind the data source: transactions and configurations.</summary>
-	public partial class DataStore
+	public partial class UniDataStore
 	{
 		internal readonly QUADETOR.IO.DataFile file;
 
-		public DataStore(QUADETOR.IO.DataFile file) { this.file = file; }
+		public UniDataStore(QUADETOR.IO.DataFile file) { this.file = file; }
 
 		/// <summary>The record's configurations valid from before the end of the range, oldest first.</summary>
 		public IList<UniConfig> GetConfs(SmpMeasNameDB record, DateRange dr, Session session)
@@ -121,12 +132,12 @@ namespace ENVIS.Facade
 		public FileDataSource(QUADETOR.IO.DataFile file)
 		{
 			File = file;
-			DataStore = new DataStore(file);
+			DataStore = new UniDataStore(file);
 		}
 
 		public static FileDataSource Load(string path) { return new FileDataSource(QUADETOR.IO.DataFile.Load(path)); }
 
-		public DataStore DataStore { get; private set; }
+		public UniDataStore DataStore { get; private set; }
 
 		public SmpMeasNameDB[] Records { get { return File.Records.ToArray(); } }
 
@@ -139,6 +150,12 @@ namespace ENVIS.Facade
 			if (descending) rows = rows.Reverse();
 			if (maxRows > 0) rows = rows.Take(maxRows);
 			return new RowCollection(rows.Cast<object>());
+		}
+
+		/// <summary>The same rows: the stand-in's rows are only read either way.</summary>
+		public RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending, bool readOnly)
+		{
+			return GetRows(record, arch, dr, session, maxRows, descending);
 		}
 
 		/// <summary>From the first to the last row of the archive, null when it has none.</summary>

@@ -34,11 +34,22 @@ namespace KMB.Lib
 
 		public static byte[] Read(string key, string name, byte[] def) { return Get(key, name) as byte[] ?? def; }
 
+		/// <summary>A float kept as its text (writeFloat), or a whole number; def when there is none or the text is no number.</summary>
+		public static float Read(string key, string name, float def)
+		{
+			object v = Get(key, name);
+			float f;
+			if (v is int) return (int)v;
+			return v is string && float.TryParse((string)v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f) ? f : def;
+		}
+
 		public static void writeInt(string key, string name, int value) { Set(key, name, value, RegistryValueKind.DWord); }
 
 		public static void writeString(string key, string name, string value) { Set(key, name, value, RegistryValueKind.String); }
 
 		public static void writeBytes(string key, string name, byte[] value) { Set(key, name, value, RegistryValueKind.Binary); }
+
+		public static void writeFloat(string key, string name, float value) { Set(key, name, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture), RegistryValueKind.String); }
 	}
 }
 

@@ -39,20 +39,25 @@ namespace ENVIS.Model
 	public partial class UniArchiveBase : KMB.Structures.KmbStructure
 	{
 		public DateTime TimeLocal { get; set; }
+
+		/// <summary>The archive's averaging period in ms, from the data file's period line.</summary>
+		public uint Period { get; set; }
 	}
 
 	/// <summary>The rows read for one archive; they can be enumerated more than once.</summary>
-	public partial class RowCollection : IEnumerable, IDisposable
+	public partial class RowCollection : IEnumerable<KMB.Structures.KmbStructure>, IDisposable
 	{
-		readonly List<object> rows;
+		readonly List<KMB.Structures.KmbStructure> rows;
 
-		public RowCollection(IEnumerable<object> rows) { this.rows = rows.ToList(); }
+		public RowCollection(IEnumerable<object> rows) { this.rows = rows.Cast<KMB.Structures.KmbStructure>().ToList(); }
 
 		public int Count { get { return rows.Count; } }
 
 		public object this[int index] { get { return rows[index]; } }
 
-		public IEnumerator GetEnumerator() { return rows.GetEnumerator(); }
+		public IEnumerator<KMB.Structures.KmbStructure> GetEnumerator() { return rows.GetEnumerator(); }
+
+		IEnumerator IEnumerable.GetEnumerator() { return rows.GetEnumerator(); }
 
 		public void Dispose() { }
 	}

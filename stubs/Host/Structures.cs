@@ -10,6 +10,26 @@ namespace KMB.Structures.SMP
 	public enum SmpArchiveTypes : byte
 	{
 		RMS = 2,
+		UniArchB = 0,
+		Flicker = 0,
+		InstrArchMain = 0,
+		ArchivM = 2,
+		DailyElmer = 2,
+		MsgLog = 3,
+		UniArchE = 5,
+		SmpEvent = 5,
+		ArchivH = 5,
+		QHarmEvent = 5,
+		WaveForm = 11,
+		DT_FVR_ARCHIVE = 1,
+		DT_613_ARCHIVE = 2,
+		DT_OSCILLOGRAM_ARCHIVE = 4,
+		DT_TREND_ARCHIVE = 5,
+		DT_SMY_STAT_ARCHIVE = 6,
+		DT_LIMIT_ARCHIVE = 7,
+		DT_CHANNEL_ARCHIVE = 8,
+		DT_MEASUREMENTS_ARCHIVE = 9,
+		DT_UNIARCHIVE = 11,
 	}
 
 	public partial class SmpArcConfig
@@ -25,6 +45,14 @@ namespace KMB.Structures.SMP
 		public DeviceIdentification Identifycation = new DeviceIdentification();
 
 		public bool IsUniArch { get { return IsUni; } }
+
+		/// <summary>The device's serial number, software version and identify string (the data file's device line).</summary>
+		public uint DeviceNo;
+		public string SoftwareVersion = "";
+		public string IdentifyString;
+
+		/// <summary>The device as a person names it: its identify string, else its type.</summary>
+		public override string ToString() { return IdentifyString ?? Identifycation.ToString(); }
 	}
 
 	/// <summary>The kind of device a record was measured by.</summary>
@@ -33,6 +61,13 @@ namespace KMB.Structures.SMP
 		public KMB.Lib.EDeviceType DeviceType;
 
 		public bool isDeviceType(KMB.Lib.EDeviceType[] types) { return Array.IndexOf(types, DeviceType) >= 0; }
+
+		/// <summary>The type's name as the data file's device line gives it.</summary>
+		public string TypeName;
+
+		public string GetDeviceTypeString() { return TypeName ?? DeviceType.ToString(); }
+
+		public override string ToString() { return GetDeviceTypeString(); }
 	}
 }
 
