@@ -31,7 +31,7 @@ namespace Plugins.Tests
 		static UniArchiveBase[] Rows(DataFile f, string record)
 		{
 			SmpMeasNameDB rec = f.Records.Single(r => r.ObjectName == "Substation A_Calc" && r.measName == record);
-			return f.Rows(rec, 100).ToArray();
+			return f.Rows(rec, 100).Cast<UniArchiveBase>().ToArray();
 		}
 
 		static string[] Columns(UniArchiveBase row)

@@ -53,7 +53,7 @@ namespace PluginHost
 		/// <summary>The whole range of the data: from the first to the last row of any record.</summary>
 		static DateRange WholeRange(FileDataSource ds)
 		{
-			DateTime[] times = ds.Records.SelectMany(r => ds.File.Archives(r)).SelectMany(a => a.Rows).Select(r => r.TimeLocal).ToArray();
+			DateTime[] times = ds.Records.SelectMany(r => ds.File.Archives(r)).SelectMany(a => a.Rows).Select(QUADETOR.IO.DataFile.TimeOf).ToArray();
 			return times.Length == 0 ? new DateRange(DateTime.MinValue, DateTime.MaxValue) : new DateRange(times.Min(), times.Max());
 		}
 

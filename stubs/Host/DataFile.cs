@@ -10,6 +10,7 @@ using System.Reflection;
 using System.Reflection.Emit;
 using System.Text;
 using ENVIS.Model;
+using KMB.Structures;
 using KMB.Structures.SMP;
 
 namespace QUADETOR.IO
@@ -20,7 +21,9 @@ namespace QUADETOR.IO
 		{
 			public byte Number;
 			public Type RowType;
-			public List<UniArchiveBase> Rows = new List<UniArchiveBase>();
+			public List<KmbStructure> Rows = new List<KmbStructure>();
+			/// <summary>The member that each column of an old archive fills, dotted for members of members; null for a uni archive.</summary>
+			public string[] Members;
 		}
 
 		class Config
@@ -28,6 +31,8 @@ namespace QUADETOR.IO
 			public DateTime ValidFrom;
 			public List<string> Description = new List<string>();
 			public List<string> Values = new List<string>();
+			/// <summary>The configuration of an old record, null for a uni record.</summary>
+			public SmpConfigsDB Old;
 		}
 
 		public readonly List<SmpMeasNameDB> Records = new List<SmpMeasNameDB>();
@@ -54,6 +59,7 @@ namespace QUADETOR.IO
 							break;
 						case "config":
 							cfg = new Config { ValidFrom = DateTime.SpecifyKind(ParseTime(p[1]), DateTimeKind.Utc) };
+							if (!rec.identifyDB.IsUni) cfg.Old = new SmpConfigsDB();
 							f.configs[rec].Add(cfg);
 							break;
 						case "section":
@@ -62,12 +68,22 @@ namespace QUADETOR.IO
 						case "value":
 							cfg.Description.Add(section + "\t" + p[1] + "\t" + p[2]);
 							cfg.Values.Add(p.Length > 3 ? p[3] : "");
+							if (cfg.Old != null && configMembers.ContainsKey(section)) SetMember(cfg.Old, configMembers[section] + "." + p[1], cfg.Values.Last());
 							break;
 						case "archive":
+							if (!rec.identifyDB.IsUni) {
+								arc = f.AddArchive(rec, byte.Parse(p[1]), OldRowType(p[2]));
+								arc.Members = p.Skip(3).ToArray();
+								break;
+							}
 							columns = p.Skip(2).Select(c => (c + "::").Split(':')).ToArray();
 							arc = f.AddArchive(rec, byte.Parse(p[1]), RowType(columns.Select(c => c[0]).ToArray(), columns.Select(c => TypeOf(c[1])).ToArray(), columns.Select(c => c[2]).ToArray()));
 							break;
 						case "row":
+							if (arc.Members != null) {
+								arc.Rows.Add(OldRow(arc, p));
+								break;
+							}
 							UniArchiveBase row = (UniArchiveBase)Activator.CreateInstance(arc.RowType);
 							row.TimeLocal = ParseTime(p[1]);
 							for (int i = 0; i < columns.Length; i++)
@@ -102,9 +118,9 @@ namespace QUADETOR.IO
 		}
 
 		/// <summary>The rows of the record's archive in time order.</summary>
-		public IEnumerable<UniArchiveBase> Rows(SmpMeasNameDB rec, byte number)
+		public IEnumerable<KmbStructure> Rows(SmpMeasNameDB rec, byte number)
 		{
-			return Archives(rec).Where(a => a.Number == number).SelectMany(a => a.Rows).OrderBy(r => r.TimeLocal);
+			return Archives(rec).Where(a => a.Number == number).SelectMany(a => a.Rows).OrderBy(TimeOf);
 		}
 
 		public IEnumerable<Archive> Archives(SmpMeasNameDB rec)

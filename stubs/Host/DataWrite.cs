@@ -45,6 +45,10 @@ namespace QUADETOR.IO
 						}
 					}
 					foreach (Archive a in archives[rec]) {
+						if (a.Members != null) {
+							foreach (string line in OldArchiveLines(a)) w.WriteLine(line);
+							continue;
+						}
 						w.WriteLine("archive\t" + a.Number + string.Concat(Columns(a.RowType).Select(f => "\t" + f.Name + ":" + TypeName(f.FieldType) + Unit(a.RowType, f.Name))));
 						foreach (UniArchiveBase row in a.Rows) w.WriteLine("row\t" + RowText(row));
 					}

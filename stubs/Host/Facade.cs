@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Xpo;
 using ENVIS.Model;
+using KMB.Structures;
 using KMB.Structures.SMP;
 using KMB.Types;
 
@@ -97,6 +98,8 @@ namespace ENVIS.Facade
 		DataStore DataStore { get; }
 		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending);
 		DateRange GetDateRange(SmpMeasNameDB record, ArchDescriptionDB arch, IDisposable session);
+		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session);
+		KmbStructure[] GetConfigs(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session);
 	}
 
 	/// <summary>The store behind the data source: transactions and configurations.</summary>
@@ -135,7 +138,7 @@ namespace ENVIS.Facade
 		/// <summary>Rows of the archive whose time falls in the range; maxRows 0 takes all.</summary>
 		public RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending)
 		{
-			IEnumerable<UniArchiveBase> rows = File.Rows(record, arch.ArchiveType).Where(r => dr == null || dr.Contains(r.TimeLocal));
+			IEnumerable<KmbStructure> rows = File.Rows(record, arch.ArchiveType).Where(r => dr == null || dr.Contains(QUADETOR.IO.DataFile.TimeOf(r)));
 			if (descending) rows = rows.Reverse();
 			if (maxRows > 0) rows = rows.Take(maxRows);
 			return new RowCollection(rows.Cast<object>());
@@ -144,8 +147,19 @@ namespace ENVIS.Facade
 		/// <summary>From the first to the last row of the archive, null when it has none.</summary>
 		public DateRange GetDateRange(SmpMeasNameDB record, ArchDescriptionDB arch, IDisposable session)
 		{
-			List<UniArchiveBase> rows = File.Rows(record, arch.ArchiveType).ToList();
-			return rows.Count == 0 ? null : new DateRange(rows[0].TimeLocal, rows[rows.Count - 1].TimeLocal);
+			List<DateTime> times = File.Rows(record, arch.ArchiveType).Select(QUADETOR.IO.DataFile.TimeOf).ToList();
+			return times.Count == 0 ? null : new DateRange(times[0], times[times.Count - 1]);
+		}
+
+		public RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session)
+		{
+			return GetRows(record, arch, dr, session, 0, false);
+		}
+
+		/// <summary>The configurations of an older device's record in force in the range; none for a uni record.</summary>
+		public KmbStructure[] GetConfigs(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session)
+		{
+			return File.OldConfigs(record, dr).ToArray<KmbStructure>();
 		}
 	}
 }

@@ -10,6 +10,8 @@ namespace KMB.Structures.SMP
 	public enum SmpArchiveTypes : byte
 	{
 		RMS = 2,
+		Main = 0,
+		PQ = 3,
 	}
 
 	public partial class SmpArcConfig
