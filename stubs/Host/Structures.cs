@@ -30,6 +30,8 @@ namespace KMB.Structures.SMP
 		DT_CHANNEL_ARCHIVE = 8,
 		DT_MEASUREMENTS_ARCHIVE = 9,
 		DT_UNIARCHIVE = 11,
+		Main = 0,
+		PQ = 3,
 	}
 
 	public partial class SmpArcConfig
