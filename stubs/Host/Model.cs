@@ -39,6 +39,9 @@ namespace ENVIS.Model
 	public partial class UniArchiveBase : KMB.Structures.KmbStructure
 	{
 		public DateTime TimeLocal { get; set; }
+
+		/// <summary>The archive's averaging period in ms, from the data file's period line.</summary>
+		public uint Period { get; set; }
 	}
 
 	/// <summary>The rows read for one archive; they can be enumerated more than once.</summary>

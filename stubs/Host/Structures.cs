@@ -10,8 +10,28 @@ namespace KMB.Structures.SMP
 	public enum SmpArchiveTypes : byte
 	{
 		RMS = 2,
+		UniArchB = 0,
+		Flicker = 0,
+		InstrArchMain = 0,
 		ArchivM = 2,
+		DailyElmer = 2,
+		MsgLog = 3,
+		UniArchE = 5,
+		SmpEvent = 5,
 		ArchivH = 5,
+		QHarmEvent = 5,
+		WaveForm = 11,
+		DT_FVR_ARCHIVE = 1,
+		DT_613_ARCHIVE = 2,
+		DT_OSCILLOGRAM_ARCHIVE = 4,
+		DT_TREND_ARCHIVE = 5,
+		DT_SMY_STAT_ARCHIVE = 6,
+		DT_LIMIT_ARCHIVE = 7,
+		DT_CHANNEL_ARCHIVE = 8,
+		DT_MEASUREMENTS_ARCHIVE = 9,
+		DT_UNIARCHIVE = 11,
+		Main = 0,
+		PQ = 3,
 	}
 
 	public partial class SmpArcConfig
