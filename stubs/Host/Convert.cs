@@ -32,6 +32,8 @@ namespace KMB.Types
 
 		public static bool IsNaNorInfinity(float val) { return float.IsNaN(val) || float.IsInfinity(val); }
 
+		public static bool IsNaNorInfinity(double val) { return double.IsNaN(val) || double.IsInfinity(val); }
+
 		static readonly string[] prefixes = { "n", "µ", "m", "", "k", "M", "G", "T" };
 
 		/// <summary>

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Xpo;
 using ENVIS.Model;
+using KMB.Structures;
 using KMB.Structures.SMP;
 using KMB.Types;
 
@@ -53,18 +54,28 @@ namespace ENVIS.Facade
 
 	public interface IOperationManager
 	{
-		void ReportProgress(DownloadProgressSummary progress, object state);
+		void ReportProgress(DownloadProgressSummary progress, object state = null);
 		bool isCanceling { get; }
+	}
+
+	/// <summary>The settings that an export panel gives and takes back.</summary>
+	public interface IExportSetting
+	{
 	}
 
 	/// <summary>The export panel that an export plug-in may offer.</summary>
 	public partial class SettingPanel : UserControl
 	{
+		public virtual IExportSetting GetSetting() { return null; }
+
+		public virtual bool SetSetting(IExportSetting setting) { return false; }
 	}
 
 	public partial class ExportConfig
 	{
 		public bool CreateEmptyFiles;
+		/// <summary>What the plug-in's panel gave; null when no panel was shown.</summary>
+		public IExportSetting PluginConfig;
 	}
 
 	public interface IExportPlugin
@@ -94,23 +105,32 @@ namespace ENVIS.Facade
 	public partial interface IDataSource
 	{
 		IDisposable NewSession();
-		DataStore DataStore { get; }
+		UniDataStore DataStore { get; }
 		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending);
 		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows);
+		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending, bool readOnly);
 		DateRange GetDateRange(SmpMeasNameDB record, ArchDescriptionDB arch, IDisposable session);
+		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session);
+		KmbStructure[] GetConfigs(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session);
 	}
 
 	/// <summary>The store behind the data source: transactions and configurations.</summary>
-	public partial class DataStore
+	public partial class UniDataStore
 	{
 		internal readonly QUADETOR.IO.DataFile file;
 
-		public DataStore(QUADETOR.IO.DataFile file) { this.file = file; }
+		public UniDataStore(QUADETOR.IO.DataFile file) { this.file = file; }
 
 		/// <summary>The record's configurations valid from before the end of the range, oldest first.</summary>
 		public IList<UniConfig> GetConfs(SmpMeasNameDB record, DateRange dr, Session session)
 		{
 			return file.Configs(record).Where(c => dr == null || c.key.Time <= dr.DateMax.ToUniversalTime()).ToList();
+		}
+
+		/// <summary>The record's configuration in force at the time: the last one valid from before it, null when none is.</summary>
+		public UniConfig GetConf(SmpMeasNameDB record, DateTime time, Session session)
+		{
+			return file.Configs(record).LastOrDefault(c => c.key.Time <= time.ToUniversalTime());
 		}
 	}
 
@@ -122,12 +142,12 @@ namespace ENVIS.Facade
 		public FileDataSource(QUADETOR.IO.DataFile file)
 		{
 			File = file;
-			DataStore = new DataStore(file);
+			DataStore = new UniDataStore(file);
 		}
 
 		public static FileDataSource Load(string path) { return new FileDataSource(QUADETOR.IO.DataFile.Load(path)); }
 
-		public DataStore DataStore { get; private set; }
+		public UniDataStore DataStore { get; private set; }
 
 		public SmpMeasNameDB[] Records { get { return File.Records.ToArray(); } }
 
@@ -136,7 +156,7 @@ namespace ENVIS.Facade
 		/// <summary>Rows of the archive whose time falls in the range; maxRows 0 takes all.</summary>
 		public RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending)
 		{
-			IEnumerable<UniArchiveBase> rows = File.Rows(record, arch.ArchiveType).Where(r => dr == null || dr.Contains(r.TimeLocal));
+			IEnumerable<KmbStructure> rows = File.Rows(record, arch.ArchiveType).Where(r => dr == null || dr.Contains(QUADETOR.IO.DataFile.TimeOf(r)));
 			if (descending) rows = rows.Reverse();
 			if (maxRows > 0) rows = rows.Take(maxRows);
 			return new RowCollection(rows.Cast<object>());
@@ -147,11 +167,28 @@ namespace ENVIS.Facade
 			return GetRows(record, arch, dr, session, maxRows, false);
 		}
 
+		/// <summary>The same rows: the stand-in's rows are only read either way.</summary>
+		public RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending, bool readOnly)
+		{
+			return GetRows(record, arch, dr, session, maxRows, descending);
+		}
+
 		/// <summary>From the first to the last row of the archive, null when it has none.</summary>
 		public DateRange GetDateRange(SmpMeasNameDB record, ArchDescriptionDB arch, IDisposable session)
 		{
-			List<UniArchiveBase> rows = File.Rows(record, arch.ArchiveType).ToList();
-			return rows.Count == 0 ? null : new DateRange(rows[0].TimeLocal, rows[rows.Count - 1].TimeLocal);
+			List<DateTime> times = File.Rows(record, arch.ArchiveType).Select(QUADETOR.IO.DataFile.TimeOf).ToList();
+			return times.Count == 0 ? null : new DateRange(times[0], times[times.Count - 1]);
+		}
+
+		public RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session)
+		{
+			return GetRows(record, arch, dr, session, 0, false);
+		}
+
+		/// <summary>The configurations of an older device's record in force in the range; none for a uni record.</summary>
+		public KmbStructure[] GetConfigs(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session)
+		{
+			return File.OldConfigs(record, dr).ToArray<KmbStructure>();
 		}
 	}
 }
