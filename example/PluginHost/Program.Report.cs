@@ -15,14 +15,23 @@ namespace PluginHost
 	public static partial class Program
 	{
 		/// <summary>
-		/// Loads the page's settings (defaults: the stand-in's pages have no registry key), shows the page
-		/// with --settings (--png saves a picture of it), then makes the report with what the page holds.
+		/// Loads the page's settings (defaults: the stand-in's pages have no registry key) or those of the
+		/// --setup XML file, shows the page with --settings (--png saves a picture of it), then makes the
+		/// report with what the page holds.
 		/// </summary>
 		static int RunReport(IReportPlugin plugin, FileDataSource ds)
 		{
 			ReportPage page = plugin.SettingPanel;
 			if (page != null) {
 				page.LoadSetting();
+				string setup = Option("--setup");
+				if (setup != null) {
+					PageSetup s;
+					using (System.IO.StreamReader r = new System.IO.StreamReader(setup))
+						s = (PageSetup)new System.Xml.Serialization.XmlSerializer(page.setting.GetType()).Deserialize(r);
+					s.CheckAndFix();
+					page.setting = s;
+				}
 				if (Option("--settings") != null) ShowWindow(page);
 			}
 			string name = Option("--interval") ?? ReportIntervalEnum.wholePeriod.ToString();
@@ -31,7 +40,7 @@ namespace PluginHost
 				Console.Error.WriteLine("unknown interval " + name + "; one of " + string.Join(", ", Enum.GetNames(typeof(ReportIntervalEnum))));
 				return 2;
 			}
-			foreach (string line in Report(plugin, ds, new ReportInterval(value))) Console.WriteLine(line);
+			foreach (string line in Report(plugin, ds, ReportInterval.GetByValue(value))) Console.WriteLine(line);
 			return 0;
 		}
 

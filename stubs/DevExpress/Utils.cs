@@ -37,6 +37,12 @@ namespace DevExpress.Utils
 		public Image HoverImage { get; set; }
 		public Image PressedImage { get; set; }
 		public TextOptions TextOptions { get; } = new TextOptions();
+		public AppearanceOptions Options { get; } = new AppearanceOptions();
+	}
+
+	public class AppearanceOptions
+	{
+		public bool UseTextOptions;
 	}
 
 	public class SerializableAppearanceObject : AppearanceObject

@@ -461,6 +461,9 @@ namespace DevExpress.XtraEditors.Repository
 
 		public RepositoryItemSpinEdit(NumericUpDown owner) { this.owner = owner; }
 
+		/// <summary>The editor of a grid column: its own spinner holds the limits.</summary>
+		public RepositoryItemSpinEdit() : this(new NumericUpDown()) { }
+
 		public decimal MinValue { get { return owner.Minimum; } set { owner.Minimum = value; } }
 		public decimal MaxValue { get { return owner.Maximum; } set { owner.Maximum = value; } }
 		public bool IsFloatValue { get { return owner.DecimalPlaces > 0; } set { owner.DecimalPlaces = value ? 2 : 0; } }
@@ -498,6 +501,9 @@ namespace DevExpress.XtraEditors.Repository
 		public string DisplayValueChecked { get; set; }
 		public string DisplayValueGrayed { get; set; }
 		public string DisplayValueUnchecked { get; set; }
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+		public HorzAlignment GlyphAlignment { get; set; }
+		public bool UseParentBackground { get; set; }
 	}
 
 	public class RepositoryItemRadioGroup : RepositoryItem

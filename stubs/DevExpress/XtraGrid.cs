@@ -41,6 +41,8 @@ namespace DevExpress.XtraGrid
 
 		public EmbeddedNavigator EmbeddedNavigator { get; } = new EmbeddedNavigator();
 
+		public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; } = new DevExpress.XtraEditors.Repository.RepositoryItemCollection();
+
 		public List<BaseView> ViewCollection { get; } = new List<BaseView>();
 
 		public BaseView MainView
@@ -61,6 +63,7 @@ namespace DevExpress.XtraGrid
 						Columns[i].DataPropertyName = v.Columns[i].FieldName;
 						Columns[i].HeaderText = v.Columns[i].Caption ?? v.Columns[i].FieldName;
 						Columns[i].ReadOnly = v.Columns[i].OptionsColumn.ReadOnly;
+						Columns[i].ToolTipText = v.Columns[i].ToolTip;
 					}
 				base.DataSource = value;
 			}
@@ -82,6 +85,8 @@ namespace DevExpress.XtraGrid.Columns
 	{
 		public bool AllowEdit = true;
 		public bool ReadOnly;
+		public DefaultBoolean AllowGroup, AllowSort;
+		public bool AllowMove = true;
 	}
 
 	public class OptionsColumnFilter
@@ -97,6 +102,9 @@ namespace DevExpress.XtraGrid.Columns
 		public bool Visible { get; set; } = true;
 		public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
 		public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
+		public string ToolTip { get; set; }
+		public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEdit { get; set; }
+		public ShowButtonModeEnum ShowButtonMode { get; set; }
 
 		internal bool IsBool(object list)
 		{
@@ -108,6 +116,8 @@ namespace DevExpress.XtraGrid.Columns
 
 namespace DevExpress.XtraGrid.Views.Base
 {
+	public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedRow, ShowForFocusedCell, ShowOnlyInEditor }
+
 	public class CellValueChangedEventArgs : EventArgs
 	{
 		public int RowHandle;
@@ -188,6 +198,12 @@ namespace DevExpress.XtraGrid.Views.Grid
 	{
 		public bool EnableAppearanceEvenRow;
 		public bool ShowGroupPanel = true;
+		public bool ShowIndicator = true;
+	}
+
+	public class GridOptionsBehavior
+	{
+		public bool FocusLeaveOnTab;
 	}
 
 	public class GridView : ColumnView
@@ -195,6 +211,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public GridViewAppearances Appearance { get; } = new GridViewAppearances();
 		public GridOptionsSelection OptionsSelection { get; } = new GridOptionsSelection();
 		public GridOptionsView OptionsView { get; } = new GridOptionsView();
+		public GridOptionsBehavior OptionsBehavior { get; } = new GridOptionsBehavior();
 
 		public event RowCellStyleEventHandler RowCellStyle;
 	}
@@ -211,6 +228,7 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
 	{
 		public string Caption { get; set; }
 		public List<BandedGridColumn> Columns { get; } = new List<BandedGridColumn>();
+		public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
 	}
 
 	public class BandedGridView : GridView

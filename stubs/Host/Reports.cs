@@ -30,6 +30,9 @@ namespace ENVIS.Model
 		wholePeriod,
 		/// <summary>A range relative to now, one part.</summary>
 		relative,
+		Minute10, Minute30,
+		/// <summary>The whole period: the same value as wholePeriod.</summary>
+		AllData = wholePeriod,
 	}
 
 	/// <summary>The length of a report's parts: start, end and text of the part a time falls in.</summary>
@@ -94,6 +97,21 @@ namespace ENVIS.Model
 				default: return t.ToString("g");
 			}
 		}
+
+		public static readonly ReportInterval Hour = new ReportInterval(ReportIntervalEnum.Hour), Day = new ReportInterval(ReportIntervalEnum.Day),
+			Week = new ReportInterval(ReportIntervalEnum.Week), Month = new ReportInterval(ReportIntervalEnum.Month),
+			Quarter = new ReportInterval(ReportIntervalEnum.Quarter), Year = new ReportInterval(ReportIntervalEnum.Year),
+			AllData = new ReportInterval(ReportIntervalEnum.AllData);
+
+		/// <summary>The static instance of the value (the code compares intervals by reference); a new one for a value that has none.</summary>
+		public static ReportInterval GetByValue(ReportIntervalEnum value)
+		{
+			foreach (ReportInterval i in new[] { Hour, Day, Week, Month, Quarter, Year, AllData })
+				if (i.Value == value) return i;
+			return new ReportInterval(value);
+		}
+
+		public override string ToString() { return Value.ToString(); }
 	}
 }
 
@@ -105,6 +123,9 @@ namespace KMB.GUILib.TT.Reports
 		public virtual void Save(string key) { }
 
 		public virtual void Load(string key) { }
+
+		/// <summary>Sets values out of their range back to a valid one.</summary>
+		public virtual void CheckAndFix() { }
 	}
 
 	/// <summary>A report's page of settings in the host's report dialog.</summary>
@@ -141,6 +162,22 @@ namespace KMB.GUILib.TT.Reports
 		}
 
 		public DetailBand Detail { get; private set; }
+
+		/// <summary>Adds the label to the detail band as a bookmark under parent (none for a top one).</summary>
+		public void AddLabelBM(XRLabel label, XRControl parent)
+		{
+			label.Bookmark = label.Text;
+			label.BookmarkParent = parent;
+			Detail.Controls.Add(label);
+		}
+
+		/// <summary>A message line at y in the warning colour (the stand-in draws no icon); y moves below it.</summary>
+		public void AddMessage(string text, Image icon, ref float y)
+		{
+			XRLabel l = new XRLabel { Text = text, TopF = y, WidthF = Report_UT.Width, HeightF = Report_UT.RowHeight, BackColor = Report_UT.WarningColor, Font = Report_UT.fontN };
+			Detail.Controls.Add(l);
+			y += l.HeightF;
+		}
 	}
 
 	/// <summary>
@@ -219,9 +256,9 @@ namespace KMB.GUILib.TT.Reports
 		/// Two lines at y, the record's path and the part's time; with bookmark the time line is a bookmark
 		/// under parent. y moves below them.
 		/// </summary>
-		public static XRControl CreateLabels(string path, string time, ref float y, XRControl parent, bool bookmark)
+		public static XRLabel CreateLabels(string path, string time, ref float y, XRControl parent, bool bookmark)
 		{
-			XRPanel p = new XRPanel { TopF = y, WidthF = Width, HeightF = 2 * RowHeight };
+			XRLabel p = new XRLabel { TopF = y, WidthF = Width, HeightF = 2 * RowHeight };
 			float yy = 0;
 			p.Controls.Add(CreateLabel(path, 0, yy, Width, TextAlignment.MiddleLeft, fontN, ref yy));
 			XRLabel t = CreateLabel(time, 0, yy, Width, TextAlignment.MiddleLeft, fontN, ref yy);
@@ -238,6 +275,20 @@ namespace KMB.GUILib.TT.Reports
 		public static XRControl CreateNonLicenceText(float y, float height)
 		{
 			return new XRLabel { Text = "Not licensed: for evaluation only", TextAlignment = TextAlignment.MiddleCenter, ForeColor = Color.LightGray, Font = fontCaption, TopF = y, WidthF = Width, HeightF = height };
+		}
+
+		/// <summary>Lays the not-licensed mark over the part of the report from y down height.</summary>
+		public static void DrawNonLicenceText(XtraReport_TT report, float y, float height)
+		{
+			report.Detail.Controls.Add(CreateNonLicenceText(y, height));
+		}
+
+		/// <summary>A page break at y; y moves below it.</summary>
+		public static XRPageBreak CreatePageBreak(ref float y)
+		{
+			XRPageBreak b = new XRPageBreak { TopF = y, WidthF = Width, HeightF = 2 };
+			y += b.HeightF;
+			return b;
 		}
 	}
 }

@@ -57,3 +57,5 @@ namespace ENVIS.Model.Structures { internal static partial class Marker { } }
 namespace KMB.ITable { internal static partial class Marker { } }
 namespace KMB.Tables { internal static partial class Marker { } }
 namespace KMB.GUILib.TT.UserControl { internal static partial class Marker { } }
+namespace ENVIS.Model.DB { internal static partial class Marker { } }
+namespace KMB.GUILib.QT { internal static partial class Marker { } }
