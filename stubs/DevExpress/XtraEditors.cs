@@ -519,6 +519,8 @@ namespace DevExpress.XtraEditors.Repository
 		public string DisplayValueGrayed { get; set; }
 		public string DisplayValueUnchecked { get; set; }
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
+		public HorzAlignment GlyphAlignment { get; set; }
+		public bool UseParentBackground { get; set; }
 	}
 
 	public class RepositoryItemRadioGroup : RepositoryItem

@@ -99,3 +99,5 @@ namespace KMB.Tables { internal static partial class Marker { } }
 namespace KMB.GUILib.TT.UserControl { internal static partial class Marker { } }
 namespace ENVIS.Model.Resources { internal static partial class Marker { } }
 namespace KMB.Structures.SMP.Additional { internal static partial class Marker { } }
+namespace ENVIS.Model.DB { internal static partial class Marker { } }
+namespace KMB.GUILib.QT { internal static partial class Marker { } }
