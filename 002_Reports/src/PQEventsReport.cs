@@ -7,9 +7,9 @@ using DevExpress.XtraReports.UI;
 using DevExpress.XtraPrinting;
 using ENVIS.Facade;
 using ENVIS.Model;
-using QUADETOR.GUILib.TT.Reports;
-using QUADETOR.Structures;
-using QUADETOR.Structures.SMP;
+using KMB.GUILib.TT.Reports;
+using KMB.Structures;
+using KMB.Structures.SMP;
 
 namespace Reports
 {
@@ -131,7 +131,7 @@ namespace Reports
 		/// <summary>
 		/// Vytvoreni reportu
 		/// </summary>
-		public XRSubreport CreateReport(List<SmpMeasNameDB> records, QUADETOR.Types.DateRange range, IDataSource ds, IDisposable session, ENVIS.Model.ReportInterval Interval, IOperationManager opManager)
+		public XRSubreport CreateReport(List<SmpMeasNameDB> records, KMB.Types.DateRange range, IDataSource ds, IDisposable session, ENVIS.Model.ReportInterval Interval, IOperationManager opManager)
 		{
 			VerifyPluginLicense lic = new VerifyPluginLicense();
 			bool noLic = !lic.isPluginLicensed(typeof(PQEventsReport));
@@ -162,7 +162,7 @@ namespace Reports
 					ArchDescriptionDB adb = ArchDescriptionDB.CreateArchiveDescription(5, record.identifyDB);
 					if (adb == null)
 						continue;
-					XPBaseCollection xbc = ds.GetRows(record, adb, new QUADETOR.Types.DateRange(start, end), 0, session, false);
+					XPBaseCollection xbc = ds.GetRows(record, adb, new KMB.Types.DateRange(start, end), 0, session, false);
 					if (xbc.Count == 0)
 						continue;
 					if (adb.archType == typeof(UniArchiveBase))
@@ -205,7 +205,7 @@ namespace Reports
 							}
 							int[,,] dataLN = new int[4, 5, 5];
 							int[,,] dataLN2 = new int[4, 3, 2];
-							foreach (QuadetorStructure ks in xbc)
+							foreach (KmbStructure ks in xbc)
 							{
 								SmpArchivePQEventDB record2 = ks as SmpArchivePQEventDB;
 								if (record2 == null)
@@ -384,7 +384,7 @@ namespace Reports
 										table.Table.Rows[row].Cells[1].TextAlignment = TextAlignment.MiddleCenter;
 										row++;
 										table.MergeCells(row, 1, 10);
-										table.SetText(row, "", QUADETOR.Types.QUADETORConvert.TimeSpanToString(d.ts));
+										table.SetText(row, "", KMB.Types.KMBConvert.TimeSpanToString(d.ts));
 										table.Table.Rows[row].Cells[1].TextAlignment = TextAlignment.MiddleCenter;
 										row++;
 										for (int j = 0; j < len2; j++)
@@ -405,7 +405,7 @@ namespace Reports
 										for (int j = 0; j < len2; j++)
 										{
 											EventSum d = data[i, j];
-											sdata[j + 1] = QUADETOR.Types.QUADETORConvert.TimeSpanToString(d.ts);
+											sdata[j + 1] = KMB.Types.KMBConvert.TimeSpanToString(d.ts);
 											ssum[j].AddPqEvent(d);
 										}
 										table.SetText(row, sdata);
@@ -423,7 +423,7 @@ namespace Reports
 								for (int j = 0; j < len2; j++)
 								{
 									EventSum d = ssum[j];
-									sdata[j + 1] = QUADETOR.Types.QUADETORConvert.TimeSpanToString(d.ts);
+									sdata[j + 1] = KMB.Types.KMBConvert.TimeSpanToString(d.ts);
 								}
 								table.SetText(row, sdata);
 								table.Table.LocationFloat = new PointFloat(0, y);
@@ -531,7 +531,7 @@ namespace Reports
 		/// table is added; otherwise one table is added per measurement. Nothing is added when no
 		/// dip, swell or interruption is selected.
 		/// </summary>
-		private void AddSetting(List<SmpMeasNameDB> records, QUADETOR.Types.DateRange range, IDataSource ds, IDisposable session, XtraReport_TT report, ReportBlok rb, ref float y)
+		private void AddSetting(List<SmpMeasNameDB> records, KMB.Types.DateRange range, IDataSource ds, IDisposable session, XtraReport_TT report, ReportBlok rb, ref float y)
 		{
 			List<pqset> list = new List<pqset>();
 			pqset pq;
@@ -666,12 +666,12 @@ namespace Reports
 			/// <summary>
 			/// Returns null when there is no config, or when none carries PQ settings.
 			/// </summary>
-			public static pqset Get(QuadetorStructure[] confs, SmpMeasNameDB record)
+			public static pqset Get(KmbStructure[] confs, SmpMeasNameDB record)
 			{
 				pqset set =null;
 				if (confs == null)
 					return null;
-				foreach (QuadetorStructure s in confs)
+				foreach (KmbStructure s in confs)
 				{
 					SmpConfigsDB sc = s as SmpConfigsDB;
 					if (sc == null)

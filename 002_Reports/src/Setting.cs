@@ -1,7 +1,7 @@
 namespace Reports {
     using System.Xml.Serialization;
-    using QUADETOR.Lib;
-    using QUADETOR.GUILib.TT.Reports;
+    using KMB.Lib;
+    using KMB.GUILib.TT.Reports;
 
     /// <summary>
     /// The XML namespace scopes serialized settings to this report.

@@ -3,7 +3,7 @@ namespace Reports {
     using System.Collections.Generic;
     using System.Windows.Forms;
     using ENVIS.Model;
-    using QUADETOR.GUILib.TT.Reports;
+    using KMB.GUILib.TT.Reports;
     using Reports.Resources;
     using DevExpress.XtraEditors;
     using DevExpress.XtraEditors.Controls;

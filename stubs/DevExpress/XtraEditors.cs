@@ -59,6 +59,31 @@ namespace DevExpress.XtraEditors
 		public SpinEdit() { Properties = new RepositoryItemSpinEdit(this); }
 
 		public RepositoryItemSpinEdit Properties { get; private set; }
+
+		readonly System.Windows.Forms.ToolTip toolTip = new System.Windows.Forms.ToolTip();
+
+		public string ToolTip { get { return toolTip.GetToolTip(this); } set { toolTip.SetToolTip(this, value); } }
+
+		public event EventHandler EditValueChanged;
+
+		/// <summary>Lets a handler replace the text shown for the value.</summary>
+		public event CustomDisplayTextEventHandler CustomDisplayText;
+
+		protected override void OnValueChanged(EventArgs e)
+		{
+			base.OnValueChanged(e);
+			if (EditValueChanged != null) EditValueChanged(this, e);
+		}
+
+		protected override void UpdateEditText()
+		{
+			base.UpdateEditText();
+			if (CustomDisplayText == null) return;
+			CustomDisplayTextEventArgs e = new CustomDisplayTextEventArgs(Value, Text);
+			CustomDisplayText(this, e);
+			ChangingText = true;
+			Text = e.DisplayText;
+		}
 	}
 
 	/// <summary>A combo box whose Properties.Items are its items.</summary>
@@ -187,6 +212,11 @@ namespace DevExpress.XtraEditors
 			Items[ice.Index].state = ice.NewValue;
 			if (ItemCheck != null) ItemCheck(this, new DevExpress.XtraEditors.Controls.ItemCheckEventArgs(ice.Index, ice.NewValue));
 		}
+
+		/// <summary>The items checked, by their own states (already the new one while ItemCheck runs).</summary>
+		public int CheckedItemsCount { get { return Items.Count(i => i.state == CheckState.Checked); } }
+
+		public int ItemCount { get { return Items.Count; } }
 
 		public void BeginInit() { }
 
@@ -341,6 +371,8 @@ namespace DevExpress.XtraEditors.Controls
 			state = checkState;
 		}
 
+		public CheckedListBoxItem(object value, string description) : this(value, description, CheckState.Unchecked) { }
+
 		public object Value { get; set; }
 		public string Description { get; set; }
 
@@ -386,6 +418,12 @@ namespace DevExpress.XtraEditors.Controls
 		{
 			while (Count > 0) RemoveItem(Count - 1);
 		}
+
+		public int Add(object value, string description, CheckState checkState, bool enabled)
+		{
+			Add(new CheckedListBoxItem(value, description, checkState));
+			return Count - 1;
+		}
 	}
 
 	/// <summary>The item's index and its new check state.</summary>
@@ -402,6 +440,21 @@ namespace DevExpress.XtraEditors.Controls
 	}
 
 	public delegate void ItemCheckEventHandler(object sender, DevExpress.XtraEditors.Controls.ItemCheckEventArgs e);
+
+	/// <summary>The value an editor shows and the text it shows for it, which a handler may replace.</summary>
+	public class CustomDisplayTextEventArgs : EventArgs
+	{
+		public readonly object Value;
+		public string DisplayText;
+
+		public CustomDisplayTextEventArgs(object value, string displayText)
+		{
+			Value = value;
+			DisplayText = displayText;
+		}
+	}
+
+	public delegate void CustomDisplayTextEventHandler(object sender, CustomDisplayTextEventArgs e);
 }
 
 namespace DevExpress.XtraEditors.Mask

@@ -50,6 +50,12 @@ namespace KMB.Types
 			mul = (float)m;
 			return prefixed;
 		}
+
+		/// <summary>A duration as hours (all of them), minutes, seconds and milliseconds: 1 day 2 h 3.5 s is "26:00:03.500".</summary>
+		public static string TimeSpanToString(TimeSpan ts)
+		{
+			return string.Format(CultureInfo.InvariantCulture, "{0}:{1:00}:{2:00}.{3:000}", (long)ts.TotalHours, ts.Minutes, ts.Seconds, ts.Milliseconds);
+		}
 	}
 }
 

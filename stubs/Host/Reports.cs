@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 using ENVIS.Model;
@@ -30,6 +31,7 @@ namespace ENVIS.Model
 		wholePeriod,
 		/// <summary>A range relative to now, one part.</summary>
 		relative,
+		AllData = wholePeriod,
 	}
 
 	/// <summary>The length of a report's parts: start, end and text of the part a time falls in.</summary>
@@ -38,6 +40,8 @@ namespace ENVIS.Model
 		public ReportIntervalEnum Value;
 
 		public ReportInterval(ReportIntervalEnum value) { Value = value; }
+
+		public static readonly ReportInterval AllData = new ReportInterval(ReportIntervalEnum.AllData);
 
 		bool Whole { get { return Value == ReportIntervalEnum.wholePeriod || Value == ReportIntervalEnum.relative; } }
 
@@ -56,10 +60,10 @@ namespace ENVIS.Model
 			}
 		}
 
-		/// <summary>end = start plus one part; for a whole range the end of time.</summary>
+		/// <summary>end = start plus one part; for a whole range end is left as it is.</summary>
 		public void AddInterval(DateTime start, ref DateTime end)
 		{
-			end = Whole ? DateTime.MaxValue : Add(start, 1);
+			if (!Whole) end = Add(start, 1);
 		}
 
 		/// <summary>start = end less one part; for a whole range start is left as it is.</summary>
@@ -141,6 +145,40 @@ namespace KMB.GUILib.TT.Reports
 		}
 
 		public DetailBand Detail { get; private set; }
+
+		/// <summary>Adds the label to the report as a bookmark under parent (null: at the top level).</summary>
+		public void AddLabelBM(XRLabel label, XRControl parent)
+		{
+			label.Bookmark = label.Text;
+			label.BookmarkParent = parent;
+			Detail.Controls.Add(label);
+		}
+	}
+
+	/// <summary>Controls of a report gathered at their own positions until AddToReport puts them into the report.</summary>
+	public partial class ReportBlok
+	{
+		readonly List<XRControl> controls = new List<XRControl>();
+
+		/// <summary>A block whose first control starts at y; the controls carry their own positions.</summary>
+		public ReportBlok(float y) { }
+
+		public void Add(XRControl control) { controls.Add(control); }
+
+		/// <summary>Adds the label as a bookmark under parent (null: at the top level).</summary>
+		public void AddLabelBM(XRLabel label, XRControl parent)
+		{
+			label.Bookmark = label.Text;
+			label.BookmarkParent = parent;
+			Add(label);
+		}
+
+		/// <summary>Moves the controls gathered so far into the report's detail band; the next block starts at y.</summary>
+		public void AddToReport(XtraReport_TT report, float y)
+		{
+			foreach (XRControl c in controls) report.Detail.Controls.Add(c);
+			controls.Clear();
+		}
 	}
 
 	/// <summary>
@@ -174,6 +212,63 @@ namespace KMB.GUILib.TT.Reports
 				}
 				Table.Rows.Add(row);
 			}
+		}
+
+		public Report_UT(int rows, int cols) : this(rows, cols, 1f) { }
+
+		/// <summary>
+		/// A table of the given width with the first column firstColumn times as wide as the others, its cells
+		/// aligned as given and its first row in headerColor.
+		/// </summary>
+		public Report_UT(int rows, int cols, float width, bool border, float firstColumn, Color headerColor, TextAlignment alignment, int headerRows, int headerColumns) : this(rows, cols, firstColumn)
+		{
+			float scale = width / Width;
+			foreach (XRTableRow row in Table.Rows) {
+				row.WidthF = width;
+				foreach (XRTableCell c in row.Cells) {
+					c.LeftF *= scale;
+					c.WidthF *= scale;
+					c.TextAlignment = alignment;
+				}
+			}
+			Table.WidthF = width;
+			for (int r = 0; r < headerRows && r < rows; r++) SetRowBackColor(r, headerColor);
+		}
+
+		float[] weights;
+
+		/// <summary>
+		/// Column col becomes weight times as wide as a column of weight 1 (at first the first column has the
+		/// constructor's weight, the others 1); the columns are spread over the table's width again, and a
+		/// merged cell keeps the columns it covers.
+		/// </summary>
+		public void SetColumnWeight(int col, float weight)
+		{
+			XRTableCellCollection full = Table.Rows.OrderByDescending(r => r.Cells.Count).First().Cells;
+			float[] oldEdges = Edges(full.Select(c => c.WidthF));
+			if (weights == null) weights = full.Select(c => c.WidthF / full[full.Count - 1].WidthF).ToArray();
+			weights[col] = weight;
+			float[] newEdges = Edges(weights.Select(w => w * Table.WidthF / weights.Sum()));
+			foreach (XRTableRow row in Table.Rows)
+				foreach (XRTableCell c in row.Cells) {
+					int a = Nearest(oldEdges, c.LeftF), b = Nearest(oldEdges, c.LeftF + c.WidthF);
+					c.LeftF = newEdges[a];
+					c.WidthF = newEdges[b] - newEdges[a];
+				}
+		}
+
+		static float[] Edges(IEnumerable<float> widths)
+		{
+			List<float> edges = new List<float> { 0 };
+			foreach (float w in widths) edges.Add(edges[edges.Count - 1] + w);
+			return edges.ToArray();
+		}
+
+		static int Nearest(float[] edges, float x)
+		{
+			int best = 0;
+			for (int i = 1; i < edges.Length; i++) if (Math.Abs(edges[i] - x) < Math.Abs(edges[best] - x)) best = i;
+			return best;
 		}
 
 		/// <summary>Fills the row's cells from the first on; null fills none.</summary>

@@ -34,6 +34,9 @@ namespace ENVIS.Model
 	{
 		/// <summary>The object and the record name, as reports name the record.</summary>
 		public string MeasurementPath { get { return ObjectName + "\\" + measName; } }
+
+		/// <summary>The record's name and, in brackets, its object's.</summary>
+		public string RecordAndObject { get { return measName + " (" + ObjectName + ")"; } }
 	}
 }
 
