@@ -107,3 +107,52 @@ namespace ENVIS.Facade
 		}
 	}
 }
+
+namespace ENVIS.Model
+{
+	public partial class SmpConfigsDB
+	{
+		/// <summary>The configuration with the values of its sections Install and PowerQuality, read by their names.</summary>
+		public static SmpConfigsDB From(UniConfig config)
+		{
+			UniversalConfigs u = config.ToUniversalConfigs();
+			SmpConfigsDB c = new SmpConfigsDB();
+			int ic = u.GetConfIC("Install");
+			if (ic >= 0)
+				c.installConfig = new SmpInstallConfigDB { MTN = u.GetValue<int>(ic, "MTN", 0), MTNN = u.GetValue<int>(ic, "MTNN", 0), NomU = u.GetValue<float>(ic, "NomU", 0) };
+			ic = u.GetConfIC("PowerQuality");
+			if (ic >= 0)
+				c.pqSetting = new SmpPQSettingsDB {
+					dipLimit = u.GetValue<float>(ic, "dipLimit", 0), swellLimit = u.GetValue<float>(ic, "swellLimit", 0), powerFailLimit = u.GetValue<float>(ic, "powerFailLimit", 0),
+					hysteresis = u.GetValue<float>(ic, "hysteresis", 0), MessageVerzion = u.GetValue<byte>(ic, "MessageVerzion", 0),
+				};
+			return c;
+		}
+	}
+}
+
+namespace ENVIS.Facade
+{
+	public partial interface IDataSource
+	{
+		/// <summary>The record's configurations valid from before the end of the range, oldest first, as the older devices' configurations.</summary>
+		KmbStructure[] GetConfigs(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session);
+	}
+
+	public partial class FileDataSource
+	{
+		public KmbStructure[] GetConfigs(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session)
+		{
+			return DataStore.GetConfs(record, dr, null).Select(c => (KmbStructure)SmpConfigsDB.From(c)).ToArray();
+		}
+	}
+
+	public partial class DataStore
+	{
+		/// <summary>The record's configuration in force at the time (UTC), null before its first one.</summary>
+		public UniConfig GetConf(SmpMeasNameDB record, DateTime time, Session session)
+		{
+			return file.Configs(record).LastOrDefault(c => c.key.Time <= time);
+		}
+	}
+}
