@@ -61,11 +61,13 @@ namespace Plugins.Tests
 			Assert.Equal("70 > u ≥ 40 | 0 | 0 | 0 | 1 | 0", p3[3]);
 			Assert.Equal(new[] { "u ≥ 120 | 1 | 0 | 0", "120 > u > 110 | 0 | 0 | 0" }, p3.Skip(9).Take(2));
 			Assert.Equal("80 > u ≥ 70 | 0 | 0 | 0 | 1 | 0", From(lines, "Phase-to-earth 3")[2]);
-			// Two records with other limits: a table each; record 2's hysteresis differs between its configurations.
+			// Records with other limits: a table each; record 2's hysteresis differs between its configurations, record 3
+			// (an older device) keeps its limits in 1/100 %.
 			Assert.Equal(new[] { "180s | ∞" }, lines.Where(l => l.EndsWith("| ∞")));
 			string[] limits = From(lines, "Feeder 1 (Substation)", "Substation\\");
 			Assert.Equal(new[] { "Feeder 1 (Substation)", "Dip/sag threshold [%Un] | 90%", "Swell threshold [%Un] | 110%", "Interruption threshold [%Un] | 5%", "Hysteresis | 2%",
-				"Feeder 2 (Substation)", "Dip/sag threshold [%Un] | 85%", "Swell threshold [%Un] | 110%", "Interruption threshold [%Un] | 5%", "Hysteresis | Mixed configs" }, limits);
+				"Feeder 2 (Substation)", "Dip/sag threshold [%Un] | 85%", "Swell threshold [%Un] | 110%", "Interruption threshold [%Un] | 5%", "Hysteresis | Mixed configs",
+				"Feeder 3 (Substation)", "Dip/sag threshold [%Un] | 90%", "Swell threshold [%Un] | 110%", "Interruption threshold [%Un] | 5%", "Hysteresis | 2%" }, limits);
 		}
 
 		[Fact]

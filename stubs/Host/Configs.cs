@@ -19,7 +19,7 @@ namespace ENVIS.Model
 		public float NomU;
 	}
 
-	/// <summary>The power-quality settings: event limits and hysteresis in % of the nominal voltage, and the message version.</summary>
+	/// <summary>The power-quality settings: event limits and hysteresis in 1/100 % of the nominal voltage, and the message version.</summary>
 	public partial class SmpPQSettingsDB
 	{
 		public float dipLimit;
