@@ -43,6 +43,8 @@ namespace DevExpress.XtraGrid
 
 		public EmbeddedNavigator EmbeddedNavigator { get; } = new EmbeddedNavigator();
 
+		public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; } = new DevExpress.XtraEditors.Repository.RepositoryItemCollection();
+
 		public List<BaseView> ViewCollection { get; } = new List<BaseView>();
 
 		public BaseView MainView
@@ -63,6 +65,7 @@ namespace DevExpress.XtraGrid
 						Columns[i].DataPropertyName = v.Columns[i].FieldName;
 						Columns[i].HeaderText = v.Columns[i].Caption ?? v.Columns[i].FieldName;
 						Columns[i].ReadOnly = v.Columns[i].OptionsColumn.ReadOnly;
+						Columns[i].ToolTipText = v.Columns[i].ToolTip;
 					}
 				base.DataSource = value;
 			}
@@ -84,6 +87,8 @@ namespace DevExpress.XtraGrid.Columns
 	{
 		public bool AllowEdit = true;
 		public bool ReadOnly;
+		public DefaultBoolean AllowGroup, AllowSort;
+		public bool AllowMove = true;
 	}
 
 	public class OptionsColumnFilter
@@ -100,6 +105,8 @@ namespace DevExpress.XtraGrid.Columns
 		public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
 		public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
 		public RepositoryItem ColumnEdit { get; set; }
+		public string ToolTip { get; set; }
+		public ShowButtonModeEnum ShowButtonMode { get; set; }
 
 		internal bool IsBool(object list)
 		{
@@ -111,6 +118,8 @@ namespace DevExpress.XtraGrid.Columns
 
 namespace DevExpress.XtraGrid.Views.Base
 {
+	public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedRow, ShowForFocusedCell, ShowOnlyInEditor }
+
 	public class CellValueChangedEventArgs : EventArgs
 	{
 		public int RowHandle;
@@ -252,6 +261,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 	{
 		public DefaultBoolean AllowAddRows = DefaultBoolean.Default;
 		public DefaultBoolean AllowDeleteRows = DefaultBoolean.Default;
+		public bool FocusLeaveOnTab;
 	}
 
 	public class GridViewAppearances
@@ -273,6 +283,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public bool ColumnAutoWidth = true;
 		public bool ShowBands = true;
 		public NewItemRowPosition NewItemRowPosition;
+		public bool ShowIndicator = true;
 	}
 
 	public class GridView : ColumnView
@@ -309,6 +320,7 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
 	{
 		public string Caption { get; set; }
 		public List<BandedGridColumn> Columns { get; } = new List<BandedGridColumn>();
+		public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
 	}
 
 	public class BandedGridView : GridView

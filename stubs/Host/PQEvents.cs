@@ -1,6 +1,5 @@
 // Stand-in for the host's PQ event rows (dips, swells, interruptions), its generation of three-phase
-// events from the per-phase ones, the data source's rows as a collection of persistent objects and the
-// configuration in force at a time.
+// events from the per-phase ones, and the data source's rows as a collection of persistent objects.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -105,15 +104,6 @@ namespace ENVIS.Facade
 			XPCollection<KmbStructure> rows = new XPCollection<KmbStructure>();
 			rows.AddRange(GetRows(record, arch, dr, session, maxRows, descending));
 			return rows;
-		}
-	}
-
-	public partial class UniDataStore
-	{
-		/// <summary>The record's configuration in force at the time (UTC), null before its first one.</summary>
-		public UniConfig GetConf(SmpMeasNameDB record, DateTime time, Session session)
-		{
-			return file.Configs(record).LastOrDefault(c => c.key.Time <= time);
 		}
 	}
 }
