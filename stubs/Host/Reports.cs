@@ -207,6 +207,32 @@ namespace KMB.GUILib.TT.Reports
 		}
 	}
 
+	/// <summary>Controls of a report gathered at their own positions until AddToReport puts them into the report.</summary>
+	public partial class ReportBlok
+	{
+		readonly List<XRControl> controls = new List<XRControl>();
+
+		/// <summary>A block whose first control starts at y; the controls carry their own positions.</summary>
+		public ReportBlok(float y) { }
+
+		public void Add(XRControl control) { controls.Add(control); }
+
+		/// <summary>Adds the label as a bookmark under parent (null: at the top level).</summary>
+		public void AddLabelBM(XRLabel label, XRControl parent)
+		{
+			label.Bookmark = label.Text;
+			label.BookmarkParent = parent;
+			Add(label);
+		}
+
+		/// <summary>Moves the controls gathered so far into the report's detail band; the next block starts at y.</summary>
+		public void AddToReport(XtraReport_TT report, float y)
+		{
+			foreach (XRControl c in controls) report.Detail.Controls.Add(c);
+			controls.Clear();
+		}
+	}
+
 	/// <summary>
 	/// A report table of the given rows and columns, with the helpers that fill it, and the labels, colours
 	/// and fonts of the reports.
@@ -225,6 +251,8 @@ namespace KMB.GUILib.TT.Reports
 
 		/// <summary>A table 650 wide; the first column is firstColumn times as wide as each of the others.</summary>
 		public Report_UT(int rows, int cols, float firstColumn) : this(rows, cols, Width, false, firstColumn, Color.Empty) { }
+
+		public Report_UT(int rows, int cols) : this(rows, cols, 1f) { }
 
 		/// <summary>A table of the given width as above; with header its first row has the header colour.</summary>
 		public Report_UT(int rows, int cols, float width, bool header, float firstColumn, Color headerColor)
