@@ -88,7 +88,7 @@ namespace Plugins.Tests
 			RCMReport.eplug.RCMReport plugin = new RCMReport.eplug.RCMReport();
 			plugin.SettingPanel.LoadSetting();
 			plugin.SettingPanel.Controls.OfType<RadioGroup>().Single().Controls.OfType<RadioButton>().Single(r => r.Text == "Maximum values").Checked = true;
-			string[] lines = PluginHost.Program.Report(plugin, FileDataSource.Load(Run.Data("rcm.txt")), new ReportInterval(ReportIntervalEnum.wholePeriod)).ToArray();
+			string[] lines = PluginHost.Program.Report(plugin, FileDataSource.Load(Run.Data("rcm.txt")), ReportInterval.AllData).ToArray();
 			string[] a = Part(lines, "Plant\\A");
 			Assert.Contains("IΔ1 | 00:30:00 | 00:00:00 | 00:10:00 | 00:20:00", a);
 			Assert.Contains(Crossing("00:20:00", "00:40:00", "IΔ1 | Critical | 300"), a);

@@ -43,6 +43,9 @@ namespace DevExpress.XtraEditors
 		public CheckEdit() { Properties = new RepositoryItemCheckEdit(this); }
 
 		public RepositoryItemCheckEdit Properties { get; private set; }
+
+		public object StyleController { get; set; }
+		public bool AutoSizeInLayoutControl { get; set; }
 	}
 
 	public class ButtonEdit : TextBox
@@ -59,6 +62,31 @@ namespace DevExpress.XtraEditors
 		public SpinEdit() { Properties = new RepositoryItemSpinEdit(this); }
 
 		public RepositoryItemSpinEdit Properties { get; private set; }
+
+		readonly System.Windows.Forms.ToolTip toolTip = new System.Windows.Forms.ToolTip();
+
+		public string ToolTip { get { return toolTip.GetToolTip(this); } set { toolTip.SetToolTip(this, value); } }
+
+		public event EventHandler EditValueChanged;
+
+		/// <summary>Lets a handler replace the text shown for the value.</summary>
+		public event CustomDisplayTextEventHandler CustomDisplayText;
+
+		protected override void OnValueChanged(EventArgs e)
+		{
+			base.OnValueChanged(e);
+			if (EditValueChanged != null) EditValueChanged(this, e);
+		}
+
+		protected override void UpdateEditText()
+		{
+			base.UpdateEditText();
+			if (CustomDisplayText == null) return;
+			CustomDisplayTextEventArgs e = new CustomDisplayTextEventArgs(Value, Text);
+			CustomDisplayText(this, e);
+			ChangingText = true;
+			Text = e.DisplayText;
+		}
 	}
 
 	/// <summary>A combo box whose Properties.Items are its items.</summary>
@@ -69,6 +97,8 @@ namespace DevExpress.XtraEditors
 		public ComboBoxEdit() { Properties.Items.Mirror = Items; }
 
 		public object EditValue { get { return SelectedItem; } set { SelectedItem = value; } }
+
+		public object StyleController { get; set; }
 	}
 
 	public class TextEdit : TextBox
@@ -187,6 +217,11 @@ namespace DevExpress.XtraEditors
 			Items[ice.Index].state = ice.NewValue;
 			if (ItemCheck != null) ItemCheck(this, new DevExpress.XtraEditors.Controls.ItemCheckEventArgs(ice.Index, ice.NewValue));
 		}
+
+		/// <summary>The items checked, by their own states (already the new one while ItemCheck runs).</summary>
+		public int CheckedItemsCount { get { return Items.Count(i => i.state == CheckState.Checked); } }
+
+		public int ItemCount { get { return Items.Count; } }
 
 		public void BeginInit() { }
 
@@ -341,6 +376,8 @@ namespace DevExpress.XtraEditors.Controls
 			state = checkState;
 		}
 
+		public CheckedListBoxItem(object value, string description) : this(value, description, CheckState.Unchecked) { }
+
 		public object Value { get; set; }
 		public string Description { get; set; }
 
@@ -386,6 +423,12 @@ namespace DevExpress.XtraEditors.Controls
 		{
 			while (Count > 0) RemoveItem(Count - 1);
 		}
+
+		public int Add(object value, string description, CheckState checkState, bool enabled)
+		{
+			Add(new CheckedListBoxItem(value, description, checkState));
+			return Count - 1;
+		}
 	}
 
 	/// <summary>The item's index and its new check state.</summary>
@@ -402,6 +445,33 @@ namespace DevExpress.XtraEditors.Controls
 	}
 
 	public delegate void ItemCheckEventHandler(object sender, DevExpress.XtraEditors.Controls.ItemCheckEventArgs e);
+
+	/// <summary>The value an editor shows and the text it shows for it, which a handler may replace.</summary>
+	public class CustomDisplayTextEventArgs : EventArgs
+	{
+		public readonly object Value;
+		public string DisplayText;
+
+		public CustomDisplayTextEventArgs(object value, string displayText)
+		{
+			Value = value;
+			DisplayText = displayText;
+		}
+	}
+
+	public delegate void CustomDisplayTextEventHandler(object sender, CustomDisplayTextEventArgs e);
+
+	/// <summary>An edited value about to be taken: a handler may make it not Valid.</summary>
+	public class BaseContainerValidateEditorEventArgs : EventArgs
+	{
+		public object Value;
+		public bool Valid = true;
+		public string ErrorText;
+
+		public BaseContainerValidateEditorEventArgs(object value) { Value = value; }
+	}
+
+	public delegate void BaseContainerValidateEditorEventHandler(object sender, BaseContainerValidateEditorEventArgs e);
 }
 
 namespace DevExpress.XtraEditors.Mask
@@ -461,6 +531,9 @@ namespace DevExpress.XtraEditors.Repository
 
 		public RepositoryItemSpinEdit(NumericUpDown owner) { this.owner = owner; }
 
+		/// <summary>The settings of the spinners of a grid column, kept in a spinner of its own.</summary>
+		public RepositoryItemSpinEdit() : this(new NumericUpDown()) { }
+
 		public decimal MinValue { get { return owner.Minimum; } set { owner.Minimum = value; } }
 		public decimal MaxValue { get { return owner.Maximum; } set { owner.Maximum = value; } }
 		public bool IsFloatValue { get { return owner.DecimalPlaces > 0; } set { owner.DecimalPlaces = value ? 2 : 0; } }
@@ -501,6 +574,7 @@ namespace DevExpress.XtraEditors.Repository
 		public string DisplayValueUnchecked { get; set; }
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 		public HorzAlignment GlyphAlignment { get; set; }
+		public bool UseParentBackground { get; set; }
 	}
 
 	public class RepositoryItemRadioGroup : RepositoryItem

@@ -25,6 +25,15 @@ namespace KMB.Types
 			return Math.Round(val, decimals, MidpointRounding.AwayFromZero).ToString("F" + decimals, CultureInfo.CurrentCulture);
 		}
 
+		/// <summary>The value's text as DoubleToString gives it.</summary>
+		public static string DoubleToString2(double val, int digits) { return DoubleToString(val, digits); }
+
+		public static bool IsNaN(float val) { return float.IsNaN(val); }
+
+		public static bool IsNaNorInfinity(float val) { return float.IsNaN(val) || float.IsInfinity(val); }
+
+		public static bool IsNaNorInfinity(double val) { return double.IsNaN(val) || double.IsInfinity(val); }
+
 		static readonly string[] prefixes = { "n", "µ", "m", "", "k", "M", "G", "T" };
 
 		/// <summary>
@@ -49,6 +58,12 @@ namespace KMB.Types
 			string prefixed = GetPrefixUnit(unit, value, ref m);
 			mul = (float)m;
 			return prefixed;
+		}
+
+		/// <summary>A duration as hours (all of them), minutes, seconds and milliseconds: 1 day 2 h 3.5 s is "26:00:03.500".</summary>
+		public static string TimeSpanToString(TimeSpan ts)
+		{
+			return string.Format(CultureInfo.InvariantCulture, "{0}:{1:00}:{2:00}.{3:000}", (long)ts.TotalHours, ts.Minutes, ts.Seconds, ts.Milliseconds);
 		}
 	}
 }
