@@ -21,7 +21,13 @@ namespace PluginHost
 			Console.WriteLine("progress: " + progress);
 		}
 
-		public bool isCanceling { get { return false; } }
+		public bool isCanceling { get; private set; }
+
+		public void CancelOperation()
+		{
+			Console.WriteLine("operation cancelled");
+			isCanceling = true;
+		}
 	}
 
 	public static partial class Program
@@ -57,13 +63,21 @@ namespace PluginHost
 			return times.Length == 0 ? new DateRange(DateTime.MinValue, DateTime.MaxValue) : new DateRange(times.Min(), times.Max());
 		}
 
+		/// <summary>
+		/// The export gets every record, or the first one when it takes one, with the records' archives, and the
+		/// host's window for its questions.
+		/// </summary>
 		static int RunExport(IExportPlugin plugin, FileDataSource ds)
 		{
 			if (Option("--settings") != null) return ShowWindow(plugin.CreatePanel());
+			SmpMeasNameDB[] records = plugin.SupportMultyRecords ? ds.Records : ds.Records.Take(1).ToArray();
+			SmpArchiveTypes[] archList = records.SelectMany(r => r.identifyDB.Archives).Distinct().OrderBy(a => a).Select(a => (SmpArchiveTypes)a).ToArray();
 			bool transactionStarted = false;
 			ResultEnum auto = ResultEnum.None;
-			DateRange done = plugin.Export(Option("--out"), new ExportConfig(), null, null, WholeRange(ds), new SmpArcConfig(), ds.Records, ds,
-				new ConsoleOperationManager(), null, ref transactionStarted, null, ref auto, false);
+			Form window = NewWindow();
+			AnswerMessages(window);
+			DateRange done = plugin.Export(Option("--out"), new ExportConfig(), archList, null, WholeRange(ds), new SmpArcConfig(), records, ds,
+				new ConsoleOperationManager(), null, ref transactionStarted, window, ref auto, false);
 			Console.WriteLine("exported range: " + (done == null ? "none" : done.DateMin + " - " + done.DateMax));
 			return 0;
 		}
@@ -85,6 +99,26 @@ namespace PluginHost
 		}
 
 		static Form NewWindow() { return new Form { Text = "PluginHost", ClientSize = new Size(1000, 700) }; }
+
+		/// <summary>
+		/// Answers each message box that a job opens over the window: prints its caption, text and buttons and
+		/// presses the button --answer names, by default the first. (Mono's message box keeps its text in the
+		/// field msgbox_text.)
+		/// </summary>
+		static void AnswerMessages(Form window)
+		{
+			IntPtr handle = window.Handle;
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += delegate {
+				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != window).ToArray()) {
+					Button[] buttons = box.Controls.OfType<Button>().ToArray();
+					FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+					Console.WriteLine("message: " + box.Text + ": " + (text == null ? "" : text.GetValue(box)) + " [" + string.Join("/", buttons.Select(b => b.Text)) + "]");
+					(buttons.FirstOrDefault(b => b.Text == Option("--answer")) ?? buttons.First()).PerformClick();
+				}
+			};
+			timer.Start();
+		}
 
 		static int ShowForm(Form form)
 		{

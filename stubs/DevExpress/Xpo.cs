@@ -1,5 +1,7 @@
-// Stand-in for the commercial UI library's persistence session: holds nothing, the host's data source does the work.
+// Stand-in for the commercial UI library's persistence layer: a session that holds nothing (the host's data source
+// does the work) and the base of the persistent objects, whose members it reads by name.
 using System;
+using System.Reflection;
 
 namespace DevExpress.Xpo
 {
@@ -8,5 +10,21 @@ namespace DevExpress.Xpo
 		public static readonly Session DefaultSession = new Session();
 
 		public void Dispose() { }
+	}
+
+	/// <summary>Base of the persistent objects: their members read by name.</summary>
+	public class XPBaseObject
+	{
+		/// <summary>The value of the public field or property of the name, dotted for members of members ("key.Time").</summary>
+		public object GetMemberValue(string propertyName)
+		{
+			object obj = this;
+			foreach (string name in propertyName.Split('.')) {
+				if (obj == null) return null;
+				MemberInfo m = obj.GetType().GetMember(name, MemberTypes.Field | MemberTypes.Property, BindingFlags.Public | BindingFlags.Instance)[0];
+				obj = m is FieldInfo ? ((FieldInfo)m).GetValue(obj) : ((PropertyInfo)m).GetValue(obj, null);
+			}
+			return obj;
+		}
 	}
 }

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Xpo;
 using ENVIS.Model;
+using KMB.Structures;
 using KMB.Structures.SMP;
 using KMB.Types;
 
@@ -55,6 +56,7 @@ namespace ENVIS.Facade
 	{
 		void ReportProgress(DownloadProgressSummary progress, object state);
 		bool isCanceling { get; }
+		void CancelOperation();
 	}
 
 	/// <summary>The export panel that an export plug-in may offer.</summary>
@@ -97,6 +99,8 @@ namespace ENVIS.Facade
 		DataStore DataStore { get; }
 		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending);
 		DateRange GetDateRange(SmpMeasNameDB record, ArchDescriptionDB arch, IDisposable session);
+		SmpArcConfigDB[] GetAllArcConfigs(SmpMeasNameDB record);
+		KmbStructure[] GetConfigs(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session);
 	}
 
 	/// <summary>The store behind the data source: transactions and configurations.</summary>
@@ -146,6 +150,15 @@ namespace ENVIS.Facade
 		{
 			List<UniArchiveBase> rows = File.Rows(record, arch.ArchiveType).ToList();
 			return rows.Count == 0 ? null : new DateRange(rows[0].TimeLocal, rows[rows.Count - 1].TimeLocal);
+		}
+
+		/// <summary>The stored configurations of the record's archives: the data file holds none.</summary>
+		public SmpArcConfigDB[] GetAllArcConfigs(SmpMeasNameDB record) { return new SmpArcConfigDB[0]; }
+
+		/// <summary>The configurations of an older device's record in force in the range; none for a uni record.</summary>
+		public KmbStructure[] GetConfigs(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session)
+		{
+			return new KmbStructure[0];
 		}
 	}
 }

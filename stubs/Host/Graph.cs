@@ -85,10 +85,10 @@ namespace KMB.Types
 			get { return (QuantityDescriptAttribute)Attribute.GetCustomAttribute(Prop, typeof(QuantityDescriptAttribute)) ?? new QuantityDescriptAttribute(Prop.Name, ""); }
 		}
 
-		public Type GetReturnType() { return Prop.PropertyType; }
+		public virtual Type GetReturnType() { return Prop.PropertyType; }
 
 		/// <summary>The name shown to a user: the quantity's name and, where there is one, its subgroup.</summary>
-		public string GetUserName(bool temp, bool prinomexPQ)
+		public virtual string GetUserName(bool temp, bool prinomexPQ)
 		{
 			QuantityDescriptAttribute q = QuantityAtribute;
 			return q.subgroup == null ? q.userName : q.userName + " " + q.subgroup;

@@ -1,8 +1,10 @@
 // Stand-in for the host's rows and records as the reports read them: row bases, row times, archive row type, record path.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using KMB.Structures;
+using KMB.Structures.SMP;
 
 namespace ENVIS.Model
 {
@@ -28,12 +30,17 @@ namespace ENVIS.Model
 	{
 		/// <summary>The base type of the archive's rows: UniArchiveBase for a uni device.</summary>
 		public Type archType { get { return Identify != null && Identify.IsUni ? typeof(UniArchiveBase) : typeof(SmpSimonMainDBBase); } }
+
+		public string Name { get { return "Archive " + ArchiveType; } }
 	}
 
 	public partial class SmpMeasNameDB
 	{
 		/// <summary>The object and the record name, as reports name the record.</summary>
 		public string MeasurementPath { get { return ObjectName + "\\" + measName; } }
+
+		/// <summary>The record's path with the whole object path; the object tree is flat here.</summary>
+		public string MeasurementPathFull { get { return MeasurementPath; } }
 	}
 }
 
@@ -41,11 +48,11 @@ namespace KMB.Types
 {
 	public partial class PropertyDescEx
 	{
-		/// <summary>The public properties of the type, or those of the given names.</summary>
-		public static PropertyDescEx[] GetProperties(Type type, string[] names)
+		/// <summary>The public properties of the type; with a configuration, only those it records.</summary>
+		public static List<PropertyDescEx> GetProperties(Type type, SmpArcConfig cfg)
 		{
 			return type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
-				.Where(p => names == null || names.Contains(p.Name)).Select(p => new PropertyDescEx(p)).ToArray();
+				.Where(p => cfg == null || cfg.Props == null || cfg.Props.Contains(p.Name)).Select(p => new PropertyDescEx(p)).ToList();
 		}
 	}
 }

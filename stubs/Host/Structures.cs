@@ -10,6 +10,24 @@ namespace KMB.Structures.SMP
 	public enum SmpArchiveTypes : byte
 	{
 		RMS = 2,
+		DT_FVR_ARCHIVE = 1,
+		DT_613_ARCHIVE = 2,
+		DT_OSCILLOGRAM_ARCHIVE = 4,
+		DT_TREND_ARCHIVE = 5,
+		DT_SMY_STAT_ARCHIVE = 6,
+		DT_LIMIT_ARCHIVE = 7,
+		DT_CHANNEL_ARCHIVE = 8,
+		DT_MEASUREMENTS_ARCHIVE = 9,
+		DT_UNIARCHIVE = 11,
+		Trend = 2,
+		Trend2 = 5,
+		Flc = 0,
+		Record = 9,
+		Trigger = 4,
+		Harmonic = 8,
+		Disturbance = 5,
+		Wave = 11,
+		Waveform = 11,
 	}
 
 	public partial class SmpArcConfig

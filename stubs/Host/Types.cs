@@ -52,7 +52,7 @@ namespace KMB.Types
 			return pi == null ? null : new PropertyDescEx(pi);
 		}
 
-		public object GetValue(object row) { return Prop.GetValue(row, null); }
+		public virtual object GetValue(object row) { return Prop.GetValue(row, null); }
 	}
 
 	public class DownloadManager
@@ -63,6 +63,7 @@ namespace KMB.Types
 	{
 		public uint OperationCount;
 		public int OperationsCompleted;
+		public DateTime StartTime = DateTime.Now;
 
 		public DownloadProgressSummary(uint operationCount, DownloadManager manager) { OperationCount = operationCount; }
 
