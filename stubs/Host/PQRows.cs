@@ -67,21 +67,11 @@ namespace ENVIS.Model
 	{
 	}
 
-	/// <summary>One configuration of an older device.</summary>
-	public partial class SmpConfigsDB : KmbStructure
-	{
-		public SmpInstallConfigDB installConfig;
-	}
-
 	/// <summary>The installation: nominal voltage in V and nominal frequency in Hz.</summary>
 	public partial class SmpInstallConfig
 	{
 		public float NomU;
 		public ushort defFreq;
-	}
-
-	public partial class SmpInstallConfigDB : SmpInstallConfig
-	{
 	}
 
 	/// <summary>The stored configuration of an archive: the quantities it records.</summary>

@@ -108,7 +108,7 @@ namespace ENVIS.Model
 
 namespace ENVIS.Facade
 {
-	public partial class DataStore
+	public partial class UniDataStore
 	{
 		/// <summary>
 		/// The properties of the record's uni archive, one for each column name over all the archive's row

@@ -10,6 +10,17 @@ namespace KMB.Structures.SMP
 	public enum SmpArchiveTypes : byte
 	{
 		RMS = 2,
+		UniArchB = 0,
+		Flicker = 0,
+		InstrArchMain = 0,
+		ArchivM = 2,
+		DailyElmer = 2,
+		MsgLog = 3,
+		UniArchE = 5,
+		SmpEvent = 5,
+		ArchivH = 5,
+		QHarmEvent = 5,
+		WaveForm = 11,
 		DT_FVR_ARCHIVE = 1,
 		DT_613_ARCHIVE = 2,
 		DT_OSCILLOGRAM_ARCHIVE = 4,
@@ -19,6 +30,8 @@ namespace KMB.Structures.SMP
 		DT_CHANNEL_ARCHIVE = 8,
 		DT_MEASUREMENTS_ARCHIVE = 9,
 		DT_UNIARCHIVE = 11,
+		Main = 0,
+		PQ = 3,
 		Trend = 2,
 		Trend2 = 5,
 		Flc = 0,
@@ -43,6 +56,17 @@ namespace KMB.Structures.SMP
 		public DeviceIdentification Identifycation = new DeviceIdentification();
 
 		public bool IsUniArch { get { return IsUni; } }
+
+		/// <summary>The row class of each archive of an older device's record.</summary>
+		public Dictionary<byte, Type> RowTypes = new Dictionary<byte, Type>();
+
+		/// <summary>The device's serial number, software version and identify string (the data file's device line).</summary>
+		public uint DeviceNo;
+		public string SoftwareVersion = "";
+		public string IdentifyString;
+
+		/// <summary>The device as a person names it: its identify string, else its type.</summary>
+		public override string ToString() { return IdentifyString ?? Identifycation.ToString(); }
 	}
 
 	/// <summary>The kind of device a record was measured by.</summary>
@@ -51,6 +75,13 @@ namespace KMB.Structures.SMP
 		public KMB.Lib.EDeviceType DeviceType;
 
 		public bool isDeviceType(KMB.Lib.EDeviceType[] types) { return Array.IndexOf(types, DeviceType) >= 0; }
+
+		/// <summary>The type's name as the data file's device line gives it.</summary>
+		public string TypeName;
+
+		public string GetDeviceTypeString() { return TypeName ?? DeviceType.ToString(); }
+
+		public override string ToString() { return GetDeviceTypeString(); }
 	}
 }
 
