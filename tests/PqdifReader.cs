@@ -120,7 +120,8 @@ namespace Plugins.Tests
 				else if (type == 2)
 					e.Value = ReadValue(body, link, e.Physical);
 				else {
-					Array a = Array.CreateInstance(ReadValue(body, link + 4, e.Physical).GetType(), BitConverter.ToInt32(body, link));
+					int n = BitConverter.ToInt32(body, link);
+					Array a = n == 0 ? new object[0] : Array.CreateInstance(ReadValue(body, link + 4, e.Physical).GetType(), n);
 					for (int j = 0; j < a.Length; j++) a.SetValue(ReadValue(body, link + 4 + j * Size(e.Physical), e.Physical), j);
 					e.Value = a;
 				}

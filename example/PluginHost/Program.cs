@@ -82,10 +82,11 @@ namespace PluginHost
 			SmpArchiveTypes[] archList = records.SelectMany(r => r.identifyDB.Archives).Distinct().OrderBy(a => a).Select(a => (SmpArchiveTypes)a).ToArray();
 			bool transactionStarted = false;
 			ResultEnum auto = ResultEnum.None;
-			Form window = NewWindow();
-			AnswerMessages(window);
-			DateRange done = plugin.Export(Option("--out"), config, archList, null, WholeRange(ds), new SmpArcConfig(), records, ds,
-				new ConsoleOperationManager(), null, ref transactionStarted, window, ref auto, false);
+			DateRange done;
+			using (Form window = NewWindow())
+			using (Timer answer = AnswerMessages(window))
+				done = plugin.Export(Option("--out"), config, archList, null, WholeRange(ds), new SmpArcConfig(), records, ds,
+					new ConsoleOperationManager(), null, ref transactionStarted, window, ref auto, false);
 			Console.WriteLine("exported range: " + (done == null ? "none" : done.DateMin + " - " + done.DateMax));
 			return 0;
 		}
@@ -113,12 +114,12 @@ namespace PluginHost
 		/// presses the button --answer names, by default the first. (Mono's message box keeps its text in the
 		/// field msgbox_text.)
 		/// </summary>
-		static void AnswerMessages(Form window)
+		static Timer AnswerMessages(Form window)
 		{
 			IntPtr handle = window.Handle;
 			Timer timer = new Timer { Interval = 100 };
 			timer.Tick += delegate {
-				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != window).ToArray()) {
+				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != window && f.Modal).ToArray()) {
 					Button[] buttons = box.Controls.OfType<Button>().ToArray();
 					FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
 					Console.WriteLine("message: " + box.Text + ": " + (text == null ? "" : text.GetValue(box)) + " [" + string.Join("/", buttons.Select(b => b.Text)) + "]");
@@ -126,6 +127,7 @@ namespace PluginHost
 				}
 			};
 			timer.Start();
+			return timer;
 		}
 
 		static int ShowForm(Form form)

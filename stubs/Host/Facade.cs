@@ -93,13 +93,15 @@ namespace ENVIS.Facade
 	public static partial class Export
 	{
 		/// <summary>
-		/// Asks nothing: an existing file is overwritten unless Auto says to stop (Cancel) or to skip (No).
-		/// Returns true when the export should stop.
+		/// Asks nothing: an existing file is deleted to be overwritten unless Auto says to stop (Cancel) or to
+		/// skip (No). Returns true when the export should stop.
 		/// </summary>
 		public static bool ExistFile(ref string fileName, Form parentForm, ref ResultEnum Auto)
 		{
 			if (!File.Exists(fileName)) return false;
-			return Auto == ResultEnum.Cancel || Auto == ResultEnum.No;
+			if (Auto == ResultEnum.Cancel || Auto == ResultEnum.No) return true;
+			File.Delete(fileName);
+			return false;
 		}
 	}
 

@@ -39,10 +39,10 @@ namespace ENVIS.Model
 	}
 
 	/// <summary>
-	/// A recorded waveform of an older device: the samples of U1..U3, UN and I1..I3, IN taken at SampleRate
-	/// from the row's time (StartTime); the event itself is at TimeOfEventN.
+	/// What an event oscillogram and an event trend of an older device hold: the values of U1..U3, UN and
+	/// I1..I3, IN taken at SampleRate from the row's time (StartTime); the event itself is at TimeOfEventN.
 	/// </summary>
-	public partial class SmpArchivePqOscilogramDB : SmpSimonMainDBBase
+	public abstract partial class SmpArchivePqWaveDB : SmpSimonMainDBBase
 	{
 		public float[] U1, U2, U3, UN, I1, I2, I3, IN;
 		public float SampleRate;
@@ -62,8 +62,13 @@ namespace ENVIS.Model
 		}
 	}
 
-	/// <summary>The RMS trend of an event of an older device, one value a half period, kept as a waveform is.</summary>
-	public partial class SmpArchivePqEventTrendArchiveDB : SmpArchivePqOscilogramDB
+	/// <summary>The samples of an event of an older device.</summary>
+	public partial class SmpArchivePqOscilogramDB : SmpArchivePqWaveDB
+	{
+	}
+
+	/// <summary>The RMS values of an event of an older device, one a half period.</summary>
+	public partial class SmpArchivePqEventTrendArchiveDB : SmpArchivePqWaveDB
 	{
 	}
 
