@@ -120,29 +120,26 @@ namespace Plugins.Tests
 			Assert.Equal(new double[] { 230, 184, 230 }, Values(obs[4], 0, 1));
 		}
 
-		[Fact]
-		public void UnlicensedExportKeepsToSevenDaysWithAWarning()
+		[Theory]
+		[InlineData(9, 24 * 60, 8)]
+		[InlineData(10050, 1, 10000)]
+		public void UnlicensedExportKeepsToSevenDaysAndTenThousandRowsWithAWarning(int rows, int minutes, int written)
 		{
 			string output;
-			List<Pqdif> file = Export(TrendFile(9, TimeSpan.FromDays(1)), out output);
+			List<Pqdif> file = Export(TrendFile(rows, TimeSpan.FromMinutes(minutes)), out output);
 			Assert.Contains("message: Warning: Export of records into PQDIF is limited in this unregistered version", output);
-			double[] t = Values(Records(file, "Observation")[0], 0, 0);
-			Assert.Equal(8, t.Length);
-			Assert.Equal(7 * 86400, t.Last());
-			// Cancelled at the warning, nothing is written.
-			Assert.Null(Export(TrendFile(9, TimeSpan.FromDays(1)), out output, "--answer", "Cancel"));
-			Assert.Contains("operation cancelled", output);
+			Pqdif obs = Records(file, "Observation")[0];
+			Assert.Equal(written, Values(obs, 0, 1).Length);
+			Assert.Equal(230 + written - 1, Values(obs, 0, 1).Last());
+			Assert.Equal((written - 1) * minutes * 60, Values(obs, 0, 0).Last());
 		}
 
 		[Fact]
-		public void UnlicensedExportKeepsToTenThousandRowsWithAWarning()
+		public void CancelledAtTheUnlicensedWarningNothingIsWritten()
 		{
 			string output;
-			List<Pqdif> file = Export(TrendFile(10050, TimeSpan.FromMinutes(1)), out output);
-			Assert.Contains("message: Warning: Export of records into PQDIF is limited", output);
-			double[] u = Values(Records(file, "Observation")[0], 0, 1);
-			Assert.Equal(10000, u.Length);
-			Assert.Equal(230 + 9999, u.Last());
+			Assert.Null(Export(TrendFile(9, TimeSpan.FromDays(1)), out output, "--answer", "Cancel"));
+			Assert.Contains("operation cancelled", output);
 		}
 	}
 }
