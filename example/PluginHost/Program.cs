@@ -67,7 +67,8 @@ namespace PluginHost
 		/// <summary>
 		/// With --settings the plug-in's panel is shown first and what it gives goes into the export's
 		/// configuration. The export gets every record, or the first one when it takes one, with the
-		/// records' archives, and the host's window for its questions.
+		/// records' archives, and the host's window for its questions (never shown; placed by hand, so that the
+		/// windows made later keep their default places).
 		/// </summary>
 		static int RunExport(IExportPlugin plugin, FileDataSource ds)
 		{
@@ -83,7 +84,7 @@ namespace PluginHost
 			bool transactionStarted = false;
 			ResultEnum auto = ResultEnum.None;
 			DateRange done;
-			using (Form window = NewWindow())
+			using (Form window = new Form { StartPosition = FormStartPosition.Manual })
 			using (Timer answer = AnswerMessages(window))
 				done = plugin.Export(Option("--out"), config, archList, null, WholeRange(ds), new SmpArcConfig(), records, ds,
 					new ConsoleOperationManager(), null, ref transactionStarted, window, ref auto, false);

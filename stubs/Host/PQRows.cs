@@ -1,6 +1,6 @@
 // Stand-in for the host's power-quality rows and configurations of the older devices as the PQDIF export
-// reads them: voltage events, event oscillograms and event trends, the installation configuration, the
-// archive configurations and the configurations and status of the SMY devices.
+// reads them: event oscillograms and event trends, the installation configuration, the archive
+// configurations and the configurations and status of the SMY devices.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,35 +9,6 @@ using KMB.Structures.SMP;
 
 namespace ENVIS.Model
 {
-	/// <summary>The key of a voltage event: its start (Time), end and phase (1..3 one phase, 4 and above all three).</summary>
-	public partial class SmpArchivePQEventKey : SmpSimonMainDBKey
-	{
-		public byte phase;
-		public DateTime stopTime;
-	}
-
-	/// <summary>A voltage event of an older device: dip, swell or interruption, with its extreme value in V.</summary>
-	public partial class SmpArchivePQEventDB : SmpSimonMainDBBase
-	{
-		public static readonly Dictionary<byte, string> eventTypeTable = new Dictionary<byte, string> {
-			{ 1, "Dip" }, { 2, "Swell" }, { 3, "Interruption" }, { 5, "Rapid voltage change" },
-		};
-
-		public float extreme;
-		public byte type;
-		public SmpConfigsDB conf;
-
-		public SmpArchivePQEventDB() { base.key = new SmpArchivePQEventKey(); }
-
-		public new SmpArchivePQEventKey key { get { return (SmpArchivePQEventKey)base.key; } }
-
-		/// <summary>The extreme in % of the nominal voltage.</summary>
-		public float MinMaxProc { get { return extreme / conf.installConfig.NomU * 100; } }
-
-		/// <summary>The event type's name.</summary>
-		public string EventTypeC { get { string s; return eventTypeTable.TryGetValue(type, out s) ? s : type.ToString(); } }
-	}
-
 	/// <summary>
 	/// What an event oscillogram and an event trend of an older device hold: the values of U1..U3, UN and
 	/// I1..I3, IN taken at SampleRate from the row's time (StartTime); the event itself is at TimeOfEventN.

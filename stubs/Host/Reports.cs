@@ -34,6 +34,7 @@ namespace ENVIS.Model
 		relative,
 		/// <summary>No report interval: the whole range, one part.</summary>
 		None,
+		Minute10, Minute30,
 	}
 
 	/// <summary>The length of a report's parts: start, end and text of the part a time falls in.</summary>
@@ -136,6 +137,8 @@ namespace ENVIS.Model
 			if (t.Seconds > 0) parts.Add(t.Seconds + " s");
 			return string.Join(" ", parts);
 		}
+
+		public override string ToString() { return Value.ToString(); }
 	}
 }
 
@@ -147,6 +150,9 @@ namespace KMB.GUILib.TT.Reports
 		public virtual void Save(string key) { }
 
 		public virtual void Load(string key) { }
+
+		/// <summary>Sets values out of their range back to a valid one.</summary>
+		public virtual void CheckAndFix() { }
 	}
 
 	/// <summary>A report's page of settings in the host's report dialog.</summary>
@@ -191,6 +197,40 @@ namespace KMB.GUILib.TT.Reports
 			label.BookmarkParent = parent;
 			Detail.Controls.Add(label);
 		}
+
+		/// <summary>A message line at y in the warning colour (the stand-in draws no icon); y moves below it.</summary>
+		public void AddMessage(string text, Image icon, ref float y)
+		{
+			XRLabel l = new XRLabel { Text = text, TopF = y, WidthF = Report_UT.Width, HeightF = Report_UT.RowHeight, BackColor = Report_UT.WarningColor, Font = Report_UT.fontN };
+			Detail.Controls.Add(l);
+			y += l.HeightF;
+		}
+	}
+
+	/// <summary>Controls of a report gathered at their own positions until AddToReport puts them into the report.</summary>
+	public partial class ReportBlok
+	{
+		readonly List<XRControl> controls = new List<XRControl>();
+
+		/// <summary>A block whose first control starts at y; the controls carry their own positions.</summary>
+		public ReportBlok(float y) { }
+
+		public void Add(XRControl control) { controls.Add(control); }
+
+		/// <summary>Adds the label as a bookmark under parent (null: at the top level).</summary>
+		public void AddLabelBM(XRLabel label, XRControl parent)
+		{
+			label.Bookmark = label.Text;
+			label.BookmarkParent = parent;
+			Add(label);
+		}
+
+		/// <summary>Moves the controls gathered so far into the report's detail band; the next block starts at y.</summary>
+		public void AddToReport(XtraReport_TT report, float y)
+		{
+			foreach (XRControl c in controls) report.Detail.Controls.Add(c);
+			controls.Clear();
+		}
 	}
 
 	/// <summary>
@@ -211,6 +251,8 @@ namespace KMB.GUILib.TT.Reports
 
 		/// <summary>A table 650 wide; the first column is firstColumn times as wide as each of the others.</summary>
 		public Report_UT(int rows, int cols, float firstColumn) : this(rows, cols, Width, false, firstColumn, Color.Empty) { }
+
+		public Report_UT(int rows, int cols) : this(rows, cols, 1f) { }
 
 		/// <summary>A table of the given width as above; with header its first row has the header colour.</summary>
 		public Report_UT(int rows, int cols, float width, bool header, float firstColumn, Color headerColor)
@@ -306,9 +348,9 @@ namespace KMB.GUILib.TT.Reports
 		/// Two lines at y, the record's path and the part's time; with bookmark the time line is a bookmark
 		/// under parent. y moves below them.
 		/// </summary>
-		public static XRControl CreateLabels(string path, string time, ref float y, XRControl parent, bool bookmark)
+		public static XRLabel CreateLabels(string path, string time, ref float y, XRControl parent, bool bookmark)
 		{
-			XRPanel p = new XRPanel { TopF = y, WidthF = Width, HeightF = 2 * RowHeight };
+			XRLabel p = new XRLabel { TopF = y, WidthF = Width, HeightF = 2 * RowHeight };
 			float yy = 0;
 			p.Controls.Add(CreateLabel(path, 0, yy, Width, TextAlignment.MiddleLeft, fontN, ref yy));
 			XRLabel t = CreateLabel(time, 0, yy, Width, TextAlignment.MiddleLeft, fontN, ref yy);
@@ -325,6 +367,20 @@ namespace KMB.GUILib.TT.Reports
 		public static XRControl CreateNonLicenceText(float y, float height)
 		{
 			return new XRLabel { Text = "Not licensed: for evaluation only", TextAlignment = TextAlignment.MiddleCenter, ForeColor = Color.LightGray, Font = fontCaption, TopF = y, WidthF = Width, HeightF = height };
+		}
+
+		/// <summary>Lays the not-licensed mark over the part of the report from y down height.</summary>
+		public static void DrawNonLicenceText(XtraReport_TT report, float y, float height)
+		{
+			report.Detail.Controls.Add(CreateNonLicenceText(y, height));
+		}
+
+		/// <summary>A page break at y; y moves below it.</summary>
+		public static XRPageBreak CreatePageBreak(ref float y)
+		{
+			XRPageBreak b = new XRPageBreak { TopF = y, WidthF = Width, HeightF = 2 };
+			y += b.HeightF;
+			return b;
 		}
 	}
 }

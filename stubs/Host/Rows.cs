@@ -51,6 +51,8 @@ namespace ENVIS.Model
 
 		/// <summary>The record's path with the whole object path; the object tree is flat here.</summary>
 		public string MeasurementPathFull { get { return MeasurementPath; } }
+		/// <summary>The record's name and, in brackets, its object's.</summary>
+		public string RecordAndObject { get { return measName + " (" + ObjectName + ")"; } }
 	}
 }
 
@@ -104,3 +106,7 @@ namespace ENVIS.Model.Structures { internal static partial class Marker { } }
 namespace KMB.ITable { internal static partial class Marker { } }
 namespace KMB.Tables { internal static partial class Marker { } }
 namespace KMB.GUILib.TT.UserControl { internal static partial class Marker { } }
+namespace ENVIS.Model.Resources { internal static partial class Marker { } }
+namespace KMB.Structures.SMP.Additional { internal static partial class Marker { } }
+namespace ENVIS.Model.DB { internal static partial class Marker { } }
+namespace KMB.GUILib.QT { internal static partial class Marker { } }
