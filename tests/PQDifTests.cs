@@ -79,6 +79,19 @@ namespace Plugins.Tests
 		}
 
 		[Fact]
+		public void HarmonicsOfAQuantityShareOneChannelDefinitionAndAreToldApartByGroup()
+		{
+			string output;
+			List<Pqdif> file = Export("pqdif-harmonics.txt", out output);
+			Assert.Equal(new[] { "U1h" }, Channels(file).Select(c => c["ChannelName"].Text));
+			Assert.Equal(Id(P.QuantityCharacteristicID.SPECTRA_HGROUP), Channels(file)[0]["SeriesDefns"][1]["QuantityCharacteristicID"].Value);
+			Pqdif obs = Records(file, "Observation").Single();
+			Assert.Equal(new uint[] { 0, 0 }, obs["ChannelInstances"].Entries.Select(c => (uint)c["ChannelDefnIdx"].Value));
+			Assert.Equal(new[] { 3, 5 }, obs["ChannelInstances"].Entries.Select(c => (int)c["ChannelGroupID"].Value));
+			Assert.Equal(new[] { 1.5, 1.4 }, Values(obs, 1, 1).Select(x => Math.Round(x, 5)));
+		}
+
+		[Fact]
 		public void OscillogramRowsOfAnEventJoinWithTheirGapsMarked()
 		{
 			string output;

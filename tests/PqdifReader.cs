@@ -30,6 +30,7 @@ namespace Plugins.Tests
 			{ "SeriesDefns", new Guid("b48d8596-f5f5-11cf-9d89-0080c72e70a3") },
 			{ "ValueTypeID", new Guid("b48d859a-f5f5-11cf-9d89-0080c72e70a3") },
 			{ "QuantityUnitsID", new Guid("b48d859b-f5f5-11cf-9d89-0080c72e70a3") },
+			{ "QuantityCharacteristicID", new Guid("3d786f9e-f76e-11cf-9d89-0080c72e70a3") },
 			{ "NominalFrequency", new Guid("0fa118c3-cb4a-11d2-b30b-fe25cb9a1760") },
 			{ "ObservationName", new Guid("3d786f8a-f76e-11cf-9d89-0080c72e70a3") },
 			{ "TimeStart", new Guid("3d786f8c-f76e-11cf-9d89-0080c72e70a3") },
