@@ -95,6 +95,7 @@ namespace QUADETOR.IO
 						case "row":
 							if (arc.Members != null) {
 								arc.Rows.Add(OldRow(arc, p));
+								f.SetConf(rec, arc.Rows[arc.Rows.Count - 1]);
 								break;
 							}
 							UniArchiveBase row = (UniArchiveBase)Activator.CreateInstance(arc.RowType);
@@ -128,6 +129,7 @@ namespace QUADETOR.IO
 			Archive arc = new Archive { Number = number, RowType = rowType };
 			archives[rec].Add(arc);
 			rec.identifyDB.Archives.Add(number);
+			rec.identifyDB.RowTypes[number] = rowType;
 			return arc;
 		}
 

@@ -56,6 +56,7 @@ namespace ENVIS.Facade
 	{
 		void ReportProgress(DownloadProgressSummary progress, object state = null);
 		bool isCanceling { get; }
+		void CancelOperation();
 	}
 
 	/// <summary>The settings that an export panel gives and takes back.</summary>
@@ -92,13 +93,15 @@ namespace ENVIS.Facade
 	public static partial class Export
 	{
 		/// <summary>
-		/// Asks nothing: an existing file is overwritten unless Auto says to stop (Cancel) or to skip (No).
-		/// Returns true when the export should stop.
+		/// Asks nothing: an existing file is deleted to be overwritten unless Auto says to stop (Cancel) or to
+		/// skip (No). Returns true when the export should stop.
 		/// </summary>
 		public static bool ExistFile(ref string fileName, Form parentForm, ref ResultEnum Auto)
 		{
 			if (!File.Exists(fileName)) return false;
-			return Auto == ResultEnum.Cancel || Auto == ResultEnum.No;
+			if (Auto == ResultEnum.Cancel || Auto == ResultEnum.No) return true;
+			File.Delete(fileName);
+			return false;
 		}
 	}
 
@@ -110,6 +113,7 @@ namespace ENVIS.Facade
 		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows);
 		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending, bool readOnly);
 		DateRange GetDateRange(SmpMeasNameDB record, ArchDescriptionDB arch, IDisposable session);
+		SmpArcConfigDB[] GetAllArcConfigs(SmpMeasNameDB record);
 		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session);
 		KmbStructure[] GetConfigs(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session);
 	}
@@ -190,5 +194,8 @@ namespace ENVIS.Facade
 		{
 			return File.OldConfigs(record, dr).ToArray<KmbStructure>();
 		}
+
+		/// <summary>The stored configurations of the record's archives: the data file holds none.</summary>
+		public SmpArcConfigDB[] GetAllArcConfigs(SmpMeasNameDB record) { return new SmpArcConfigDB[0]; }
 	}
 }

@@ -32,6 +32,15 @@ namespace KMB.Structures.SMP
 		DT_UNIARCHIVE = 11,
 		Main = 0,
 		PQ = 3,
+		Trend = 2,
+		Trend2 = 5,
+		Flc = 0,
+		Record = 9,
+		Trigger = 4,
+		Harmonic = 8,
+		Disturbance = 5,
+		Wave = 11,
+		Waveform = 11,
 	}
 
 	public partial class SmpArcConfig
@@ -47,6 +56,9 @@ namespace KMB.Structures.SMP
 		public DeviceIdentification Identifycation = new DeviceIdentification();
 
 		public bool IsUniArch { get { return IsUni; } }
+
+		/// <summary>The row class of each archive of an older device's record.</summary>
+		public Dictionary<byte, Type> RowTypes = new Dictionary<byte, Type>();
 
 		/// <summary>The device's serial number, software version and identify string (the data file's device line).</summary>
 		public uint DeviceNo;

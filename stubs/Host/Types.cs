@@ -64,6 +64,7 @@ namespace KMB.Types
 	{
 		public uint OperationCount;
 		public int OperationsCompleted;
+		public DateTime StartTime = DateTime.Now;
 
 		public DownloadProgressSummary(uint operationCount, DownloadManager manager) { OperationCount = operationCount; }
 
