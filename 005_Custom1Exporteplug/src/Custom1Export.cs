@@ -21,6 +21,7 @@ namespace Custom1Export.eplug
     public class Custom1Export : IExportPlugin
     {
         public enum Emode { Lehky, Tezky, Custom }
+        public enum Eparts { Histogram = 1, Histogram_maxima = 2, electricity_all = 4 }
         public Custom1Export.Emode mode;
         public int Download;
         public int Clear;
@@ -980,7 +981,7 @@ namespace Custom1Export.eplug
                                 // duration of 1 day 2 h 3 min 4.5 s shows as 26hod 03min 04,500s.
                                 exp.SetCellData(2, irow,
                                     string.Format("{0:00}hod {1:00}min {2:00},{3:000}s",
-                                        (int)(dDur.TotalDays * 24) + dDur.Hours, dDur.Minutes, dDur.Seconds, dDur.Milliseconds));
+                                        dDur.Days * 24 + dDur.Hours, dDur.Minutes, dDur.Seconds, dDur.Milliseconds));
                                 // Phase is a bit mask: bit 0 U1, bit 1 U2, bit 2 U3. The same
                                 // extreme value, as a percentage of Unom, goes into every flagged
                                 // phase column.

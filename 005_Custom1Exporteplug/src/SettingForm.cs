@@ -2,7 +2,8 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using ENVIS.Model;
-using QUADETOR.Lib;
+using KMB.Lib;
+using static Custom1Export.eplug.Custom1Export;
 
 namespace Custom1Export.eplug
 {

@@ -65,6 +65,7 @@ namespace PluginHost
 		/// </summary>
 		static int RunExport(IExportPlugin plugin, FileDataSource ds)
 		{
+			RunInit(plugin, ds);
 			ExportConfig config = new ExportConfig();
 			if (Option("--settings") != null) {
 				SettingPanel panel = plugin.CreatePanel();
@@ -82,6 +83,29 @@ namespace PluginHost
 			return 0;
 		}
 
+		/// <summary>
+		/// An export's public Init(UniversalConfigs), which no contract declares, gets the first record's configuration;
+		/// the modal form it may show waits for the user with --settings, else its OK is pressed (with --png after its
+		/// picture is saved). Prints the name Init returns.
+		/// </summary>
+		static void RunInit(IExportPlugin plugin, FileDataSource ds)
+		{
+			MethodInfo init = plugin.GetType().GetMethod("Init", new[] { typeof(KMB.Structures.UniversalConfigs) });
+			if (init == null || ds.Records.Length == 0) return;
+			UniConfig conf = ds.DataStore.GetConf(ds.Records[0], DateTime.Now, null);
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += delegate {
+				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+				if (form == null) return;
+				timer.Stop();
+				if (Option("--png") != null) SavePicture(form, Option("--png"));
+				(form.AcceptButton ?? form.Controls.OfType<Button>().First(b => b.Text == "OK")).PerformClick();
+			};
+			if (Option("--settings") == null || Option("--png") != null) timer.Start();
+			Console.WriteLine("name: " + init.Invoke(plugin, new object[] { conf == null ? null : conf.ToUniversalConfigs() }));
+			timer.Dispose();
+		}
+
 		/// <summary>Shows the controls in a window; with --png saves a picture of the window and closes it.</summary>
 		static int ShowWindow(params Control[] controls)
 		{
@@ -91,7 +115,7 @@ namespace PluginHost
 				return 0;
 			}
 			Form form = NewWindow();
-			foreach (Control c in controls.Reverse()) {
+			foreach (Control c in Enumerable.Reverse(controls)) {
 				if (c.Dock == DockStyle.None) c.Dock = controls.Length == 1 ? DockStyle.Fill : DockStyle.Top;
 				form.Controls.Add(c);
 			}

@@ -113,12 +113,16 @@ namespace DevExpress.XtraEditors
 		/// <summary>null clears nothing here: the picker always shows a time.</summary>
 		public object EditValue { get { return value; } set { if (value is DateTime) DateTime = (DateTime)value; } }
 
+		public string ToolTip { get; set; }
+
 		protected override void OnCreateControl()
 		{
 			base.OnCreateControl();
 			if (Properties.DisplayFormat.FormatString == null) return;
 			Format = DateTimePickerFormat.Custom;
-			CustomFormat = Properties.DisplayFormat.FormatString;
+			string f = Properties.DisplayFormat.FormatString;
+			// A standard format ("F") as the culture's pattern, which the picker takes.
+			CustomFormat = f.Length == 1 ? System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.GetAllDateTimePatterns(f[0])[0] : f;
 		}
 	}
 
@@ -132,6 +136,8 @@ namespace DevExpress.XtraEditors
 		public RepositoryItemRadioGroup Properties { get; private set; }
 
 		public event EventHandler EditValueChanged;
+
+		public event EventHandler SelectedIndexChanged;
 
 		public int SelectedIndex
 		{
@@ -153,6 +159,7 @@ namespace DevExpress.XtraEditors
 			for (int i = 0; i < Properties.Items.Count; i++) {
 				RadioButton b = new RadioButton { Text = Properties.Items[i].Description, AutoSize = true, Left = 6 + i % columns * 110, Top = 16 + i / columns * 22 };
 				b.CheckedChanged += delegate { if (b.Checked && EditValueChanged != null) EditValueChanged(this, EventArgs.Empty); };
+				b.CheckedChanged += delegate { if (b.Checked && SelectedIndexChanged != null) SelectedIndexChanged(this, EventArgs.Empty); };
 				buttons.Add(b);
 				Controls.Add(b);
 			}
@@ -226,6 +233,14 @@ namespace DevExpress.XtraEditors
 			int distance = FixedPanel == SplitFixedPanel.Panel2 ? size - SplitterPosition - SplitterWidth : SplitterPosition;
 			if (SplitterPosition > 0 && distance > Panel1MinSize && distance < size - Panel2MinSize && distance != SplitterDistance) SplitterDistance = distance;
 		}
+	}
+
+	/// <summary>A group box with its caption.</summary>
+	public class GroupControl : GroupBox, ISupportInitialize
+	{
+		public void BeginInit() { }
+
+		public void EndInit() { }
 	}
 }
 

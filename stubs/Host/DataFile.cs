@@ -1,5 +1,5 @@
 // Stand-in for the host's store: reads the plain text data file described in the README, and makes the
-// uni row types at run time, one subclass of UniArchiveBase per set of columns, with the columns'
+// uni row types at run time, one subclass of UniArchiveBase per archive number and set of columns, with the columns'
 // names as fields and properties.
 using System;
 using System.Collections.Generic;
@@ -86,7 +86,7 @@ namespace QUADETOR.IO
 								break;
 							}
 							columns = p.Skip(2).Select(c => (c + "::").Split(':')).ToArray();
-							arc = f.AddArchive(rec, byte.Parse(p[1]), RowType(columns.Select(c => c[0]).ToArray(), columns.Select(c => TypeOf(c[1])).ToArray(), columns.Select(c => c[2]).ToArray()));
+							arc = f.AddArchive(rec, byte.Parse(p[1]), RowType(columns.Select(c => c[0]).ToArray(), columns.Select(c => TypeOf(c[1])).ToArray(), columns.Select(c => c[2]).ToArray(), byte.Parse(p[1])));
 							break;
 						case "period":
 							arc.Period = uint.Parse(p[1]);
@@ -167,7 +167,7 @@ namespace QUADETOR.IO
 			{ "byte", typeof(byte) }, { "sbyte", typeof(sbyte) }, { "short", typeof(short) }, { "ushort", typeof(ushort) },
 			{ "int", typeof(int) }, { "uint", typeof(uint) }, { "long", typeof(long) }, { "ulong", typeof(ulong) },
 			{ "float", typeof(float) }, { "double", typeof(double) }, { "bool", typeof(bool) }, { "string", typeof(string) },
-			{ "datetime", typeof(DateTime) }, { "bytes", typeof(byte[]) },
+			{ "datetime", typeof(DateTime) }, { "bytes", typeof(byte[]) }, { "timespan", typeof(TimeSpan) },
 		};
 
 		public static Type TypeOf(string name)
@@ -195,6 +195,7 @@ namespace QUADETOR.IO
 			}
 			if (text.Trim().Length == 0) return Activator.CreateInstance(t);
 			if (t == typeof(DateTime)) return ParseTime(text);
+			if (t == typeof(TimeSpan)) return TimeSpan.Parse(text.Trim(), CultureInfo.InvariantCulture);
 			return Convert.ChangeType(text.Trim(), t, CultureInfo.InvariantCulture);
 		}
 
@@ -203,11 +204,11 @@ namespace QUADETOR.IO
 
 		/// <summary>
 		/// A subclass of UniArchiveBase with one field and one property of each name, the property described
-		/// by its quantity and unit; one type per set of columns.
+		/// by its quantity and unit; one type per archive number and set of columns, as no two archives share a row class.
 		/// </summary>
-		public static Type RowType(string[] names, Type[] columnTypes, string[] units)
+		public static Type RowType(string[] names, Type[] columnTypes, string[] units, int archive = -1)
 		{
-			string key = string.Join("\n", names.Select((n, i) => n + "\t" + columnTypes[i].FullName + "\t" + units[i]));
+			string key = archive + "\n" + string.Join("\n", names.Select((n, i) => n + "\t" + columnTypes[i].FullName + "\t" + units[i]));
 			Type rt;
 			if (rowTypes.TryGetValue(key, out rt)) return rt;
 			if (module == null)

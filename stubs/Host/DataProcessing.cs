@@ -172,5 +172,27 @@ namespace KMB.Structures
 			BitConverter.GetBytes(value).CopyTo(Data, length);
 			length += 4;
 		}
+
+		/// <summary>Writes the bytes after the ones written before.</summary>
+		public void append_Bytes(byte[] value)
+		{
+			value.CopyTo(Data, length);
+			length += value.Length;
+		}
+
+		/// <summary>Writes the bytes most significant first.</summary>
+		void AppendBE(byte[] value)
+		{
+			if (BitConverter.IsLittleEndian) Array.Reverse(value);
+			append_Bytes(value);
+		}
+
+		public void append_u8(byte value) { append_Bytes(new[] { value }); }
+
+		public void append_u16_BE(ushort value) { AppendBE(BitConverter.GetBytes(value)); }
+
+		public void append_u32_BE(uint value) { AppendBE(BitConverter.GetBytes(value)); }
+
+		public void append_float_BE(float value) { AppendBE(BitConverter.GetBytes(value)); }
 	}
 }

@@ -132,6 +132,13 @@ namespace ENVIS.Facade
 		{
 			return file.Configs(record).LastOrDefault(c => c.key.Time <= time.ToUniversalTime());
 		}
+
+		/// <summary>The archive's first row at or after the time, or with last its last row at or before it; null when none is.</summary>
+		public UniArchiveBase FindRow(SmpMeasNameDB record, ArchDescriptionDB arch, bool last, DateTime time, Session session)
+		{
+			IEnumerable<UniArchiveBase> rows = file.Rows(record, arch.ArchiveType).OfType<UniArchiveBase>();
+			return last ? rows.LastOrDefault(r => r.TimeLocal <= time) : rows.FirstOrDefault(r => r.TimeLocal >= time);
+		}
 	}
 
 	/// <summary>The data source over the records of one data file.</summary>

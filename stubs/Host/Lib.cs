@@ -51,6 +51,28 @@ namespace KMB.Lib
 
 		public static void writeFloat(string key, string name, float value) { Set(key, name, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture), RegistryValueKind.String); }
 	}
+
+	/// <summary>Texts kept in settings: split at a separator, and held in fixed byte fields.</summary>
+	public static partial class Zapamatuj
+	{
+		public static string[] Split(string text, string separator)
+		{
+			return text.Split(new[] { separator }, StringSplitOptions.None);
+		}
+
+		/// <summary>The UTF-8 text up to the first zero byte.</summary>
+		public static string ByteArrayToString(byte[] bytes)
+		{
+			return KMB.Types.KMBConvert.BytesToString(bytes);
+		}
+
+		/// <summary>The text's UTF-8 bytes into the field, cut to its length; the rest stays zero.</summary>
+		public static void StringToBytes(ref byte[] field, string text)
+		{
+			byte[] b = System.Text.Encoding.UTF8.GetBytes(text ?? "");
+			Array.Copy(b, field, Math.Min(b.Length, field.Length));
+		}
+	}
 }
 
 namespace ENVIS.Facade

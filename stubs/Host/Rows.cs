@@ -45,6 +45,22 @@ namespace ENVIS.Model
 		/// <summary>The object and the record name, as reports name the record.</summary>
 		public string MeasurementPath { get { return ObjectName + "\\" + measName; } }
 	}
+
+	/// <summary>A row of a uni archive.</summary>
+	public interface IUniArchive
+	{
+		DateTime TimeLocal { get; }
+	}
+
+	public partial class UniArchiveBase : IUniArchive
+	{
+	}
+
+	/// <summary>The kind of a uni archive's record; undefined where a row does not tell it.</summary>
+	public enum UniArchiveType : ushort
+	{
+		undefined,
+	}
 }
 
 namespace KMB.Types

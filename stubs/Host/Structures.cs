@@ -55,6 +55,19 @@ namespace KMB.Structures.SMP
 
 		/// <summary>The device as a person names it: its identify string, else its type.</summary>
 		public override string ToString() { return IdentifyString ?? Identifycation.ToString(); }
+
+		/// <summary>A copy of the identity, with its own set of archives.</summary>
+		public SmpIdentify(SmpIdentify other)
+		{
+			ID = other.ID;
+			IsUni = other.IsUni;
+			Archives = new HashSet<byte>(other.Archives);
+			Identifycation = other.Identifycation;
+			DeviceNo = other.DeviceNo;
+			SoftwareVersion = other.SoftwareVersion;
+			IdentifyString = other.IdentifyString;
+			objekt = other.objekt;
+		}
 	}
 
 	/// <summary>The kind of device a record was measured by.</summary>
@@ -85,6 +98,35 @@ namespace KMB.Structures
 		public readonly byte[] Data;
 
 		public ByteArray(byte[] data) { Data = data; }
+
+		int position;
+
+		/// <summary>The next n bytes from the read position on; past the end throws.</summary>
+		byte[] Next(int n)
+		{
+			byte[] b = new byte[n];
+			Array.Copy(Data, position, b, 0, n);
+			position += n;
+			return b;
+		}
+
+		/// <summary>The bytes most significant first, as the numbers' own order.</summary>
+		byte[] NextBE(int n)
+		{
+			byte[] b = Next(n);
+			if (BitConverter.IsLittleEndian) Array.Reverse(b);
+			return b;
+		}
+
+		public byte read_u8() { return Next(1)[0]; }
+
+		public ushort read_u16_BE() { return BitConverter.ToUInt16(NextBE(2), 0); }
+
+		public uint read_u32_BE() { return BitConverter.ToUInt32(NextBE(4), 0); }
+
+		public float read_float_BE() { return BitConverter.ToSingle(NextBE(4), 0); }
+
+		public byte[] read_ByteArray(int n) { return Next(n); }
 	}
 
 	/// <summary>
@@ -150,6 +192,12 @@ namespace KMB.Structures
 		internal IEnumerable<KeyValuePair<string, object>> Values(int ic)
 		{
 			return ic < 0 || ic >= values.Count ? Enumerable.Empty<KeyValuePair<string, object>>() : values[ic];
+		}
+
+		/// <summary>Sets the section's value; nothing for a missing section.</summary>
+		public void SetValue<T>(int ic, string name, T value)
+		{
+			if (ic >= 0 && ic < values.Count) values[ic][name] = value;
 		}
 	}
 }

@@ -87,6 +87,17 @@ namespace KMB.Types
 			return new string(name.Select(c => invalid.Contains(c) ? replacement : c).ToArray());
 		}
 	}
+
+	/// <summary>Reads a field of a row through a delegate.</summary>
+	public static partial class FieldAcces
+	{
+		public delegate T FieldGetDelegate<T>(object obj);
+
+		public static FieldGetDelegate<T> GetFieldGetDelegate<T>(FieldInfo field)
+		{
+			return obj => (T)field.GetValue(obj);
+		}
+	}
 }
 
 namespace KMB.Lib
@@ -100,6 +111,22 @@ namespace KMB.Lib
 		{
 			Item1 = item1;
 			Item2 = item2;
+		}
+	}
+
+	public class TupleC<T1, T2, T3, T4>
+	{
+		public T1 Item1;
+		public T2 Item2;
+		public T3 Item3;
+		public T4 Item4;
+
+		public TupleC(T1 item1, T2 item2, T3 item3, T4 item4)
+		{
+			Item1 = item1;
+			Item2 = item2;
+			Item3 = item3;
+			Item4 = item4;
 		}
 	}
 }
