@@ -44,6 +44,9 @@ namespace ENVIS.Model
 	{
 		/// <summary>The object and the record name, as reports name the record.</summary>
 		public string MeasurementPath { get { return ObjectName + "\\" + measName; } }
+
+		/// <summary>The record's name and, in brackets, its object's.</summary>
+		public string RecordAndObject { get { return measName + " (" + ObjectName + ")"; } }
 	}
 
 	/// <summary>A row of a uni archive.</summary>
@@ -117,3 +120,4 @@ namespace ENVIS.Model.Resources { internal static partial class Marker { } }
 namespace KMB.Structures.SMP.Additional { internal static partial class Marker { } }
 namespace ENVIS.Model.DB { internal static partial class Marker { } }
 namespace KMB.GUILib.QT { internal static partial class Marker { } }
+namespace ENVIS.Facade.TT { internal static partial class Marker { } }
