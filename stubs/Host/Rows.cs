@@ -54,6 +54,22 @@ namespace ENVIS.Model
 		/// <summary>The record's name and, in brackets, its object's.</summary>
 		public string RecordAndObject { get { return measName + " (" + ObjectName + ")"; } }
 	}
+
+	/// <summary>A row of a uni archive.</summary>
+	public interface IUniArchive
+	{
+		DateTime TimeLocal { get; }
+	}
+
+	public partial class UniArchiveBase : IUniArchive
+	{
+	}
+
+	/// <summary>The kind of a uni archive's record; undefined where a row does not tell it.</summary>
+	public enum UniArchiveType : ushort
+	{
+		undefined,
+	}
 }
 
 namespace KMB.Types
