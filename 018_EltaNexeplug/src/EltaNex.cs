@@ -539,7 +539,7 @@ namespace EltaNex.eplug
 						AddProp(prps, types, dataStore, "U_U3_C");
 						AddProp(prps, types, dataStore, "Symmetrical Components_u2_C", "Symmetrical Components_unbU_C");
 
-						if (setting.HarmTable)
+						if (setting.HarmTable && limits != null)
 						{
 							// Harmonics 2 to 50 use limits[2..50]. The array has 51 entries, with
 							// index 0 unused, so j must stay within 50.
@@ -604,7 +604,7 @@ namespace EltaNex.eplug
 						AddProp(prps, types, dataStore, "U_avg_U3_C", "U_U3_C");
 						AddProp(prps, types, dataStore, "Symmetrical Components_u2_C", "Symmetrical components_UnbU_C");
 
-						if (setting.HarmTable)
+						if (setting.HarmTable && limits != null)
 						{
 							for (int j = 2; j <= 50; j++)
 							{
@@ -1815,7 +1815,7 @@ namespace EltaNex.eplug
 					times.Add(endTimeL);
 					List<SummaryRow> OKrows = new List<SummaryRow>();
 					SummaryRow row;
-					foreach (SmpMeasNameDB rec in records)
+					foreach (SmpMeasNameDB rec in okRecs)
 					{
 						row = new SummaryRow(rec);
 						row.data.Add(new TupleS<int, int, int>(0, 0, 0));

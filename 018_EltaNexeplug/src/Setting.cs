@@ -1,6 +1,6 @@
-using QUADETOR.Lib;
-using QUADETOR.GUILib.TT.Reports;
-using QUADETOR.GUILib;
+using KMB.Lib;
+using KMB.GUILib.TT.Reports;
+using KMB.GUILib;
 using System.Xml.Serialization;
 using DevExpress.XtraReports.UI;
 //---------------------------------------

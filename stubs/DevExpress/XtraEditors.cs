@@ -46,6 +46,22 @@ namespace DevExpress.XtraEditors
 
 		public object StyleController { get; set; }
 		public bool AutoSizeInLayoutControl { get; set; }
+
+		/// <summary>A check edit of a radio group (RadioGroupIndex 0 and up) stays checked when clicked.</summary>
+		protected override void OnClick(EventArgs e)
+		{
+			if (Properties.RadioGroupIndex >= 0 && Checked) return;
+			base.OnClick(e);
+		}
+
+		/// <summary>Checking one of a radio group unchecks the others of its group beside it.</summary>
+		protected override void OnCheckedChanged(EventArgs e)
+		{
+			if (Checked && Properties.RadioGroupIndex >= 0 && Parent != null)
+				foreach (CheckEdit other in Parent.Controls.OfType<CheckEdit>())
+					if (other != this && other.Properties.RadioGroupIndex == Properties.RadioGroupIndex) other.Checked = false;
+			base.OnCheckedChanged(e);
+		}
 	}
 
 	public class ButtonEdit : TextBox
@@ -283,6 +299,8 @@ namespace DevExpress.XtraEditors.Controls
 	public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
 
 	public enum EditValueChangedFiringMode { Default, Buffered }
+
+	public enum CheckStyles { Native, Style1, Style2, Style3, Style4 }
 
 	public class RadioGroupItem
 	{
@@ -590,6 +608,9 @@ namespace DevExpress.XtraEditors.Repository
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 		public HorzAlignment GlyphAlignment { get; set; }
 		public bool UseParentBackground { get; set; }
+		public CheckStyles CheckStyle { get; set; }
+		/// <summary>The radio group the check edit belongs to; -1 for none.</summary>
+		public int RadioGroupIndex { get; set; } = -1;
 	}
 
 	public class RepositoryItemRadioGroup : RepositoryItem

@@ -96,6 +96,12 @@ namespace KMB.Structures.SMP
 
 		public override string ToString() { return GetDeviceTypeString(); }
 	}
+
+	public partial class SmpArchiveBase
+	{
+		/// <summary>The archives' names as a person reads them, by archive number.</summary>
+		public static readonly string[] archiveNames = { "Averages", "FVR", "RMS", "Messages", "PQ main values" };
+	}
 }
 
 namespace KMB.Structures
