@@ -21,7 +21,9 @@ namespace PluginHost
 			Console.WriteLine("progress: " + progress);
 		}
 
-		public bool isCanceling { get { return false; } }
+		public bool isCanceling { get; private set; }
+
+		public void CancelOperation() { isCanceling = true; }
 	}
 
 	public static partial class Program
@@ -91,7 +93,7 @@ namespace PluginHost
 				return 0;
 			}
 			Form form = NewWindow();
-			foreach (Control c in controls.Reverse()) {
+			foreach (Control c in Enumerable.Reverse(controls)) {
 				if (c.Dock == DockStyle.None) c.Dock = controls.Length == 1 ? DockStyle.Fill : DockStyle.Top;
 				form.Controls.Add(c);
 			}

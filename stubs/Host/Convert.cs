@@ -65,6 +65,12 @@ namespace KMB.Types
 		{
 			return string.Format(CultureInfo.InvariantCulture, "{0}:{1:00}:{2:00}.{3:000}", (long)ts.TotalHours, ts.Minutes, ts.Seconds, ts.Milliseconds);
 		}
+
+		/// <summary>True for a value that is no measurement: NaN, an infinity, or double's largest or smallest value.</summary>
+		public static bool IsNaNInfinityOrMaxMin(this double val)
+		{
+			return double.IsNaN(val) || double.IsInfinity(val) || val == double.MaxValue || val == double.MinValue;
+		}
 	}
 }
 

@@ -56,6 +56,7 @@ namespace ENVIS.Facade
 	{
 		void ReportProgress(DownloadProgressSummary progress, object state = null);
 		bool isCanceling { get; }
+		void CancelOperation();
 	}
 
 	/// <summary>The settings that an export panel gives and takes back.</summary>

@@ -105,3 +105,6 @@ namespace KMB.Structures.SMP.Additional { internal static partial class Marker {
 namespace ENVIS.Model.DB { internal static partial class Marker { } }
 namespace KMB.GUILib.QT { internal static partial class Marker { } }
 namespace ENVIS.Facade.TT { internal static partial class Marker { } }
+namespace ENVIS.Model.Plugins { internal static partial class Marker { } }
+namespace ENVIS.Model.StructSMP { internal static partial class Marker { } }
+namespace ENVIS.Business { internal static partial class Marker { } }

@@ -87,6 +87,17 @@ namespace KMB.Types
 			return new string(name.Select(c => invalid.Contains(c) ? replacement : c).ToArray());
 		}
 	}
+
+	/// <summary>Reads a field of a row through a delegate.</summary>
+	public static partial class FieldAcces
+	{
+		public delegate T FieldGetDelegate<T>(object obj);
+
+		public static FieldGetDelegate<T> GetFieldGetDelegate<T>(FieldInfo field)
+		{
+			return obj => (T)field.GetValue(obj);
+		}
+	}
 }
 
 namespace KMB.Lib
