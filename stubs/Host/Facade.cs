@@ -93,13 +93,15 @@ namespace ENVIS.Facade
 	public static partial class Export
 	{
 		/// <summary>
-		/// Asks nothing: an existing file is overwritten unless Auto says to stop (Cancel) or to skip (No).
-		/// Returns true when the export should stop.
+		/// Asks nothing: an existing file is deleted to be overwritten unless Auto says to stop (Cancel) or to
+		/// skip (No). Returns true when the export should stop.
 		/// </summary>
 		public static bool ExistFile(ref string fileName, Form parentForm, ref ResultEnum Auto)
 		{
 			if (!File.Exists(fileName)) return false;
-			return Auto == ResultEnum.Cancel || Auto == ResultEnum.No;
+			if (Auto == ResultEnum.Cancel || Auto == ResultEnum.No) return true;
+			File.Delete(fileName);
+			return false;
 		}
 	}
 
@@ -111,6 +113,7 @@ namespace ENVIS.Facade
 		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows);
 		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending, bool readOnly);
 		DateRange GetDateRange(SmpMeasNameDB record, ArchDescriptionDB arch, IDisposable session);
+		SmpArcConfigDB[] GetAllArcConfigs(SmpMeasNameDB record);
 		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session);
 		KmbStructure[] GetConfigs(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session);
 	}
@@ -132,6 +135,13 @@ namespace ENVIS.Facade
 		public UniConfig GetConf(SmpMeasNameDB record, DateTime time, Session session)
 		{
 			return file.Configs(record).LastOrDefault(c => c.key.Time <= time.ToUniversalTime());
+		}
+
+		/// <summary>The archive's first row at or after the time, or with last its last row at or before it; null when none is.</summary>
+		public UniArchiveBase FindRow(SmpMeasNameDB record, ArchDescriptionDB arch, bool last, DateTime time, Session session)
+		{
+			IEnumerable<UniArchiveBase> rows = file.Rows(record, arch.ArchiveType).OfType<UniArchiveBase>();
+			return last ? rows.LastOrDefault(r => r.TimeLocal <= time) : rows.FirstOrDefault(r => r.TimeLocal >= time);
 		}
 	}
 
@@ -191,5 +201,8 @@ namespace ENVIS.Facade
 		{
 			return File.OldConfigs(record, dr).ToArray<KmbStructure>();
 		}
+
+		/// <summary>The stored configurations of the record's archives: the data file holds none.</summary>
+		public SmpArcConfigDB[] GetAllArcConfigs(SmpMeasNameDB record) { return new SmpArcConfigDB[0]; }
 	}
 }

@@ -10,17 +10,16 @@ using KMB.Types;
 
 namespace ENVIS.Model
 {
-	/// <summary>The phase, start and end (UTC) of a PQ event.</summary>
-	public partial class SmpArchivePQEventKey
+	/// <summary>The phase, start (Time) and end (UTC) of a PQ event.</summary>
+	public partial class SmpArchivePQEventKey : SmpSimonMainDBKey
 	{
 		/// <summary>1..3 a phase, 4 or more all three.</summary>
 		public byte phase;
-		public DateTime Time;
 		public DateTime stopTime;
 	}
 
 	/// <summary>A PQ event: phase, start, end, extreme voltage and type, with the configuration it was measured with.</summary>
-	public partial class SmpArchivePQEventDB : KmbStructure
+	public partial class SmpArchivePQEventDB : SmpSimonMainDBBase
 	{
 		public enum PQevent : byte
 		{
@@ -34,7 +33,9 @@ namespace ENVIS.Model
 			{ 1, "Swell" }, { 2, "Dip" }, { 3, "Interruption" }, { 5, "Power failure" },
 		};
 
-		public SmpArchivePQEventKey key = new SmpArchivePQEventKey();
+		public SmpArchivePQEventDB() { base.key = new SmpArchivePQEventKey(); }
+
+		public new SmpArchivePQEventKey key { get { return (SmpArchivePQEventKey)base.key; } }
 		/// <summary>The extreme voltage: the lowest of a dip or interruption, the highest of a swell.</summary>
 		public float extreme;
 		public byte type;
