@@ -55,10 +55,7 @@ namespace KMB.Lib
 
 		public void Dispose() { book.Close(); }
 	}
-}
 
-namespace KMB.Lib
-{
 	/// <summary>Dates, fonts and merged cells of the sheet.</summary>
 	public partial class ExportXlsProviderN
 	{
