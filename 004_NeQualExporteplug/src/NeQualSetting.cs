@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using ENVIS.Model;
 using DevExpress.XtraEditors.DXErrorProvider;
+using static NeQualExport.eplug.NeQualExport;
 
 namespace NeQualExport.eplug
 {

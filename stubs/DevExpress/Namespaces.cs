@@ -21,3 +21,4 @@ namespace DevExpress.XtraGrid.Views.Grid.Drawing { internal class NamespaceMarke
 namespace DevExpress.XtraGrid.Views.Grid.Handler { internal class NamespaceMarker { } }
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo { internal class NamespaceMarker { } }
 namespace DevExpress.XtraGrid.Views.Printing { internal class NamespaceMarker { } }
+namespace DevExpress.XtraEditors.DXErrorProvider { internal class NamespaceMarker { } }

@@ -20,6 +20,8 @@ namespace DevExpress.XtraEditors
 
 	public enum SplitFixedPanel { None, Panel1, Panel2 }
 
+	public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
+
 	public class XtraForm : Form
 	{
 	}
@@ -31,6 +33,8 @@ namespace DevExpress.XtraEditors
 	public class LabelControl : Label
 	{
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+		public LabelAutoSizeMode AutoSizeMode { get; set; }
 	}
 
 	public class ProgressBarControl : ProgressBar
@@ -59,16 +63,30 @@ namespace DevExpress.XtraEditors
 		public SpinEdit() { Properties = new RepositoryItemSpinEdit(this); }
 
 		public RepositoryItemSpinEdit Properties { get; private set; }
+
+		public object EditValue { get { return Value; } set { Value = Convert.ToDecimal(value); } }
 	}
 
-	/// <summary>A combo box whose Properties.Items are its items.</summary>
+	/// <summary>A combo box whose Properties.Items are its items; an EditValue set before its item is there is selected when the item comes.</summary>
 	public class ComboBoxEdit : ComboBox
 	{
 		public readonly RepositoryItemComboBox Properties = new RepositoryItemComboBox();
+		object editValue;
 
-		public ComboBoxEdit() { Properties.Items.Mirror = Items; }
+		public ComboBoxEdit()
+		{
+			Properties.Items.Mirror = Items;
+			Properties.Items.Inserted = delegate { if (SelectedIndex < 0 && editValue != null) SelectedItem = editValue; };
+		}
 
-		public object EditValue { get { return SelectedItem; } set { SelectedItem = value; } }
+		public object EditValue { get { return SelectedIndex < 0 ? editValue : SelectedItem; } set { editValue = value; SelectedItem = value; } }
+
+		/// <summary>With the text editor disabled only the items can be chosen.</summary>
+		protected override void OnCreateControl()
+		{
+			base.OnCreateControl();
+			if (Properties.TextEditStyle == TextEditStyles.DisableTextEditor) DropDownStyle = ComboBoxStyle.DropDownList;
+		}
 	}
 
 	public class TextEdit : TextBox
@@ -81,6 +99,14 @@ namespace DevExpress.XtraEditors
 		{
 			base.OnTextChanged(e);
 			if (EditValueChanged != null) EditValueChanged(this, e);
+		}
+
+		public object EditValue { get { return Text; } set { Text = value == null ? "" : value.ToString(); } }
+
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			if (Properties.MaxLength > 0) MaxLength = Properties.MaxLength;
 		}
 	}
 
@@ -282,6 +308,7 @@ namespace DevExpress.XtraEditors.Controls
 	public class ComboBoxItemCollection : Collection<object>
 	{
 		internal ComboBox.ObjectCollection Mirror;
+		internal Action Inserted;
 
 		public void AddRange(object[] items)
 		{
@@ -292,6 +319,7 @@ namespace DevExpress.XtraEditors.Controls
 		{
 			base.InsertItem(index, item);
 			if (Mirror != null) Mirror.Insert(index, item);
+			if (Inserted != null) Inserted();
 		}
 
 		protected override void SetItem(int index, object item)
@@ -446,6 +474,7 @@ namespace DevExpress.XtraEditors.Repository
 		public string NullValuePrompt { get; set; }
 		public bool NullValuePromptShowForEmptyValue { get; set; }
 		public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
+		public int MaxLength { get; set; }
 	}
 
 	public class RepositoryItemButtonEdit : RepositoryItemTextEdit
@@ -498,6 +527,7 @@ namespace DevExpress.XtraEditors.Repository
 		public string DisplayValueChecked { get; set; }
 		public string DisplayValueGrayed { get; set; }
 		public string DisplayValueUnchecked { get; set; }
+		public HorzAlignment GlyphAlignment { get; set; }
 	}
 
 	public class RepositoryItemRadioGroup : RepositoryItem

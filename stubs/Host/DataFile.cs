@@ -85,7 +85,7 @@ namespace QUADETOR.IO
 							row.TimeLocal = ParseTime(p[1]);
 							row.Period = arc.Period;
 							for (int i = 0; i < columns.Length; i++)
-								arc.RowType.GetField(columns[i][0]).SetValue(row, Parse(i + 2 < p.Length ? p[i + 2] : "", columns[i][1]));
+								arc.RowType.GetField(columns[i][0]).SetValue(row, ColumnValue(columns[i][0], Parse(i + 2 < p.Length ? p[i + 2] : "", columns[i][1])));
 							arc.Rows.Add(row);
 							break;
 						default:
@@ -180,6 +180,15 @@ namespace QUADETOR.IO
 			if (text.Trim().Length == 0) return Activator.CreateInstance(t);
 			if (t == typeof(DateTime)) return ParseTime(text);
 			return Convert.ChangeType(text.Trim(), t, CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
+		/// A time of a column whose name does not end in "_C" is a raw field of the host's row and holds UTC; the
+		/// file gives every time in local time.
+		/// </summary>
+		internal static object ColumnValue(string name, object value)
+		{
+			return value is DateTime && !name.EndsWith("_C") ? ((DateTime)value).ToUniversalTime() : value;
 		}
 
 		static ModuleBuilder module;

@@ -77,7 +77,7 @@ namespace QUADETOR.IO
 		static string Format(object value)
 		{
 			if (value is Array a) return string.Join(" ", a.Cast<object>().Select(Format));
-			if (value is DateTime t) return t.ToString(TimeFormat);
+			if (value is DateTime t) return (t.Kind == DateTimeKind.Utc ? t.ToLocalTime() : t).ToString(TimeFormat);
 			if (value is float f) return f.ToString("R", System.Globalization.CultureInfo.InvariantCulture);
 			if (value is double d) return d.ToString("R", System.Globalization.CultureInfo.InvariantCulture);
 			return Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
@@ -96,7 +96,7 @@ namespace QUADETOR.IO
 			row.TimeLocal = ParseTime(p[0]);
 			FieldInfo[] columns = Columns(rowType);
 			for (int i = 0; i < columns.Length; i++)
-				columns[i].SetValue(row, Parse(p[i + 1], TypeName(columns[i].FieldType)));
+				columns[i].SetValue(row, ColumnValue(columns[i].Name, Parse(p[i + 1], TypeName(columns[i].FieldType))));
 			return row;
 		}
 	}
