@@ -30,6 +30,17 @@ namespace KMB.Structures.SMP
 		DT_CHANNEL_ARCHIVE = 8,
 		DT_MEASUREMENTS_ARCHIVE = 9,
 		DT_UNIARCHIVE = 11,
+		Main = 0,
+		PQ = 3,
+		Trend = 2,
+		Trend2 = 5,
+		Flc = 0,
+		Record = 9,
+		Trigger = 4,
+		Harmonic = 8,
+		Disturbance = 5,
+		Wave = 11,
+		Waveform = 11,
 	}
 
 	public partial class SmpArcConfig
@@ -45,6 +56,9 @@ namespace KMB.Structures.SMP
 		public DeviceIdentification Identifycation = new DeviceIdentification();
 
 		public bool IsUniArch { get { return IsUni; } }
+
+		/// <summary>The row class of each archive of an older device's record.</summary>
+		public Dictionary<byte, Type> RowTypes = new Dictionary<byte, Type>();
 
 		/// <summary>The device's serial number, software version and identify string (the data file's device line).</summary>
 		public uint DeviceNo;
@@ -142,6 +156,37 @@ namespace KMB.Structures
 		static string[] Lines(ByteArray b)
 		{
 			return b == null || b.Data == null ? new string[0] : Encoding.UTF8.GetString(b.Data).Split('\n');
+		}
+
+		/// <summary>The names and values of a section in the configuration's order; none for a missing section.</summary>
+		internal IEnumerable<KeyValuePair<string, object>> Values(int ic)
+		{
+			return ic < 0 || ic >= values.Count ? Enumerable.Empty<KeyValuePair<string, object>>() : values[ic];
+		}
+	}
+}
+
+namespace KMB.GUILib
+{
+	/// <summary>A line of the configuration summary that the host shows.</summary>
+	public class SummaryRow
+	{
+		public string cValue;
+	}
+
+	/// <summary>The install section of a uni device's configuration.</summary>
+	public static class C_UNI_Install_KLASA
+	{
+		/// <summary>The section's values on one line, "name value" each, separated by commas: "cType 3, Unom 230".</summary>
+		public static SummaryRow GetSummaryRow(KMB.Structures.UniversalConfigs conf)
+		{
+			return new SummaryRow { cValue = string.Join(", ", conf.Values(conf.GetConfIC("Install")).Select(v => v.Key + " " + Text(v.Value))) };
+		}
+
+		static string Text(object value)
+		{
+			Array a = value as Array;
+			return a == null ? Convert.ToString(value) : string.Join(" ", a.Cast<object>());
 		}
 	}
 }
