@@ -4,16 +4,16 @@ using DevExpress.XtraBars.Docking;
 using System.Windows.Forms;
 using DevExpress.XtraCharts;
 using ENVIS.Model;
-using QUADETOR;
+using KMB;
 using ENVIS.Facade;
 using DevExpress.Xpo;
-using QUADETOR.Types;
+using KMB.Types;
 using DevExpress.XtraEditors;
-using QUADETOR.GUILib;
-using QUADETOR.GUILib.TT.Reports;
-using QUADETOR.Lib;
-using QUADETOR.Structures;
-using QUADETOR.Structures.SMP;
+using KMB.GUILib;
+using KMB.GUILib.TT.Reports;
+using KMB.Lib;
+using KMB.Structures;
+using KMB.Structures.SMP;
 
 namespace StatsGraf.eplug
 {
@@ -310,7 +310,7 @@ namespace StatsGraf.eplug
                 cnt = 0;
             }
 
-            public void Add(QuadetorStructure data)
+            public void Add(KmbStructure data)
             {
                 // Non-float values and values rejected by IsNaNInfinityOrMaxMin are skipped and do
                 // not count toward cnt.
@@ -318,7 +318,7 @@ namespace StatsGraf.eplug
                     return;
 
                 float v = (float) prop.GetValue(data);
-                if (QUADETORConvert.IsNaNInfinityOrMaxMin(v))
+                if (KMBConvert.IsNaNInfinityOrMaxMin(v))
                     return;
 
                 cnt++;
@@ -519,7 +519,7 @@ namespace StatsGraf.eplug
                     RowCollection rc = l2[i++];
                     //обходим все записи и добавляем данные
                     //при необходимости выход
-                    foreach (QuadetorStructure data in rc)
+                    foreach (KmbStructure data in rc)
                     {
                         // Cancelling makes the inner loop break at once for every remaining
                         // collection. The final refresh below still draws what was gathered.
@@ -878,7 +878,7 @@ namespace StatsGraf.eplug
 
                     // GetPrefixUnit also sets mul[i], the factor later applied to every label of
                     // that axis.
-                    string prefix = QUADETORConvert.GetPrefixUnit(Unit[i], (float) m1, ref mul[i]);
+                    string prefix = KMBConvert.GetPrefixUnit(Unit[i], (float) m1, ref mul[i]);
 
                     ((Axis2D) GetAxX(i)).Title.Text = "[" + prefix + "]";
                 }

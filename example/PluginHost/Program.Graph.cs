@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars.Docking;
+using DevExpress.XtraCharts;
 using ENVIS.Facade;
 using ENVIS.Model;
 using KMB.Types;
@@ -62,14 +63,47 @@ namespace PluginHost
 		static void PrintGraph(Control c)
 		{
 			Console.WriteLine("graph: " + (c.Parent is DockPanel ? ((DockPanel)c.Parent).TabText : c.Parent is TabPage ? c.Parent.Text : c.Name));
+			PrintCurves(c);
+		}
+
+		/// <summary>The curves and texts of the chart, or of every chart inside the control.</summary>
+		static void PrintCurves(Control c)
+		{
+			if (c is ChartControl) {
+				PrintPanes((ChartControl)c);
+				return;
+			}
 			ZedGraphControl z = c as ZedGraphControl;
-			if (z == null) return;
+			if (z == null) {
+				foreach (Control child in c.Controls) PrintCurves(child);
+				return;
+			}
 			foreach (CurveItem curve in z.GraphPane.CurveList) {
 				IEnumerable<string> points = Enumerable.Range(0, curve.Points.Count).Select(i => curve.Points[i].X.ToString("0.###") + "=" + curve.Points[i].Y.ToString("0.###"));
 				Console.WriteLine("  " + (curve is BarItem ? "bars " : "line ") + curve.Label.Text + ": " + string.Join(" ", points));
 			}
 			foreach (TextObj text in z.GraphPane.GraphObjList.OfType<TextObj>())
 				Console.WriteLine("  text: " + text.Text.Replace("\r\n", " |"));
+		}
+
+		/// <summary>
+		/// The series of the chart's visible panes, pane by pane (the default pane first), and its visible texts; a
+		/// series names its pane through its view, none being the default pane. Hidden panes keep the designer's
+		/// sample points.
+		/// </summary>
+		static void PrintPanes(ChartControl chart)
+		{
+			XYDiagram d = (XYDiagram)chart.Diagram;
+			foreach (XYDiagramPane pane in new[] { d.DefaultPane }.Concat(d.Panes).Where(p => p.Visible)) {
+				Console.WriteLine("  pane " + pane.Name);
+				foreach (Series s in chart.Series) {
+					OverlappedRangeBarSeriesView view = s.View as OverlappedRangeBarSeriesView;
+					if ((view == null || view.PaneName == null ? d.DefaultPane.Name : view.PaneName) == pane.Name)
+						Console.WriteLine("    " + SeriesText(s, "0.###"));
+				}
+			}
+			foreach (TextAnnotation text in chart.Annotations.OfType<TextAnnotation>().Where(a => a.Visible))
+				Console.WriteLine("  text: " + text.Text);
 		}
 	}
 }

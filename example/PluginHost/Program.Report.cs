@@ -70,12 +70,18 @@ namespace PluginHost
 				if (!string.IsNullOrEmpty(control.Text)) lines.Add(control.Text);
 			} else if (control is XRChart chart) {
 				foreach (Series s in chart.Series)
-					lines.Add("series " + s.Name + ": " + string.Join(" ", s.Points.Select(p => Argument(p.Argument) + "=" + string.Join("/", p.Values))));
+					lines.Add(SeriesText(s, null));
 				XYDiagram d = chart.Diagram as XYDiagram;
 				if (d != null && d.AxisY.Strips.Count > 0)
 					lines.Add("strips: " + string.Join(", ", d.AxisY.Strips.Select(s => s.Name + " " + Limit(s.MinLimit) + ".." + Limit(s.MaxLimit))));
 			}
 			foreach (XRControl c in control.Controls) ReportText(c, lines);
+		}
+
+		/// <summary>A series as its name and points, argument=value (values of a point joined by /, in the format given).</summary>
+		static string SeriesText(Series s, string format)
+		{
+			return "series " + s.Name + ": " + string.Join(" ", s.Points.Select(p => Argument(p.Argument) + "=" + string.Join("/", p.Values.Select(v => v.ToString(format)))));
 		}
 
 		static string Argument(object a) { return a is DateTime ? ((DateTime)a).ToString("yyyy-MM-dd HH:mm") : a + ""; }

@@ -38,6 +38,11 @@ namespace DevExpress.XtraCharts
 	public class FillStyle
 	{
 		public FillMode FillMode { get; set; }
+
+		RectangleGradientFillOptions gradient;
+
+		/// <summary>The options of the fill mode: a gradient's direction and second colour; none for the other modes.</summary>
+		public object Options { get { return FillMode == FillMode.Gradient ? gradient ?? (gradient = new RectangleGradientFillOptions()) : null; } }
 	}
 
 	public class BorderOptions : ChartElement
@@ -97,7 +102,7 @@ namespace DevExpress.XtraCharts
 			Values = values;
 		}
 
-		public SeriesPoint(DateTime argument, object[] values) : this(argument, Array.ConvertAll(values, v => Convert.ToDouble(v, CultureInfo.InvariantCulture))) { }
+		public SeriesPoint(object argument, object[] values) : this(argument, Array.ConvertAll(values, v => Convert.ToDouble(v, CultureInfo.InvariantCulture))) { }
 	}
 
 	public class SeriesPointCollection : Collection<SeriesPoint>
@@ -128,6 +133,8 @@ namespace DevExpress.XtraCharts
 		public void BeginInit() { }
 
 		public void EndInit() { }
+
+		public PointOptions PointOptions { get; set; } = new PointOptions();
 	}
 
 	public class SeriesCollection : Collection<Series>
@@ -154,6 +161,8 @@ namespace DevExpress.XtraCharts
 	{
 		public Color Color { get; set; }
 		public LineStyle MinorLineStyle { get; } = new LineStyle();
+		public bool Visible { get; set; }
+		public bool MinorVisible { get; set; }
 	}
 
 	public class RangeBase
@@ -239,6 +248,9 @@ namespace DevExpress.XtraCharts
 		public string Text { get; set; }
 		public Font Font { get; set; }
 		public Color TextColor { get; set; }
+		public bool Antialiasing { get; set; }
+		public int Indent { get; set; }
+		public bool Visible { get; set; } = true;
 	}
 
 	public class ConstantLine : AxisValueHolder
@@ -257,7 +269,7 @@ namespace DevExpress.XtraCharts
 		}
 	}
 
-	public class Axis
+	public class Axis : Axis2D
 	{
 		public bool Visible { get; set; } = true;
 		public string VisibleInPanesSerializable { get; set; }
@@ -273,6 +285,11 @@ namespace DevExpress.XtraCharts
 		public AxisRange Range { get; } = new AxisRange();
 		public StripCollection Strips { get; } = new StripCollection();
 		public ConstantLineCollection ConstantLines { get; } = new ConstantLineCollection();
+		public string Name { get; set; }
+		public int AxisID { get; set; }
+		public AxisAlignment Alignment { get; set; }
+		public AxisLabel Label { get; } = new AxisLabel();
+		public AutoScaleBreaks AutoScaleBreaks { get; } = new AutoScaleBreaks();
 	}
 
 	public abstract class Diagram
@@ -281,14 +298,25 @@ namespace DevExpress.XtraCharts
 
 	public class XYDiagram : Diagram, ISupportInitialize
 	{
-		public Axis AxisX { get; } = new Axis();
-		public Axis AxisY { get; } = new Axis();
+		public AxisX AxisX { get; } = new AxisX();
+		public AxisY AxisY { get; } = new AxisY();
 		public RectangleIndents Margins { get; } = new RectangleIndents();
 		public int PaneDistance { get; set; }
 
 		public void BeginInit() { }
 
 		public void EndInit() { }
+
+		public bool EnableAxisYScrolling { get; set; }
+		public bool EnableAxisYZooming { get; set; }
+		public int LabelsResolveOverlappingMinIndent { get; set; }
+		public PaneLayoutDirection PaneLayoutDirection { get; set; }
+
+		/// <summary>The pane of the series that name none; the panes below hold the series that name them.</summary>
+		public XYDiagramPane DefaultPane { get; } = new XYDiagramPane { Name = "Default Pane" };
+		public ItemCollection<XYDiagramPane> Panes { get; } = new ItemCollection<XYDiagramPane>();
+		public ItemCollection<SecondaryAxisX> SecondaryAxesX { get; } = new ItemCollection<SecondaryAxisX>();
+		public ItemCollection<SecondaryAxisY> SecondaryAxesY { get; } = new ItemCollection<SecondaryAxisY>();
 	}
 
 	public class CustomPaintEventArgs : EventArgs
@@ -334,7 +362,229 @@ namespace DevExpress.XtraCharts
 			base.OnPaint(e);
 			if (CustomPaint != null) CustomPaint(this, new CustomPaintEventArgs(e.Graphics, ClientRectangle));
 		}
+
+		public BorderOptions BorderOptions { get; } = new BorderOptions();
+		public ItemCollection<ChartTitle> Titles { get; } = new ItemCollection<ChartTitle>();
+		public ItemCollection<Annotation> AnnotationRepository { get; } = new ItemCollection<Annotation>();
+		public ItemCollection<Annotation> Annotations { get { return AnnotationRepository; } }
+
+		// Raised by a chart that draws its axes and is zoomed or scrolled; this one draws none.
+		public event ChartScrollEventHandler Scroll;
+		public event ChartZoomEventHandler Zoom;
+		public event CustomDrawAxisLabelEventHandler CustomDrawAxisLabel;
+
+		static readonly Color[] palette = { Color.FromArgb(79, 129, 189), Color.FromArgb(192, 80, 77), Color.FromArgb(155, 187, 89), Color.FromArgb(128, 100, 162), Color.FromArgb(75, 172, 198), Color.FromArgb(247, 150, 70) };
+
+		/// <summary>The first count colours of the chart's palette, each with a lighter second colour for gradients.</summary>
+		public PaletteEntry[] GetPaletteEntries(int count)
+		{
+			PaletteEntry[] entries = new PaletteEntry[count];
+			for (int i = 0; i < count; i++) {
+				Color c = palette[i % palette.Length];
+				entries[i] = new PaletteEntry { Color = c, Color2 = ControlPaint.Light(c) };
+			}
+			return entries;
+		}
 	}
+
+	public enum AxisAlignment { Near, Zero, Far }
+
+	public enum PaneLayoutDirection { Vertical, Horizontal }
+
+	public enum AnnotationConnectorStyle { None, Line, Elbow, Tail }
+
+	public enum ShapeKind { Rectangle, RoundedRectangle, Ellipse }
+
+	public enum RangeBarLabelKind { TwoLabels, OneLabel, MinValueLabel, MaxValueLabel }
+
+	public enum RangeBarLabelPosition { Outside, Inside, Center }
+
+	public enum ResolveOverlappingMode { None, Default, HideOverlapped, JustifyAroundPoint, JustifyAllAroundPoint }
+
+	public enum NumericFormat { General, Scientific, FixedPoint, Currency, Percent, Number }
+
+	public enum RectangleGradientMode { TopToBottom, BottomToTop, LeftToRight, RightToLeft, TopLeftToBottomRight, BottomRightToTopLeft, TopRightToBottomLeft, BottomLeftToTopRight, FromCenter, ToCenter }
+
+	/// <summary>The designer's lists of a chart's parts.</summary>
+	public class ItemCollection<T> : Collection<T>
+	{
+		public void AddRange(T[] items)
+		{
+			foreach (T item in items) Add(item);
+		}
+	}
+
+	public class RectangleGradientFillOptions
+	{
+		public RectangleGradientMode GradientMode { get; set; }
+		public Color Color2 { get; set; }
+	}
+
+	public class PaletteEntry
+	{
+		public Color Color { get; set; }
+		public Color Color2 { get; set; }
+	}
+
+	public class NumericOptions
+	{
+		public NumericFormat Format { get; set; }
+	}
+
+	public class PointOptions
+	{
+		public NumericOptions ValueNumericOptions { get; } = new NumericOptions();
+	}
+
+	public class RangeBarPointOptions : PointOptions
+	{
+	}
+
+	public class RangeBarSeriesLabel : SeriesLabelBase
+	{
+		public Color BackColor { get; set; }
+		public Color TextColor { get; set; }
+		public BorderOptions Border { get; } = new BorderOptions();
+		public RangeBarLabelKind Kind { get; set; }
+		public RangeBarLabelPosition Position { get; set; }
+		public ResolveOverlappingMode ResolveOverlappingMode { get; set; }
+	}
+
+	public class BarSeriesView : SeriesViewBase
+	{
+		/// <summary>The width of a bar in units of the argument axis.</summary>
+		public double BarWidth { get; set; } = 0.6;
+	}
+
+	/// <summary>Bars from a point's first value to its second, in the pane and on the axes it names (none: the default ones).</summary>
+	public class OverlappedRangeBarSeriesView : BarSeriesView
+	{
+		public string PaneName { get; set; }
+		public string AxisXName { get; set; }
+		public string AxisYName { get; set; }
+	}
+
+	public class XYDiagramPane : ISupportInitialize
+	{
+		public string Name { get; set; }
+		public int PaneID { get; set; }
+		public bool Visible { get; set; } = true;
+		/// <summary>The pane's share of the diagram's width or height.</summary>
+		public double Weight { get; set; } = 1;
+
+		public void BeginInit() { }
+
+		public void EndInit() { }
+	}
+
+	public class AxisLabel
+	{
+		public int Angle { get; set; }
+	}
+
+	public class AutoScaleBreaks
+	{
+		public int MaxCount { get; set; }
+	}
+
+	public class Axis2D : ISupportInitialize
+	{
+		public ChartTitle Title { get; } = new ChartTitle { Visible = false };
+
+		public void BeginInit() { }
+
+		public void EndInit() { }
+	}
+
+	public abstract class AxisXBase : Axis
+	{
+	}
+
+	public abstract class AxisYBase : Axis
+	{
+	}
+
+	public class AxisX : AxisXBase
+	{
+	}
+
+	public class AxisY : AxisYBase
+	{
+	}
+
+	public class SecondaryAxisX : AxisXBase
+	{
+	}
+
+	public class SecondaryAxisY : AxisYBase
+	{
+	}
+
+	public class ChartAnchorPoint
+	{
+		public int X { get; set; }
+		public int Y { get; set; }
+	}
+
+	public class FreePosition
+	{
+		public RectangleIndents InnerIndents { get; } = new RectangleIndents();
+	}
+
+	public class Annotation : ChartElement
+	{
+		public string Name { get; set; }
+	}
+
+	/// <summary>A text over the chart, as large as its text in its font.</summary>
+	public class TextAnnotation : Annotation, ISupportInitialize
+	{
+		public string Text { get; set; }
+		public Font Font { get; set; }
+		public int Angle { get; set; }
+		public bool Antialiasing { get; set; }
+		public ChartAnchorPoint AnchorPoint { get; set; }
+		public AnnotationConnectorStyle ConnectorStyle { get; set; }
+		public ShapeKind ShapeKind { get; set; }
+		public object ShapePosition { get; set; }
+		public RectangleIndents Padding { get; } = new RectangleIndents();
+		public ChartElement Shadow { get; } = new ChartElement();
+
+		public int Width { get { return TextRenderer.MeasureText(Text ?? "", Font ?? Control.DefaultFont).Width; } }
+
+		public int Height { get { return TextRenderer.MeasureText(Text ?? "", Font ?? Control.DefaultFont).Height; } }
+
+		public void BeginInit() { }
+
+		public void EndInit() { }
+	}
+
+	public class ChartScrollEventArgs : EventArgs
+	{
+	}
+
+	public class ChartZoomEventArgs : EventArgs
+	{
+	}
+
+	public delegate void ChartScrollEventHandler(object sender, ChartScrollEventArgs e);
+
+	public delegate void ChartZoomEventHandler(object sender, ChartZoomEventArgs e);
+
+	/// <summary>A label of an axis: its value and the text drawn for it.</summary>
+	public class AxisLabelItem
+	{
+		public Axis2D Axis { get; set; }
+		public double AxisValueInternal { get; set; }
+		public string Text { get; set; }
+	}
+
+	public class CustomDrawAxisLabelEventArgs : EventArgs
+	{
+		public AxisLabelItem Item { get; set; }
+	}
+
+	public delegate void CustomDrawAxisLabelEventHandler(object sender, CustomDrawAxisLabelEventArgs e);
 }
 
 namespace DevExpress.XtraReports.UI

@@ -36,6 +36,10 @@ namespace DevExpress.XtraEditors
 	public class ProgressBarControl : ProgressBar
 	{
 		public int Position { get { return Value; } set { Value = Math.Max(Minimum, Math.Min(Maximum, value)); } }
+
+		public ProgressBarControl() { Properties = new RepositoryItemProgressBar(this); }
+
+		public RepositoryItemProgressBar Properties { get; private set; }
 	}
 
 	public class CheckEdit : CheckBox
@@ -256,6 +260,10 @@ namespace DevExpress.XtraEditors
 			int distance = FixedPanel == SplitFixedPanel.Panel2 ? size - SplitterPosition - SplitterWidth : SplitterPosition;
 			if (SplitterPosition > 0 && distance > Panel1MinSize && distance < size - Panel2MinSize && distance != SplitterDistance) SplitterDistance = distance;
 		}
+	}
+
+	public class XtraUserControl : UserControl
+	{
 	}
 }
 
@@ -596,5 +604,15 @@ namespace DevExpress.XtraEditors.Repository
 			base.AddRange(items);
 			owner.Rebuild();
 		}
+	}
+
+	public class RepositoryItemProgressBar : RepositoryItem
+	{
+		readonly ProgressBar owner;
+
+		public RepositoryItemProgressBar(ProgressBar owner) { this.owner = owner; }
+
+		public int Maximum { get { return owner.Maximum; } set { owner.Maximum = value; } }
+		public bool ShowTitle { get; set; }
 	}
 }

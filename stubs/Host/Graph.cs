@@ -11,7 +11,7 @@ using DevExpress.XtraBars.Docking;
 using ENVIS.Model;
 using KMB.Types;
 
-namespace ENVIS.Facade
+namespace ENVIS.Model
 {
 	/// <summary>The properties of one archive that a graph is asked for.</summary>
 	public partial class ArchProps
@@ -19,7 +19,10 @@ namespace ENVIS.Facade
 		public ArchDescriptionDB arch;
 		public List<PropertyDescEx> Props = new List<PropertyDescEx>();
 	}
+}
 
+namespace ENVIS.Facade
+{
 	public interface IValueListFunction
 	{
 		List<Control> Do(SmpMeasNameDB record, DateRange range, List<ArchProps> ArchProps, IDataSource ds, DockManager DM, IOperationManager opManager, IDisposable session, bool showMesages);
@@ -152,6 +155,18 @@ namespace KMB.GUILib
 		{
 			start.Value = from;
 			end.Value = to;
+		}
+	}
+
+	/// <summary>Holds a control's drawing while many of its parts change.</summary>
+	public static partial class GuiHelper
+	{
+		public static void SuspendDrawing(Control c) { c.SuspendLayout(); }
+
+		public static void ResumeDrawing(Control c)
+		{
+			c.ResumeLayout(true);
+			c.Refresh();
 		}
 	}
 }

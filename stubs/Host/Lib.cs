@@ -9,6 +9,8 @@ namespace KMB.Lib
 		Unknown,
 		Pic,
 		CosPhi,
+		NA1057,
+		DRATETIA,
 	}
 
 	/// <summary>Settings kept under HKEY_CURRENT_USER\Software\ENVIS\&lt;key&gt;.</summary>
@@ -53,7 +55,7 @@ namespace KMB.Lib
 	}
 }
 
-namespace ENVIS.Facade
+namespace ENVIS.Model
 {
 	/// <summary>The licence check: no plug-in is licensed here.</summary>
 	public partial class VerifyPluginLicense

@@ -366,7 +366,7 @@ namespace KMB.GUILib.TT.Reports
 		/// <summary>The mark laid over a table of a plug-in that is not licensed.</summary>
 		public static XRControl CreateNonLicenceText(float y, float height)
 		{
-			return new XRLabel { Text = "Not licensed: for evaluation only", TextAlignment = TextAlignment.MiddleCenter, ForeColor = Color.LightGray, Font = fontCaption, TopF = y, WidthF = Width, HeightF = height };
+			return new XRLabel { Text = GetNonLicenceText(), TextAlignment = TextAlignment.MiddleCenter, ForeColor = Color.LightGray, Font = fontCaption, TopF = y, WidthF = Width, HeightF = height };
 		}
 
 		/// <summary>Lays the not-licensed mark over the part of the report from y down height.</summary>
@@ -382,5 +382,8 @@ namespace KMB.GUILib.TT.Reports
 			y += b.HeightF;
 			return b;
 		}
+
+		/// <summary>The text a plug-in that is not licensed shows over its output.</summary>
+		public static string GetNonLicenceText() { return "Not licensed: for evaluation only"; }
 	}
 }

@@ -64,6 +64,8 @@ namespace KMB.Structures.SMP
 
 		public bool isDeviceType(KMB.Lib.EDeviceType[] types) { return Array.IndexOf(types, DeviceType) >= 0; }
 
+		public bool isDeviceType(KMB.Lib.EDeviceType type) { return DeviceType == type; }
+
 		/// <summary>The type's name as the data file's device line gives it.</summary>
 		public string TypeName;
 
