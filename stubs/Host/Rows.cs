@@ -1,8 +1,10 @@
 // Stand-in for the host's rows and records as the reports read them: row bases, row times, archive row type, record path.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using KMB.Structures;
+using KMB.Structures.SMP;
 
 namespace ENVIS.Model
 {
@@ -36,8 +38,10 @@ namespace ENVIS.Model
 
 	public partial class ArchDescriptionDB
 	{
-		/// <summary>The base type of the archive's rows: UniArchiveBase for a uni device.</summary>
-		public Type archType { get { return Identify != null && Identify.IsUni ? typeof(UniArchiveBase) : typeof(SmpSimonMainDBBase); } }
+		/// <summary>The type of the archive's rows: UniArchiveBase for a uni device, the archive's row class for an older one.</summary>
+		public Type archType { get { return Identify != null && Identify.IsUni ? typeof(UniArchiveBase) : Identify != null && Identify.RowTypes.ContainsKey(ArchiveType) ? Identify.RowTypes[ArchiveType] : typeof(SmpSimonMainDBBase); } }
+
+		public string Name { get { return "Archive " + ArchiveType; } }
 	}
 
 	public partial class SmpMeasNameDB
@@ -45,8 +49,26 @@ namespace ENVIS.Model
 		/// <summary>The object and the record name, as reports name the record.</summary>
 		public string MeasurementPath { get { return ObjectName + "\\" + measName; } }
 
+		/// <summary>The record's path with the whole object path; the object tree is flat here.</summary>
+		public string MeasurementPathFull { get { return MeasurementPath; } }
 		/// <summary>The record's name and, in brackets, its object's.</summary>
 		public string RecordAndObject { get { return measName + " (" + ObjectName + ")"; } }
+	}
+
+	/// <summary>A row of a uni archive.</summary>
+	public interface IUniArchive
+	{
+		DateTime TimeLocal { get; }
+	}
+
+	public partial class UniArchiveBase : IUniArchive
+	{
+	}
+
+	/// <summary>The kind of a uni archive's record; undefined where a row does not tell it.</summary>
+	public enum UniArchiveType : ushort
+	{
+		undefined,
 	}
 }
 
@@ -54,11 +76,11 @@ namespace KMB.Types
 {
 	public partial class PropertyDescEx
 	{
-		/// <summary>The public properties of the type, or those of the given names.</summary>
-		public static PropertyDescEx[] GetProperties(Type type, string[] names)
+		/// <summary>The public properties of the type; with a configuration, only those it records.</summary>
+		public static List<PropertyDescEx> GetProperties(Type type, SmpArcConfig cfg)
 		{
 			return type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
-				.Where(p => names == null || names.Contains(p.Name)).Select(p => new PropertyDescEx(p)).ToArray();
+				.Where(p => cfg == null || cfg.Props == null || cfg.Props.Contains(p.Name)).Select(p => new PropertyDescEx(p)).ToList();
 		}
 
 		/// <summary>
@@ -104,3 +126,4 @@ namespace ENVIS.Model.Resources { internal static partial class Marker { } }
 namespace KMB.Structures.SMP.Additional { internal static partial class Marker { } }
 namespace ENVIS.Model.DB { internal static partial class Marker { } }
 namespace KMB.GUILib.QT { internal static partial class Marker { } }
+namespace ENVIS.Facade.TT { internal static partial class Marker { } }
