@@ -22,3 +22,5 @@ namespace DevExpress.XtraGrid.Views.Grid.Handler { internal class NamespaceMarke
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo { internal class NamespaceMarker { } }
 namespace DevExpress.XtraGrid.Views.Printing { internal class NamespaceMarker { } }
 namespace DevExpress.Data.Linq { internal class NamespaceMarker { } }
+namespace DevExpress.Data.Filtering { internal class NamespaceMarker { } }
+namespace DevExpress.XtraEditors.DXErrorProvider { internal class NamespaceMarker { } }
