@@ -5,14 +5,14 @@ using System.Drawing.Drawing2D;
 using System.Collections;
 using System.Windows.Forms;
 using ENVIS.Model;
-using QUADETOR.Types;
-using QUADETOR.GUILib.TT.Reports;
+using KMB.Types;
+using KMB.GUILib.TT.Reports;
 using ENVIS.Facade;
-using QUADETOR.Structures;
-using QUADETOR.Structures.SMP;
+using KMB.Structures;
+using KMB.Structures.SMP;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraPrinting;
-using QUADETOR.GUILib;
+using KMB.GUILib;
 using System.Reflection;
 using EN50160Report.eplug.Resources;
 
@@ -804,7 +804,7 @@ namespace EN50160Report.eplug
 		{
 			// Missing values are drawn as full-height bars. The non-null Tag marks them so
 			// chart_CustomDrawSeriesPoint colours them blue.
-			if (QUADETORConvert.IsNaNInfinityOrMaxMin(val))
+			if (KMBConvert.IsNaNInfinityOrMaxMin(val))
 			{
 				DevExpress.XtraCharts.SeriesPoint p = new DevExpress.XtraCharts.SeriesPoint(Name, new Double[] { 100.0 });
 				p.Tag = false;
@@ -1008,7 +1008,7 @@ namespace EN50160Report.eplug
 
 		private string valToStr(float val)
 		{
-			if (!QUADETORConvert.IsNaNInfinityOrMaxMin(val))
+			if (!KMBConvert.IsNaNInfinityOrMaxMin(val))
 			{
 				// The value is truncated, not rounded, to two decimals. Example: 94.999 shows as
 				// 94.99.
@@ -1019,7 +1019,7 @@ namespace EN50160Report.eplug
 
 		private void setCellVal(XRTableCell cell, float val, float limit)
 		{
-			if (QUADETORConvert.IsNaNInfinityOrMaxMin(val))
+			if (KMBConvert.IsNaNInfinityOrMaxMin(val))
 			{
 				cell.Text = "- - -";
 				cell.ForeColor = Color.Red;
@@ -1841,8 +1841,8 @@ namespace EN50160Report.eplug
 				r.Cells[2].Text = this.Phase;
 				r.Cells[3].Text = Typ;
 				double c = 1;
-				string u = QUADETORConvert.GetPrefixUnit("V", this.Max, ref c);
-				r.Cells[4].Text = QUADETORConvert.DoubleToString2(this.Max * c, GridFunctions.Digits) + u;
+				string u = KMBConvert.GetPrefixUnit("V", this.Max, ref c);
+				r.Cells[4].Text = KMBConvert.DoubleToString2(this.Max * c, GridFunctions.Digits) + u;
 			}
 
 			public class CompByMax : IComparer<EventRow>

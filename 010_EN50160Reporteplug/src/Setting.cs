@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using QUADETOR.Lib;
+using KMB.Lib;
 using System.Xml.Serialization;
 using QUADETOR.IO;
 using DevExpress.XtraReports.UI;
@@ -23,9 +23,9 @@ using DevExpress.XtraReports.Parameters;
 using QUADETOR.Structures.CW;
 using QUADETOR.DSP.PQA;
 using QUADETOR.Lib.Maths;
-using QUADETOR.Structures.SMP;
+using KMB.Structures.SMP;
 using QUADETOR.GUILib.TT.ELData;
-using QUADETOR.GUILib.TT.Reports;
+using KMB.GUILib.TT.Reports;
 
 namespace EN50160Report.eplug
 {
