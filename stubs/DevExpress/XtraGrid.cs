@@ -67,6 +67,7 @@ namespace DevExpress.XtraGrid
 						Columns[i].ReadOnly = v.Columns[i].OptionsColumn.ReadOnly;
 						Columns[i].ToolTipText = v.Columns[i].ToolTip;
 					}
+				if (mainView is GridView g && g.OptionsView.ColumnAutoWidth) AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
 				base.DataSource = value;
 			}
 		}
@@ -280,7 +281,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 	{
 		public bool EnableAppearanceEvenRow;
 		public bool ShowGroupPanel = true;
-		public bool ColumnAutoWidth = true;
+		public bool ColumnAutoWidth;
 		public bool ShowBands = true;
 		public NewItemRowPosition NewItemRowPosition;
 		public bool ShowIndicator = true;
