@@ -161,7 +161,7 @@ namespace Plugins.Tests
 				Assert.Equal(96, points.Count);
 				Assert.Equal(DateTime.Today, d.AxisX.Range.MinValue);
 				Assert.Equal(DateTime.Today.AddDays(1), d.AxisX.Range.MaxValue);
-				Assert.Equal(DateTime.Today.AddHours(23.75), points[95].Argument);
+				Assert.Equal(DateTime.Today.AddHours(23.75), points[95].ArgumentValue);
 			}
 		}
 	}

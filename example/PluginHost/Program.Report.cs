@@ -70,7 +70,7 @@ namespace PluginHost
 				if (!string.IsNullOrEmpty(control.Text)) lines.Add(control.Text);
 			} else if (control is XRChart chart) {
 				foreach (Series s in chart.Series)
-					lines.Add("series " + s.Name + ": " + string.Join(" ", s.Points.Select(p => Argument(p.Argument) + "=" + string.Join("/", p.Values))));
+					lines.Add("series " + s.Name + ": " + string.Join(" ", s.Points.Select(p => Argument(p.ArgumentValue) + "=" + string.Join("/", p.Values))));
 				XYDiagram d = chart.Diagram as XYDiagram;
 				if (d != null && d.AxisY.Strips.Count > 0)
 					lines.Add("strips: " + string.Join(", ", d.AxisY.Strips.Select(s => s.Name + " " + Limit(s.MinLimit) + ".." + Limit(s.MaxLimit))));

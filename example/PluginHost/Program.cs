@@ -16,12 +16,14 @@ namespace PluginHost
 	/// <summary>Prints each progress report on a line of its own.</summary>
 	public class ConsoleOperationManager : IOperationManager
 	{
-		public void ReportProgress(DownloadProgressSummary progress, object state)
+		public void ReportProgress(DownloadProgressSummary progress, string state)
 		{
 			Console.WriteLine("progress: " + progress);
 		}
 
-		public bool isCanceling { get { return false; } }
+		public bool isCanceling { get; private set; }
+
+		public void CancelOperation() { isCanceling = true; }
 	}
 
 	public static partial class Program

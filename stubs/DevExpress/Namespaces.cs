@@ -21,3 +21,7 @@ namespace DevExpress.XtraGrid.Views.Grid.Drawing { internal class NamespaceMarke
 namespace DevExpress.XtraGrid.Views.Grid.Handler { internal class NamespaceMarker { } }
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo { internal class NamespaceMarker { } }
 namespace DevExpress.XtraGrid.Views.Printing { internal class NamespaceMarker { } }
+namespace DevExpress.Data.Filtering { internal class NamespaceMarker { } }
+namespace DevExpress.XtraReports.Design { internal class NamespaceMarker { } }
+namespace DevExpress.XtraReports.UserDesigner { internal class NamespaceMarker { } }
+namespace DevExpress.XtraReports.Parameters { internal class NamespaceMarker { } }

@@ -43,7 +43,7 @@ namespace DevExpress.Utils
 	/// <summary>Which of the appearance's settings are used.</summary>
 	public class AppearanceOptions
 	{
-		public bool UseFont, UseTextOptions;
+		public bool UseFont, UseTextOptions, UseBackColor;
 	}
 
 	public class SerializableAppearanceObject : AppearanceObject

@@ -10,7 +10,7 @@ using DevExpress.XtraCharts;
 
 namespace DevExpress.XtraCharts
 {
-	public enum ViewType { Bar, Area }
+	public enum ViewType { Bar, Area, Point, Stock }
 
 	public enum ScaleType { Qualitative, Numerical, DateTime, Auto }
 
@@ -54,8 +54,16 @@ namespace DevExpress.XtraCharts
 		public void EndInit() { }
 	}
 
+	public enum BarSeriesLabelPosition { Top, Center, TopInside, BottomInside }
+
 	public class SideBySideBarSeriesLabel : SeriesLabelBase
 	{
+		public Font Font { get; set; }
+		public Color TextColor { get; set; }
+		public Color BackColor { get; set; }
+		public BorderOptions Border { get; } = new BorderOptions();
+		public int Indent { get; set; }
+		public BarSeriesLabelPosition Position { get; set; }
 	}
 
 	/// <summary>How a series looks: colour, border and fill.</summary>
@@ -71,7 +79,24 @@ namespace DevExpress.XtraCharts
 		public void EndInit() { }
 	}
 
-	public class SideBySideBarSeriesView : SeriesViewBase
+	public class BarSeriesView : SeriesViewBase
+	{
+	}
+
+	/// <summary>Points drawn as markers.</summary>
+	public class PointSeriesView : SeriesViewBase
+	{
+	}
+
+	/// <summary>Each point drawn as a stock bar: low, high, open and close levels.</summary>
+	public class StockSeriesView : SeriesViewBase
+	{
+		public double LevelLineLength { get; set; }
+		public int LineThickness { get; set; }
+		public ChartElement ReductionOptions { get; } = new ChartElement();
+	}
+
+	public class SideBySideBarSeriesView : BarSeriesView
 	{
 		/// <summary>The width of a bar in units of the argument axis.</summary>
 		public double BarWidth { get; set; } = 0.6;
@@ -86,16 +111,22 @@ namespace DevExpress.XtraCharts
 	/// <summary>A point: its argument and values; a point without values is empty and breaks the series.</summary>
 	public class SeriesPoint
 	{
-		public readonly object Argument;
+		/// <summary>The argument as given: a text, a number or a time.</summary>
+		public readonly object ArgumentValue;
 		public readonly double[] Values;
 
 		public SeriesPoint(object argument) : this(argument, new double[0]) { }
 
 		public SeriesPoint(object argument, params double[] values)
 		{
-			Argument = argument;
+			ArgumentValue = argument;
 			Values = values;
 		}
+
+		/// <summary>The argument as text.</summary>
+		public string Argument { get { return Convert.ToString(ArgumentValue, CultureInfo.InvariantCulture); } }
+
+		public object Tag { get; set; }
 
 		public SeriesPoint(DateTime argument, object[] values) : this(argument, Array.ConvertAll(values, v => Convert.ToDouble(v, CultureInfo.InvariantCulture))) { }
 	}
@@ -115,7 +146,7 @@ namespace DevExpress.XtraCharts
 		public Series(string name, ViewType view)
 		{
 			Name = name;
-			View = view == ViewType.Area ? (SeriesViewBase)new AreaSeriesView() : new SideBySideBarSeriesView();
+			View = view == ViewType.Area ? (SeriesViewBase)new AreaSeriesView() : view == ViewType.Stock ? new StockSeriesView() : view == ViewType.Point ? new PointSeriesView() : new SideBySideBarSeriesView();
 		}
 
 		public string Name { get; set; }
@@ -124,6 +155,7 @@ namespace DevExpress.XtraCharts
 		public SeriesLabelBase Label { get; set; } = new SideBySideBarSeriesLabel();
 		public SeriesPointCollection Points { get; } = new SeriesPointCollection();
 		public SeriesViewBase View { get; set; }
+		public PointOptions PointOptions { get; } = new PointOptions();
 
 		public void BeginInit() { }
 
@@ -133,6 +165,29 @@ namespace DevExpress.XtraCharts
 	public class SeriesCollection : Collection<Series>
 	{
 	}
+
+	public enum PointView { Argument, Values, ArgumentAndValues, SeriesName }
+
+	/// <summary>What the label of a point shows.</summary>
+	public class PointOptions
+	{
+		public PointView PointView { get; set; }
+	}
+
+	/// <summary>How a point is to be drawn; a handler may change it.</summary>
+	public class SeriesDrawOptions
+	{
+		public Color Color { get; set; }
+	}
+
+	public class CustomDrawSeriesPointEventArgs : EventArgs
+	{
+		public Series Series { get; set; }
+		public SeriesPoint SeriesPoint { get; set; }
+		public SeriesDrawOptions SeriesDrawOptions { get; set; }
+	}
+
+	public delegate void CustomDrawSeriesPointEventHandler(object sender, CustomDrawSeriesPointEventArgs e);
 
 	public class AxisDateTimeOptions
 	{
@@ -345,5 +400,8 @@ namespace DevExpress.XtraReports.UI
 		public Diagram Diagram { get; set; } = new XYDiagram();
 		public SeriesCollection Series { get; } = new SeriesCollection();
 		public ChartElement Legend { get; } = new ChartElement();
+
+		/// <summary>Raised for each point as it is drawn; the stand-in draws nothing.</summary>
+		public event CustomDrawSeriesPointEventHandler CustomDrawSeriesPoint;
 	}
 }

@@ -223,6 +223,38 @@ namespace DevExpress.XtraEditors
 
 		public int ItemCount { get { return Items.Count; } }
 
+		public void UnCheckAll()
+		{
+			foreach (CheckedListBoxItem item in Items) item.CheckState = CheckState.Unchecked;
+		}
+
+		public void BeginInit() { }
+
+		public void EndInit() { }
+	}
+
+	/// <summary>A group box with a caption.</summary>
+	public class GroupControl : GroupBox, ISupportInitialize
+	{
+		public void BeginInit() { }
+
+		public void EndInit() { }
+	}
+
+	public class PanelControl : Panel, ISupportInitialize
+	{
+		BorderStyles borderStyle;
+
+		public new BorderStyles BorderStyle
+		{
+			get { return borderStyle; }
+			set
+			{
+				borderStyle = value;
+				base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
+			}
+		}
+
 		public void BeginInit() { }
 
 		public void EndInit() { }
@@ -429,6 +461,13 @@ namespace DevExpress.XtraEditors.Controls
 			Add(new CheckedListBoxItem(value, description, checkState));
 			return Count - 1;
 		}
+
+		/// <summary>Adds an unchecked item of the value (the item itself when it is one), shown by the value's text.</summary>
+		public int Add(object value)
+		{
+			base.Add(value as CheckedListBoxItem ?? new CheckedListBoxItem(value, null));
+			return Count - 1;
+		}
 	}
 
 	/// <summary>The item's index and its new check state.</summary>
@@ -543,6 +582,7 @@ namespace DevExpress.XtraEditors.Repository
 	{
 		public readonly ComboBoxItemCollection Items = new ComboBoxItemCollection();
 		public bool AutoComplete = true;
+		public int MaxLength { get; set; }
 
 		public event KeyPressEventHandler KeyPress;
 	}

@@ -167,7 +167,7 @@ namespace QUADETOR.IO
 			{ "byte", typeof(byte) }, { "sbyte", typeof(sbyte) }, { "short", typeof(short) }, { "ushort", typeof(ushort) },
 			{ "int", typeof(int) }, { "uint", typeof(uint) }, { "long", typeof(long) }, { "ulong", typeof(ulong) },
 			{ "float", typeof(float) }, { "double", typeof(double) }, { "bool", typeof(bool) }, { "string", typeof(string) },
-			{ "datetime", typeof(DateTime) }, { "bytes", typeof(byte[]) },
+			{ "datetime", typeof(DateTime) }, { "bytes", typeof(byte[]) }, { "timespan", typeof(TimeSpan) },
 		};
 
 		public static Type TypeOf(string name)
@@ -195,6 +195,7 @@ namespace QUADETOR.IO
 			}
 			if (text.Trim().Length == 0) return Activator.CreateInstance(t);
 			if (t == typeof(DateTime)) return ParseTime(text);
+			if (t == typeof(TimeSpan)) return TimeSpan.Parse(text.Trim(), CultureInfo.InvariantCulture);
 			return Convert.ChangeType(text.Trim(), t, CultureInfo.InvariantCulture);
 		}
 

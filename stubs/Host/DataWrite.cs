@@ -73,12 +73,12 @@ namespace QUADETOR.IO
 		}
 
 		/// <summary>The type's name in the data file; byte arrays as numbers ("byte[]"), so that any bytes come back.</summary>
-		static string TypeName(Type t)
+		internal static string TypeName(Type t)
 		{
 			return t.IsArray ? TypeName(t.GetElementType()) + "[]" : types.First(p => p.Value == t).Key;
 		}
 
-		static string Format(object value)
+		internal static string Format(object value)
 		{
 			if (value is Array a) return string.Join(" ", a.Cast<object>().Select(Format));
 			if (value is DateTime t) return t.ToString(TimeFormat);

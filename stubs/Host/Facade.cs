@@ -54,8 +54,9 @@ namespace ENVIS.Facade
 
 	public interface IOperationManager
 	{
-		void ReportProgress(DownloadProgressSummary progress, object state = null);
+		void ReportProgress(DownloadProgressSummary progress, string state = null);
 		bool isCanceling { get; }
+		void CancelOperation();
 	}
 
 	/// <summary>The settings that an export panel gives and takes back.</summary>
@@ -153,11 +154,10 @@ namespace ENVIS.Facade
 
 		public IDisposable NewSession() { return new Session(); }
 
-		/// <summary>Rows of the archive whose time falls in the range; maxRows 0 takes all.</summary>
+		/// <summary>Rows of the archive whose time falls in the range, in time order whatever the last flag says; maxRows 0 takes all.</summary>
 		public RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending)
 		{
 			IEnumerable<KmbStructure> rows = File.Rows(record, arch.ArchiveType).Where(r => dr == null || dr.Contains(QUADETOR.IO.DataFile.TimeOf(r)));
-			if (descending) rows = rows.Reverse();
 			if (maxRows > 0) rows = rows.Take(maxRows);
 			return new RowCollection(rows.Cast<object>());
 		}

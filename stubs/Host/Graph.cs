@@ -18,6 +18,14 @@ namespace ENVIS.Facade
 	{
 		public ArchDescriptionDB arch;
 		public List<PropertyDescEx> Props = new List<PropertyDescEx>();
+
+		public ArchProps() { }
+
+		public ArchProps(ArchDescriptionDB arch, List<PropertyDescEx> props)
+		{
+			this.arch = arch;
+			Props = props;
+		}
 	}
 
 	public interface IValueListFunction

@@ -50,6 +50,10 @@ namespace KMB.Lib
 		public static void writeBytes(string key, string name, byte[] value) { Set(key, name, value, RegistryValueKind.Binary); }
 
 		public static void writeFloat(string key, string name, float value) { Set(key, name, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture), RegistryValueKind.String); }
+
+		public static string[] Read(string key, string name, string[] def) { return Get(key, name) as string[] ?? def; }
+
+		public static void writeStringArray(string key, string name, string[] value) { Set(key, name, value, RegistryValueKind.MultiString); }
 	}
 }
 

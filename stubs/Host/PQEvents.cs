@@ -17,6 +17,8 @@ namespace ENVIS.Model
 		public byte phase;
 		public DateTime Time;
 		public DateTime stopTime;
+
+		public DateTime stopTimeLocal { get { return stopTime.ToLocalTime(); } }
 	}
 
 	/// <summary>A PQ event: phase, start, end, extreme voltage and type, with the configuration it was measured with.</summary>

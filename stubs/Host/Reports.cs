@@ -35,6 +35,13 @@ namespace ENVIS.Model
 		/// <summary>No report interval: the whole range, one part.</summary>
 		None,
 		Minute10, Minute30,
+		/// <summary>A range a user chose, one part.</summary>
+		Custom,
+		Hours2, Hours6, Hours8, Hours12, Month2, Month3, Month6, Year2, Year5, Year10, Year25,
+		/// <summary>The whole range, one part, without rounding its ends.</summary>
+		Unquantized,
+		/// <summary>The whole range as one continuous part.</summary>
+		Continuous,
 	}
 
 	/// <summary>The length of a report's parts: start, end and text of the part a time falls in.</summary>
@@ -44,7 +51,8 @@ namespace ENVIS.Model
 
 		public ReportInterval(ReportIntervalEnum value) { Value = value; }
 
-		bool Whole { get { return Value == ReportIntervalEnum.wholePeriod || Value == ReportIntervalEnum.relative || Value == ReportIntervalEnum.None; } }
+		internal bool Whole { get { return Value == ReportIntervalEnum.wholePeriod || Value == ReportIntervalEnum.relative || Value == ReportIntervalEnum.None
+			|| Value == ReportIntervalEnum.Custom || Value == ReportIntervalEnum.Unquantized || Value == ReportIntervalEnum.Continuous; } }
 
 		/// <summary>Start of the part that the time falls in (weeks start on Monday); the time itself for a whole range. Keeps the time's kind.</summary>
 		public DateTime GetStartOfInterval(DateTime t)
@@ -57,6 +65,12 @@ namespace ENVIS.Model
 				case ReportIntervalEnum.Month: return new DateTime(t.Year, t.Month, 1, 0, 0, 0, t.Kind);
 				case ReportIntervalEnum.Quarter: return new DateTime(t.Year, (t.Month - 1) / 3 * 3 + 1, 1, 0, 0, 0, t.Kind);
 				case ReportIntervalEnum.Year: return new DateTime(t.Year, 1, 1, 0, 0, 0, t.Kind);
+				case ReportIntervalEnum.Hours2: case ReportIntervalEnum.Hours6: case ReportIntervalEnum.Hours8: case ReportIntervalEnum.Hours12:
+					return new DateTime(t.Year, t.Month, t.Day, t.Hour / Count * Count, 0, 0, t.Kind);
+				case ReportIntervalEnum.Month2: case ReportIntervalEnum.Month3: case ReportIntervalEnum.Month6:
+					return new DateTime(t.Year, (t.Month - 1) / Count * Count + 1, 1, 0, 0, 0, t.Kind);
+				case ReportIntervalEnum.Year2: case ReportIntervalEnum.Year5: case ReportIntervalEnum.Year10: case ReportIntervalEnum.Year25:
+					return new DateTime(t.Year / Count * Count, 1, 1, 0, 0, 0, t.Kind);
 				default: return t;
 			}
 		}
@@ -83,9 +97,15 @@ namespace ENVIS.Model
 				case ReportIntervalEnum.Month: return t.AddMonths(n);
 				case ReportIntervalEnum.Quarter: return t.AddMonths(3 * n);
 				case ReportIntervalEnum.Year: return t.AddYears(n);
+				case ReportIntervalEnum.Hours2: case ReportIntervalEnum.Hours6: case ReportIntervalEnum.Hours8: case ReportIntervalEnum.Hours12: return t.AddHours(Count * n);
+				case ReportIntervalEnum.Month2: case ReportIntervalEnum.Month3: case ReportIntervalEnum.Month6: return t.AddMonths(Count * n);
+				case ReportIntervalEnum.Year2: case ReportIntervalEnum.Year5: case ReportIntervalEnum.Year10: case ReportIntervalEnum.Year25: return t.AddYears(Count * n);
 				default: return t;
 			}
 		}
+
+		/// <summary>The number of hours, months or years of a part of Hours2 .. Year25: the number in its name.</summary>
+		int Count { get { return int.Parse(Value.ToString().TrimStart("HoursMonthYear".ToCharArray())); } }
 
 		/// <summary>Text of the part that starts at t, in the current culture.</summary>
 		public string TimeToString(DateTime t)
@@ -105,7 +125,12 @@ namespace ENVIS.Model
 			Day = new ReportInterval(ReportIntervalEnum.Day), Week = new ReportInterval(ReportIntervalEnum.Week), Month = new ReportInterval(ReportIntervalEnum.Month),
 			Quarter = new ReportInterval(ReportIntervalEnum.Quarter), Year = new ReportInterval(ReportIntervalEnum.Year), AllData = new ReportInterval(ReportIntervalEnum.AllData);
 
-		static readonly ReportInterval[] instances = { Minute, Hour, Day, Week, Month, Quarter, Year, AllData };
+		public static readonly ReportInterval Custom = new ReportInterval(ReportIntervalEnum.Custom), Hours2 = new ReportInterval(ReportIntervalEnum.Hours2),
+			Hours6 = new ReportInterval(ReportIntervalEnum.Hours6), Hours8 = new ReportInterval(ReportIntervalEnum.Hours8), Month2 = new ReportInterval(ReportIntervalEnum.Month2),
+			Month6 = new ReportInterval(ReportIntervalEnum.Month6), Year2 = new ReportInterval(ReportIntervalEnum.Year2), Year5 = new ReportInterval(ReportIntervalEnum.Year5),
+			Year10 = new ReportInterval(ReportIntervalEnum.Year10), Year25 = new ReportInterval(ReportIntervalEnum.Year25);
+
+		static readonly ReportInterval[] instances = { Minute, Hour, Day, Week, Month, Quarter, Year, AllData, Custom, Hours2, Hours6, Hours8, Month2, Month6, Year2, Year5, Year10, Year25 };
 
 		/// <summary>The static instance of the value; a new one for a value that has none.</summary>
 		public static ReportInterval GetByValue(ReportIntervalEnum value)
@@ -246,8 +271,12 @@ namespace KMB.GUILib.TT.Reports
 		public static readonly Font font = new Font(FontFamily.GenericSansSerif, 8f);
 		public static readonly Font fontN = new Font(FontFamily.GenericSansSerif, 9f);
 		static readonly Font fontCaption = new Font(FontFamily.GenericSansSerif, 11f, FontStyle.Bold);
+		public static readonly Font font8 = new Font(FontFamily.GenericSansSerif, 8f);
+		public static readonly Font font8B = new Font(FontFamily.GenericSansSerif, 8f, FontStyle.Bold);
+		/// <summary>The symbol font of the check marks (ü) and crosses (û).</summary>
+		public static readonly Font fontWingdings = new Font("Wingdings", 10f);
 
-		public readonly XRTable Table;
+		public XRTable Table;
 
 		/// <summary>A table 650 wide; the first column is firstColumn times as wide as each of the others.</summary>
 		public Report_UT(int rows, int cols, float firstColumn) : this(rows, cols, Width, false, firstColumn, Color.Empty) { }
@@ -381,6 +410,75 @@ namespace KMB.GUILib.TT.Reports
 			XRPageBreak b = new XRPageBreak { TopF = y, WidthF = Width, HeightF = 2 };
 			y += b.HeightF;
 			return b;
+		}
+
+		/// <summary>A label at (x, y) of the given width.</summary>
+		public static XRLabel CreateLabel(string text, float x, float y, float width, TextAlignment alignment, Font font)
+		{
+			return new XRLabel { Text = text, TextAlignment = alignment, Font = font, LeftF = x, TopF = y, WidthF = width, HeightF = RowHeight };
+		}
+
+		/// <summary>The record's path and the part's time at y, without a bookmark.</summary>
+		public static XRLabel CreateLabels(string path, string time, ref float y, XRControl parent)
+		{
+			return CreateLabels(path, time, ref y, parent, false);
+		}
+
+		/// <summary>A table of rows x cols in the cell (row, cell) of the table (see the other AddInnerTable).</summary>
+		public static XRTable AddInnerTable(XRTable table, int row, int cell, int rows, int cols, int borderWidth, float rowHeight = RowHeight, float firstColumn = 1)
+		{
+			return AddInnerTable(table, table.Rows[row].Cells[cell], rows, cols, borderWidth, rowHeight, firstColumn);
+		}
+
+		/// <summary>
+		/// A table of rows x cols placed in the cell of the table, as wide as the cell, its rows rowHeight high and
+		/// its borders borderWidth wide, the first column firstColumn times as wide as each of the others; the
+		/// cell's row grows to hold it.
+		/// </summary>
+		public static XRTable AddInnerTable(XRTable table, XRTableCell cell, int rows, int cols, int borderWidth, float rowHeight, float firstColumn)
+		{
+			XRTable inner = new Report_UT(rows, cols, cell.WidthF, false, firstColumn, Color.Empty).Table;
+			inner.HeightF = rows * rowHeight;
+			for (int r = 0; r < rows; r++) {
+				inner.Rows[r].TopF = r * rowHeight;
+				inner.Rows[r].HeightF = rowHeight;
+				foreach (XRTableCell c in inner.Rows[r].Cells) {
+					c.HeightF = rowHeight;
+					c.BorderWidth = borderWidth;
+				}
+			}
+			cell.Controls.Add(inner);
+			foreach (XRTableRow r in table.Rows)
+				if (r.Cells.Contains(cell) && r.HeightF < inner.HeightF) {
+					table.HeightF += inner.HeightF - r.HeightF;
+					r.HeightF = inner.HeightF;
+				}
+			return inner;
+		}
+
+		/// <summary>
+		/// A form's control in a report at y, width x height: a chart as a report chart of its series, any other
+		/// control as its picture. y moves below it.
+		/// </summary>
+		public static XRControl GetXRControl(System.Windows.Forms.Control control, float width, float height, ref float y)
+		{
+			XRControl xr;
+			DevExpress.XtraCharts.ChartControl chart = control as DevExpress.XtraCharts.ChartControl;
+			if (chart != null) {
+				XRChart c = new XRChart { Diagram = chart.Diagram };
+				foreach (DevExpress.XtraCharts.Series s in chart.Series) c.Series.Add(s);
+				xr = c;
+			} else {
+				control.Size = new Size((int)width, (int)height);
+				using (Bitmap bmp = new Bitmap((int)width, (int)height)) {
+					control.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
+					xr = new XRCompressedPictureBox(bmp);
+				}
+			}
+			xr.LocationF = new PointF(0, y);
+			xr.SizeF = new SizeF(width, height);
+			y += height;
+			return xr;
 		}
 	}
 }

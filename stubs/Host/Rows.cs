@@ -10,6 +10,13 @@ namespace ENVIS.Model
 	{
 		/// <summary>The row's time in UTC.</summary>
 		public DateTime Time { get { return TimeLocal.ToUniversalTime(); } set { TimeLocal = value.ToLocalTime(); } }
+
+		/// <summary>The text of a voltage event's Type, as the PQ events' types: 1 swell, 2 dip, 3 interruption.</summary>
+		public static string GetVEType(byte type)
+		{
+			string text;
+			return SmpArchivePQEventDB.eventTypeTable.TryGetValue(type, out text) ? text : type.ToString();
+		}
 	}
 
 	public partial class SmpSimonMainDBKey
@@ -47,6 +54,8 @@ namespace ENVIS.Model
 
 		/// <summary>The record's name and, in brackets, its object's.</summary>
 		public string RecordAndObject { get { return measName + " (" + ObjectName + ")"; } }
+
+		public override string ToString() { return MeasurementPath; }
 	}
 }
 
@@ -104,3 +113,13 @@ namespace ENVIS.Model.Resources { internal static partial class Marker { } }
 namespace KMB.Structures.SMP.Additional { internal static partial class Marker { } }
 namespace ENVIS.Model.DB { internal static partial class Marker { } }
 namespace KMB.GUILib.QT { internal static partial class Marker { } }
+namespace QUADETOR.GUILib.Templates { internal static partial class Marker { } }
+namespace QUADETOR.GUILib.TT.ELData { internal static partial class Marker { } }
+namespace QUADETOR.PQA { internal static partial class Marker { } }
+namespace QUADETOR.Model { internal static partial class Marker { } }
+namespace QUADETOR.Structures.Defaults { internal static partial class Marker { } }
+namespace QUADETOR.Structures.Channels { internal static partial class Marker { } }
+namespace QUADETOR.Structures.CW { internal static partial class Marker { } }
+namespace QUADETOR.DSP.PQA { internal static partial class Marker { } }
+namespace QUADETOR.Lib.Maths { internal static partial class Marker { } }
+namespace SourcePlugin { internal static partial class Marker { } }

@@ -78,6 +78,17 @@ namespace KMB.Structures
 	/// <summary>Base of every archive row.</summary>
 	public partial class KmbStructure
 	{
+		/// <summary>The structure of the type read from its XML form (saveStructureToStream).</summary>
+		public static KmbStructure loadStructureFromStream(System.IO.Stream stream, Type type)
+		{
+			return (KmbStructure)new System.Xml.Serialization.XmlSerializer(type).Deserialize(stream);
+		}
+
+		/// <summary>Writes the structure's public fields and properties as XML.</summary>
+		public static void saveStructureToStream(System.IO.Stream stream, KmbStructure structure)
+		{
+			new System.Xml.Serialization.XmlSerializer(structure.GetType()).Serialize(stream, structure);
+		}
 	}
 
 	public partial class ByteArray

@@ -35,6 +35,44 @@ namespace KMB.Types
 		{
 			return (local ? DateMin.ToLocalTime() : DateMin).ToString(format) + " - " + (local ? DateMax.ToLocalTime() : DateMax).ToString(format);
 		}
+
+		/// <summary>
+		/// The range as a person reads it, in local time when local is set: whole days as their first and last
+		/// date ("03/02/2020 - 03/08/2020", one date for one day), else both ends with their times.
+		/// </summary>
+		public string InteliString(bool local)
+		{
+			DateTime min = local ? DateMin.ToLocalTime() : DateMin, max = local ? DateMax.ToLocalTime() : DateMax;
+			if (min.TimeOfDay != TimeSpan.Zero || max.TimeOfDay != TimeSpan.Zero || max <= min) return min.ToString("g") + " - " + max.ToString("g");
+			max = max.AddDays(-1);
+			return max == min ? min.ToString("d") : min.ToString("d") + " - " + max.ToString("d");
+		}
+
+		/// <summary>The range with both ends turned from local time to UTC.</summary>
+		public DateRange ToUniversal() { return new DateRange(DateMin.ToUniversalTime(), DateMax.ToUniversalTime()); }
+	}
+
+	/// <summary>Three values in one value type.</summary>
+	public struct TupleS<T1, T2, T3>
+	{
+		public T1 Item1;
+		public T2 Item2;
+		public T3 Item3;
+
+		public TupleS(T1 item1, T2 item2, T3 item3)
+		{
+			Item1 = item1;
+			Item2 = item2;
+			Item3 = item3;
+		}
+	}
+
+	/// <summary>Typed readers of a field of the rows.</summary>
+	public static class FieldAcces
+	{
+		public delegate T FieldGetDelegate<T>(object row);
+
+		public static FieldGetDelegate<T> GetFieldGetDelegate<T>(FieldInfo field) { return row => (T)field.GetValue(row); }
 	}
 
 	/// <summary>A property of a row type, found by the name the data file gives it.</summary>
