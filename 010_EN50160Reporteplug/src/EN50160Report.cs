@@ -2408,7 +2408,7 @@ namespace EN50160Report.eplug
 
 					List<SummaryRow> lr = new List<SummaryRow>();
 					SummaryRow r;
-					foreach (SmpMeasNameDB rr in records)
+					foreach (SmpMeasNameDB rr in okRecs)
 					{
 						r = new SummaryRow(rr);
 						r.data.Add(new TupleS<int, int, int>(0, 0, 0));

@@ -59,6 +59,7 @@ namespace EN50160Report.eplug
             if (set == null) return;
             cPQDataSource.SelectedIndex = set.UsePQMain ? 1 : 0;
             cPQconfig.Checked = set.UseCustomLimits;
+            pqConf = set.pqConf;
             cbShowGraph.Checked = set.ShowGraph;
             cbShowGraphLegend.Checked = set.ShowGraphLegend;
             cbShowTable.Checked = set.ShowTable;

@@ -1815,7 +1815,7 @@ namespace EltaNex.eplug
 					times.Add(endTimeL);
 					List<SummaryRow> OKrows = new List<SummaryRow>();
 					SummaryRow row;
-					foreach (SmpMeasNameDB rec in records)
+					foreach (SmpMeasNameDB rec in okRecs)
 					{
 						row = new SummaryRow(rec);
 						row.data.Add(new TupleS<int, int, int>(0, 0, 0));

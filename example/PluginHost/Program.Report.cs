@@ -55,8 +55,8 @@ namespace PluginHost
 		}
 
 		/// <summary>
-		/// The report's text in order: a label a line, a table row as its cells joined by " | ", a chart's series
-		/// as its points (argument=value) and its strips.
+		/// The report's text in order: a label a line, a table row as its cells joined by " | " (with the tables
+		/// inside them), a chart's series as its points (argument=value) and its strips.
 		/// </summary>
 		static void ReportText(XRControl control, List<string> lines)
 		{
@@ -65,7 +65,7 @@ namespace PluginHost
 			if (sub != null && sub.ReportSource != null) {
 				foreach (Band band in sub.ReportSource.Bands) ReportText(band, lines);
 			} else if (table != null) {
-				foreach (XRTableRow row in table.Rows) lines.Add(string.Join(" | ", row.Cells.Select(c => c.Text ?? "")));
+				foreach (XRTableRow row in table.Rows) lines.Add(string.Join(" | ", row.Cells.Select(CellText)));
 			} else if (control is XRLabel) {
 				if (!string.IsNullOrEmpty(control.Text)) lines.Add(control.Text);
 			} else if (control is XRChart chart) {
@@ -76,6 +76,15 @@ namespace PluginHost
 					lines.Add("strips: " + string.Join(", ", d.AxisY.Strips.Select(s => s.Name + " " + Limit(s.MinLimit) + ".." + Limit(s.MaxLimit))));
 			}
 			foreach (XRControl c in control.Controls) ReportText(c, lines);
+		}
+
+		/// <summary>A cell's text on one line, then each table inside it as [row / row], a row's cells joined by ", ".</summary>
+		static string CellText(XRTableCell cell)
+		{
+			string text = (cell.Text ?? "").Replace("\r\n", " ").Replace('\n', ' ');
+			foreach (XRTable inner in cell.Controls.OfType<XRTable>())
+				text += (text.Length > 0 ? " [" : "[") + string.Join(" / ", inner.Rows.Select(r => string.Join(", ", r.Cells.Select(CellText)))) + "]";
+			return text;
 		}
 
 		static string Argument(object a) { return a is DateTime ? ((DateTime)a).ToString("yyyy-MM-dd HH:mm") : a + ""; }

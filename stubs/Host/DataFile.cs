@@ -88,6 +88,9 @@ namespace QUADETOR.IO
 							columns = p.Skip(2).Select(c => (c + "::").Split(':')).ToArray();
 							arc = f.AddArchive(rec, byte.Parse(p[1]), RowType(columns.Select(c => c[0]).ToArray(), columns.Select(c => TypeOf(c[1])).ToArray(), columns.Select(c => c[2]).ToArray()));
 							break;
+						case "repeat":
+							for (int k = 1; k <= int.Parse(p[1]); k++) arc.Rows.Add(Repeated((UniArchiveBase)arc.Rows[arc.Rows.Count - 1], TimeSpan.Parse(p[2], CultureInfo.InvariantCulture)));
+							break;
 						case "period":
 							arc.Period = uint.Parse(p[1]);
 							foreach (UniArchiveBase r in arc.Rows) r.Period = arc.Period;
@@ -161,6 +164,16 @@ namespace QUADETOR.IO
 		public static DateTime ParseTime(string text)
 		{
 			return DateTime.ParseExact(text.Trim(), timeFormats, CultureInfo.InvariantCulture, DateTimeStyles.None);
+		}
+
+		/// <summary>A copy of the uni row, step later.</summary>
+		static UniArchiveBase Repeated(UniArchiveBase row, TimeSpan step)
+		{
+			UniArchiveBase copy = (UniArchiveBase)Activator.CreateInstance(row.GetType());
+			foreach (FieldInfo f in Columns(row.GetType())) f.SetValue(copy, f.GetValue(row));
+			copy.TimeLocal = row.TimeLocal + step;
+			copy.Period = row.Period;
+			return copy;
 		}
 
 		static readonly Dictionary<string, Type> types = new Dictionary<string, Type> {

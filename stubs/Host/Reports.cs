@@ -151,15 +151,16 @@ namespace ENVIS.Model
 			}
 		}
 
-		/// <summary>A duration in milliseconds in short units, the largest first: "1 d 2 h 15 min", "0 min" for none.</summary>
+		/// <summary>A duration in milliseconds in short units, the largest first: "1 d 2 h 15 min", "1 s 500 ms", "0 min" for none.</summary>
 		public static string GetInflectedStringShort(long ms)
 		{
 			TimeSpan t = TimeSpan.FromMilliseconds(ms);
 			List<string> parts = new List<string>();
 			if (t.Days > 0) parts.Add(t.Days + " d");
 			if (t.Hours > 0) parts.Add(t.Hours + " h");
-			if (t.Minutes > 0 || parts.Count == 0 && t.Seconds == 0) parts.Add(t.Minutes + " min");
+			if (t.Minutes > 0 || parts.Count == 0 && t.Seconds == 0 && t.Milliseconds == 0) parts.Add(t.Minutes + " min");
 			if (t.Seconds > 0) parts.Add(t.Seconds + " s");
+			if (t.Milliseconds > 0) parts.Add(t.Milliseconds + " ms");
 			return string.Join(" ", parts);
 		}
 
