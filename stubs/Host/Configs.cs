@@ -11,12 +11,11 @@ namespace ENVIS.Model
 		public SmpPQSettingsDB pqSetting;
 	}
 
-	/// <summary>The installation: voltage transformer ratio (MTN / MTNN) and nominal voltage.</summary>
-	public partial class SmpInstallConfigDB
+	/// <summary>The installation: voltage transformer ratio (MTN / MTNN) and the nominal values.</summary>
+	public partial class SmpInstallConfigDB : SmpInstallConfig
 	{
 		public int MTN;
 		public int MTNN;
-		public float NomU;
 	}
 
 	/// <summary>The power-quality settings: event limits and hysteresis in 1/100 % of the nominal voltage, and the message version.</summary>
