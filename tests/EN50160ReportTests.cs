@@ -127,6 +127,16 @@ namespace Plugins.Tests
 		static string Maximum(string eventRow) { return eventRow.Split(new[] { " | " }, StringSplitOptions.None)[4]; }
 
 		[Fact]
+		public void GraphPlugInGetsTheHarmonicsInPercentOfTheRecordsLimits()
+		{
+			// The configuration's HARM gives h5 6 %: 6.9 V is 3 % of 230 V (50 % of the limit), 16.1 V 7 %.
+			string[] w2 = Part(Report("en50160.txt", "--interval", "Week", "--setup", Run.Data("en50160-graph.xml")), "Substation A\\Feeder 2", "03/09/2020 - 03/15/2020");
+			Assert.Equal("Graph", w2[2]);
+			Assert.StartsWith("series Harmonics/Uh_U2_h,5_C [% Limit]: 2020-03-09 00:10=116.666", w2.Single(l => l.StartsWith("series Harmonics/Uh_U2_h,5_C")));
+			Assert.Contains(" 2020-03-09 00:30=50 ", w2.Single(l => l.StartsWith("series Harmonics/Uh_U2_h,5_C")));
+		}
+
+		[Fact]
 		public void SummaryOrDetailsStaysOnAndPageChecksReachTheReport()
 		{
 			EN50160Report.eplug.EN50160Report plugin = new EN50160Report.eplug.EN50160Report();

@@ -21,7 +21,6 @@ namespace KMB.GUILib
 	public class SmpPqSettingsPanel : UserControl
 	{
 		readonly DataGridView grid = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, RowHeadersVisible = false };
-		readonly FieldInfo[] fields = typeof(SmpPqSettings).GetFields();
 		readonly SmpPqSettings given;
 
 		public SmpPqSettingsPanel(SmpPqSettings settings, bool readOnly)
@@ -32,14 +31,13 @@ namespace KMB.GUILib
 			grid.Columns[0].ReadOnly = true;
 			grid.Columns[0].Width = 160;
 			grid.ReadOnly = readOnly;
-			foreach (FieldInfo f in fields) {
-				grid.Rows.Add(f.Name, QUADETOR.IO.DataFile.Format(f.GetValue(settings)));
-				grid.Rows[grid.Rows.Count - 1].Visible = f.Name != "NomU";
-			}
+			foreach (FieldInfo f in typeof(SmpPqSettings).GetFields())
+				if (f.Name != "NomU") grid.Rows.Add(f.Name, QUADETOR.IO.DataFile.Format(f.GetValue(settings)));
 			Controls.Add(grid);
 		}
 
-		public void ShowNomU() { grid.Rows[Array.FindIndex(fields, f => f.Name == "NomU")].Visible = true; }
+		/// <summary>Adds the row of NomU at the top.</summary>
+		public void ShowNomU() { grid.Rows.Insert(0, "NomU", QUADETOR.IO.DataFile.Format(given.NomU)); }
 
 		/// <summary>A copy of the settings given with the values as the rows now hold them.</summary>
 		public SmpPqSettings pqSettings
@@ -47,8 +45,10 @@ namespace KMB.GUILib
 			get
 			{
 				SmpPqSettings s = new SmpPqSettings(given.toByteArray());
-				for (int i = 0; i < fields.Length; i++)
-					fields[i].SetValue(s, QUADETOR.IO.DataFile.Parse(Convert.ToString(grid.Rows[i].Cells[1].Value), QUADETOR.IO.DataFile.TypeName(fields[i].FieldType)));
+				foreach (DataGridViewRow row in grid.Rows) {
+					FieldInfo f = typeof(SmpPqSettings).GetField((string)row.Cells[0].Value);
+					f.SetValue(s, QUADETOR.IO.DataFile.Parse(Convert.ToString(row.Cells[1].Value), QUADETOR.IO.DataFile.TypeName(f.FieldType)));
+				}
 				return s;
 			}
 		}
