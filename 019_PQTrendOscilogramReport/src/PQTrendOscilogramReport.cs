@@ -253,7 +253,7 @@ namespace PQTrendOscilogramReport
             }
 
             XRCompressedPictureBox pic;
-            using (Image im = graf.ImageRender())
+            using (Image im = graf.MasterPane.GetImage())
             {
                 // Once the image is rendered, the control is no longer needed. The picture box is
                 // built from the rendered image.
@@ -1222,7 +1222,7 @@ namespace PQTrendOscilogramReport
                 return "[" + pref + "]";
             }
 
-            string YAxis_ScaleFormatEvent(GraphPane pane, Axis axis, double val, int index, ref System.Drawing.Brush UserBrush, ref bool ignore)
+            string YAxis_ScaleFormatEvent(GraphPane pane, Axis axis, double val, int index)
             {
                 string unit = axis.Tag as string, pref;
                 float mA = (float)Math.Max(Math.Abs(axis.Scale.Min), Math.Abs(axis.Scale.Max));
@@ -1231,14 +1231,13 @@ namespace PQTrendOscilogramReport
                 return (val * divider).ToString("0.#######");
             }
 
-            private string XAxis_ScaleFormatEvent(GraphPane pane, Axis axis, double val, int index, ref System.Drawing.Brush UserBrush, ref bool ignore)
+            private string XAxis_ScaleFormatEvent(GraphPane pane, Axis axis, double val, int index)
             {
                 // Only the first tick shows a full date-time. Its format is trimmed down to the
                 // precision the automatic scale format uses. The other ticks keep the default
                 // labels.
                 if (index == 0 && axis.Type == ZedGraph.AxisType.Date)
                 {
-                    ignore = true;
                     string fs;
                     DateTime dtUTC;
                     try
@@ -1384,7 +1383,7 @@ namespace PQTrendOscilogramReport
                         pos.Y = pane.YAxis.Scale.Min;
                         pos.Height = pane.YAxis.Scale.Max - pos.Y;
                     }
-                    using (Image im = graf.ImageRender())
+                    using (Image im = graf.MasterPane.GetImage())
                     {
                         XRCompressedPictureBox pic = new XRCompressedPictureBox(im);
                         pic.SizeF = new System.Drawing.SizeF(grWidth, grHeight);
@@ -1426,7 +1425,7 @@ namespace PQTrendOscilogramReport
                             pos.Height = pane.YAxis.Scale.Max - pos.Y;
                         }
 
-                        using (Image im = graf.ImageRender())
+                        using (Image im = graf.MasterPane.GetImage())
                         {
                             XRCompressedPictureBox pic = new XRCompressedPictureBox(im);
                             pic.SizeF = new System.Drawing.SizeF(grWidth, grHeight);

@@ -13,7 +13,7 @@ namespace PQTrendOscilogramReport
         {
             get
             {
-                return PQTrendOscilogramReport.Resources.Translation.PQTrendsOscillograms2;
+                return global::PQTrendOscilogramReport.Resources.Translation.PQTrendsOscillograms2;
             }
         }
 

@@ -49,21 +49,39 @@ namespace PluginHost
 			using (IDisposable session = ds.NewSession())
 				report = plugin.CreateReport(ds.Records.ToList(), WholeRange(ds), ds, session, interval, new ConsoleOperationManager());
 			List<string> lines = new List<string>();
+			pictures = 0;
 			if (report == null) lines.Add("no report");
 			else ReportText(report, lines);
 			return lines;
 		}
 
+		static int pictures;
+
 		/// <summary>
 		/// The report's text in order: a label a line, a table row as its cells joined by " | ", a chart's series
-		/// as its points (argument=value) and its strips.
+		/// as its points (argument=value) and its strips, a picture as its size (--pictures DIR saves it as
+		/// DIR/pictureN.png), then the report connected to it. A control whose PrintOnPage handler cancels
+		/// is left out.
 		/// </summary>
 		static void ReportText(XRControl control, List<string> lines)
 		{
 			XRSubreport sub = control as XRSubreport;
 			XRTable table = control as XRTable;
+			if (!control.OnPrintOnPage(0, 1)) return;
 			if (sub != null && sub.ReportSource != null) {
 				foreach (Band band in sub.ReportSource.Bands) ReportText(band, lines);
+				XtraReport_TT tt = sub.ReportSource as XtraReport_TT;
+				if (tt != null && tt.connectedReport != null)
+					foreach (Band band in tt.connectedReport.Report.Bands) ReportText(band, lines);
+			} else if (control is XRPictureBox picture) {
+				lines.Add("picture " + picture.WidthF + " x " + picture.HeightF);
+				string dir = Option("--pictures");
+				if (dir != null) {
+					string file = System.IO.Path.Combine(dir, "picture" + ++pictures + ".png");
+					System.IO.Directory.CreateDirectory(dir);
+					using (Image image = picture.Image) image.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+					lines.Add("saved " + file);
+				}
 			} else if (table != null) {
 				foreach (XRTableRow row in table.Rows) lines.Add(string.Join(" | ", row.Cells.Select(c => c.Text ?? "")));
 			} else if (control is XRLabel) {

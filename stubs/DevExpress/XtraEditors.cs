@@ -87,6 +87,26 @@ namespace DevExpress.XtraEditors
 			ChangingText = true;
 			Text = e.DisplayText;
 		}
+
+		/// <summary>Raised before a spin button changes the value; a handler that sets Handled has spun it itself.</summary>
+		public event SpinEventHandler Spin;
+
+		public override void UpButton()
+		{
+			if (!OnSpin(true)) base.UpButton();
+		}
+
+		public override void DownButton()
+		{
+			if (!OnSpin(false)) base.DownButton();
+		}
+
+		bool OnSpin(bool up)
+		{
+			SpinEventArgs e = new SpinEventArgs(up);
+			if (Spin != null) Spin(this, e);
+			return e.Handled;
+		}
 	}
 
 	/// <summary>A combo box whose Properties.Items are its items.</summary>
@@ -256,6 +276,28 @@ namespace DevExpress.XtraEditors
 			int distance = FixedPanel == SplitFixedPanel.Panel2 ? size - SplitterPosition - SplitterWidth : SplitterPosition;
 			if (SplitterPosition > 0 && distance > Panel1MinSize && distance < size - Panel2MinSize && distance != SplitterDistance) SplitterDistance = distance;
 		}
+	}
+
+	/// <summary>A panel whose border is one of the library's border styles.</summary>
+	public class PanelControl : Panel, ISupportInitialize
+	{
+		BorderStyles borderStyle;
+
+		public PanelControl() { BorderStyle = BorderStyles.Default; }
+
+		public new BorderStyles BorderStyle
+		{
+			get { return borderStyle; }
+			set
+			{
+				borderStyle = value;
+				base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : value == BorderStyles.Style3D ? System.Windows.Forms.BorderStyle.Fixed3D : System.Windows.Forms.BorderStyle.FixedSingle;
+			}
+		}
+
+		void ISupportInitialize.BeginInit() { }
+
+		void ISupportInitialize.EndInit() { }
 	}
 }
 
@@ -472,6 +514,17 @@ namespace DevExpress.XtraEditors.Controls
 	}
 
 	public delegate void BaseContainerValidateEditorEventHandler(object sender, BaseContainerValidateEditorEventArgs e);
+
+	/// <summary>The direction of a spin; Handled tells that a handler has changed the value itself.</summary>
+	public class SpinEventArgs : EventArgs
+	{
+		public bool IsSpinUp { get; private set; }
+		public bool Handled { get; set; }
+
+		public SpinEventArgs(bool isSpinUp) { IsSpinUp = isSpinUp; }
+	}
+
+	public delegate void SpinEventHandler(object sender, SpinEventArgs e);
 }
 
 namespace DevExpress.XtraEditors.Mask
@@ -537,6 +590,7 @@ namespace DevExpress.XtraEditors.Repository
 		public decimal MinValue { get { return owner.Minimum; } set { owner.Minimum = value; } }
 		public decimal MaxValue { get { return owner.Maximum; } set { owner.Maximum = value; } }
 		public bool IsFloatValue { get { return owner.DecimalPlaces > 0; } set { owner.DecimalPlaces = value ? 2 : 0; } }
+		public decimal Increment { get { return owner.Increment; } set { owner.Increment = value; } }
 	}
 
 	public class RepositoryItemComboBox : RepositoryItemButtonEdit

@@ -17,6 +17,8 @@ namespace ENVIS.Model
 		public int MTN;
 		public int MTNN;
 		public float NomU;
+		/// <summary>The nominal frequency in Hz.</summary>
+		public ushort defFreq;
 	}
 
 	/// <summary>The power-quality settings: event limits and hysteresis in 1/100 % of the nominal voltage, and the message version.</summary>

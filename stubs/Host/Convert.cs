@@ -74,5 +74,8 @@ namespace KMB.GUILib
 	{
 		/// <summary>Significant digits of the numbers in grids and reports.</summary>
 		public static int Digits = 4;
+
+		/// <summary>The format of times with milliseconds in grids and reports.</summary>
+		public static string fffTimeFormat = "dd.MM.yyyy HH:mm:ss.fff";
 	}
 }

@@ -95,6 +95,7 @@ namespace QUADETOR.IO
 						case "row":
 							if (arc.Members != null) {
 								arc.Rows.Add(OldRow(arc, p));
+								f.SetConf(rec, arc.Rows[arc.Rows.Count - 1]);
 								break;
 							}
 							UniArchiveBase row = (UniArchiveBase)Activator.CreateInstance(arc.RowType);

@@ -91,6 +91,14 @@ namespace QUADETOR.IO
 			return list.Where((c, i) => dr == null || c.ValidFrom <= dr.DateMax.ToUniversalTime() && (i + 1 == list.Count || list[i + 1].ValidFrom > dr.DateMin.ToUniversalTime())).Select(c => c.Old);
 		}
 
+		/// <summary>A row that refers to its configuration (a conf member) gets the record's configuration in force at the row's time.</summary>
+		void SetConf(SmpMeasNameDB rec, KmbStructure row)
+		{
+			FieldInfo conf = row.GetType().GetField("conf");
+			DateTime t = TimeOf(row);
+			if (conf != null) conf.SetValue(row, OldConfigs(rec, new DateRange(t, t)).LastOrDefault());
+		}
+
 		/// <summary>An old archive's archive line and row lines, as Load reads them.</summary>
 		static IEnumerable<string> OldArchiveLines(Archive a)
 		{

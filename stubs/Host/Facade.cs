@@ -106,7 +106,7 @@ namespace ENVIS.Facade
 	{
 		IDisposable NewSession();
 		UniDataStore DataStore { get; }
-		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending);
+		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, object session, int maxRows, bool descending);
 		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows);
 		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending, bool readOnly);
 		DateRange GetDateRange(SmpMeasNameDB record, ArchDescriptionDB arch, IDisposable session);
@@ -154,7 +154,7 @@ namespace ENVIS.Facade
 		public IDisposable NewSession() { return new Session(); }
 
 		/// <summary>Rows of the archive whose time falls in the range; maxRows 0 takes all.</summary>
-		public RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending)
+		public RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, object session, int maxRows, bool descending)
 		{
 			IEnumerable<KmbStructure> rows = File.Rows(record, arch.ArchiveType).Where(r => dr == null || dr.Contains(QUADETOR.IO.DataFile.TimeOf(r)));
 			if (descending) rows = rows.Reverse();

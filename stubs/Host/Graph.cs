@@ -113,6 +113,9 @@ namespace KMB.GUILib
 			return FromHue(hue);
 		}
 
+		/// <summary>The first colour of the palette not in use; past the palette, a hue of the whole circle.</summary>
+		public static Color FindNewColor(List<Color> used) { return FindNewColor(used, CurvePalete, 0, 360); }
+
 		static Color FromHue(double hue)
 		{
 			double x = 1 - Math.Abs(hue / 60 % 2 - 1);

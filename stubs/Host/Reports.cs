@@ -35,6 +35,7 @@ namespace ENVIS.Model
 		/// <summary>No report interval: the whole range, one part.</summary>
 		None,
 		Minute10, Minute30,
+		PerMinute, PerHour, PerDay, PerWorkday,
 	}
 
 	/// <summary>The length of a report's parts: start, end and text of the part a time falls in.</summary>
@@ -178,7 +179,7 @@ namespace KMB.GUILib.TT.Reports
 	/// <summary>A report with a detail band, which the report helpers fill.</summary>
 	public partial class XtraReport_TT : XtraReport
 	{
-		public readonly bool Landscape, ShowHeader;
+		public readonly bool ShowHeader;
 
 		public XtraReport_TT(bool landscape, bool showHeader)
 		{
@@ -205,6 +206,37 @@ namespace KMB.GUILib.TT.Reports
 			Detail.Controls.Add(l);
 			y += l.HeightF;
 		}
+
+		/// <summary>A report that follows this one, made apart (the host prints it after this one).</summary>
+		public ConnectedReport connectedReport;
+
+		/// <summary>The pages get their numbers in the footer; the stand-in lays out no pages.</summary>
+		public void PageNumbers() { }
+	}
+
+	/// <summary>A report printed after another one; ToPage is the page of the first report after which it follows.</summary>
+	public partial class ConnectedReport
+	{
+		public readonly XtraReport_TT Report;
+		public int ToPage;
+
+		public ConnectedReport(XtraReport_TT report) { Report = report; }
+	}
+
+	/// <summary>A picture box that keeps its picture compressed (PNG), so that the image handed to it may be disposed.</summary>
+	public partial class XRCompressedPictureBox : XRPictureBox
+	{
+		readonly byte[] png;
+
+		public XRCompressedPictureBox(Image image)
+		{
+			using (System.IO.MemoryStream ms = new System.IO.MemoryStream()) {
+				image.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+				png = ms.ToArray();
+			}
+		}
+
+		public override Image Image { get { return Image.FromStream(new System.IO.MemoryStream(png)); } }
 	}
 
 	/// <summary>Controls of a report gathered at their own positions until AddToReport puts them into the report.</summary>
@@ -246,6 +278,7 @@ namespace KMB.GUILib.TT.Reports
 		public static readonly Font font = new Font(FontFamily.GenericSansSerif, 8f);
 		public static readonly Font fontN = new Font(FontFamily.GenericSansSerif, 9f);
 		static readonly Font fontCaption = new Font(FontFamily.GenericSansSerif, 11f, FontStyle.Bold);
+		public static readonly Font fontL = new Font(FontFamily.GenericSansSerif, 10f, FontStyle.Bold);
 
 		public readonly XRTable Table;
 
@@ -342,6 +375,19 @@ namespace KMB.GUILib.TT.Reports
 			XRLabel l = new XRLabel { Text = text, TextAlignment = alignment, Font = font, LeftF = x, TopF = y, WidthF = width, HeightF = RowHeight };
 			yy = y + l.HeightF;
 			return l;
+		}
+
+		/// <summary>A label at (x, y) of the given width in the normal font; yy moves below it.</summary>
+		public static XRLabel CreateLabel(string text, float x, float y, float width, TextAlignment alignment, ref float yy)
+		{
+			return CreateLabel(text, x, y, width, alignment, fontN, ref yy);
+		}
+
+		/// <summary>A label at (x, y) of the given width.</summary>
+		public static XRLabel CreateLabel(string text, float x, float y, float width, TextAlignment alignment, Font font)
+		{
+			float yy = 0;
+			return CreateLabel(text, x, y, width, alignment, font, ref yy);
 		}
 
 		/// <summary>

@@ -1,5 +1,6 @@
 // Stand-in for the host's rows and records as the reports read them: row bases, row times, archive row type, record path.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using KMB.Structures;
@@ -47,6 +48,8 @@ namespace ENVIS.Model
 
 		/// <summary>The record's name and, in brackets, its object's.</summary>
 		public string RecordAndObject { get { return measName + " (" + ObjectName + ")"; } }
+
+		public override string ToString() { return MeasurementPath; }
 	}
 }
 
@@ -55,10 +58,10 @@ namespace KMB.Types
 	public partial class PropertyDescEx
 	{
 		/// <summary>The public properties of the type, or those of the given names.</summary>
-		public static PropertyDescEx[] GetProperties(Type type, string[] names)
+		public static List<PropertyDescEx> GetProperties(Type type, string[] names)
 		{
 			return type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
-				.Where(p => names == null || names.Contains(p.Name)).Select(p => new PropertyDescEx(p)).ToArray();
+				.Where(p => names == null || names.Contains(p.Name)).Select(p => new PropertyDescEx(p)).ToList();
 		}
 
 		/// <summary>

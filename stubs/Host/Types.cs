@@ -35,6 +35,17 @@ namespace KMB.Types
 		{
 			return (local ? DateMin.ToLocalTime() : DateMin).ToString(format) + " - " + (local ? DateMax.ToLocalTime() : DateMax).ToString(format);
 		}
+
+		/// <summary>
+		/// The range as a person reads it: the date alone for one whole day, dates for whole days, else dates
+		/// with times; "UTC" after it when the times are in UTC.
+		/// </summary>
+		public string InteliString(bool utc)
+		{
+			bool days = DateMin.TimeOfDay == TimeSpan.Zero && DateMax.TimeOfDay == TimeSpan.Zero;
+			string text = days && DateMax == DateMin.AddDays(1) ? DateMin.ToString("d") : days ? ToString("d", false) : ToString("g", false);
+			return utc ? text + " UTC" : text;
+		}
 	}
 
 	/// <summary>A property of a row type, found by the name the data file gives it.</summary>
@@ -45,6 +56,8 @@ namespace KMB.Types
 		public PropertyDescEx(PropertyInfo prop) { Prop = prop; }
 
 		public string Name { get { return Prop.Name; } }
+
+		public string GetName() { return Prop.Name; }
 
 		/// <summary>The type's property of that name; null when it has none or no name is given.</summary>
 		public static PropertyDescEx GetByName2(string name, Type type)
@@ -100,6 +113,36 @@ namespace KMB.Lib
 		{
 			Item1 = item1;
 			Item2 = item2;
+		}
+	}
+}
+
+namespace KMB
+{
+	public class TupleS<T1, T2, T3, T4>
+	{
+		public T1 Item1;
+		public T2 Item2;
+		public T3 Item3;
+		public T4 Item4;
+
+		public TupleS(T1 item1, T2 item2, T3 item3, T4 item4)
+		{
+			Item1 = item1;
+			Item2 = item2;
+			Item3 = item3;
+			Item4 = item4;
+		}
+	}
+
+	/// <summary>Reads a field of a row through a delegate.</summary>
+	public static class FieldAcces
+	{
+		public delegate T FieldGetDelegate<T>(object obj);
+
+		public static FieldGetDelegate<T> GetFieldGetDelegate<T>(System.Reflection.FieldInfo fi)
+		{
+			return obj => (T)fi.GetValue(obj);
 		}
 	}
 }

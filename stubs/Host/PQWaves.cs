@@ -1,0 +1,82 @@
+// Stand-in for the host's event oscillograms and event trends of the older devices as the report of PQ trends
+// and oscillograms reads them: the values of U1..U3, UN and I1..I3, IN from the row's time on, the event's
+// time, the phase it began on, the pieces the values were recorded in, and the configuration in force.
+using System;
+using System.Collections.Generic;
+
+namespace ENVIS.Model
+{
+	/// <summary>The key of an event oscillogram or trend: the time of its first value (Time) and of the event, in UTC.</summary>
+	public partial class SmpArchivePqWaveKey : SmpSimonMainDBKey
+	{
+		public DateTime TimeOfEvent;
+	}
+
+	/// <summary>The values From..To that were recorded in one piece, the set number Set.</summary>
+	public partial class SetRange
+	{
+		public int Set, From, To;
+	}
+
+	/// <summary>What an event oscillogram and an event trend of an older device hold.</summary>
+	public abstract partial class SmpArchivePqWaveDB : SmpSimonMainDBBase
+	{
+		public float[] U1, U2, U3, UN, I1, I2, I3, IN;
+		/// <summary>The phase the event began on: 1..3 L1..L3, 4 N.</summary>
+		public byte PhaseN;
+		/// <summary>The first value of each piece after the first, when the values were recorded in pieces; null for one piece.</summary>
+		public int[] Sets;
+		public SmpConfigsDB conf;
+
+		protected SmpArchivePqWaveDB() { base.key = new SmpArchivePqWaveKey(); }
+
+		public new SmpArchivePqWaveKey key { get { return (SmpArchivePqWaveKey)base.key; } }
+
+		public DateTime StartTime { get { return key.Time; } }
+
+		public DateTime TimeOfEventN { get { return key.TimeOfEvent; } }
+
+		/// <summary>The phase the event began on as text: L1..L3, N, else its number.</summary>
+		public string PhaseEvent { get { return PhaseN >= 1 && PhaseN <= 3 ? "L" + PhaseN : PhaseN == 4 ? "N" : PhaseN.ToString(); } }
+
+		/// <summary>The values of a voltage (u) or a current of phase 0..3 (3 the neutral).</summary>
+		public float[] getWave(bool u, byte phase) { return (u ? new[] { U1, U2, U3, UN } : new[] { I1, I2, I3, IN })[phase]; }
+
+		/// <summary>The pieces of count values; null for one piece.</summary>
+		protected List<SetRange> GetSets(int count)
+		{
+			if (Sets == null || Sets.Length == 0) return null;
+			List<SetRange> sets = new List<SetRange>();
+			int from = 0;
+			for (int i = 0; i <= Sets.Length; i++) {
+				int to = i < Sets.Length ? Sets[i] : count;
+				sets.Add(new SetRange { Set = i, From = from, To = to - 1 });
+				from = to;
+			}
+			return sets;
+		}
+	}
+
+	/// <summary>The samples of an event of an older device, 32 a period.</summary>
+	public partial class SmpArchivePqOscilogramDB : SmpArchivePqWaveDB
+	{
+		public float[] getWave(bool u, byte phase, out List<SetRange> sets)
+		{
+			float[] values = getWave(u, phase);
+			sets = GetSets(values == null ? 0 : values.Length);
+			return values;
+		}
+	}
+
+	/// <summary>The RMS values of an event of an older device, one a half period.</summary>
+	public partial class SmpArchivePqEventTrendArchiveDB : SmpArchivePqWaveDB
+	{
+		public float[] getWave(bool u, ref SetRange[] sets, int phase)
+		{
+			float[] values = getWave(u, (byte)phase);
+			List<SetRange> list = GetSets(values == null ? 0 : values.Length);
+			sets = list == null ? null : list.ToArray();
+			return values;
+		}
+	}
+}
