@@ -57,8 +57,6 @@ namespace KMB.Types
 
 		public string Name { get { return Prop.Name; } }
 
-		public string GetName() { return Prop.Name; }
-
 		/// <summary>The type's property of that name; null when it has none or no name is given.</summary>
 		public static PropertyDescEx GetByName2(string name, Type type)
 		{
@@ -77,6 +75,7 @@ namespace KMB.Types
 	{
 		public uint OperationCount;
 		public int OperationsCompleted;
+		public DateTime StartTime = DateTime.Now;
 
 		public DownloadProgressSummary(uint operationCount, DownloadManager manager) { OperationCount = operationCount; }
 
@@ -100,6 +99,17 @@ namespace KMB.Types
 			return new string(name.Select(c => invalid.Contains(c) ? replacement : c).ToArray());
 		}
 	}
+
+	/// <summary>Reads a field of a row through a delegate.</summary>
+	public static partial class FieldAcces
+	{
+		public delegate T FieldGetDelegate<T>(object obj);
+
+		public static FieldGetDelegate<T> GetFieldGetDelegate<T>(FieldInfo field)
+		{
+			return obj => (T)field.GetValue(obj);
+		}
+	}
 }
 
 namespace KMB.Lib
@@ -115,18 +125,15 @@ namespace KMB.Lib
 			Item2 = item2;
 		}
 	}
-}
 
-namespace KMB
-{
-	public class TupleS<T1, T2, T3, T4>
+	public class TupleC<T1, T2, T3, T4>
 	{
 		public T1 Item1;
 		public T2 Item2;
 		public T3 Item3;
 		public T4 Item4;
 
-		public TupleS(T1 item1, T2 item2, T3 item3, T4 item4)
+		public TupleC(T1 item1, T2 item2, T3 item3, T4 item4)
 		{
 			Item1 = item1;
 			Item2 = item2;
@@ -134,15 +141,12 @@ namespace KMB
 			Item4 = item4;
 		}
 	}
+}
 
-	/// <summary>Reads a field of a row through a delegate.</summary>
-	public static class FieldAcces
+namespace KMB
+{
+	public class TupleS<T1, T2, T3, T4> : KMB.Lib.TupleC<T1, T2, T3, T4>
 	{
-		public delegate T FieldGetDelegate<T>(object obj);
-
-		public static FieldGetDelegate<T> GetFieldGetDelegate<T>(System.Reflection.FieldInfo fi)
-		{
-			return obj => (T)fi.GetValue(obj);
-		}
+		public TupleS(T1 item1, T2 item2, T3 item3, T4 item4) : base(item1, item2, item3, item4) { }
 	}
 }
