@@ -7,6 +7,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
 using ENVIS.Facade;
 using ENVIS.Model;
 using KMB.GUILib;
@@ -121,6 +123,21 @@ namespace Plugins.Tests
 		}
 
 		static string Text(KeyValuePair<double, float> p) { return p.Key + "=" + (float.IsInfinity(p.Value) ? p.Value.ToString() : Math.Round(p.Value, 1).ToString()); }
+
+		[Fact]
+		public void TrendLengthSpinsFromItsLimitsToWholeMinutes()
+		{
+			Control page = new PQTrendOscilogramReport.PQTrendOscilogramReport().SettingPanel;
+			SpinEdit len = (SpinEdit)page.Controls.Find("seTrendChartLen", true)[0];
+			len.Value = 1;
+			len.UpButton();
+			Assert.Equal(60, len.Value);
+			len.UpButton();
+			Assert.Equal(120, len.Value);
+			len.Value = 3600;
+			len.DownButton();
+			Assert.Equal(3540, len.Value);
+		}
 
 		[Theory]
 		[InlineData()]
