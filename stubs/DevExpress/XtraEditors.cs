@@ -40,6 +40,10 @@ namespace DevExpress.XtraEditors
 	public class ProgressBarControl : ProgressBar
 	{
 		public int Position { get { return Value; } set { Value = Math.Max(Minimum, Math.Min(Maximum, value)); } }
+
+		public ProgressBarControl() { Properties = new RepositoryItemProgressBar(this); }
+
+		public RepositoryItemProgressBar Properties { get; private set; }
 	}
 
 	public class CheckEdit : CheckBox
@@ -297,6 +301,10 @@ namespace DevExpress.XtraEditors
 		public void BeginInit() { }
 
 		public void EndInit() { }
+	}
+
+	public class XtraUserControl : UserControl
+	{
 	}
 }
 
@@ -641,5 +649,15 @@ namespace DevExpress.XtraEditors.Repository
 			base.AddRange(items);
 			owner.Rebuild();
 		}
+	}
+
+	public class RepositoryItemProgressBar : RepositoryItem
+	{
+		readonly ProgressBar owner;
+
+		public RepositoryItemProgressBar(ProgressBar owner) { this.owner = owner; }
+
+		public int Maximum { get { return owner.Maximum; } set { owner.Maximum = value; } }
+		public bool ShowTitle { get; set; }
 	}
 }
