@@ -22,3 +22,4 @@ namespace DevExpress.XtraGrid.Views.Grid.Handler { internal class NamespaceMarke
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo { internal class NamespaceMarker { } }
 namespace DevExpress.XtraGrid.Views.Printing { internal class NamespaceMarker { } }
 namespace DevExpress.Data.Filtering { internal class NamespaceMarker { } }
+namespace DevExpress.XtraEditors.DXErrorProvider { internal class NamespaceMarker { } }
