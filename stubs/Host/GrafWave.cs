@@ -48,6 +48,7 @@ namespace KMB.GUILib
 				MasterPane.Add(pane);
 			}
 			MasterPane.Title.IsVisible = true;
+			// Room for the title (the event's time), which a graph sets after the layout.
 			MasterPane.Title.Text = " ";
 			using (Graphics g = CreateGraphics())
 				MasterPane.SetLayout(g, PaneLayout.SingleColumn);
