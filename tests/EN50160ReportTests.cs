@@ -45,18 +45,18 @@ namespace Plugins.Tests
 				"Substation A\\Feeder 2 | [Compliance / OV / UV] | [û / 1 / 2] | [û / 0 / 1]" }, lines.Skip(2).Take(3));
 			// Feeder 2, week 1: 4 of 20 rows with U1 at 200 V (87 %); its THD limit is 6 %. The 210 V dip is inside 90 % and
 			// only listed; the type 4 row of week 2 is no voltage event.
-			string[] w1 = Part(lines, "Substation A\\Feeder 2", "03/02/2020 - 03/08/2020");
+			string[] w1 = Part(lines, "Substation A\\Feeder 2", "03/02/2020 - 03/09/2020");
 			Assert.Equal("20 [20 / 20 / 20] | [80.00 / 100.00 / 100.00] | [No / Yes / Yes]", Row(w1, "Voltage 1"));
 			Assert.Contains("[% THD, [Phase 1 / Phase 2 / Phase 3]] | 20 [20 / 20 / 20] | 95% of samples in one Week THD < 6% | [100.00 / 100.00 / 100.00] | [Yes / Yes / Yes]", w1);
 			Assert.Contains("120<U≤140 | 1 | - - | - - | - - | - - | - - | - - | - - | - -", w1);
 			Assert.Contains("40≤U<70 | - - | - - | 1 | - - | - - | - - | - - | - - | - -", w1);
 			Assert.Equal(new[] { "Tuesday, 03 March 2020 08:00:00 | 250 ms | L1 | Dip | 150.0V", "Thursday, 05 March 2020 09:30:00 | 1 s | L3 | Dip | 210.0V" }, Events(w1, "Undervoltage"));
 			// Week 2: 2 of 20 rows with h5 of U2 at 7 % (limit 6 %).
-			string[] w2 = Part(lines, "Substation A\\Feeder 2", "03/09/2020 - 03/15/2020");
+			string[] w2 = Part(lines, "Substation A\\Feeder 2", "03/09/2020 - 03/16/2020");
 			Assert.Equal("20 [20 / 20 / 20] | [100.00 / 90.00 / 100.00] | [Yes / No / Yes]", Row(w2, "Harmonic voltage"));
 			Assert.StartsWith("[5, 6.0 %, 90.00 / ", w2.SkipWhile(l => l != "Individual harmonic limits Phase 2").ElementAt(3));
 			Assert.Contains("U<5 | - - | - - | - - | - - | - - | - - | - - | - - | 1", w2);
-			Assert.Contains("Voltage Events: No events have been found", Part(lines, "Substation A\\Feeder 1", "03/09/2020 - 03/15/2020"));
+			Assert.Contains("Voltage Events: No events have been found", Part(lines, "Substation A\\Feeder 1", "03/09/2020 - 03/16/2020"));
 		}
 
 		[Fact]
@@ -70,7 +70,7 @@ namespace Plugins.Tests
 			Assert.Equal(new[] { "Substation A\\Feeder 1 | [Compliance / OV / UV] | [ü / 0 / 0]", "Record |  | 03/02/2020 | 03/09/2020",
 				"Substation A\\Feeder 2 | [Compliance / OV / UV] | [ü / 1 / 2] | [ü / 0 / 1]" }, lines.SkipWhile(l => !l.StartsWith("Record |")).Skip(1).Take(3));
 			Assert.DoesNotContain("Substation A\\Feeder 1", lines);
-			string[] w1 = Part(lines, "Substation A\\Feeder 2", "03/02/2020 - 03/08/2020");
+			string[] w1 = Part(lines, "Substation A\\Feeder 2", "03/02/2020 - 03/09/2020");
 			Assert.Contains("[Voltage 1, [Phase 1 / Phase 2 / Phase 3]] | 20 [20 / 20 / 20] | 95% of samples in one Week 85% < Un < 110% | [100.00 / 100.00 / 100.00] | [Yes / Yes / Yes]", w1);
 			Assert.StartsWith("[5, 8.0 %, 100.00 / ", w1.SkipWhile(l => l != "Individual harmonic limits Phase 1").ElementAt(3));
 		}
@@ -130,7 +130,7 @@ namespace Plugins.Tests
 		public void GraphPlugInGetsTheHarmonicsInPercentOfTheRecordsLimits()
 		{
 			// The configuration's HARM gives h5 6 %: 6.9 V is 3 % of 230 V (50 % of the limit), 16.1 V 7 %.
-			string[] w2 = Part(Report("en50160.txt", "--interval", "Week", "--setup", Run.Data("en50160-graph.xml")), "Substation A\\Feeder 2", "03/09/2020 - 03/15/2020");
+			string[] w2 = Part(Report("en50160.txt", "--interval", "Week", "--setup", Run.Data("en50160-graph.xml")), "Substation A\\Feeder 2", "03/09/2020 - 03/16/2020");
 			Assert.Equal("Graph", w2[2]);
 			Assert.StartsWith("series Harmonics/Uh_U2_h,5_C [% Limit]: 2020-03-09 00:10=116.666", w2.Single(l => l.StartsWith("series Harmonics/Uh_U2_h,5_C")));
 			Assert.Contains(" 2020-03-09 00:30=50 ", w2.Single(l => l.StartsWith("series Harmonics/Uh_U2_h,5_C")));

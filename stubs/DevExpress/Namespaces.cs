@@ -25,3 +25,4 @@ namespace DevExpress.Data.Filtering { internal class NamespaceMarker { } }
 namespace DevExpress.XtraReports.Design { internal class NamespaceMarker { } }
 namespace DevExpress.XtraReports.UserDesigner { internal class NamespaceMarker { } }
 namespace DevExpress.XtraReports.Parameters { internal class NamespaceMarker { } }
+namespace DevExpress.XtraEditors.DXErrorProvider { internal class NamespaceMarker { } }

@@ -20,6 +20,8 @@ namespace DevExpress.XtraEditors
 
 	public enum SplitFixedPanel { None, Panel1, Panel2 }
 
+	public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
+
 	public class XtraForm : Form
 	{
 	}
@@ -31,11 +33,17 @@ namespace DevExpress.XtraEditors
 	public class LabelControl : Label
 	{
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+		public LabelAutoSizeMode AutoSizeMode { get; set; }
 	}
 
 	public class ProgressBarControl : ProgressBar
 	{
 		public int Position { get { return Value; } set { Value = Math.Max(Minimum, Math.Min(Maximum, value)); } }
+
+		public ProgressBarControl() { Properties = new RepositoryItemProgressBar(this); }
+
+		public RepositoryItemProgressBar Properties { get; private set; }
 	}
 
 	public class CheckEdit : CheckBox
@@ -63,6 +71,8 @@ namespace DevExpress.XtraEditors
 
 		public RepositoryItemSpinEdit Properties { get; private set; }
 
+		public object EditValue { get { return Value; } set { Value = Convert.ToDecimal(value); } }
+
 		readonly System.Windows.Forms.ToolTip toolTip = new System.Windows.Forms.ToolTip();
 
 		public string ToolTip { get { return toolTip.GetToolTip(this); } set { toolTip.SetToolTip(this, value); } }
@@ -87,16 +97,48 @@ namespace DevExpress.XtraEditors
 			ChangingText = true;
 			Text = e.DisplayText;
 		}
+
+		/// <summary>Raised before a spin button changes the value; a handler that sets Handled has spun it itself.</summary>
+		public event SpinEventHandler Spin;
+
+		public override void UpButton()
+		{
+			if (!OnSpin(true)) base.UpButton();
+		}
+
+		public override void DownButton()
+		{
+			if (!OnSpin(false)) base.DownButton();
+		}
+
+		bool OnSpin(bool up)
+		{
+			SpinEventArgs e = new SpinEventArgs(up);
+			if (Spin != null) Spin(this, e);
+			return e.Handled;
+		}
 	}
 
-	/// <summary>A combo box whose Properties.Items are its items.</summary>
+	/// <summary>A combo box whose Properties.Items are its items; an EditValue set before its item is there is selected when the item comes.</summary>
 	public class ComboBoxEdit : ComboBox
 	{
 		public readonly RepositoryItemComboBox Properties = new RepositoryItemComboBox();
+		object editValue;
 
-		public ComboBoxEdit() { Properties.Items.Mirror = Items; }
+		public ComboBoxEdit()
+		{
+			Properties.Items.Mirror = Items;
+			Properties.Items.Inserted = delegate { if (SelectedIndex < 0 && editValue != null) SelectedItem = editValue; };
+		}
 
-		public object EditValue { get { return SelectedItem; } set { SelectedItem = value; } }
+		public object EditValue { get { return SelectedIndex < 0 ? editValue : SelectedItem; } set { editValue = value; SelectedItem = value; } }
+
+		/// <summary>With the text editor disabled only the items can be chosen.</summary>
+		protected override void OnCreateControl()
+		{
+			base.OnCreateControl();
+			if (Properties.TextEditStyle == TextEditStyles.DisableTextEditor) DropDownStyle = ComboBoxStyle.DropDownList;
+		}
 
 		public object StyleController { get; set; }
 	}
@@ -111,6 +153,14 @@ namespace DevExpress.XtraEditors
 		{
 			base.OnTextChanged(e);
 			if (EditValueChanged != null) EditValueChanged(this, e);
+		}
+
+		public object EditValue { get { return Text; } set { Text = value == null ? "" : value.ToString(); } }
+
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			if (Properties.MaxLength > 0) MaxLength = Properties.MaxLength;
 		}
 	}
 
@@ -240,25 +290,6 @@ namespace DevExpress.XtraEditors
 		public void EndInit() { }
 	}
 
-	public class PanelControl : Panel, ISupportInitialize
-	{
-		BorderStyles borderStyle;
-
-		public new BorderStyles BorderStyle
-		{
-			get { return borderStyle; }
-			set
-			{
-				borderStyle = value;
-				base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
-			}
-		}
-
-		public void BeginInit() { }
-
-		public void EndInit() { }
-	}
-
 	public class SplitContainerControl : SplitContainer, ISupportInitialize
 	{
 		public SplitFixedPanel FixedPanel
@@ -289,12 +320,38 @@ namespace DevExpress.XtraEditors
 		}
 	}
 
+	/// <summary>A panel whose border is one of the library's border styles.</summary>
+	public class PanelControl : Panel, ISupportInitialize
+	{
+		BorderStyles borderStyle;
+
+		public PanelControl() { BorderStyle = BorderStyles.Default; }
+
+		public new BorderStyles BorderStyle
+		{
+			get { return borderStyle; }
+			set
+			{
+				borderStyle = value;
+				base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : value == BorderStyles.Style3D ? System.Windows.Forms.BorderStyle.Fixed3D : System.Windows.Forms.BorderStyle.FixedSingle;
+			}
+		}
+
+		void ISupportInitialize.BeginInit() { }
+
+		void ISupportInitialize.EndInit() { }
+	}
+
 	/// <summary>A group box with its caption.</summary>
 	public class GroupControl : GroupBox, ISupportInitialize
 	{
 		public void BeginInit() { }
 
 		public void EndInit() { }
+	}
+
+	public class XtraUserControl : UserControl
+	{
 	}
 }
 
@@ -356,6 +413,7 @@ namespace DevExpress.XtraEditors.Controls
 	public class ComboBoxItemCollection : Collection<object>
 	{
 		internal ComboBox.ObjectCollection Mirror;
+		internal Action Inserted;
 
 		public void AddRange(object[] items)
 		{
@@ -366,6 +424,7 @@ namespace DevExpress.XtraEditors.Controls
 		{
 			base.InsertItem(index, item);
 			if (Mirror != null) Mirror.Insert(index, item);
+			if (Inserted != null) Inserted();
 		}
 
 		protected override void SetItem(int index, object item)
@@ -518,6 +577,17 @@ namespace DevExpress.XtraEditors.Controls
 	}
 
 	public delegate void BaseContainerValidateEditorEventHandler(object sender, BaseContainerValidateEditorEventArgs e);
+
+	/// <summary>The direction of a spin; Handled tells that a handler has changed the value itself.</summary>
+	public class SpinEventArgs : EventArgs
+	{
+		public bool IsSpinUp { get; private set; }
+		public bool Handled { get; set; }
+
+		public SpinEventArgs(bool isSpinUp) { IsSpinUp = isSpinUp; }
+	}
+
+	public delegate void SpinEventHandler(object sender, SpinEventArgs e);
 }
 
 namespace DevExpress.XtraEditors.Mask
@@ -562,6 +632,7 @@ namespace DevExpress.XtraEditors.Repository
 		public string NullValuePrompt { get; set; }
 		public bool NullValuePromptShowForEmptyValue { get; set; }
 		public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
+		public int MaxLength { get; set; }
 	}
 
 	public class RepositoryItemButtonEdit : RepositoryItemTextEdit
@@ -644,5 +715,15 @@ namespace DevExpress.XtraEditors.Repository
 			base.AddRange(items);
 			owner.Rebuild();
 		}
+	}
+
+	public class RepositoryItemProgressBar : RepositoryItem
+	{
+		readonly ProgressBar owner;
+
+		public RepositoryItemProgressBar(ProgressBar owner) { this.owner = owner; }
+
+		public int Maximum { get { return owner.Maximum; } set { owner.Maximum = value; } }
+		public bool ShowTitle { get; set; }
 	}
 }

@@ -11,7 +11,7 @@ using DevExpress.XtraBars.Docking;
 using ENVIS.Model;
 using KMB.Types;
 
-namespace ENVIS.Facade
+namespace ENVIS.Model
 {
 	/// <summary>The properties of one archive that a graph is asked for.</summary>
 	public partial class ArchProps
@@ -27,7 +27,10 @@ namespace ENVIS.Facade
 			Props = props;
 		}
 	}
+}
 
+namespace ENVIS.Facade
+{
 	public interface IValueListFunction
 	{
 		List<Control> Do(SmpMeasNameDB record, DateRange range, List<ArchProps> ArchProps, IDataSource ds, DockManager DM, IOperationManager opManager, IDisposable session, bool showMesages);
@@ -121,6 +124,9 @@ namespace KMB.GUILib
 			return FromHue(hue);
 		}
 
+		/// <summary>The first colour of the palette not in use; past the palette, a hue of the whole circle.</summary>
+		public static Color FindNewColor(List<Color> used) { return FindNewColor(used, CurvePalete, 0, 360); }
+
 		static Color FromHue(double hue)
 		{
 			double x = 1 - Math.Abs(hue / 60 % 2 - 1);
@@ -160,6 +166,18 @@ namespace KMB.GUILib
 		{
 			start.Value = from;
 			end.Value = to;
+		}
+	}
+
+	/// <summary>Holds a control's drawing while many of its parts change.</summary>
+	public static partial class GuiHelper
+	{
+		public static void SuspendDrawing(Control c) { c.SuspendLayout(); }
+
+		public static void ResumeDrawing(Control c)
+		{
+			c.ResumeLayout(true);
+			c.Refresh();
 		}
 	}
 }

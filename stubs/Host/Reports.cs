@@ -42,6 +42,7 @@ namespace ENVIS.Model
 		Unquantized,
 		/// <summary>The whole range as one continuous part.</summary>
 		Continuous,
+		PerMinute, PerHour, PerDay, PerWorkday,
 	}
 
 	/// <summary>The length of a report's parts: start, end and text of the part a time falls in.</summary>
@@ -204,7 +205,7 @@ namespace KMB.GUILib.TT.Reports
 	/// <summary>A report with a detail band, which the report helpers fill.</summary>
 	public partial class XtraReport_TT : XtraReport
 	{
-		public readonly bool Landscape, ShowHeader;
+		public readonly bool ShowHeader;
 
 		public XtraReport_TT(bool landscape, bool showHeader)
 		{
@@ -231,6 +232,37 @@ namespace KMB.GUILib.TT.Reports
 			Detail.Controls.Add(l);
 			y += l.HeightF;
 		}
+
+		/// <summary>A report that follows this one, made apart (the host prints it after this one).</summary>
+		public ConnectedReport connectedReport;
+
+		/// <summary>The pages get their numbers in the footer; the stand-in lays out no pages.</summary>
+		public void PageNumbers() { }
+	}
+
+	/// <summary>A report printed after another one; ToPage is the page of the first report after which it follows.</summary>
+	public partial class ConnectedReport
+	{
+		public readonly XtraReport_TT Report;
+		public int ToPage;
+
+		public ConnectedReport(XtraReport_TT report) { Report = report; }
+	}
+
+	/// <summary>A picture box that keeps its picture compressed (PNG), so that the image handed to it may be disposed.</summary>
+	public partial class XRCompressedPictureBox : XRPictureBox
+	{
+		readonly byte[] png;
+
+		public XRCompressedPictureBox(Image image)
+		{
+			using (System.IO.MemoryStream ms = new System.IO.MemoryStream()) {
+				image.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+				png = ms.ToArray();
+			}
+		}
+
+		public override Image Image { get { return Image.FromStream(new System.IO.MemoryStream(png)); } }
 	}
 
 	/// <summary>Controls of a report gathered at their own positions until AddToReport puts them into the report.</summary>
@@ -276,6 +308,7 @@ namespace KMB.GUILib.TT.Reports
 		public static readonly Font font8B = new Font(FontFamily.GenericSansSerif, 8f, FontStyle.Bold);
 		/// <summary>The symbol font of the check marks (ü) and crosses (û).</summary>
 		public static readonly Font fontWingdings = new Font("Wingdings", 10f);
+		public static readonly Font fontL = new Font(FontFamily.GenericSansSerif, 10f, FontStyle.Bold);
 
 		public XRTable Table;
 
@@ -374,6 +407,19 @@ namespace KMB.GUILib.TT.Reports
 			return l;
 		}
 
+		/// <summary>A label at (x, y) of the given width in the normal font; yy moves below it.</summary>
+		public static XRLabel CreateLabel(string text, float x, float y, float width, TextAlignment alignment, ref float yy)
+		{
+			return CreateLabel(text, x, y, width, alignment, fontN, ref yy);
+		}
+
+		/// <summary>A label at (x, y) of the given width.</summary>
+		public static XRLabel CreateLabel(string text, float x, float y, float width, TextAlignment alignment, Font font)
+		{
+			float yy = 0;
+			return CreateLabel(text, x, y, width, alignment, font, ref yy);
+		}
+
 		/// <summary>
 		/// Two lines at y, the record's path and the part's time; with bookmark the time line is a bookmark
 		/// under parent. y moves below them.
@@ -396,7 +442,7 @@ namespace KMB.GUILib.TT.Reports
 		/// <summary>The mark laid over a table of a plug-in that is not licensed.</summary>
 		public static XRControl CreateNonLicenceText(float y, float height)
 		{
-			return new XRLabel { Text = "Not licensed: for evaluation only", TextAlignment = TextAlignment.MiddleCenter, ForeColor = Color.LightGray, Font = fontCaption, TopF = y, WidthF = Width, HeightF = height };
+			return new XRLabel { Text = GetNonLicenceText(), TextAlignment = TextAlignment.MiddleCenter, ForeColor = Color.LightGray, Font = fontCaption, TopF = y, WidthF = Width, HeightF = height };
 		}
 
 		/// <summary>Lays the not-licensed mark over the part of the report from y down height.</summary>
@@ -411,12 +457,6 @@ namespace KMB.GUILib.TT.Reports
 			XRPageBreak b = new XRPageBreak { TopF = y, WidthF = Width, HeightF = 2 };
 			y += b.HeightF;
 			return b;
-		}
-
-		/// <summary>A label at (x, y) of the given width.</summary>
-		public static XRLabel CreateLabel(string text, float x, float y, float width, TextAlignment alignment, Font font)
-		{
-			return new XRLabel { Text = text, TextAlignment = alignment, Font = font, LeftF = x, TopF = y, WidthF = width, HeightF = RowHeight };
 		}
 
 		/// <summary>The record's path and the part's time at y, without a bookmark.</summary>
@@ -481,5 +521,8 @@ namespace KMB.GUILib.TT.Reports
 			y += height;
 			return xr;
 		}
+
+		/// <summary>The text a plug-in that is not licensed shows over its output.</summary>
+		public static string GetNonLicenceText() { return "Not licensed: for evaluation only"; }
 	}
 }

@@ -146,3 +146,6 @@ namespace QUADETOR.DSP.PQA { internal static partial class Marker { } }
 namespace QUADETOR.Lib.Maths { internal static partial class Marker { } }
 namespace SourcePlugin { internal static partial class Marker { } }
 namespace ENVIS.Facade.TT { internal static partial class Marker { } }
+namespace ENVIS.Model.Plugins { internal static partial class Marker { } }
+namespace ENVIS.Model.StructSMP { internal static partial class Marker { } }
+namespace ENVIS.Business { internal static partial class Marker { } }

@@ -37,15 +37,14 @@ namespace KMB.Types
 		}
 
 		/// <summary>
-		/// The range as a person reads it, in local time when local is set: whole days as their first and last
-		/// date ("03/02/2020 - 03/08/2020", one date for one day), else both ends with their times.
+		/// The range as a person reads it: the date alone for one whole day, dates for whole days, else dates
+		/// with times; "UTC" after it when the times are in UTC.
 		/// </summary>
-		public string InteliString(bool local)
+		public string InteliString(bool utc)
 		{
-			DateTime min = local ? DateMin.ToLocalTime() : DateMin, max = local ? DateMax.ToLocalTime() : DateMax;
-			if (min.TimeOfDay != TimeSpan.Zero || max.TimeOfDay != TimeSpan.Zero || max <= min) return min.ToString("g") + " - " + max.ToString("g");
-			max = max.AddDays(-1);
-			return max == min ? min.ToString("d") : min.ToString("d") + " - " + max.ToString("d");
+			bool days = DateMin.TimeOfDay == TimeSpan.Zero && DateMax.TimeOfDay == TimeSpan.Zero;
+			string text = days && DateMax == DateMin.AddDays(1) ? DateMin.ToString("d") : days ? ToString("d", false) : ToString("g", false);
+			return utc ? text + " UTC" : text;
 		}
 
 		/// <summary>The range with both ends turned from local time to UTC.</summary>
@@ -159,5 +158,13 @@ namespace KMB.Lib
 			Item3 = item3;
 			Item4 = item4;
 		}
+	}
+}
+
+namespace KMB
+{
+	public class TupleS<T1, T2, T3, T4> : KMB.Lib.TupleC<T1, T2, T3, T4>
+	{
+		public TupleS(T1 item1, T2 item2, T3 item3, T4 item4) : base(item1, item2, item3, item4) { }
 	}
 }
