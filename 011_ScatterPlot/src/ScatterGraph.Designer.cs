@@ -56,7 +56,7 @@ namespace ScatterPlot
             graph.MouseDownEvent += new ZedGraphControl.ZedMouseEventHandler(Graph_MouseDownEvent);
             graph.MouseUpEvent += new ZedGraphControl.ZedMouseEventHandler(Graph_MouseUpEvent);
             graph.MouseMoveEvent += new ZedGraphControl.ZedMouseEventHandler(Graph_MouseMoveEvent);
-            graph.AfterPaintEvent += new ZedGraphControl.AfterPaintHandler(ScatterGraph_AfterPaintEvent);
+            graph.GraphPane.GraphObjList.Add(new AfterPaintObj(this));
             
 			// 
 			// ScatterGraph

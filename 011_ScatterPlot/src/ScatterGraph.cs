@@ -5,11 +5,11 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using ZedGraph;
-using QUADETOR.Structures;
+using KMB.Structures;
 using ENVIS.Facade;
-using QUADETOR.Types;
-using QUADETOR.Lib;
-using QUADETOR.GUILib;
+using KMB.Types;
+using KMB.Lib;
+using KMB.GUILib;
 using DevExpress.XtraEditors;
 using System.Threading;
 using DevExpress.XtraBars.Docking;
@@ -186,20 +186,20 @@ namespace ScatterPlot
 			// it is passed by ref.
 			float mult = 1f;
 			float val = data.x[iPt];
-			string unit = QUADETORConvert.GetPrefixUnit(XUnit, val, ref mult);
-			string text = XName + " = " + QUADETORConvert.DoubleToString(val * mult, GridFunctions.Digits) + unit + "; ";
+			string unit = KMBConvert.GetPrefixUnit(XUnit, val, ref mult);
+			string text = XName + " = " + KMBConvert.DoubleToString(val * mult, GridFunctions.Digits) + unit + "; ";
 
 			mult = 1f;
 			val = data.y[iPt];
-			unit = QUADETORConvert.GetPrefixUnit(YUnit, val, ref mult);
-			text += YName + " = " + QUADETORConvert.DoubleToString(val * mult, GridFunctions.Digits) + unit;
+			unit = KMBConvert.GetPrefixUnit(YUnit, val, ref mult);
+			text += YName + " = " + KMBConvert.DoubleToString(val * mult, GridFunctions.Digits) + unit;
 			if (data is FFFList)
 			{
 				FFFList fff = (data as FFFList);
 				mult = 1f;
 				val = fff.z[iPt];
-				unit = QUADETORConvert.GetPrefixUnit(ZUnit, val, ref mult);
-				text += "; " + ZName + " = " + QUADETORConvert.DoubleToString(val * mult, GridFunctions.Digits) + unit;
+				unit = KMBConvert.GetPrefixUnit(ZUnit, val, ref mult);
+				text += "; " + ZName + " = " + KMBConvert.DoubleToString(val * mult, GridFunctions.Digits) + unit;
 			}
 
 			text += "\r\n" + data.Time[iPt].ToString("F");
@@ -211,9 +211,9 @@ namespace ScatterPlot
 			return GetAxName(axis, YName, YUnit);
 		}
 
-		string YAxis_ScaleFormatEvent(GraphPane pane, Axis axis, double val, int index, ref Brush UserBrush, ref bool ignore)
+		string YAxis_ScaleFormatEvent(GraphPane pane, Axis axis, double val, int index)
 		{
-			return GetAxScale(axis, YName, val);
+			return GetAxScale(axis, YUnit, val);
 		}
 
 		string XAxis_ScaleTitleEvent(Axis axis)
@@ -221,22 +221,22 @@ namespace ScatterPlot
 			return GetAxName(axis, XName, XUnit);
 		}
 
-		string XAxis_ScaleFormatEvent(GraphPane pane, Axis axis, double val, int index, ref Brush UserBrush, ref bool ignore)
+		string XAxis_ScaleFormatEvent(GraphPane pane, Axis axis, double val, int index)
 		{
-			return GetAxScale(axis, XName, val);
+			return GetAxScale(axis, XUnit, val);
 		}
 
 		string GetAxName(Axis axis, string Name, string Unit)
 		{
 			float mult = 1f;
 			// The prefix is chosen from the larger axis end.
-			string prefix = QUADETORConvert.GetPrefixUnit(Unit, (float)Math.Max(axis.Scale.Min, axis.Scale.Max), ref mult);
+			string prefix = KMBConvert.GetPrefixUnit(Unit, (float)Math.Max(axis.Scale.Min, axis.Scale.Max), ref mult);
 			return Name + "[" + prefix + "]";
 		}
 		string GetAxScale(Axis axis, string Unit, double Val)
 		{
 			double mult = 1d;
-			QUADETORConvert.GetPrefixUnit(Unit, (float)Math.Max(axis.Scale.Min, axis.Scale.Max), ref mult);
+			KMBConvert.GetPrefixUnit(Unit, (float)Math.Max(axis.Scale.Min, axis.Scale.Max), ref mult);
 			return (Val * mult).ToString("0.#######");
 		}
 
@@ -406,7 +406,7 @@ namespace ScatterPlot
 					}
 					ShowPanel(panel);
 					int index = 0;
-					foreach (QuadetorStructure row in rc1)
+					foreach (KmbStructure row in rc1)
 					{
 						if (opManager.isCanceling)
 							break;
@@ -555,7 +555,7 @@ namespace ScatterPlot
 				this.YProp = YProp;
 			}
 
-			virtual public void AddData(QuadetorStructure row)
+			virtual public void AddData(KmbStructure row)
 			{
 				object o = XProp.GetValue(row);
 				// The row is skipped unless the value is a boxed float.
@@ -599,7 +599,7 @@ namespace ScatterPlot
 					return new PointPair(x[index], y[index],Time[index].Ticks);
 				}
 			}
-			override public void AddData(QuadetorStructure row)
+			override public void AddData(KmbStructure row)
 			{
 				object o = XProp.GetValue(row);
 				if (!(o is float)) return;
@@ -654,7 +654,7 @@ namespace ScatterPlot
 				z = new List<float>();
 				this.ZProp = ZProp;
 			}
-			override public void AddData(QuadetorStructure row)
+			override public void AddData(KmbStructure row)
 			{
 				object o = XProp.GetValue(row);
 				if (!(o is float)) return;
@@ -679,7 +679,7 @@ namespace ScatterPlot
 					z.Add(zarr);
 					// Non-finite values stay in z so indices line up, but are kept out of the
 					// colour range. If none is finite, minC stays float.MaxValue.
-					if (!QUADETORConvert.IsNaNorInfinity(zarr))
+					if (!KMBConvert.IsNaNorInfinity(zarr))
 					{
 						if (minC > zarr)
 							minC = zarr;
@@ -780,6 +780,27 @@ namespace ScatterPlot
 							break;
 
 					}
+			}
+		}
+		/// <summary>
+		/// Calls ScatterGraph_AfterPaintEvent from the pane's drawing: objects in front are the last the pane
+		/// draws, after the curves.
+		/// </summary>
+		class AfterPaintObj : GraphObj
+		{
+			readonly ScatterGraph owner;
+			public AfterPaintObj(ScatterGraph owner)
+			{
+				this.owner = owner;
+				ZOrder = ZOrder.A_InFront;
+			}
+			public override void Draw(Graphics g, PaneBase pane, float scaleFactor)
+			{
+				owner.ScatterGraph_AfterPaintEvent(owner.graph, new PaintEventArgs(g, Rectangle.Round(pane.Rect)));
+			}
+			public override void GetCoords(PaneBase pane, Graphics g, float scaleFactor, out string shape, out string coords)
+			{
+				shape = coords = "";
 			}
 		}
 		public void DrawColorDayScale(Graphics g, Rectangle rect, Color cmin, Color cmax, bool RedrawAll)
@@ -901,7 +922,7 @@ namespace ScatterPlot
 				}
 				// The prefix is taken from the end with the larger magnitude. min and max are then
 				// scaled by mult, so the tick values read in the prefixed unit.
-				string ts=ValName+"[" + QUADETORConvert.GetPrefixUnit(Unit,Math.Abs(max) > Math.Abs(min) ? max : min,ref mult) + "]";
+				string ts=ValName+"[" + KMBConvert.GetPrefixUnit(Unit,Math.Abs(max) > Math.Abs(min) ? max : min,ref mult) + "]";
 				min = (float)(min * mult);
 				max = (float)(max * mult);
 

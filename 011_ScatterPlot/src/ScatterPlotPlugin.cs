@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using ENVIS.Facade;
 using ENVIS.Model;
-using QUADETOR.Types;
+using KMB.Types;
 using System.Windows.Forms;
-using QUADETOR.Lib;
+using KMB.Lib;
 using DevExpress.XtraBars.Docking;
 using log4net;
 namespace ScatterPlot

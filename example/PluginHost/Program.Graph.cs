@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars.Docking;
@@ -15,7 +16,8 @@ namespace PluginHost
 		/// <summary>
 		/// Calls Do over the first record with the properties named in --props (separated by ';') or all its
 		/// float properties, docks the graphs into a window and prints their curves. With --settings the
-		/// plug-in shows its setting form first; with --png as well, that form is saved and accepted.
+		/// plug-in shows its setting form first; with --png as well, that form is saved and accepted, and the
+		/// window of graphs is saved beside it (-graphs.png).
 		/// </summary>
 		static int RunGraph(IValueListFunction plugin, FileDataSource ds)
 		{
@@ -33,7 +35,7 @@ namespace PluginHost
 				if (c.Parent == null) form.Controls.Add(c);
 				PrintGraph(c);
 			}
-			return settings && Option("--png") != null ? 0 : ShowForm(form);
+			return ShowForm(form, settings && Option("--png") != null ? Path.ChangeExtension(Option("--png"), null) + "-graphs.png" : null);
 		}
 
 		public static List<ArchProps> ArchPropsOf(FileDataSource ds, SmpMeasNameDB record, string props)
@@ -62,8 +64,17 @@ namespace PluginHost
 		static void PrintGraph(Control c)
 		{
 			Console.WriteLine("graph: " + (c.Parent is DockPanel ? ((DockPanel)c.Parent).TabText : c.Parent is TabPage ? c.Parent.Text : c.Name));
+			PrintCurves(c);
+		}
+
+		/// <summary>The curves and texts of the chart, or of every chart inside the control.</summary>
+		static void PrintCurves(Control c)
+		{
 			ZedGraphControl z = c as ZedGraphControl;
-			if (z == null) return;
+			if (z == null) {
+				foreach (Control child in c.Controls) PrintCurves(child);
+				return;
+			}
 			foreach (CurveItem curve in z.GraphPane.CurveList) {
 				IEnumerable<string> points = Enumerable.Range(0, curve.Points.Count).Select(i => curve.Points[i].X.ToString("0.###") + "=" + curve.Points[i].Y.ToString("0.###"));
 				Console.WriteLine("  " + (curve is BarItem ? "bars " : "line ") + curve.Label.Text + ": " + string.Join(" ", points));

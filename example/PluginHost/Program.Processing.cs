@@ -6,25 +6,13 @@ using System.Linq;
 using System.Windows.Forms;
 using ENVIS.Facade;
 using ENVIS.Model;
-using KMB.Lib;
 
 namespace PluginHost
 {
 	public static partial class Program
 	{
-		/// <summary>
-		/// --reg "KEY\NAME=VALUE;..." first writes registry values through RegENVIS (a whole number as a
-		/// number, anything else as a text), so that the form opens with them as after an earlier OK.
-		/// </summary>
 		static int RunProcessing(IDataProcessing plugin, FileDataSource ds)
 		{
-			foreach (string item in (Option("--reg") ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)) {
-				int eq = item.IndexOf('='), slash = item.LastIndexOf('\\', eq);
-				string key = item.Substring(0, slash), name = item.Substring(slash + 1, eq - slash - 1), value = item.Substring(eq + 1);
-				int n;
-				if (int.TryParse(value, out n)) RegENVIS.writeInt(key, name, n);
-				else RegENVIS.writeString(key, name, value);
-			}
 			// Every archive that the records hold, once a number, as the host offers the selected ones.
 			List<ArchDescriptionDB> archs = ds.Records.SelectMany(r => r.identifyDB.Archives.Select(a => new ArchDescriptionDB(a, r.identifyDB)))
 				.GroupBy(a => a.ArchiveType).Select(g => g.First()).ToList();

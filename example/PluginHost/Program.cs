@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using ENVIS.Facade;
 using ENVIS.Model;
+using KMB.Lib;
 using KMB.Structures.SMP;
 using KMB.Types;
 
@@ -37,6 +38,7 @@ namespace PluginHost
 			options = new Dictionary<string, string>();
 			for (int i = 2; i < args.Length; i++)
 				options[args[i]] = i + 1 < args.Length && !args[i + 1].StartsWith("--") ? args[++i] : "";
+			WriteRegistry();
 			FileDataSource ds = FileDataSource.Load(args[1]);
 			foreach (Type t in Assembly.LoadFrom(args[0]).GetExportedTypes().Where(t => t.IsClass && !t.IsAbstract)) {
 				if (typeof(IExportPlugin).IsAssignableFrom(t)) return RunExport((IExportPlugin)Activator.CreateInstance(t), ds);
@@ -49,6 +51,23 @@ namespace PluginHost
 		}
 
 		static string Option(string name) { string v; return options.TryGetValue(name, out v) ? v : null; }
+
+		/// <summary>
+		/// --reg "KEY\NAME=VALUE;..." first writes registry values through RegENVIS (a whole number as a
+		/// number, "[A|B|...]" as a list of texts, anything else as a text), so that a form opens with them
+		/// as after an earlier OK.
+		/// </summary>
+		static void WriteRegistry()
+		{
+			foreach (string item in (Option("--reg") ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)) {
+				int eq = item.IndexOf('='), slash = item.LastIndexOf('\\', eq);
+				string key = item.Substring(0, slash), name = item.Substring(slash + 1, eq - slash - 1), value = item.Substring(eq + 1);
+				int n;
+				if (value.StartsWith("[") && value.EndsWith("]")) RegENVIS.writeStringArray(key, name, value.Substring(1, value.Length - 2).Split('|'));
+				else if (int.TryParse(value, out n)) RegENVIS.writeInt(key, name, n);
+				else RegENVIS.writeString(key, name, value);
+			}
+		}
 
 		/// <summary>The whole range of the data: from the first to the last row of any record.</summary>
 		static DateRange WholeRange(FileDataSource ds)
@@ -86,9 +105,9 @@ namespace PluginHost
 
 		static Form NewWindow() { return new Form { Text = "PluginHost", ClientSize = new Size(1000, 700) }; }
 
-		static int ShowForm(Form form)
+		static int ShowForm(Form form, string png = null)
 		{
-			string png = Option("--png");
+			png = png ?? Option("--png");
 			if (png == null) {
 				Application.Run(form);
 				return 0;

@@ -60,13 +60,15 @@ namespace DevExpress.XtraBars.Docking
 				TabPage first = new TabPage(root.TabText);
 				foreach (Control c in root.Controls.Cast<Control>().ToArray()) first.Controls.Add(c);
 				root.tabs = new TabControl { Dock = DockStyle.Fill };
-				root.tabs.TabPages.Add(first);
 				root.Controls.Add(root.tabs);
+				root.tabs.TabPages.Add(first);
+				first.Bounds = root.tabs.DisplayRectangle;
 			}
 			TabPage page = new TabPage(TabText);
 			Dock = DockStyle.Fill;
 			page.Controls.Add(this);
 			root.tabs.TabPages.Add(page);
+			page.Bounds = root.tabs.DisplayRectangle;
 		}
 
 		public new void Show()

@@ -2,6 +2,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace DevExpress.Utils
@@ -37,6 +38,17 @@ namespace DevExpress.Utils
 		public Image HoverImage { get; set; }
 		public Image PressedImage { get; set; }
 		public TextOptions TextOptions { get; } = new TextOptions();
+
+		public void DrawBackground(GraphicsCache cache, Rectangle bounds)
+		{
+			using (SolidBrush brush = new SolidBrush(BackColor)) cache.Graphics.FillRectangle(brush, bounds);
+		}
+
+		/// <summary>The text in the font and colour held, on one line, vertically centred.</summary>
+		public void DrawString(GraphicsCache cache, string text, Rectangle bounds)
+		{
+			TextRenderer.DrawText(cache.Graphics, text, Font ?? Control.DefaultFont, bounds, ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
+		}
 	}
 
 	public class SerializableAppearanceObject : AppearanceObject
@@ -47,6 +59,30 @@ namespace DevExpress.Utils
 	{
 		public string FormatString;
 		public FormatType FormatType;
+	}
+
+	/// <summary>The graphics that an item is drawn with.</summary>
+	public class GraphicsCache
+	{
+		public readonly Graphics Graphics;
+
+		public GraphicsCache(Graphics graphics) { Graphics = graphics; }
+	}
+
+	/// <summary>Shows hints as WinForms tool tips beside the mouse pointer, each for AutoPopDelay milliseconds.</summary>
+	public class ToolTipController : System.ComponentModel.Component
+	{
+		readonly ToolTip tip = new ToolTip();
+
+		public ToolTipController(System.ComponentModel.IContainer container) { container.Add(this); }
+
+		public int AutoPopDelay { get; set; }
+
+		public void ShowHint(string text)
+		{
+			Form form = Form.ActiveForm ?? Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+			if (form != null) tip.Show(text, form, form.PointToClient(Cursor.Position), AutoPopDelay);
+		}
 	}
 }
 

@@ -26,16 +26,30 @@ namespace DevExpress.XtraEditors
 
 	public class SimpleButton : Button
 	{
+		public ToolTipController ToolTipController { get; set; }
 	}
 
 	public class LabelControl : Label
 	{
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+		BorderStyles borderStyle;
+
+		/// <summary>No border for NoBorder and Default, else a single line.</summary>
+		public new BorderStyles BorderStyle
+		{
+			get { return borderStyle; }
+			set { borderStyle = value; base.BorderStyle = value == BorderStyles.NoBorder || value == BorderStyles.Default ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+		}
 	}
 
 	public class ProgressBarControl : ProgressBar
 	{
 		public int Position { get { return Value; } set { Value = Math.Max(Minimum, Math.Min(Maximum, value)); } }
+
+		public ProgressBarControl() { Properties = new RepositoryItemProgressBar(this); }
+
+		public RepositoryItemProgressBar Properties { get; private set; }
 	}
 
 	public class CheckEdit : CheckBox
@@ -220,6 +234,30 @@ namespace DevExpress.XtraEditors
 			int size = Orientation == Orientation.Horizontal ? Height : Width;
 			int distance = FixedPanel == SplitFixedPanel.Panel2 ? size - SplitterPosition - SplitterWidth : SplitterPosition;
 			if (SplitterPosition > 0 && distance > Panel1MinSize && distance < size - Panel2MinSize && distance != SplitterDistance) SplitterDistance = distance;
+		}
+	}
+
+	public class XtraUserControl : UserControl
+	{
+	}
+
+	/// <summary>A button edit that shows the colour it holds: its name on the colour itself.</summary>
+	public class ColorEdit : ButtonEdit
+	{
+		Color color;
+
+		public ColorEdit() { ReadOnly = true; }
+
+		public Color Color
+		{
+			get { return color; }
+			set
+			{
+				color = value;
+				BackColor = value;
+				ForeColor = value.GetBrightness() < 0.5f ? Color.White : Color.Black;
+				Text = value.IsNamedColor ? value.Name : new ColorConverter().ConvertToInvariantString(value);
+			}
 		}
 	}
 }
@@ -520,5 +558,15 @@ namespace DevExpress.XtraEditors.Repository
 			base.AddRange(items);
 			owner.Rebuild();
 		}
+	}
+
+	public class RepositoryItemProgressBar : RepositoryItem
+	{
+		readonly ProgressBar owner;
+
+		public RepositoryItemProgressBar(ProgressBar owner) { this.owner = owner; }
+
+		public int Maximum { get { return owner.Maximum; } set { owner.Maximum = value; } }
+		public bool ShowTitle { get; set; }
 	}
 }

@@ -12,6 +12,8 @@ namespace KMB.Types
 			return float.IsNaN(val) || float.IsInfinity(val) || val == float.MaxValue || val == float.MinValue;
 		}
 
+		public static bool IsNaNorInfinity(float val) { return float.IsNaN(val) || float.IsInfinity(val); }
+
 		/// <summary>
 		/// The value with the given number of significant digits (at least the whole part), in the current
 		/// culture; "-" for NaN or an infinity. 1471.9 with 4 digits is "1472", 0.64 is "0.6400".

@@ -11,7 +11,7 @@ using DevExpress.XtraBars.Docking;
 using ENVIS.Model;
 using KMB.Types;
 
-namespace ENVIS.Facade
+namespace ENVIS.Model
 {
 	/// <summary>The properties of one archive that a graph is asked for.</summary>
 	public partial class ArchProps
@@ -19,7 +19,10 @@ namespace ENVIS.Facade
 		public ArchDescriptionDB arch;
 		public List<PropertyDescEx> Props = new List<PropertyDescEx>();
 	}
+}
 
+namespace ENVIS.Facade
+{
 	public interface IValueListFunction
 	{
 		List<Control> Do(SmpMeasNameDB record, DateRange range, List<ArchProps> ArchProps, IDataSource ds, DockManager DM, IOperationManager opManager, IDisposable session, bool showMesages);

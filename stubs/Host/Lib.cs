@@ -9,6 +9,8 @@ namespace KMB.Lib
 		Unknown,
 		Pic,
 		CosPhi,
+		TYPE_GPS,
+		TYPE_GPS_AEROVANE_LCI,
 	}
 
 	/// <summary>Settings kept under HKEY_CURRENT_USER\Software\ENVIS\&lt;key&gt;.</summary>
@@ -39,10 +41,14 @@ namespace KMB.Lib
 		public static void writeString(string key, string name, string value) { Set(key, name, value, RegistryValueKind.String); }
 
 		public static void writeBytes(string key, string name, byte[] value) { Set(key, name, value, RegistryValueKind.Binary); }
+
+		public static string[] Read(string key, string name, string[] def) { return Get(key, name) as string[] ?? def; }
+
+		public static void writeStringArray(string key, string name, string[] value) { Set(key, name, value, RegistryValueKind.MultiString); }
 	}
 }
 
-namespace ENVIS.Facade
+namespace ENVIS.Model
 {
 	/// <summary>The licence check: no plug-in is licensed here.</summary>
 	public partial class VerifyPluginLicense

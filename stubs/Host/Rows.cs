@@ -10,6 +10,9 @@ namespace ENVIS.Model
 	{
 		/// <summary>The row's time in UTC.</summary>
 		public DateTime Time { get { return TimeLocal.ToUniversalTime(); } set { TimeLocal = value.ToLocalTime(); } }
+
+		/// <summary>The row's time, in UTC, at both ends.</summary>
+		public override KMB.Types.DateRange GetDateRange() { return new KMB.Types.DateRange(Time, Time); }
 	}
 
 	public partial class SmpSimonMainDBKey

@@ -41,6 +41,8 @@ namespace KMB.Structures
 	/// <summary>Base of every archive row.</summary>
 	public partial class KmbStructure
 	{
+		/// <summary>The time span the row covers, in UTC; null for a row without a time.</summary>
+		public virtual KMB.Types.DateRange GetDateRange() { return null; }
 	}
 
 	public partial class ByteArray

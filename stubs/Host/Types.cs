@@ -52,7 +52,17 @@ namespace KMB.Types
 			return pi == null ? null : new PropertyDescEx(pi);
 		}
 
-		public object GetValue(object row) { return Prop.GetValue(row, null); }
+		/// <summary>
+		/// The row's value of the property; a row of another type (an archive whose columns changed) gives
+		/// its property of the same name, or null when it has none.
+		/// </summary>
+		public object GetValue(object row)
+		{
+			PropertyInfo pi = Prop.DeclaringType.IsInstanceOfType(row) ? Prop : row.GetType().GetProperty(Name);
+			return pi == null ? null : pi.GetValue(row, null);
+		}
+
+		public override string ToString() { return Name; }
 	}
 
 	public class DownloadManager
