@@ -70,14 +70,14 @@ namespace Plugins.Tests
 		[Fact]
 		public void RowsWhoseValueIsNoFloatAreSkipped()
 		{
-			// Record 2 holds I1 as a double in its first row and as a float later.
+			// Record 2 holds I1 as a float in its first two rows and as a double in the third.
 			FileDataSource ds = FileDataSource.Load(Run.Data("scatter.txt"));
 			SmpMeasNameDB record = ds.Records[1];
-			ArchProps props = new ArchProps { arch = new ArchDescriptionDB(2, record.identifyDB), Props = PropertyDescEx.GetProperties(ds.File.Archives(record).Last().RowType, null).ToList() };
+			ArchProps props = new ArchProps { arch = new ArchDescriptionDB(2, record.identifyDB), Props = ds.DataStore.GetProperties(record, 2, null, false).Cast<PropertyDescEx>().ToList() };
 			ScatterGraph g = (ScatterGraph)new ScatterPlotPlugin().Do(record, new DateRange(new DateTime(2024, 3, 4), new DateTime(2024, 3, 5)), new[] { props }.ToList(), ds, null,
 				new PluginHost.ConsoleOperationManager(), null, false).Single();
-			Assert.Equal(new[] { 229f, 227f }, g.data.x);
-			Assert.Equal(new[] { 20f, 30f }, g.data.y);
+			Assert.Equal(new[] { 231f, 229f }, g.data.x);
+			Assert.Equal(new[] { 12f, 20f }, g.data.y);
 		}
 	}
 }

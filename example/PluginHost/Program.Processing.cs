@@ -6,11 +6,29 @@ using System.Linq;
 using System.Windows.Forms;
 using ENVIS.Facade;
 using ENVIS.Model;
+using KMB.Lib;
 
 namespace PluginHost
 {
 	public static partial class Program
 	{
+		/// <summary>
+		/// --reg "KEY\NAME=VALUE;..." writes registry values through RegENVIS (a whole number as a number,
+		/// "[A|B|...]" as a list of texts, anything else as a text) before any plug-in runs, so that it starts
+		/// from them as after an earlier OK.
+		/// </summary>
+		static void WriteRegistry()
+		{
+			foreach (string item in (Option("--reg") ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)) {
+				int eq = item.IndexOf('='), slash = item.LastIndexOf('\\', eq);
+				string key = item.Substring(0, slash), name = item.Substring(slash + 1, eq - slash - 1), value = item.Substring(eq + 1);
+				int n;
+				if (value.StartsWith("[") && value.EndsWith("]")) RegENVIS.writeStringArray(key, name, value.Substring(1, value.Length - 2).Split('|'));
+				else if (int.TryParse(value, out n)) RegENVIS.writeInt(key, name, n);
+				else RegENVIS.writeString(key, name, value);
+			}
+		}
+
 		static int RunProcessing(IDataProcessing plugin, FileDataSource ds)
 		{
 			// Every archive that the records hold, once a number, as the host offers the selected ones.

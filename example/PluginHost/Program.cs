@@ -8,7 +8,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using ENVIS.Facade;
 using ENVIS.Model;
-using KMB.Lib;
 using KMB.Structures.SMP;
 using KMB.Types;
 
@@ -22,7 +21,13 @@ namespace PluginHost
 			Console.WriteLine("progress: " + progress);
 		}
 
-		public bool isCanceling { get { return false; } }
+		public bool isCanceling { get; private set; }
+
+		public void CancelOperation()
+		{
+			Console.WriteLine("operation cancelled");
+			isCanceling = true;
+		}
 	}
 
 	public static partial class Program
@@ -38,8 +43,8 @@ namespace PluginHost
 			options = new Dictionary<string, string>();
 			for (int i = 2; i < args.Length; i++)
 				options[args[i]] = i + 1 < args.Length && !args[i + 1].StartsWith("--") ? args[++i] : "";
-			WriteRegistry();
 			FileDataSource ds = FileDataSource.Load(args[1]);
+			WriteRegistry();
 			foreach (Type t in Assembly.LoadFrom(args[0]).GetExportedTypes().Where(t => t.IsClass && !t.IsAbstract)) {
 				if (typeof(IExportPlugin).IsAssignableFrom(t)) return RunExport((IExportPlugin)Activator.CreateInstance(t), ds);
 				if (typeof(IValueListFunction).IsAssignableFrom(t)) return RunGraph((IValueListFunction)Activator.CreateInstance(t), ds);
@@ -52,39 +57,63 @@ namespace PluginHost
 
 		static string Option(string name) { string v; return options.TryGetValue(name, out v) ? v : null; }
 
-		/// <summary>
-		/// --reg "KEY\NAME=VALUE;..." first writes registry values through RegENVIS (a whole number as a
-		/// number, "[A|B|...]" as a list of texts, anything else as a text), so that a form opens with them
-		/// as after an earlier OK.
-		/// </summary>
-		static void WriteRegistry()
-		{
-			foreach (string item in (Option("--reg") ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)) {
-				int eq = item.IndexOf('='), slash = item.LastIndexOf('\\', eq);
-				string key = item.Substring(0, slash), name = item.Substring(slash + 1, eq - slash - 1), value = item.Substring(eq + 1);
-				int n;
-				if (value.StartsWith("[") && value.EndsWith("]")) RegENVIS.writeStringArray(key, name, value.Substring(1, value.Length - 2).Split('|'));
-				else if (int.TryParse(value, out n)) RegENVIS.writeInt(key, name, n);
-				else RegENVIS.writeString(key, name, value);
-			}
-		}
-
 		/// <summary>The whole range of the data: from the first to the last row of any record.</summary>
 		static DateRange WholeRange(FileDataSource ds)
 		{
-			DateTime[] times = ds.Records.SelectMany(r => ds.File.Archives(r)).SelectMany(a => a.Rows).Select(r => r.TimeLocal).ToArray();
+			DateTime[] times = ds.Records.SelectMany(r => ds.File.Archives(r)).SelectMany(a => a.Rows).Select(QUADETOR.IO.DataFile.TimeOf).ToArray();
 			return times.Length == 0 ? new DateRange(DateTime.MinValue, DateTime.MaxValue) : new DateRange(times.Min(), times.Max());
 		}
 
+		/// <summary>
+		/// With --settings the plug-in's panel is shown first and what it gives goes into the export's
+		/// configuration. The export gets every record, or the first one when it takes one, with the
+		/// records' archives, and the host's window for its questions (never shown; placed by hand, so that the
+		/// windows made later keep their default places).
+		/// </summary>
 		static int RunExport(IExportPlugin plugin, FileDataSource ds)
 		{
-			if (Option("--settings") != null) return ShowWindow(plugin.CreatePanel());
+			RunInit(plugin, ds);
+			ExportConfig config = new ExportConfig();
+			if (Option("--settings") != null) {
+				SettingPanel panel = plugin.CreatePanel();
+				ShowWindow(panel);
+				if (panel != null) config.PluginConfig = panel.GetSetting();
+				if (Option("--out") == null) return 0;
+			}
+			SmpMeasNameDB[] records = plugin.SupportMultyRecords ? ds.Records : ds.Records.Take(1).ToArray();
+			SmpArchiveTypes[] archList = records.SelectMany(r => r.identifyDB.Archives).Distinct().OrderBy(a => a).Select(a => (SmpArchiveTypes)a).ToArray();
 			bool transactionStarted = false;
 			ResultEnum auto = ResultEnum.None;
-			DateRange done = plugin.Export(Option("--out"), new ExportConfig(), null, null, WholeRange(ds), new SmpArcConfig(), ds.Records, ds,
-				new ConsoleOperationManager(), null, ref transactionStarted, null, ref auto, false);
+			DateRange done;
+			using (Form window = new Form { StartPosition = FormStartPosition.Manual })
+			using (Timer answer = AnswerMessages(window))
+				done = plugin.Export(Option("--out"), config, archList, null, WholeRange(ds), new SmpArcConfig(), records, ds,
+					new ConsoleOperationManager(), null, ref transactionStarted, window, ref auto, false);
 			Console.WriteLine("exported range: " + (done == null ? "none" : done.DateMin + " - " + done.DateMax));
 			return 0;
+		}
+
+		/// <summary>
+		/// An export's public Init(UniversalConfigs), which no contract declares, gets the first record's configuration;
+		/// the modal form it may show waits for the user with --settings, else its OK is pressed (with --png after its
+		/// picture is saved). Prints the name Init returns.
+		/// </summary>
+		static void RunInit(IExportPlugin plugin, FileDataSource ds)
+		{
+			MethodInfo init = plugin.GetType().GetMethod("Init", new[] { typeof(KMB.Structures.UniversalConfigs) });
+			if (init == null || ds.Records.Length == 0) return;
+			UniConfig conf = ds.DataStore.GetConf(ds.Records[0], DateTime.Now, null);
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += delegate {
+				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+				if (form == null) return;
+				timer.Stop();
+				if (Option("--png") != null) SavePicture(form, Option("--png"));
+				(form.AcceptButton ?? form.Controls.OfType<Button>().First(b => b.Text == "OK")).PerformClick();
+			};
+			if (Option("--settings") == null || Option("--png") != null) timer.Start();
+			Console.WriteLine("name: " + init.Invoke(plugin, new object[] { conf == null ? null : conf.ToUniversalConfigs() }));
+			timer.Dispose();
 		}
 
 		/// <summary>Shows the controls in a window; with --png saves a picture of the window and closes it.</summary>
@@ -96,7 +125,7 @@ namespace PluginHost
 				return 0;
 			}
 			Form form = NewWindow();
-			foreach (Control c in controls.Reverse()) {
+			foreach (Control c in Enumerable.Reverse(controls)) {
 				if (c.Dock == DockStyle.None) c.Dock = controls.Length == 1 ? DockStyle.Fill : DockStyle.Top;
 				form.Controls.Add(c);
 			}
@@ -104,6 +133,27 @@ namespace PluginHost
 		}
 
 		static Form NewWindow() { return new Form { Text = "PluginHost", ClientSize = new Size(1000, 700) }; }
+
+		/// <summary>
+		/// Answers each message box that a job opens over the window: prints its caption, text and buttons and
+		/// presses the button --answer names, by default the first. (Mono's message box keeps its text in the
+		/// field msgbox_text.)
+		/// </summary>
+		static Timer AnswerMessages(Form window)
+		{
+			IntPtr handle = window.Handle;
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += delegate {
+				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != window && f.Modal).ToArray()) {
+					Button[] buttons = box.Controls.OfType<Button>().ToArray();
+					FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+					Console.WriteLine("message: " + box.Text + ": " + (text == null ? "" : text.GetValue(box)) + " [" + string.Join("/", buttons.Select(b => b.Text)) + "]");
+					(buttons.FirstOrDefault(b => b.Text == Option("--answer")) ?? buttons.First()).PerformClick();
+				}
+			};
+			timer.Start();
+			return timer;
+		}
 
 		static int ShowForm(Form form, string png = null)
 		{

@@ -38,6 +38,7 @@ namespace DevExpress.Utils
 		public Image HoverImage { get; set; }
 		public Image PressedImage { get; set; }
 		public TextOptions TextOptions { get; } = new TextOptions();
+		public AppearanceOptions Options { get; } = new AppearanceOptions();
 
 		public void DrawBackground(GraphicsCache cache, Rectangle bounds)
 		{
@@ -49,6 +50,12 @@ namespace DevExpress.Utils
 		{
 			TextRenderer.DrawText(cache.Graphics, text, Font ?? Control.DefaultFont, bounds, ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
 		}
+	}
+
+	/// <summary>Which of the appearance's settings are used.</summary>
+	public class AppearanceOptions
+	{
+		public bool UseFont, UseTextOptions;
 	}
 
 	public class SerializableAppearanceObject : AppearanceObject

@@ -20,6 +20,8 @@ namespace DevExpress.XtraEditors
 
 	public enum SplitFixedPanel { None, Panel1, Panel2 }
 
+	public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
+
 	public class XtraForm : Form
 	{
 	}
@@ -32,6 +34,8 @@ namespace DevExpress.XtraEditors
 	public class LabelControl : Label
 	{
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+		public LabelAutoSizeMode AutoSizeMode { get; set; }
 
 		BorderStyles borderStyle;
 
@@ -57,6 +61,9 @@ namespace DevExpress.XtraEditors
 		public CheckEdit() { Properties = new RepositoryItemCheckEdit(this); }
 
 		public RepositoryItemCheckEdit Properties { get; private set; }
+
+		public object StyleController { get; set; }
+		public bool AutoSizeInLayoutControl { get; set; }
 	}
 
 	public class ButtonEdit : TextBox
@@ -73,16 +80,57 @@ namespace DevExpress.XtraEditors
 		public SpinEdit() { Properties = new RepositoryItemSpinEdit(this); }
 
 		public RepositoryItemSpinEdit Properties { get; private set; }
+
+		public object EditValue { get { return Value; } set { Value = Convert.ToDecimal(value); } }
+
+		readonly System.Windows.Forms.ToolTip toolTip = new System.Windows.Forms.ToolTip();
+
+		public string ToolTip { get { return toolTip.GetToolTip(this); } set { toolTip.SetToolTip(this, value); } }
+
+		public event EventHandler EditValueChanged;
+
+		/// <summary>Lets a handler replace the text shown for the value.</summary>
+		public event CustomDisplayTextEventHandler CustomDisplayText;
+
+		protected override void OnValueChanged(EventArgs e)
+		{
+			base.OnValueChanged(e);
+			if (EditValueChanged != null) EditValueChanged(this, e);
+		}
+
+		protected override void UpdateEditText()
+		{
+			base.UpdateEditText();
+			if (CustomDisplayText == null) return;
+			CustomDisplayTextEventArgs e = new CustomDisplayTextEventArgs(Value, Text);
+			CustomDisplayText(this, e);
+			ChangingText = true;
+			Text = e.DisplayText;
+		}
 	}
 
-	/// <summary>A combo box whose Properties.Items are its items.</summary>
+	/// <summary>A combo box whose Properties.Items are its items; an EditValue set before its item is there is selected when the item comes.</summary>
 	public class ComboBoxEdit : ComboBox
 	{
 		public readonly RepositoryItemComboBox Properties = new RepositoryItemComboBox();
+		object editValue;
 
-		public ComboBoxEdit() { Properties.Items.Mirror = Items; }
+		public ComboBoxEdit()
+		{
+			Properties.Items.Mirror = Items;
+			Properties.Items.Inserted = delegate { if (SelectedIndex < 0 && editValue != null) SelectedItem = editValue; };
+		}
 
-		public object EditValue { get { return SelectedItem; } set { SelectedItem = value; } }
+		public object EditValue { get { return SelectedIndex < 0 ? editValue : SelectedItem; } set { editValue = value; SelectedItem = value; } }
+
+		/// <summary>With the text editor disabled only the items can be chosen.</summary>
+		protected override void OnCreateControl()
+		{
+			base.OnCreateControl();
+			if (Properties.TextEditStyle == TextEditStyles.DisableTextEditor) DropDownStyle = ComboBoxStyle.DropDownList;
+		}
+
+		public object StyleController { get; set; }
 	}
 
 	public class TextEdit : TextBox
@@ -95,6 +143,14 @@ namespace DevExpress.XtraEditors
 		{
 			base.OnTextChanged(e);
 			if (EditValueChanged != null) EditValueChanged(this, e);
+		}
+
+		public object EditValue { get { return Text; } set { Text = value == null ? "" : value.ToString(); } }
+
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			if (Properties.MaxLength > 0) MaxLength = Properties.MaxLength;
 		}
 	}
 
@@ -122,12 +178,16 @@ namespace DevExpress.XtraEditors
 		/// <summary>null clears nothing here: the picker always shows a time.</summary>
 		public object EditValue { get { return value; } set { if (value is DateTime) DateTime = (DateTime)value; } }
 
+		public string ToolTip { get; set; }
+
 		protected override void OnCreateControl()
 		{
 			base.OnCreateControl();
 			if (Properties.DisplayFormat.FormatString == null) return;
 			Format = DateTimePickerFormat.Custom;
-			CustomFormat = Properties.DisplayFormat.FormatString;
+			string f = Properties.DisplayFormat.FormatString;
+			// A standard format ("F") as the culture's pattern, which the picker takes.
+			CustomFormat = f.Length == 1 ? System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.GetAllDateTimePatterns(f[0])[0] : f;
 		}
 	}
 
@@ -141,6 +201,8 @@ namespace DevExpress.XtraEditors
 		public RepositoryItemRadioGroup Properties { get; private set; }
 
 		public event EventHandler EditValueChanged;
+
+		public event EventHandler SelectedIndexChanged;
 
 		public int SelectedIndex
 		{
@@ -162,6 +224,7 @@ namespace DevExpress.XtraEditors
 			for (int i = 0; i < Properties.Items.Count; i++) {
 				RadioButton b = new RadioButton { Text = Properties.Items[i].Description, AutoSize = true, Left = 6 + i % columns * 110, Top = 16 + i / columns * 22 };
 				b.CheckedChanged += delegate { if (b.Checked && EditValueChanged != null) EditValueChanged(this, EventArgs.Empty); };
+				b.CheckedChanged += delegate { if (b.Checked && SelectedIndexChanged != null) SelectedIndexChanged(this, EventArgs.Empty); };
 				buttons.Add(b);
 				Controls.Add(b);
 			}
@@ -202,6 +265,11 @@ namespace DevExpress.XtraEditors
 			if (ItemCheck != null) ItemCheck(this, new DevExpress.XtraEditors.Controls.ItemCheckEventArgs(ice.Index, ice.NewValue));
 		}
 
+		/// <summary>The items checked, by their own states (already the new one while ItemCheck runs).</summary>
+		public int CheckedItemsCount { get { return Items.Count(i => i.state == CheckState.Checked); } }
+
+		public int ItemCount { get { return Items.Count; } }
+
 		public void BeginInit() { }
 
 		public void EndInit() { }
@@ -235,6 +303,14 @@ namespace DevExpress.XtraEditors
 			int distance = FixedPanel == SplitFixedPanel.Panel2 ? size - SplitterPosition - SplitterWidth : SplitterPosition;
 			if (SplitterPosition > 0 && distance > Panel1MinSize && distance < size - Panel2MinSize && distance != SplitterDistance) SplitterDistance = distance;
 		}
+	}
+
+	/// <summary>A group box with its caption.</summary>
+	public class GroupControl : GroupBox, ISupportInitialize
+	{
+		public void BeginInit() { }
+
+		public void EndInit() { }
 	}
 
 	public class XtraUserControl : UserControl
@@ -320,6 +396,7 @@ namespace DevExpress.XtraEditors.Controls
 	public class ComboBoxItemCollection : Collection<object>
 	{
 		internal ComboBox.ObjectCollection Mirror;
+		internal Action Inserted;
 
 		public void AddRange(object[] items)
 		{
@@ -330,6 +407,7 @@ namespace DevExpress.XtraEditors.Controls
 		{
 			base.InsertItem(index, item);
 			if (Mirror != null) Mirror.Insert(index, item);
+			if (Inserted != null) Inserted();
 		}
 
 		protected override void SetItem(int index, object item)
@@ -379,6 +457,8 @@ namespace DevExpress.XtraEditors.Controls
 			state = checkState;
 		}
 
+		public CheckedListBoxItem(object value, string description) : this(value, description, CheckState.Unchecked) { }
+
 		public object Value { get; set; }
 		public string Description { get; set; }
 
@@ -424,6 +504,12 @@ namespace DevExpress.XtraEditors.Controls
 		{
 			while (Count > 0) RemoveItem(Count - 1);
 		}
+
+		public int Add(object value, string description, CheckState checkState, bool enabled)
+		{
+			Add(new CheckedListBoxItem(value, description, checkState));
+			return Count - 1;
+		}
 	}
 
 	/// <summary>The item's index and its new check state.</summary>
@@ -440,6 +526,33 @@ namespace DevExpress.XtraEditors.Controls
 	}
 
 	public delegate void ItemCheckEventHandler(object sender, DevExpress.XtraEditors.Controls.ItemCheckEventArgs e);
+
+	/// <summary>The value an editor shows and the text it shows for it, which a handler may replace.</summary>
+	public class CustomDisplayTextEventArgs : EventArgs
+	{
+		public readonly object Value;
+		public string DisplayText;
+
+		public CustomDisplayTextEventArgs(object value, string displayText)
+		{
+			Value = value;
+			DisplayText = displayText;
+		}
+	}
+
+	public delegate void CustomDisplayTextEventHandler(object sender, CustomDisplayTextEventArgs e);
+
+	/// <summary>An edited value about to be taken: a handler may make it not Valid.</summary>
+	public class BaseContainerValidateEditorEventArgs : EventArgs
+	{
+		public object Value;
+		public bool Valid = true;
+		public string ErrorText;
+
+		public BaseContainerValidateEditorEventArgs(object value) { Value = value; }
+	}
+
+	public delegate void BaseContainerValidateEditorEventHandler(object sender, BaseContainerValidateEditorEventArgs e);
 }
 
 namespace DevExpress.XtraEditors.Mask
@@ -484,6 +597,7 @@ namespace DevExpress.XtraEditors.Repository
 		public string NullValuePrompt { get; set; }
 		public bool NullValuePromptShowForEmptyValue { get; set; }
 		public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
+		public int MaxLength { get; set; }
 	}
 
 	public class RepositoryItemButtonEdit : RepositoryItemTextEdit
@@ -499,9 +613,13 @@ namespace DevExpress.XtraEditors.Repository
 
 		public RepositoryItemSpinEdit(NumericUpDown owner) { this.owner = owner; }
 
+		/// <summary>The settings of the spinners of a grid column, kept in a spinner of its own.</summary>
+		public RepositoryItemSpinEdit() : this(new NumericUpDown()) { }
+
 		public decimal MinValue { get { return owner.Minimum; } set { owner.Minimum = value; } }
 		public decimal MaxValue { get { return owner.Maximum; } set { owner.Maximum = value; } }
 		public bool IsFloatValue { get { return owner.DecimalPlaces > 0; } set { owner.DecimalPlaces = value ? 2 : 0; } }
+		public decimal Increment { get { return owner.Increment; } set { owner.Increment = value; } }
 	}
 
 	public class RepositoryItemComboBox : RepositoryItemButtonEdit
@@ -536,6 +654,9 @@ namespace DevExpress.XtraEditors.Repository
 		public string DisplayValueChecked { get; set; }
 		public string DisplayValueGrayed { get; set; }
 		public string DisplayValueUnchecked { get; set; }
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+		public HorzAlignment GlyphAlignment { get; set; }
+		public bool UseParentBackground { get; set; }
 	}
 
 	public class RepositoryItemRadioGroup : RepositoryItem

@@ -12,8 +12,6 @@ namespace KMB.Types
 			return float.IsNaN(val) || float.IsInfinity(val) || val == float.MaxValue || val == float.MinValue;
 		}
 
-		public static bool IsNaNorInfinity(float val) { return float.IsNaN(val) || float.IsInfinity(val); }
-
 		/// <summary>
 		/// The value with the given number of significant digits (at least the whole part), in the current
 		/// culture; "-" for NaN or an infinity. 1471.9 with 4 digits is "1472", 0.64 is "0.6400".
@@ -26,6 +24,15 @@ namespace KMB.Types
 			int decimals = Math.Max(0, Math.Min(15, digits - whole));
 			return Math.Round(val, decimals, MidpointRounding.AwayFromZero).ToString("F" + decimals, CultureInfo.CurrentCulture);
 		}
+
+		/// <summary>The value's text as DoubleToString gives it.</summary>
+		public static string DoubleToString2(double val, int digits) { return DoubleToString(val, digits); }
+
+		public static bool IsNaN(float val) { return float.IsNaN(val); }
+
+		public static bool IsNaNorInfinity(float val) { return float.IsNaN(val) || float.IsInfinity(val); }
+
+		public static bool IsNaNorInfinity(double val) { return double.IsNaN(val) || double.IsInfinity(val); }
 
 		static readonly string[] prefixes = { "n", "µ", "m", "", "k", "M", "G", "T" };
 
@@ -51,6 +58,18 @@ namespace KMB.Types
 			string prefixed = GetPrefixUnit(unit, value, ref m);
 			mul = (float)m;
 			return prefixed;
+		}
+
+		/// <summary>A duration as hours (all of them), minutes, seconds and milliseconds: 1 day 2 h 3.5 s is "26:00:03.500".</summary>
+		public static string TimeSpanToString(TimeSpan ts)
+		{
+			return string.Format(CultureInfo.InvariantCulture, "{0}:{1:00}:{2:00}.{3:000}", (long)ts.TotalHours, ts.Minutes, ts.Seconds, ts.Milliseconds);
+		}
+
+		/// <summary>True for a value that is no measurement: NaN, an infinity, or double's largest or smallest value.</summary>
+		public static bool IsNaNInfinityOrMaxMin(this double val)
+		{
+			return double.IsNaN(val) || double.IsInfinity(val) || val == double.MaxValue || val == double.MinValue;
 		}
 	}
 }

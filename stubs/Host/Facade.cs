@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Xpo;
 using ENVIS.Model;
+using KMB.Structures;
 using KMB.Structures.SMP;
 using KMB.Types;
 
@@ -53,18 +54,29 @@ namespace ENVIS.Facade
 
 	public interface IOperationManager
 	{
-		void ReportProgress(DownloadProgressSummary progress, object state);
+		void ReportProgress(DownloadProgressSummary progress, object state = null);
 		bool isCanceling { get; }
+		void CancelOperation();
+	}
+
+	/// <summary>The settings that an export panel gives and takes back.</summary>
+	public interface IExportSetting
+	{
 	}
 
 	/// <summary>The export panel that an export plug-in may offer.</summary>
 	public partial class SettingPanel : UserControl
 	{
+		public virtual IExportSetting GetSetting() { return null; }
+
+		public virtual bool SetSetting(IExportSetting setting) { return false; }
 	}
 
 	public partial class ExportConfig
 	{
 		public bool CreateEmptyFiles;
+		/// <summary>What the plug-in's panel gave; null when no panel was shown.</summary>
+		public IExportSetting PluginConfig;
 	}
 
 	public interface IExportPlugin
@@ -81,35 +93,55 @@ namespace ENVIS.Facade
 	public static partial class Export
 	{
 		/// <summary>
-		/// Asks nothing: an existing file is overwritten unless Auto says to stop (Cancel) or to skip (No).
-		/// Returns true when the export should stop.
+		/// Asks nothing: an existing file is deleted to be overwritten unless Auto says to stop (Cancel) or to
+		/// skip (No). Returns true when the export should stop.
 		/// </summary>
 		public static bool ExistFile(ref string fileName, Form parentForm, ref ResultEnum Auto)
 		{
 			if (!File.Exists(fileName)) return false;
-			return Auto == ResultEnum.Cancel || Auto == ResultEnum.No;
+			if (Auto == ResultEnum.Cancel || Auto == ResultEnum.No) return true;
+			File.Delete(fileName);
+			return false;
 		}
 	}
 
 	public partial interface IDataSource
 	{
 		IDisposable NewSession();
-		DataStore DataStore { get; }
+		UniDataStore DataStore { get; }
 		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending);
+		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows);
+		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending, bool readOnly);
 		DateRange GetDateRange(SmpMeasNameDB record, ArchDescriptionDB arch, IDisposable session);
+		SmpArcConfigDB[] GetAllArcConfigs(SmpMeasNameDB record);
+		RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session);
+		KmbStructure[] GetConfigs(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session);
 	}
 
 	/// <summary>The store behind the data source: transactions and configurations.</summary>
-	public partial class DataStore
+	public partial class UniDataStore
 	{
 		internal readonly QUADETOR.IO.DataFile file;
 
-		public DataStore(QUADETOR.IO.DataFile file) { this.file = file; }
+		public UniDataStore(QUADETOR.IO.DataFile file) { this.file = file; }
 
 		/// <summary>The record's configurations valid from before the end of the range, oldest first.</summary>
 		public IList<UniConfig> GetConfs(SmpMeasNameDB record, DateRange dr, Session session)
 		{
 			return file.Configs(record).Where(c => dr == null || c.key.Time <= dr.DateMax.ToUniversalTime()).ToList();
+		}
+
+		/// <summary>The record's configuration in force at the time: the last one valid from before it, null when none is.</summary>
+		public UniConfig GetConf(SmpMeasNameDB record, DateTime time, Session session)
+		{
+			return file.Configs(record).LastOrDefault(c => c.key.Time <= time.ToUniversalTime());
+		}
+
+		/// <summary>The archive's first row at or after the time, or with last its last row at or before it; null when none is.</summary>
+		public UniArchiveBase FindRow(SmpMeasNameDB record, ArchDescriptionDB arch, bool last, DateTime time, Session session)
+		{
+			IEnumerable<UniArchiveBase> rows = file.Rows(record, arch.ArchiveType).OfType<UniArchiveBase>();
+			return last ? rows.LastOrDefault(r => r.TimeLocal <= time) : rows.FirstOrDefault(r => r.TimeLocal >= time);
 		}
 	}
 
@@ -121,12 +153,12 @@ namespace ENVIS.Facade
 		public FileDataSource(QUADETOR.IO.DataFile file)
 		{
 			File = file;
-			DataStore = new DataStore(file);
+			DataStore = new UniDataStore(file);
 		}
 
 		public static FileDataSource Load(string path) { return new FileDataSource(QUADETOR.IO.DataFile.Load(path)); }
 
-		public DataStore DataStore { get; private set; }
+		public UniDataStore DataStore { get; private set; }
 
 		public SmpMeasNameDB[] Records { get { return File.Records.ToArray(); } }
 
@@ -135,17 +167,42 @@ namespace ENVIS.Facade
 		/// <summary>Rows of the archive whose time falls in the range; maxRows 0 takes all.</summary>
 		public RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending)
 		{
-			IEnumerable<UniArchiveBase> rows = File.Rows(record, arch.ArchiveType).Where(r => dr == null || dr.Contains(r.TimeLocal));
+			IEnumerable<KmbStructure> rows = File.Rows(record, arch.ArchiveType).Where(r => dr == null || dr.Contains(QUADETOR.IO.DataFile.TimeOf(r)));
 			if (descending) rows = rows.Reverse();
 			if (maxRows > 0) rows = rows.Take(maxRows);
 			return new RowCollection(rows.Cast<object>());
 		}
 
+		public RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows)
+		{
+			return GetRows(record, arch, dr, session, maxRows, false);
+		}
+
+		/// <summary>The same rows: the stand-in's rows are only read either way.</summary>
+		public RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session, int maxRows, bool descending, bool readOnly)
+		{
+			return GetRows(record, arch, dr, session, maxRows, descending);
+		}
+
 		/// <summary>From the first to the last row of the archive, null when it has none.</summary>
 		public DateRange GetDateRange(SmpMeasNameDB record, ArchDescriptionDB arch, IDisposable session)
 		{
-			List<UniArchiveBase> rows = File.Rows(record, arch.ArchiveType).ToList();
-			return rows.Count == 0 ? null : new DateRange(rows[0].TimeLocal, rows[rows.Count - 1].TimeLocal);
+			List<DateTime> times = File.Rows(record, arch.ArchiveType).Select(QUADETOR.IO.DataFile.TimeOf).ToList();
+			return times.Count == 0 ? null : new DateRange(times[0], times[times.Count - 1]);
 		}
+
+		public RowCollection GetRows(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session)
+		{
+			return GetRows(record, arch, dr, session, 0, false);
+		}
+
+		/// <summary>The configurations of an older device's record in force in the range; none for a uni record.</summary>
+		public KmbStructure[] GetConfigs(SmpMeasNameDB record, ArchDescriptionDB arch, DateRange dr, IDisposable session)
+		{
+			return File.OldConfigs(record, dr).ToArray<KmbStructure>();
+		}
+
+		/// <summary>The stored configurations of the record's archives: the data file holds none.</summary>
+		public SmpArcConfigDB[] GetAllArcConfigs(SmpMeasNameDB record) { return new SmpArcConfigDB[0]; }
 	}
 }

@@ -88,10 +88,10 @@ namespace KMB.Types
 			get { return (QuantityDescriptAttribute)Attribute.GetCustomAttribute(Prop, typeof(QuantityDescriptAttribute)) ?? new QuantityDescriptAttribute(Prop.Name, ""); }
 		}
 
-		public Type GetReturnType() { return Prop.PropertyType; }
+		public virtual Type GetReturnType() { return Prop.PropertyType; }
 
 		/// <summary>The name shown to a user: the quantity's name and, where there is one, its subgroup.</summary>
-		public string GetUserName(bool temp, bool prinomexPQ)
+		public virtual string GetUserName(bool temp, bool prinomexPQ)
 		{
 			QuantityDescriptAttribute q = QuantityAtribute;
 			return q.subgroup == null ? q.userName : q.userName + " " + q.subgroup;
@@ -155,6 +155,18 @@ namespace KMB.GUILib
 		{
 			start.Value = from;
 			end.Value = to;
+		}
+	}
+
+	/// <summary>Holds a control's drawing while many of its parts change.</summary>
+	public static partial class GuiHelper
+	{
+		public static void SuspendDrawing(Control c) { c.SuspendLayout(); }
+
+		public static void ResumeDrawing(Control c)
+		{
+			c.ResumeLayout(true);
+			c.Refresh();
 		}
 	}
 }

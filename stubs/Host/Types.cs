@@ -46,21 +46,14 @@ namespace KMB.Types
 
 		public string Name { get { return Prop.Name; } }
 
+		/// <summary>The type's property of that name; null when it has none or no name is given.</summary>
 		public static PropertyDescEx GetByName2(string name, Type type)
 		{
-			PropertyInfo pi = type == null ? null : type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+			PropertyInfo pi = type == null || name == null ? null : type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
 			return pi == null ? null : new PropertyDescEx(pi);
 		}
 
-		/// <summary>
-		/// The row's value of the property; a row of another type (an archive whose columns changed) gives
-		/// its property of the same name, or null when it has none.
-		/// </summary>
-		public object GetValue(object row)
-		{
-			PropertyInfo pi = Prop.DeclaringType.IsInstanceOfType(row) ? Prop : row.GetType().GetProperty(Name);
-			return pi == null ? null : pi.GetValue(row, null);
-		}
+		public virtual object GetValue(object row) { return Prop.GetValue(row, null); }
 
 		public override string ToString() { return Name; }
 	}
@@ -73,6 +66,7 @@ namespace KMB.Types
 	{
 		public uint OperationCount;
 		public int OperationsCompleted;
+		public DateTime StartTime = DateTime.Now;
 
 		public DownloadProgressSummary(uint operationCount, DownloadManager manager) { OperationCount = operationCount; }
 
@@ -96,6 +90,17 @@ namespace KMB.Types
 			return new string(name.Select(c => invalid.Contains(c) ? replacement : c).ToArray());
 		}
 	}
+
+	/// <summary>Reads a field of a row through a delegate.</summary>
+	public static partial class FieldAcces
+	{
+		public delegate T FieldGetDelegate<T>(object obj);
+
+		public static FieldGetDelegate<T> GetFieldGetDelegate<T>(FieldInfo field)
+		{
+			return obj => (T)field.GetValue(obj);
+		}
+	}
 }
 
 namespace KMB.Lib
@@ -109,6 +114,22 @@ namespace KMB.Lib
 		{
 			Item1 = item1;
 			Item2 = item2;
+		}
+	}
+
+	public class TupleC<T1, T2, T3, T4>
+	{
+		public T1 Item1;
+		public T2 Item2;
+		public T3 Item3;
+		public T4 Item4;
+
+		public TupleC(T1 item1, T2 item2, T3 item3, T4 item4)
+		{
+			Item1 = item1;
+			Item2 = item2;
+			Item3 = item3;
+			Item4 = item4;
 		}
 	}
 }
