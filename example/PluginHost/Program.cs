@@ -132,7 +132,8 @@ namespace PluginHost
 			return ShowForm(form);
 		}
 
-		static Form NewWindow() { return new Form { Text = "PluginHost", ClientSize = new Size(1000, 700) }; }
+		/// <summary>The host's window, placed by hand at the screen's corner so that many windows in one run stay on the screen.</summary>
+		static Form NewWindow() { return new Form { Text = "PluginHost", ClientSize = new Size(1000, 700), StartPosition = FormStartPosition.Manual }; }
 
 		/// <summary>
 		/// Answers each message box that a job opens over the window: prints its caption, text and buttons and
