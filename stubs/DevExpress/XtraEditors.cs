@@ -107,6 +107,26 @@ namespace DevExpress.XtraEditors
 			ChangingText = true;
 			Text = e.DisplayText;
 		}
+
+		/// <summary>Raised before a spin button changes the value; a handler that sets Handled has spun it itself.</summary>
+		public event SpinEventHandler Spin;
+
+		public override void UpButton()
+		{
+			if (!OnSpin(true)) base.UpButton();
+		}
+
+		public override void DownButton()
+		{
+			if (!OnSpin(false)) base.DownButton();
+		}
+
+		bool OnSpin(bool up)
+		{
+			SpinEventArgs e = new SpinEventArgs(up);
+			if (Spin != null) Spin(this, e);
+			return e.Handled;
+		}
 	}
 
 	/// <summary>A combo box whose Properties.Items are its items; an EditValue set before its item is there is selected when the item comes.</summary>
@@ -303,6 +323,28 @@ namespace DevExpress.XtraEditors
 			int distance = FixedPanel == SplitFixedPanel.Panel2 ? size - SplitterPosition - SplitterWidth : SplitterPosition;
 			if (SplitterPosition > 0 && distance > Panel1MinSize && distance < size - Panel2MinSize && distance != SplitterDistance) SplitterDistance = distance;
 		}
+	}
+
+	/// <summary>A panel whose border is one of the library's border styles.</summary>
+	public class PanelControl : Panel, ISupportInitialize
+	{
+		BorderStyles borderStyle;
+
+		public PanelControl() { BorderStyle = BorderStyles.Default; }
+
+		public new BorderStyles BorderStyle
+		{
+			get { return borderStyle; }
+			set
+			{
+				borderStyle = value;
+				base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : value == BorderStyles.Style3D ? System.Windows.Forms.BorderStyle.Fixed3D : System.Windows.Forms.BorderStyle.FixedSingle;
+			}
+		}
+
+		void ISupportInitialize.BeginInit() { }
+
+		void ISupportInitialize.EndInit() { }
 	}
 
 	/// <summary>A group box with its caption.</summary>
@@ -553,6 +595,17 @@ namespace DevExpress.XtraEditors.Controls
 	}
 
 	public delegate void BaseContainerValidateEditorEventHandler(object sender, BaseContainerValidateEditorEventArgs e);
+
+	/// <summary>The direction of a spin; Handled tells that a handler has changed the value itself.</summary>
+	public class SpinEventArgs : EventArgs
+	{
+		public bool IsSpinUp { get; private set; }
+		public bool Handled { get; set; }
+
+		public SpinEventArgs(bool isSpinUp) { IsSpinUp = isSpinUp; }
+	}
+
+	public delegate void SpinEventHandler(object sender, SpinEventArgs e);
 }
 
 namespace DevExpress.XtraEditors.Mask

@@ -59,6 +59,8 @@ namespace ENVIS.Model
 		public string MeasurementPathFull { get { return MeasurementPath; } }
 		/// <summary>The record's name and, in brackets, its object's.</summary>
 		public string RecordAndObject { get { return measName + " (" + ObjectName + ")"; } }
+
+		public override string ToString() { return MeasurementPath; }
 	}
 
 	/// <summary>A row of a uni archive.</summary>

@@ -35,6 +35,17 @@ namespace KMB.Types
 		{
 			return (local ? DateMin.ToLocalTime() : DateMin).ToString(format) + " - " + (local ? DateMax.ToLocalTime() : DateMax).ToString(format);
 		}
+
+		/// <summary>
+		/// The range as a person reads it: the date alone for one whole day, dates for whole days, else dates
+		/// with times; "UTC" after it when the times are in UTC.
+		/// </summary>
+		public string InteliString(bool utc)
+		{
+			bool days = DateMin.TimeOfDay == TimeSpan.Zero && DateMax.TimeOfDay == TimeSpan.Zero;
+			string text = days && DateMax == DateMin.AddDays(1) ? DateMin.ToString("d") : days ? ToString("d", false) : ToString("g", false);
+			return utc ? text + " UTC" : text;
+		}
 	}
 
 	/// <summary>A property of a row type, found by the name the data file gives it.</summary>
@@ -131,5 +142,13 @@ namespace KMB.Lib
 			Item3 = item3;
 			Item4 = item4;
 		}
+	}
+}
+
+namespace KMB
+{
+	public class TupleS<T1, T2, T3, T4> : KMB.Lib.TupleC<T1, T2, T3, T4>
+	{
+		public TupleS(T1 item1, T2 item2, T3 item3, T4 item4) : base(item1, item2, item3, item4) { }
 	}
 }
