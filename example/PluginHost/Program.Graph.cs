@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars.Docking;
@@ -16,7 +17,8 @@ namespace PluginHost
 		/// <summary>
 		/// Calls Do over the first record with the properties named in --props (separated by ';') or all its
 		/// float properties, docks the graphs into a window and prints their curves. With --settings the
-		/// plug-in shows its setting form first; with --png as well, that form is saved and accepted.
+		/// plug-in shows its setting form first; with --png as well, that form is saved and accepted, and the
+		/// window of graphs is saved beside it (-graphs.png).
 		/// </summary>
 		static int RunGraph(IValueListFunction plugin, FileDataSource ds)
 		{
@@ -34,7 +36,7 @@ namespace PluginHost
 				if (c.Parent == null) form.Controls.Add(c);
 				PrintGraph(c);
 			}
-			return settings && Option("--png") != null ? 0 : ShowForm(form);
+			return ShowForm(form, settings && Option("--png") != null ? Path.ChangeExtension(Option("--png"), null) + "-graphs.png" : null);
 		}
 
 		public static List<ArchProps> ArchPropsOf(FileDataSource ds, SmpMeasNameDB record, string props)

@@ -14,7 +14,8 @@ namespace PluginHost
 	{
 		/// <summary>
 		/// --reg "KEY\NAME=VALUE;..." writes registry values through RegENVIS (a whole number as a number,
-		/// anything else as a text) before any plug-in runs, so that it starts from them as after an earlier OK.
+		/// "[A|B|...]" as a list of texts, anything else as a text) before any plug-in runs, so that it starts
+		/// from them as after an earlier OK.
 		/// </summary>
 		static void WriteRegistry()
 		{
@@ -22,7 +23,8 @@ namespace PluginHost
 				int eq = item.IndexOf('='), slash = item.LastIndexOf('\\', eq);
 				string key = item.Substring(0, slash), name = item.Substring(slash + 1, eq - slash - 1), value = item.Substring(eq + 1);
 				int n;
-				if (int.TryParse(value, out n)) RegENVIS.writeInt(key, name, n);
+				if (value.StartsWith("[") && value.EndsWith("]")) RegENVIS.writeStringArray(key, name, value.Substring(1, value.Length - 2).Split('|'));
+				else if (int.TryParse(value, out n)) RegENVIS.writeInt(key, name, n);
 				else RegENVIS.writeString(key, name, value);
 			}
 		}

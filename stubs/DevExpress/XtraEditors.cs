@@ -28,6 +28,7 @@ namespace DevExpress.XtraEditors
 
 	public class SimpleButton : Button
 	{
+		public ToolTipController ToolTipController { get; set; }
 	}
 
 	public class LabelControl : Label
@@ -35,6 +36,15 @@ namespace DevExpress.XtraEditors
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 
 		public LabelAutoSizeMode AutoSizeMode { get; set; }
+
+		BorderStyles borderStyle;
+
+		/// <summary>No border for NoBorder and Default, else a single line.</summary>
+		public new BorderStyles BorderStyle
+		{
+			get { return borderStyle; }
+			set { borderStyle = value; base.BorderStyle = value == BorderStyles.NoBorder || value == BorderStyles.Default ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+		}
 	}
 
 	public class ProgressBarControl : ProgressBar
@@ -352,6 +362,26 @@ namespace DevExpress.XtraEditors
 
 	public class XtraUserControl : UserControl
 	{
+	}
+
+	/// <summary>A button edit that shows the colour it holds: its name on the colour itself.</summary>
+	public class ColorEdit : ButtonEdit
+	{
+		Color color;
+
+		public ColorEdit() { ReadOnly = true; }
+
+		public Color Color
+		{
+			get { return color; }
+			set
+			{
+				color = value;
+				BackColor = value;
+				ForeColor = value.GetBrightness() < 0.5f ? Color.White : Color.Black;
+				Text = value.IsNamedColor ? value.Name : new ColorConverter().ConvertToInvariantString(value);
+			}
+		}
 	}
 }
 

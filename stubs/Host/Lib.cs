@@ -11,6 +11,8 @@ namespace KMB.Lib
 		CosPhi,
 		NA1057,
 		DRATETIA,
+		TYPE_GPS,
+		TYPE_GPS_AEROVANE_LCI,
 	}
 
 	/// <summary>Settings kept under HKEY_CURRENT_USER\Software\ENVIS\&lt;key&gt;.</summary>

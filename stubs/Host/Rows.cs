@@ -19,6 +19,9 @@ namespace ENVIS.Model
 			string text;
 			return SmpArchivePQEventDB.eventTypeTable.TryGetValue(type, out text) ? text : type.ToString();
 		}
+
+		/// <summary>The row's time, in UTC, at both ends.</summary>
+		public override KMB.Types.DateRange GetDateRange() { return new KMB.Types.DateRange(Time, Time); }
 	}
 
 	public partial class SmpSimonMainDBKey
@@ -31,6 +34,9 @@ namespace ENVIS.Model
 	public partial class SmpSimonMainDBBase : KmbStructure
 	{
 		public SmpSimonMainDBKey key = new SmpSimonMainDBKey();
+
+		/// <summary>The row's time, in UTC, at both ends.</summary>
+		public override KMB.Types.DateRange GetDateRange() { return new KMB.Types.DateRange(key.Time, key.Time); }
 	}
 
 	/// <summary>A row of the main archive of the older devices of one kind.</summary>

@@ -116,6 +116,9 @@ namespace KMB.Structures
 		{
 			new System.Xml.Serialization.XmlSerializer(structure.GetType()).Serialize(stream, structure);
 		}
+
+		/// <summary>The time span the row covers, in UTC; null for a row without a time.</summary>
+		public virtual KMB.Types.DateRange GetDateRange() { return null; }
 	}
 
 	public partial class ByteArray

@@ -83,6 +83,8 @@ namespace KMB.Types
 		}
 
 		public virtual object GetValue(object row) { return Prop.GetValue(row, null); }
+
+		public override string ToString() { return Name; }
 	}
 
 	public class DownloadManager
