@@ -16,7 +16,7 @@ namespace PluginHost
 	/// <summary>Prints each progress report on a line of its own.</summary>
 	public class ConsoleOperationManager : IOperationManager
 	{
-		public void ReportProgress(DownloadProgressSummary progress, object state)
+		public void ReportProgress(DownloadProgressSummary progress, string state)
 		{
 			Console.WriteLine("progress: " + progress);
 		}
@@ -132,7 +132,8 @@ namespace PluginHost
 			return ShowForm(form);
 		}
 
-		static Form NewWindow() { return new Form { Text = "PluginHost", ClientSize = new Size(1000, 700) }; }
+		/// <summary>The host's window, placed by hand at the screen's corner so that many windows in one run stay on the screen.</summary>
+		static Form NewWindow() { return new Form { Text = "PluginHost", ClientSize = new Size(1000, 700), StartPosition = FormStartPosition.Manual }; }
 
 		/// <summary>
 		/// Answers each message box that a job opens over the window: prints its caption, text and buttons and
@@ -155,9 +156,9 @@ namespace PluginHost
 			return timer;
 		}
 
-		static int ShowForm(Form form)
+		static int ShowForm(Form form, string png = null)
 		{
-			string png = Option("--png");
+			png = png ?? Option("--png");
 			if (png == null) {
 				Application.Run(form);
 				return 0;

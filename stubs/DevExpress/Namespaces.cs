@@ -23,4 +23,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo { internal class NamespaceMark
 namespace DevExpress.XtraGrid.Views.Printing { internal class NamespaceMarker { } }
 namespace DevExpress.Data.Linq { internal class NamespaceMarker { } }
 namespace DevExpress.Data.Filtering { internal class NamespaceMarker { } }
+namespace DevExpress.XtraReports.Design { internal class NamespaceMarker { } }
+namespace DevExpress.XtraReports.UserDesigner { internal class NamespaceMarker { } }
+namespace DevExpress.XtraReports.Parameters { internal class NamespaceMarker { } }
 namespace DevExpress.XtraEditors.DXErrorProvider { internal class NamespaceMarker { } }

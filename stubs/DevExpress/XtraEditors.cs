@@ -28,6 +28,7 @@ namespace DevExpress.XtraEditors
 
 	public class SimpleButton : Button
 	{
+		public ToolTipController ToolTipController { get; set; }
 	}
 
 	public class LabelControl : Label
@@ -35,6 +36,15 @@ namespace DevExpress.XtraEditors
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 
 		public LabelAutoSizeMode AutoSizeMode { get; set; }
+
+		BorderStyles borderStyle;
+
+		/// <summary>No border for NoBorder and Default, else a single line.</summary>
+		public new BorderStyles BorderStyle
+		{
+			get { return borderStyle; }
+			set { borderStyle = value; base.BorderStyle = value == BorderStyles.NoBorder || value == BorderStyles.Default ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+		}
 	}
 
 	public class ProgressBarControl : ProgressBar
@@ -112,6 +122,26 @@ namespace DevExpress.XtraEditors
 			CustomDisplayText(this, e);
 			ChangingText = true;
 			Text = e.DisplayText;
+		}
+
+		/// <summary>Raised before a spin button changes the value; a handler that sets Handled has spun it itself.</summary>
+		public event SpinEventHandler Spin;
+
+		public override void UpButton()
+		{
+			if (!OnSpin(true)) base.UpButton();
+		}
+
+		public override void DownButton()
+		{
+			if (!OnSpin(false)) base.DownButton();
+		}
+
+		bool OnSpin(bool up)
+		{
+			SpinEventArgs e = new SpinEventArgs(up);
+			if (Spin != null) Spin(this, e);
+			return e.Handled;
 		}
 	}
 
@@ -276,6 +306,11 @@ namespace DevExpress.XtraEditors
 
 		public int ItemCount { get { return Items.Count; } }
 
+		public void UnCheckAll()
+		{
+			foreach (CheckedListBoxItem item in Items) item.CheckState = CheckState.Unchecked;
+		}
+
 		public void BeginInit() { }
 
 		public void EndInit() { }
@@ -311,6 +346,28 @@ namespace DevExpress.XtraEditors
 		}
 	}
 
+	/// <summary>A panel whose border is one of the library's border styles.</summary>
+	public class PanelControl : Panel, ISupportInitialize
+	{
+		BorderStyles borderStyle;
+
+		public PanelControl() { BorderStyle = BorderStyles.Default; }
+
+		public new BorderStyles BorderStyle
+		{
+			get { return borderStyle; }
+			set
+			{
+				borderStyle = value;
+				base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : value == BorderStyles.Style3D ? System.Windows.Forms.BorderStyle.Fixed3D : System.Windows.Forms.BorderStyle.FixedSingle;
+			}
+		}
+
+		void ISupportInitialize.BeginInit() { }
+
+		void ISupportInitialize.EndInit() { }
+	}
+
 	/// <summary>A group box with its caption.</summary>
 	public class GroupControl : GroupBox, ISupportInitialize
 	{
@@ -321,6 +378,26 @@ namespace DevExpress.XtraEditors
 
 	public class XtraUserControl : UserControl
 	{
+	}
+
+	/// <summary>A button edit that shows the colour it holds: its name on the colour itself.</summary>
+	public class ColorEdit : ButtonEdit
+	{
+		Color color;
+
+		public ColorEdit() { ReadOnly = true; }
+
+		public Color Color
+		{
+			get { return color; }
+			set
+			{
+				color = value;
+				BackColor = value;
+				ForeColor = value.GetBrightness() < 0.5f ? Color.White : Color.Black;
+				Text = value.IsNamedColor ? value.Name : new ColorConverter().ConvertToInvariantString(value);
+			}
+		}
 	}
 }
 
@@ -498,6 +575,13 @@ namespace DevExpress.XtraEditors.Controls
 			Add(new CheckedListBoxItem(value, description, checkState));
 			return Count - 1;
 		}
+
+		/// <summary>Adds an unchecked item of the value (the item itself when it is one), shown by the value's text.</summary>
+		public int Add(object value)
+		{
+			base.Add(value as CheckedListBoxItem ?? new CheckedListBoxItem(value, null));
+			return Count - 1;
+		}
 	}
 
 	/// <summary>The item's index and its new check state.</summary>
@@ -541,6 +625,17 @@ namespace DevExpress.XtraEditors.Controls
 	}
 
 	public delegate void BaseContainerValidateEditorEventHandler(object sender, BaseContainerValidateEditorEventArgs e);
+
+	/// <summary>The direction of a spin; Handled tells that a handler has changed the value itself.</summary>
+	public class SpinEventArgs : EventArgs
+	{
+		public bool IsSpinUp { get; private set; }
+		public bool Handled { get; set; }
+
+		public SpinEventArgs(bool isSpinUp) { IsSpinUp = isSpinUp; }
+	}
+
+	public delegate void SpinEventHandler(object sender, SpinEventArgs e);
 }
 
 namespace DevExpress.XtraEditors.Mask
@@ -614,6 +709,7 @@ namespace DevExpress.XtraEditors.Repository
 	{
 		public readonly ComboBoxItemCollection Items = new ComboBoxItemCollection();
 		public bool AutoComplete = true;
+		public int MaxLength { get; set; }
 
 		public event KeyPressEventHandler KeyPress;
 	}

@@ -18,6 +18,14 @@ namespace ENVIS.Model
 	{
 		public ArchDescriptionDB arch;
 		public List<PropertyDescEx> Props = new List<PropertyDescEx>();
+
+		public ArchProps() { }
+
+		public ArchProps(ArchDescriptionDB arch, List<PropertyDescEx> props)
+		{
+			this.arch = arch;
+			Props = props;
+		}
 	}
 }
 
@@ -115,6 +123,9 @@ namespace KMB.GUILib
 			double hue = hueFrom + (hueTo - hueFrom) * ((used.Count * 0.618034) % 1.0);
 			return FromHue(hue);
 		}
+
+		/// <summary>The first colour of the palette not in use; past the palette, a hue of the whole circle.</summary>
+		public static Color FindNewColor(List<Color> used) { return FindNewColor(used, CurvePalete, 0, 360); }
 
 		static Color FromHue(double hue)
 		{

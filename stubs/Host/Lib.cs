@@ -11,6 +11,8 @@ namespace KMB.Lib
 		CosPhi,
 		NA1057,
 		DRATETIA,
+		TYPE_GPS,
+		TYPE_GPS_AEROVANE_LCI,
 	}
 
 	/// <summary>Settings kept under HKEY_CURRENT_USER\Software\ENVIS\&lt;key&gt;.</summary>
@@ -52,6 +54,10 @@ namespace KMB.Lib
 		public static void writeBytes(string key, string name, byte[] value) { Set(key, name, value, RegistryValueKind.Binary); }
 
 		public static void writeFloat(string key, string name, float value) { Set(key, name, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture), RegistryValueKind.String); }
+
+		public static string[] Read(string key, string name, string[] def) { return Get(key, name) as string[] ?? def; }
+
+		public static void writeStringArray(string key, string name, string[] value) { Set(key, name, value, RegistryValueKind.MultiString); }
 	}
 
 	/// <summary>Texts kept in settings: split at a separator, and held in fixed byte fields.</summary>

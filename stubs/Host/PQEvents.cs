@@ -16,6 +16,8 @@ namespace ENVIS.Model
 		/// <summary>1..3 a phase, 4 or more all three.</summary>
 		public byte phase;
 		public DateTime stopTime;
+
+		public DateTime stopTimeLocal { get { return stopTime.ToLocalTime(); } }
 	}
 
 	/// <summary>A PQ event: phase, start, end, extreme voltage and type, with the configuration it was measured with.</summary>

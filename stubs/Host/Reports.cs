@@ -35,6 +35,14 @@ namespace ENVIS.Model
 		/// <summary>No report interval: the whole range, one part.</summary>
 		None,
 		Minute10, Minute30,
+		/// <summary>A range a user chose, one part.</summary>
+		Custom,
+		Hours2, Hours6, Hours8, Hours12, Month2, Month3, Month6, Year2, Year5, Year10, Year25,
+		/// <summary>The whole range, one part, without rounding its ends.</summary>
+		Unquantized,
+		/// <summary>The whole range as one continuous part.</summary>
+		Continuous,
+		PerMinute, PerHour, PerDay, PerWorkday,
 	}
 
 	/// <summary>The length of a report's parts: start, end and text of the part a time falls in.</summary>
@@ -44,7 +52,8 @@ namespace ENVIS.Model
 
 		public ReportInterval(ReportIntervalEnum value) { Value = value; }
 
-		bool Whole { get { return Value == ReportIntervalEnum.wholePeriod || Value == ReportIntervalEnum.relative || Value == ReportIntervalEnum.None; } }
+		internal bool Whole { get { return Value == ReportIntervalEnum.wholePeriod || Value == ReportIntervalEnum.relative || Value == ReportIntervalEnum.None
+			|| Value == ReportIntervalEnum.Custom || Value == ReportIntervalEnum.Unquantized || Value == ReportIntervalEnum.Continuous; } }
 
 		/// <summary>Start of the part that the time falls in (weeks start on Monday); the time itself for a whole range. Keeps the time's kind.</summary>
 		public DateTime GetStartOfInterval(DateTime t)
@@ -57,6 +66,12 @@ namespace ENVIS.Model
 				case ReportIntervalEnum.Month: return new DateTime(t.Year, t.Month, 1, 0, 0, 0, t.Kind);
 				case ReportIntervalEnum.Quarter: return new DateTime(t.Year, (t.Month - 1) / 3 * 3 + 1, 1, 0, 0, 0, t.Kind);
 				case ReportIntervalEnum.Year: return new DateTime(t.Year, 1, 1, 0, 0, 0, t.Kind);
+				case ReportIntervalEnum.Hours2: case ReportIntervalEnum.Hours6: case ReportIntervalEnum.Hours8: case ReportIntervalEnum.Hours12:
+					return new DateTime(t.Year, t.Month, t.Day, t.Hour / Count * Count, 0, 0, t.Kind);
+				case ReportIntervalEnum.Month2: case ReportIntervalEnum.Month3: case ReportIntervalEnum.Month6:
+					return new DateTime(t.Year, (t.Month - 1) / Count * Count + 1, 1, 0, 0, 0, t.Kind);
+				case ReportIntervalEnum.Year2: case ReportIntervalEnum.Year5: case ReportIntervalEnum.Year10: case ReportIntervalEnum.Year25:
+					return new DateTime(t.Year / Count * Count, 1, 1, 0, 0, 0, t.Kind);
 				default: return t;
 			}
 		}
@@ -83,9 +98,15 @@ namespace ENVIS.Model
 				case ReportIntervalEnum.Month: return t.AddMonths(n);
 				case ReportIntervalEnum.Quarter: return t.AddMonths(3 * n);
 				case ReportIntervalEnum.Year: return t.AddYears(n);
+				case ReportIntervalEnum.Hours2: case ReportIntervalEnum.Hours6: case ReportIntervalEnum.Hours8: case ReportIntervalEnum.Hours12: return t.AddHours(Count * n);
+				case ReportIntervalEnum.Month2: case ReportIntervalEnum.Month3: case ReportIntervalEnum.Month6: return t.AddMonths(Count * n);
+				case ReportIntervalEnum.Year2: case ReportIntervalEnum.Year5: case ReportIntervalEnum.Year10: case ReportIntervalEnum.Year25: return t.AddYears(Count * n);
 				default: return t;
 			}
 		}
+
+		/// <summary>The number of hours, months or years of a part of Hours2 .. Year25: the number in its name.</summary>
+		int Count { get { return int.Parse(Value.ToString().TrimStart("HoursMonthYear".ToCharArray())); } }
 
 		/// <summary>Text of the part that starts at t, in the current culture.</summary>
 		public string TimeToString(DateTime t)
@@ -105,7 +126,12 @@ namespace ENVIS.Model
 			Day = new ReportInterval(ReportIntervalEnum.Day), Week = new ReportInterval(ReportIntervalEnum.Week), Month = new ReportInterval(ReportIntervalEnum.Month),
 			Quarter = new ReportInterval(ReportIntervalEnum.Quarter), Year = new ReportInterval(ReportIntervalEnum.Year), AllData = new ReportInterval(ReportIntervalEnum.AllData);
 
-		static readonly ReportInterval[] instances = { Minute, Hour, Day, Week, Month, Quarter, Year, AllData };
+		public static readonly ReportInterval Custom = new ReportInterval(ReportIntervalEnum.Custom), Hours2 = new ReportInterval(ReportIntervalEnum.Hours2),
+			Hours6 = new ReportInterval(ReportIntervalEnum.Hours6), Hours8 = new ReportInterval(ReportIntervalEnum.Hours8), Month2 = new ReportInterval(ReportIntervalEnum.Month2),
+			Month6 = new ReportInterval(ReportIntervalEnum.Month6), Year2 = new ReportInterval(ReportIntervalEnum.Year2), Year5 = new ReportInterval(ReportIntervalEnum.Year5),
+			Year10 = new ReportInterval(ReportIntervalEnum.Year10), Year25 = new ReportInterval(ReportIntervalEnum.Year25);
+
+		static readonly ReportInterval[] instances = { Minute, Hour, Day, Week, Month, Quarter, Year, AllData, Custom, Hours2, Hours6, Hours8, Month2, Month6, Year2, Year5, Year10, Year25 };
 
 		/// <summary>The static instance of the value; a new one for a value that has none.</summary>
 		public static ReportInterval GetByValue(ReportIntervalEnum value)
@@ -126,15 +152,16 @@ namespace ENVIS.Model
 			}
 		}
 
-		/// <summary>A duration in milliseconds in short units, the largest first: "1 d 2 h 15 min", "0 min" for none.</summary>
+		/// <summary>A duration in milliseconds in short units, the largest first: "1 d 2 h 15 min", "1 s 500 ms", "0 min" for none.</summary>
 		public static string GetInflectedStringShort(long ms)
 		{
 			TimeSpan t = TimeSpan.FromMilliseconds(ms);
 			List<string> parts = new List<string>();
 			if (t.Days > 0) parts.Add(t.Days + " d");
 			if (t.Hours > 0) parts.Add(t.Hours + " h");
-			if (t.Minutes > 0 || parts.Count == 0 && t.Seconds == 0) parts.Add(t.Minutes + " min");
+			if (t.Minutes > 0 || parts.Count == 0 && t.Seconds == 0 && t.Milliseconds == 0) parts.Add(t.Minutes + " min");
 			if (t.Seconds > 0) parts.Add(t.Seconds + " s");
+			if (t.Milliseconds > 0) parts.Add(t.Milliseconds + " ms");
 			return string.Join(" ", parts);
 		}
 
@@ -178,7 +205,7 @@ namespace KMB.GUILib.TT.Reports
 	/// <summary>A report with a detail band, which the report helpers fill.</summary>
 	public partial class XtraReport_TT : XtraReport
 	{
-		public readonly bool Landscape, ShowHeader;
+		public readonly bool ShowHeader;
 
 		public XtraReport_TT(bool landscape, bool showHeader)
 		{
@@ -205,6 +232,37 @@ namespace KMB.GUILib.TT.Reports
 			Detail.Controls.Add(l);
 			y += l.HeightF;
 		}
+
+		/// <summary>A report that follows this one, made apart (the host prints it after this one).</summary>
+		public ConnectedReport connectedReport;
+
+		/// <summary>The pages get their numbers in the footer; the stand-in lays out no pages.</summary>
+		public void PageNumbers() { }
+	}
+
+	/// <summary>A report printed after another one; ToPage is the page of the first report after which it follows.</summary>
+	public partial class ConnectedReport
+	{
+		public readonly XtraReport_TT Report;
+		public int ToPage;
+
+		public ConnectedReport(XtraReport_TT report) { Report = report; }
+	}
+
+	/// <summary>A picture box that keeps its picture compressed (PNG), so that the image handed to it may be disposed.</summary>
+	public partial class XRCompressedPictureBox : XRPictureBox
+	{
+		readonly byte[] png;
+
+		public XRCompressedPictureBox(Image image)
+		{
+			using (System.IO.MemoryStream ms = new System.IO.MemoryStream()) {
+				image.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+				png = ms.ToArray();
+			}
+		}
+
+		public override Image Image { get { return Image.FromStream(new System.IO.MemoryStream(png)); } }
 	}
 
 	/// <summary>Controls of a report gathered at their own positions until AddToReport puts them into the report.</summary>
@@ -246,8 +304,13 @@ namespace KMB.GUILib.TT.Reports
 		public static readonly Font font = new Font(FontFamily.GenericSansSerif, 8f);
 		public static readonly Font fontN = new Font(FontFamily.GenericSansSerif, 9f);
 		static readonly Font fontCaption = new Font(FontFamily.GenericSansSerif, 11f, FontStyle.Bold);
+		public static readonly Font font8 = new Font(FontFamily.GenericSansSerif, 8f);
+		public static readonly Font font8B = new Font(FontFamily.GenericSansSerif, 8f, FontStyle.Bold);
+		/// <summary>The symbol font of the check marks (ü) and crosses (û).</summary>
+		public static readonly Font fontWingdings = new Font("Wingdings", 10f);
+		public static readonly Font fontL = new Font(FontFamily.GenericSansSerif, 10f, FontStyle.Bold);
 
-		public readonly XRTable Table;
+		public XRTable Table;
 
 		/// <summary>A table 650 wide; the first column is firstColumn times as wide as each of the others.</summary>
 		public Report_UT(int rows, int cols, float firstColumn) : this(rows, cols, Width, false, firstColumn, Color.Empty) { }
@@ -344,6 +407,19 @@ namespace KMB.GUILib.TT.Reports
 			return l;
 		}
 
+		/// <summary>A label at (x, y) of the given width in the normal font; yy moves below it.</summary>
+		public static XRLabel CreateLabel(string text, float x, float y, float width, TextAlignment alignment, ref float yy)
+		{
+			return CreateLabel(text, x, y, width, alignment, fontN, ref yy);
+		}
+
+		/// <summary>A label at (x, y) of the given width.</summary>
+		public static XRLabel CreateLabel(string text, float x, float y, float width, TextAlignment alignment, Font font)
+		{
+			float yy = 0;
+			return CreateLabel(text, x, y, width, alignment, font, ref yy);
+		}
+
 		/// <summary>
 		/// Two lines at y, the record's path and the part's time; with bookmark the time line is a bookmark
 		/// under parent. y moves below them.
@@ -381,6 +457,69 @@ namespace KMB.GUILib.TT.Reports
 			XRPageBreak b = new XRPageBreak { TopF = y, WidthF = Width, HeightF = 2 };
 			y += b.HeightF;
 			return b;
+		}
+
+		/// <summary>The record's path and the part's time at y, without a bookmark.</summary>
+		public static XRLabel CreateLabels(string path, string time, ref float y, XRControl parent)
+		{
+			return CreateLabels(path, time, ref y, parent, false);
+		}
+
+		/// <summary>A table of rows x cols in the cell (row, cell) of the table (see the other AddInnerTable).</summary>
+		public static XRTable AddInnerTable(XRTable table, int row, int cell, int rows, int cols, int borderWidth, float rowHeight = RowHeight, float firstColumn = 1)
+		{
+			return AddInnerTable(table, table.Rows[row].Cells[cell], rows, cols, borderWidth, rowHeight, firstColumn);
+		}
+
+		/// <summary>
+		/// A table of rows x cols placed in the cell of the table, as wide as the cell, its rows rowHeight high and
+		/// its borders borderWidth wide, the first column firstColumn times as wide as each of the others; the
+		/// cell's row grows to hold it.
+		/// </summary>
+		public static XRTable AddInnerTable(XRTable table, XRTableCell cell, int rows, int cols, int borderWidth, float rowHeight, float firstColumn)
+		{
+			XRTable inner = new Report_UT(rows, cols, cell.WidthF, false, firstColumn, Color.Empty).Table;
+			inner.HeightF = rows * rowHeight;
+			for (int r = 0; r < rows; r++) {
+				inner.Rows[r].TopF = r * rowHeight;
+				inner.Rows[r].HeightF = rowHeight;
+				foreach (XRTableCell c in inner.Rows[r].Cells) {
+					c.HeightF = rowHeight;
+					c.BorderWidth = borderWidth;
+				}
+			}
+			cell.Controls.Add(inner);
+			foreach (XRTableRow r in table.Rows)
+				if (r.Cells.Contains(cell) && r.HeightF < inner.HeightF) {
+					table.HeightF += inner.HeightF - r.HeightF;
+					r.HeightF = inner.HeightF;
+				}
+			return inner;
+		}
+
+		/// <summary>
+		/// A form's control in a report at y, width x height: a chart as a report chart of its series, any other
+		/// control as its picture. y moves below it.
+		/// </summary>
+		public static XRControl GetXRControl(System.Windows.Forms.Control control, float width, float height, ref float y)
+		{
+			XRControl xr;
+			DevExpress.XtraCharts.ChartControl chart = control as DevExpress.XtraCharts.ChartControl;
+			if (chart != null) {
+				XRChart c = new XRChart { Diagram = chart.Diagram };
+				foreach (DevExpress.XtraCharts.Series s in chart.Series) c.Series.Add(s);
+				xr = c;
+			} else {
+				control.Size = new Size((int)width, (int)height);
+				using (Bitmap bmp = new Bitmap((int)width, (int)height)) {
+					control.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
+					xr = new XRCompressedPictureBox(bmp);
+				}
+			}
+			xr.LocationF = new PointF(0, y);
+			xr.SizeF = new SizeF(width, height);
+			y += height;
+			return xr;
 		}
 
 		/// <summary>The text a plug-in that is not licensed shows over its output.</summary>

@@ -12,6 +12,16 @@ namespace ENVIS.Model
 	{
 		/// <summary>The row's time in UTC.</summary>
 		public DateTime Time { get { return TimeLocal.ToUniversalTime(); } set { TimeLocal = value.ToLocalTime(); } }
+
+		/// <summary>The text of a voltage event's Type, as the PQ events' types: 1 swell, 2 dip, 3 interruption.</summary>
+		public static string GetVEType(byte type)
+		{
+			string text;
+			return SmpArchivePQEventDB.eventTypeTable.TryGetValue(type, out text) ? text : type.ToString();
+		}
+
+		/// <summary>The row's time, in UTC, at both ends.</summary>
+		public override KMB.Types.DateRange GetDateRange() { return new KMB.Types.DateRange(Time, Time); }
 	}
 
 	public partial class SmpSimonMainDBKey
@@ -24,6 +34,9 @@ namespace ENVIS.Model
 	public partial class SmpSimonMainDBBase : KmbStructure
 	{
 		public SmpSimonMainDBKey key = new SmpSimonMainDBKey();
+
+		/// <summary>The row's time, in UTC, at both ends.</summary>
+		public override KMB.Types.DateRange GetDateRange() { return new KMB.Types.DateRange(key.Time, key.Time); }
 	}
 
 	/// <summary>A row of the main archive of the older devices of one kind.</summary>
@@ -53,6 +66,8 @@ namespace ENVIS.Model
 		public string MeasurementPathFull { get { return MeasurementPath; } }
 		/// <summary>The record's name and, in brackets, its object's.</summary>
 		public string RecordAndObject { get { return measName + " (" + ObjectName + ")"; } }
+
+		public override string ToString() { return MeasurementPath; }
 	}
 
 	/// <summary>A row of a uni archive.</summary>
@@ -126,6 +141,16 @@ namespace ENVIS.Model.Resources { internal static partial class Marker { } }
 namespace KMB.Structures.SMP.Additional { internal static partial class Marker { } }
 namespace ENVIS.Model.DB { internal static partial class Marker { } }
 namespace KMB.GUILib.QT { internal static partial class Marker { } }
+namespace QUADETOR.GUILib.Templates { internal static partial class Marker { } }
+namespace QUADETOR.GUILib.TT.ELData { internal static partial class Marker { } }
+namespace QUADETOR.PQA { internal static partial class Marker { } }
+namespace QUADETOR.Model { internal static partial class Marker { } }
+namespace QUADETOR.Structures.Defaults { internal static partial class Marker { } }
+namespace QUADETOR.Structures.Channels { internal static partial class Marker { } }
+namespace QUADETOR.Structures.CW { internal static partial class Marker { } }
+namespace QUADETOR.DSP.PQA { internal static partial class Marker { } }
+namespace QUADETOR.Lib.Maths { internal static partial class Marker { } }
+namespace SourcePlugin { internal static partial class Marker { } }
 namespace ENVIS.Facade.TT { internal static partial class Marker { } }
 namespace ENVIS.Model.Plugins { internal static partial class Marker { } }
 namespace ENVIS.Model.StructSMP { internal static partial class Marker { } }

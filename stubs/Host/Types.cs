@@ -35,6 +35,35 @@ namespace KMB.Types
 		{
 			return (local ? DateMin.ToLocalTime() : DateMin).ToString(format) + " - " + (local ? DateMax.ToLocalTime() : DateMax).ToString(format);
 		}
+
+		/// <summary>
+		/// The range as a person reads it: the date alone for one whole day, dates for whole days, else dates
+		/// with times; "UTC" after it when the times are in UTC.
+		/// </summary>
+		public string InteliString(bool utc)
+		{
+			bool days = DateMin.TimeOfDay == TimeSpan.Zero && DateMax.TimeOfDay == TimeSpan.Zero;
+			string text = days && DateMax == DateMin.AddDays(1) ? DateMin.ToString("d") : days ? ToString("d", false) : ToString("g", false);
+			return utc ? text + " UTC" : text;
+		}
+
+		/// <summary>The range with both ends turned from local time to UTC.</summary>
+		public DateRange ToUniversal() { return new DateRange(DateMin.ToUniversalTime(), DateMax.ToUniversalTime()); }
+	}
+
+	/// <summary>Three values in one value type.</summary>
+	public struct TupleS<T1, T2, T3>
+	{
+		public T1 Item1;
+		public T2 Item2;
+		public T3 Item3;
+
+		public TupleS(T1 item1, T2 item2, T3 item3)
+		{
+			Item1 = item1;
+			Item2 = item2;
+			Item3 = item3;
+		}
 	}
 
 	/// <summary>A property of a row type, found by the name the data file gives it.</summary>
@@ -54,6 +83,8 @@ namespace KMB.Types
 		}
 
 		public virtual object GetValue(object row) { return Prop.GetValue(row, null); }
+
+		public override string ToString() { return Name; }
 	}
 
 	public class DownloadManager
@@ -129,5 +160,13 @@ namespace KMB.Lib
 			Item3 = item3;
 			Item4 = item4;
 		}
+	}
+}
+
+namespace KMB
+{
+	public class TupleS<T1, T2, T3, T4> : KMB.Lib.TupleC<T1, T2, T3, T4>
+	{
+		public TupleS(T1 item1, T2 item2, T3 item3, T4 item4) : base(item1, item2, item3, item4) { }
 	}
 }
