@@ -45,7 +45,7 @@ namespace Plugins.Tests
 			// U1's h5 at 4 % in 2 of 8 rows: over class 1's 3 %, within class 2's 6 % and class 3's 8 %; Feeder 2 has no archive 4.
 			Assert.Equal(new[] { "Record |  | 03/04/2024", "Plant\\Feeder 1 | [Class 1 / Class 2 / Class 3] | [û / ü / ü]",
 				"Plant\\Feeder 2 | [Class 1 / Class 2 / Class 3] | [- / - / -]" }, lines.Skip(3).Take(3));
-			Assert.Equal(new[] { "Plant\\Feeder 1", "03/04/2024 - 03/10/2024", "Source: PQ main values, Aggregation interval: 10 minutes" }, lines.Skip(6).Take(3));
+			Assert.Equal(new[] { "Plant\\Feeder 1", "03/04/2024 - 03/11/2024", "Source: PQ main values, Aggregation interval: 10 minutes" }, lines.Skip(6).Take(3));
 			string[] c1 = Table(lines, "Plant\\Feeder 1", "Class 1 | Measured samples | Compliance condition (EN 61000-2-4) | Compliance rate | Complies");
 			Assert.Equal("8 [8 / 8 / 8] | [75.00 / 100.00 / 100.00] | [No / Yes / Yes]", Row(c1, "Harmonic voltage"));
 			Assert.Contains("211.6V(92%) < Un < 248.4V(108%)", c1.First(l => l.StartsWith("[Voltage")));

@@ -43,6 +43,7 @@ namespace ENVIS.Model
 		/// <summary>The whole range as one continuous part.</summary>
 		Continuous,
 		PerMinute, PerHour, PerDay, PerWorkday,
+		Hours10,
 	}
 
 	/// <summary>The length of a report's parts: start, end and text of the part a time falls in.</summary>
