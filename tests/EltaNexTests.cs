@@ -23,7 +23,7 @@ namespace Plugins.Tests
 			return Run.Host(Dll, data, options.Concat(new[] { "--setup", file }).ToArray()).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
 		}
 
-		/// <summary>The compliance table of the class that follows the record's path: its header to the next header or record.</summary>
+		/// <summary>The compliance table with that header after the record's path: the header and its seven rows.</summary>
 		static string[] Table(string[] lines, string path, string header)
 		{
 			int i = Array.IndexOf(lines, header, Array.IndexOf(lines, path));
