@@ -77,10 +77,12 @@ namespace ENVIS.Model
 			}
 		}
 
-		/// <summary>end = start plus one part; for a whole range end is left as it is.</summary>
+		/// <summary>end = start plus one part; for a whole range end is left as the caller set it, and a part
+		/// that has no end after its start yet runs to the end of time.</summary>
 		public void AddInterval(DateTime start, ref DateTime end)
 		{
 			if (!Whole) end = Add(start, 1);
+			else if (end <= start) end = DateTime.MaxValue;
 		}
 
 		/// <summary>start = end less one part; for a whole range start is left as it is.</summary>
