@@ -67,14 +67,6 @@ namespace QUADETOR.IO
 			SetValue(last, obj, Parse(text, TypeName(type)));
 		}
 
-		/// <summary>The value of the member that the dotted path names; null when a member on the way is null.</summary>
-		static object GetMember(object obj, string path)
-		{
-			Type type;
-			foreach (string name in path.Split('.')) obj = obj == null ? null : GetValue(Member(obj, name, out type), obj);
-			return obj;
-		}
-
 		/// <summary>The row's time: TimeLocal of a uni row, key.TimeLocal of an older device's row.</summary>
 		public static DateTime TimeOf(KmbStructure row)
 		{
@@ -104,7 +96,7 @@ namespace QUADETOR.IO
 		{
 			yield return "archive\t" + a.Number + "\t" + a.RowType.Name + string.Concat(a.Members.Select(m => "\t" + m));
 			foreach (KmbStructure row in a.Rows)
-				yield return "row\t" + TimeOf(row).ToString(TimeFormat) + string.Concat(a.Members.Select(m => "\t" + Format(GetMember(row, m))));
+				yield return "row\t" + TimeOf(row).ToString(TimeFormat) + string.Concat(a.Members.Select(m => "\t" + Format(row.GetMemberValue(m))));
 		}
 	}
 }
