@@ -37,7 +37,7 @@ namespace Plugins.Tests
 
 		static string[] Report(string data, params string[] options)
 		{
-			return Run.Host(Dll, data, options).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+			return Run.Lines(Dll, data, options);
 		}
 
 		/// <summary>The class table (Type | Count | ...) of the quantity's first part.</summary>

@@ -18,7 +18,7 @@ namespace Plugins.Tests
 
 		static string[] Report(string data, params string[] options)
 		{
-			return Run.Host(Dll, data, options).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+			return Run.Lines(Dll, data, options);
 		}
 
 		/// <summary>The details of the record for the part: from its path and the part's time to the next record's path.</summary>

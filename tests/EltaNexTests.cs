@@ -20,7 +20,7 @@ namespace Plugins.Tests
 		{
 			string file = Path.Combine(Run.TempDir(), "setup.xml");
 			File.WriteAllText(file, "<Setting xmlns=\"EltaNex\">" + setup + "</Setting>");
-			return Run.Host(Dll, data, options.Concat(new[] { "--setup", file }).ToArray()).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+			return Run.Lines(Dll, data, options.Concat(new[] { "--setup", file }).ToArray());
 		}
 
 		/// <summary>The compliance table with that header after the record's path: the header and its seven rows.</summary>

@@ -27,7 +27,7 @@ namespace Plugins.Tests
 
 		static string[] Report(string data, params string[] options)
 		{
-			return Run.Host(Dll, data, options).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+			return Run.Lines(Dll, data, options);
 		}
 
 		[Fact]

@@ -22,7 +22,7 @@ namespace Plugins.Tests
 		{
 			string file = Path.Combine(Run.TempDir(), "setup.xml");
 			File.WriteAllText(file, "<Setting xmlns=\"RCMReport\">" + setup + "</Setting>");
-			return Run.Host(Dll, "rcm.txt", "--setup", file).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+			return Run.Lines(Dll, "rcm.txt", "--setup", file);
 		}
 
 		/// <summary>The lines of the record's part, up to the next record or the no-data list.</summary>

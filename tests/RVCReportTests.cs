@@ -21,7 +21,7 @@ namespace Plugins.Tests
 
 		static string[] Report(string data, params string[] options)
 		{
-			return Run.Host(Dll, data, options).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+			return Run.Lines(Dll, data, options);
 		}
 
 		/// <summary>The record's detail table for the period: the lines from its path and time to the next record's path.</summary>

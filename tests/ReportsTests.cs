@@ -18,8 +18,6 @@ namespace Plugins.Tests
 
 		const string Dll = "PQEventsReport.eplug.dll";
 
-		static string[] Lines(string output) { return output.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries); }
-
 		/// <summary>The lines from the first that starts with from, up to the next that starts with until.</summary>
 		static string[] From(string[] lines, string from, string until = "Substation\\")
 		{
@@ -45,7 +43,7 @@ namespace Plugins.Tests
 		[Fact]
 		public void ReportCountsAndSumsEventsOfEachTypeAndPhaseAndClassifiesThem()
 		{
-			string[] lines = Lines(Run.Host(Dll, "pqevents.txt"));
+			string[] lines = Run.Lines(Dll, "pqevents.txt");
 			// Events of 180 s and more: the power failure (600 s, three-phase), the L2 interruption (200 s), the L1
 			// dips of 300 s and 240 s, the swells of 240 s on L1 and L2 that overlap into one of 300 s.
 			string[] sum = From(lines, "Phase: |", "Table 2");
@@ -73,7 +71,7 @@ namespace Plugins.Tests
 		[Fact]
 		public void DayPartsCountAnEventOnTheDayItEndsClippedToThatDay()
 		{
-			string[] lines = Lines(Run.Host(Dll, "pqevents.txt", "--interval", "Day"));
+			string[] lines = Run.Lines(Dll, "pqevents.txt", "--interval", "Day");
 			string[] day1 = From(lines, "Monday, 04 March 2024 00:00:00 - Tuesday, 05 March 2024 00:00:00");
 			Assert.Contains("Dip | 1 | 0 | 0 | 1", day1);
 			Assert.Contains(" | 0:05:00.000 | 0:00:00.000 | 0:00:00.000 | 0:05:00.000", day1);
@@ -157,7 +155,7 @@ namespace Plugins.Tests
 		[Fact]
 		public void RecordWithoutEventsGivesTheReportsMessage()
 		{
-			Assert.Equal(new[] { "Evaluation of recorded PQ events: No PQ events have been found." }, Lines(Run.Host(Dll, "pqevents-none.txt")));
+			Assert.Equal(new[] { "Evaluation of recorded PQ events: No PQ events have been found." }, Run.Lines(Dll, "pqevents-none.txt"));
 		}
 	}
 }

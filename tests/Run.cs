@@ -33,6 +33,12 @@ namespace Plugins.Tests
 			return output.ToString();
 		}
 
+		/// <summary>What the example host printed, a line an item, blank lines left out.</summary>
+		public static string[] Lines(string plugin, string data, params string[] options)
+		{
+			return Host(plugin, data, options).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+		}
+
 		public static string TempDir()
 		{
 			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
