@@ -34,7 +34,8 @@ namespace KMB.Lib
 
 		public static int Read(string key, string name, int def) { object v = Get(key, name); return v is int ? (int)v : def; }
 
-		public static string Read(string key, string name, string def) { return Get(key, name) as string ?? def; }
+		/// <summary>A text, or the text of a whole number kept there.</summary>
+		public static string Read(string key, string name, string def) { object v = Get(key, name); return v is int ? v.ToString() : v as string ?? def; }
 
 		public static byte[] Read(string key, string name, byte[] def) { return Get(key, name) as byte[] ?? def; }
 
