@@ -9,7 +9,7 @@ namespace Plugins.Tests
 {
 	public class NeQualExportTests
 	{
-		const string Reg = @"Export\NeQual\";
+		const string Reg = @"Export\NeQual\", Kept = @"PluginHost\NeQualExport\Setting=";
 
 		static XElement Export(string data, out string printed, params string[] options)
 		{
@@ -94,14 +94,30 @@ namespace Plugins.Tests
 		[Fact]
 		public void PanelSettingsGoBeforeTheRegistry()
 		{
-			string reg = string.Join(";", Reg + "PlantIdentifier=XY123", Reg + "PlantName=Werk Nord", Reg + "No=12", Reg + "MeasurementRegion=2", Reg + "Reason=9", Reg + "ShortCircuit=12.5");
+			string reg = string.Join(";", Kept, Reg + "PlantIdentifier=XY123", Reg + "PlantName=Werk Nord", Reg + "No=12", Reg + "MeasurementRegion=2", Reg + "Reason=9", Reg + "ShortCircuit=12.5");
 			string printed;
-			// Without a panel the registry's values are read and corrected: a wrong identifier and an unknown reason fall back.
+			// With nothing kept from the panel the registry's values are read and corrected: a wrong identifier and an unknown reason fall back.
 			XElement xml = Export("nequal.txt", out printed, "--reg", reg);
 			Assert.Equal(new[] { "CH000000000", "Werk Nord", "12", "3", "1", "12.5" }, new[] { "werksidentifikator", "werksbezeichnung", "nr", "messgebiet", "anlass", "kurzschlussleistung" }.Select(n => Ident(xml, n)));
-			// The panel shown gives its own fields, the combo boxes the items set before their lists were filled.
+			// The panel, with nothing kept, gives its own fields, the combo boxes the items set before their lists were filled.
 			xml = Export("nequal.txt", out printed, "--reg", reg, "--settings", "--png", Path.Combine(Run.TempDir(), "panel.png"));
 			Assert.Equal(new[] { "CH000000000", "", "1", "1", "0" }, new[] { "werksidentifikator", "werksbezeichnung", "messgebiet", "anlass", "kurzschlussleistung" }.Select(n => Ident(xml, n)));
+		}
+
+		[Fact]
+		public void PanelShowsTheKeptSettingAndTheNextExportUsesIt()
+		{
+			string[] names = { "werksidentifikator", "werksbezeichnung", "nr", "postleitzahl", "messgebiet", "dea", "anlass", "kurzschlussleistung" };
+			string[] kept = { "CH987654321", "Werk Sued", "7a", "8000", "2", "True", "4", "20.5" };
+			string printed;
+			// The panel starts from the setting kept in the registry and gives it to the export.
+			XElement xml = Export("nequal.txt", out printed, "--settings", "--png", Path.Combine(Run.TempDir(), "panel.png"), "--reg", Reg + "PlantName=Werk Nord;" + Kept +
+				"<IdentifyNeQual><PlantIdentifier>CH987654321</PlantIdentifier><PlantName>Werk Sued</PlantName><No>7a</No><PostalCode>8000</PostalCode>" +
+				"<MeasurementRegion>1</MeasurementRegion><DEAavailable>true</DEAavailable><ShortCircuitPower>20.5</ShortCircuitPower><Reason>3</Reason></IdentifyNeQual>");
+			Assert.Equal(kept, names.Select(n => Ident(xml, n)));
+			// What the panel gave is kept: an export without it writes the same, not the registry's plant fields.
+			xml = Export("nequal.txt", out printed);
+			Assert.Equal(kept, names.Select(n => Ident(xml, n)));
 		}
 	}
 }

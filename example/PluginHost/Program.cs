@@ -3,11 +3,14 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 using ENVIS.Facade;
 using ENVIS.Model;
+using KMB.Lib;
 using KMB.Structures.SMP;
 using KMB.Types;
 
@@ -65,19 +68,30 @@ namespace PluginHost
 		}
 
 		/// <summary>
-		/// With --settings the plug-in's panel is shown first and what it gives goes into the export's
-		/// configuration. The export gets every record, or the first one when it takes one, with the
-		/// records' archives, and the host's window for its questions (never shown; placed by hand, so that the
-		/// windows made later keep their default places).
+		/// The setting kept from the panel (XML of the plug-in's setting type, in PluginHost\&lt;class&gt;\Setting)
+		/// goes into the export's configuration. With --settings the plug-in's panel is shown first, filled with the
+		/// kept setting, and what it gives goes into the configuration and is kept. The export gets every record, or
+		/// the first one when it takes one, with the records' archives, and the host's window for its questions
+		/// (never shown; placed by hand, so that the windows made later keep their default places).
 		/// </summary>
 		static int RunExport(IExportPlugin plugin, FileDataSource ds)
 		{
 			RunInit(plugin, ds);
 			ExportConfig config = new ExportConfig();
+			string key = @"PluginHost\" + plugin.GetType().Name;
+			XmlSerializer kept = plugin.GetSettingType() == null ? null : new XmlSerializer(plugin.GetSettingType());
+			string xml = kept == null ? "" : RegENVIS.Read(key, "Setting", "");
+			if (xml != "") config.PluginConfig = (IExportSetting)kept.Deserialize(new StringReader(xml));
 			if (Option("--settings") != null) {
 				SettingPanel panel = plugin.CreatePanel();
+				if (panel != null && config.PluginConfig != null) panel.SetSetting(config.PluginConfig);
 				ShowWindow(panel);
 				if (panel != null) config.PluginConfig = panel.GetSetting();
+				if (panel != null && kept != null) {
+					StringWriter w = new StringWriter();
+					kept.Serialize(w, config.PluginConfig);
+					RegENVIS.writeString(key, "Setting", w.ToString());
+				}
 				if (Option("--out") == null) return 0;
 			}
 			SmpMeasNameDB[] records = plugin.SupportMultyRecords ? ds.Records : ds.Records.Take(1).ToArray();
