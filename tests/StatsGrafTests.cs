@@ -37,6 +37,16 @@ namespace Plugins.Tests
 		}
 
 		[Fact]
+		public void ArchiveOfTwoLinesCountsEachRowOnce()
+		{
+			string[] lines = Graphs("statsgraf-columns.txt");
+			// U1 of both lines: 231, 229, 227; I1 of the first line only: 12, 20.
+			Assert.Contains("series Min: U1.avg=227/229", lines);
+			Assert.Contains("series Max: I1.avg=16/20", lines);
+			Assert.Contains("progress: 3 / 3", lines);
+		}
+
+		[Fact]
 		public void PanesGroupByUnitSplitAt25AndHarmonicsBySubgroup()
 		{
 			string[] lines = Graphs("statsgraf-split.txt");

@@ -42,9 +42,11 @@ namespace PluginHost
 		public static List<ArchProps> ArchPropsOf(FileDataSource ds, SmpMeasNameDB record, string props)
 		{
 			string[] names = props == null ? null : props.Split(';');
-			return ds.File.Archives(record).Select(a => new ArchProps {
-				arch = new ArchDescriptionDB(a.Number, record.identifyDB),
-				Props = a.RowType.GetProperties().Where(p => names == null ? p.PropertyType == typeof(float) : names.Contains(p.Name)).Select(p => new PropertyDescEx(p)).ToList()
+			// An archive of one row type keeps that type's own descriptions (and their names).
+			return ds.File.Archives(record).GroupBy(a => a.Number).Select(g => new ArchProps {
+				arch = new ArchDescriptionDB(g.Key, record.identifyDB),
+				Props = ds.DataStore.GetProperties(record, g.Key, names, false).Where(p => names != null || p.GetReturnType() == typeof(float))
+					.Select(p => g.Count() == 1 ? p.GetPropByType(g.First().RowType) : p).ToList()
 			}).ToList();
 		}
 
