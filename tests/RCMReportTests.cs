@@ -65,6 +65,15 @@ namespace Plugins.Tests
 		}
 
 		[Fact]
+		public void RowsOfBothArchiveLinesCountInTheirStates()
+		{
+			// The page's limits 100, 200 and 5 mA; IΔ2 only in the second line's two rows.
+			string[] d = Part(Report(""), "Plant\\D");
+			Assert.Contains("IΔ1 | 00:30:00 | 00:00:00 | 00:00:00 | 00:10:00", d);
+			Assert.Contains("IΔ2 | 00:20:00 | 00:00:00 | 00:00:00 | 00:00:00", d);
+		}
+
+		[Fact]
 		public void UncheckedLimitsAreNotEvaluated()
 		{
 			string[] a = Part(Report("<Critical>false</Critical><Low>false</Low>"), "Plant\\A");

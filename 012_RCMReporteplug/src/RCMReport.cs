@@ -55,7 +55,7 @@ namespace RCMReport.eplug
 				using (RowCollection rc = ds.GetRows(rec, new ArchDescriptionDB(0, rec.identifyDB), range, session, 0, false))
 					rows = rc.OfType<UniArchiveBase>().ToList();
 				// One residual-current quantity a channel: group RCM, subgroup avg or max.
-				PropertyDescEx[] props = rows.Count == 0 ? new PropertyDescEx[0] : PropertyDescEx.GetProperties(rows[0].GetType(), null)
+				PropertyDescEx[] props = rows.Count == 0 ? new PropertyDescEx[0] : ds.DataStore.GetProperties(rec, 0, null, false)
 					.Where(p => p.QuantityAtribute.group == "RCM" && p.QuantityAtribute.subgroup == subgroup).ToArray();
 				if (props.Length == 0)
 				{
@@ -263,7 +263,7 @@ namespace RCMReport.eplug
 		/// <summary>A row at time t that lasts length; a row without a value counts in no state.</summary>
 		public void Add(KmbStructure row, DateTime t, TimeSpan length, Setting st, float[] limits)
 		{
-			float v = Convert.ToSingle(prop.GetValue(row));
+			float v = Convert.ToSingle(prop.GetValue(row) ?? float.NaN);
 			if (KMBConvert.IsNaNInfinityOrMaxMin(v))
 				return;
 			RCMState s = RCMReport.GetState(v, st, limits);
