@@ -56,6 +56,13 @@ namespace Plugins.Tests
 		}
 
 		[Fact]
+		public void WholeRangeIsOneColumnHeadedWithTheDataRange()
+		{
+			string[] lines = Report("eltanex.txt", "");
+			Assert.Equal(new[] { "Record |  | 03/04/2024 00:10 - 03/06/2024 12:10", "Plant\\Feeder 1 | [Class 1 / Class 2 / Class 3] | [û / ü / ü]" }, lines.Skip(3).Take(2));
+		}
+
+		[Fact]
 		public void SetupFileOnThePageGivesEN61000_2_2WithClass2LimitsOnly()
 		{
 			string png = Path.Combine(Run.TempDir(), "page.png");
@@ -105,8 +112,8 @@ namespace Plugins.Tests
 		public void HideOKListsOnlyTheCompliantRecordsAndHidesTheirDetails()
 		{
 			string[] lines = Report("eltanex-rules.txt", "<HideOK>true</HideOK><HarmTable>false</HarmTable>", "--interval", "Week");
-			Assert.Equal(new[] { "Rules\\OK | [Class 1 / Class 2 / Class 3] | [ü / ü / ü]", "Record |  | 03/04/2024",
-				"Rules\\60 Hz | [Class 1 / Class 2 / Class 3] | [û / û / û]", "Rules\\Pst | [Class 1 / Class 2 / Class 3] | [û / û / û]" }, lines.Skip(4).Take(4));
+			Assert.Equal(new[] { "Record |  | 03/04/2024 00:00 - 03/04/2024 10:20", "Rules\\OK | [Class 1 / Class 2 / Class 3] | [ü / ü / ü]", "Record |  | 03/04/2024",
+				"Rules\\60 Hz | [Class 1 / Class 2 / Class 3] | [û / û / û]", "Rules\\Pst | [Class 1 / Class 2 / Class 3] | [û / û / û]" }, lines.Skip(3).Take(5));
 			Assert.DoesNotContain("Rules\\OK", lines);
 			Assert.Contains("Rules\\Pst", lines);
 		}

@@ -1371,8 +1371,8 @@ namespace EltaNex.eplug
 				TupleS<int, int, int> temp = NON;
 
 				// For quantized intervals, gaps without data get their own column filled with -1.
-				// Unquantized and continuous reports show only the intervals that have data.
-				bool AddEmptyInterval = interval.Value != ReportIntervalEnum.Unquantized && interval.Value != ReportIntervalEnum.Continuous;
+				// AllData and Custom reports show only the intervals that have data.
+				bool AddEmptyInterval = interval.Value != ReportIntervalEnum.AllData && interval.Value != ReportIntervalEnum.Custom;
 				int r = 0;
 				DateTime thisind = interval.GetStartOfInterval(startTimeL);
 				DateTime ind;
@@ -1608,7 +1608,7 @@ namespace EltaNex.eplug
 						((XRLabel)cel).Angle = 90;
 					}
 				}
-				else if (interval.Value == ReportIntervalEnum.Unquantized || interval.Value == ReportIntervalEnum.Continuous)
+				else if (interval.Value == ReportIntervalEnum.AllData || interval.Value == ReportIntervalEnum.Custom)
 				{
 					for (j = colStart; j < colEnd; j++)
 					{
@@ -1855,25 +1855,25 @@ namespace EltaNex.eplug
 						ReportInterval newInt = ReportInterval.AllData;
 						switch (interval.Value)
 						{
-							case ReportIntervalEnum.Custom:
+							case ReportIntervalEnum.Hours12:
 								newInt = big ? ReportInterval.Hours6 : ReportInterval.Hours2;
 								break;
 							case ReportIntervalEnum.Day:
 								newInt = big ? ReportInterval.Day : ReportInterval.Hours8;
 								break;
-							case ReportIntervalEnum.Hours10:
+							case ReportIntervalEnum.Week:
 								newInt = big ? ReportInterval.Month : ReportInterval.Week;
 								break;
-							case ReportIntervalEnum.Hours2:
+							case ReportIntervalEnum.Month:
 								newInt = big ? ReportInterval.Month6 : ReportInterval.Month2;
 								break;
-							case ReportIntervalEnum.Hours6:
+							case ReportIntervalEnum.Month3:
 								newInt = big ? ReportInterval.Year2 : ReportInterval.Year;
 								break;
-							case ReportIntervalEnum.Hours8:
+							case ReportIntervalEnum.Month6:
 								newInt = big ? ReportInterval.Year5 : ReportInterval.Year2;
 								break;
-							case ReportIntervalEnum.Month:
+							case ReportIntervalEnum.Year:
 								newInt = big ? ReportInterval.Year25 : ReportInterval.Year10;
 								break;
 						}
