@@ -38,12 +38,7 @@ namespace ENVIS.Model
 		/// <summary>A range a user chose, one part.</summary>
 		Custom,
 		Hours2, Hours6, Hours8, Hours12, Month2, Month3, Month6, Year2, Year5, Year10, Year25,
-		/// <summary>The whole range, one part, without rounding its ends.</summary>
-		Unquantized,
-		/// <summary>The whole range as one continuous part.</summary>
-		Continuous,
 		PerMinute, PerHour, PerDay, PerWorkday,
-		Hours10,
 	}
 
 	/// <summary>The length of a report's parts: start, end and text of the part a time falls in.</summary>
@@ -54,7 +49,7 @@ namespace ENVIS.Model
 		public ReportInterval(ReportIntervalEnum value) { Value = value; }
 
 		internal bool Whole { get { return Value == ReportIntervalEnum.wholePeriod || Value == ReportIntervalEnum.relative || Value == ReportIntervalEnum.None
-			|| Value == ReportIntervalEnum.Custom || Value == ReportIntervalEnum.Unquantized || Value == ReportIntervalEnum.Continuous; } }
+			|| Value == ReportIntervalEnum.Custom; } }
 
 		/// <summary>Start of the part that the time falls in (weeks start on Monday); the time itself for a whole range. Keeps the time's kind.</summary>
 		public DateTime GetStartOfInterval(DateTime t)
