@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using ENVIS.Facade;
 using ENVIS.Model;
 using KMB.Lib;
@@ -23,6 +24,27 @@ namespace Plugins.Tests
 		static string Graphs(params string[] options)
 		{
 			return Run.Host(Dll, "scatter.txt", options.Concat(new[] { "--png", Path.Combine(Run.TempDir(), "graphs.png") }).ToArray()).Replace("\r", "");
+		}
+
+		/// <summary>
+		/// What the host prints with the setting form, no plots kept, whose button of that name is pressed as the form
+		/// shows (with --png, before the host saves it and presses OK); okEnabled tells whether OK was enabled then.
+		/// </summary>
+		static string Press(string button, out bool okEnabled, params string[] options)
+		{
+			bool enabled = false;
+			EventHandler idle = null;
+			idle = delegate {
+				SettingForm form = Application.OpenForms.OfType<SettingForm>().FirstOrDefault(f => f.Visible);
+				if (form == null) return;
+				Application.Idle -= idle;
+				enabled = ((Button)form.AcceptButton).Enabled;
+				((Button)form.Controls.Find(button, false)[0]).PerformClick();
+			};
+			Application.Idle += idle;
+			string output = Run.Host(Dll, "scatter.txt", new[] { "--settings", "--reg", "ScatterPlot\\Plots=[]" }.Concat(options).ToArray()).Replace("\r", "");
+			okEnabled = enabled;
+			return output;
 		}
 
 		[Fact]
@@ -53,6 +75,14 @@ namespace Plugins.Tests
 			Assert.Equal(new[] { "graph: S:U1 avg x I1 avg x Time of day", "graph: S:I1 avg x U1 avg x P1 avg" }, output.Split('\n').Where(l => l.StartsWith("graph:")).ToArray());
 			Assert.Contains("  line : 10=230 40=226 60=224", output);
 			Assert.Equal(new[] { stored[0], stored[3] }, RegENVIS.Read("ScatterPlot", "Plots", (string[])null));
+		}
+
+		[Fact]
+		public void WithNoPlotsKeptOkStartsDisabled()
+		{
+			bool ok;
+			Press("btnCancel", out ok);
+			Assert.False(ok);
 		}
 
 		[Fact]
