@@ -86,6 +86,15 @@ namespace Plugins.Tests
 		}
 
 		[Fact]
+		public void AllCombinationsLeaveOutAColourQuantityOfAnotherArchive()
+		{
+			// U1 and I1 of archive 2, f of archive 3: both ways round, each with the four modes and Z = U1 or I1, none with f.
+			string output = Press("btnCombine", out _, "--props", "U_avg_U1_C;I_avg_I1_C;f_avg_f_C", "--png", Path.Combine(Run.TempDir(), "form.png"));
+			Assert.Equal(12, output.Split('\n').Count(l => l.StartsWith("graph:")));
+			Assert.Contains("graph: S:I1 avg x U1 avg x I1 avg\n  line : 10=230 40=226 60=224", output);
+		}
+
+		[Fact]
 		public void TimeOfDayColoursFromSixInTheMorning()
 		{
 			FileDataSource ds = FileDataSource.Load(Run.Data("scatter.txt"));

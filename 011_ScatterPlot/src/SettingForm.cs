@@ -167,14 +167,14 @@ namespace ScatterPlot
 			Add(lbX.SelectedItem,lbY.SelectedItem,lbZ.SelectedItem,ceFrom.Color,ceTo.Color,true);
 		}
 		/// <summary>
-		/// X and Y must be different quantities of the same archive. ShowHint is false for loading
-		/// and Combine, so bulk adds stay silent.
+		/// X and Y must be different quantities of the same archive, and a Z quantity of that archive
+		/// too. ShowHint is false for loading and Combine, so bulk adds stay silent.
 		/// </summary>
 		private void Add(object X,object Y,object Z,Color From,Color To,bool ShowHint)
 		{
 			ArchProp px=X as ArchProp;
 			ArchProp py=Y as ArchProp;
-			if (px==null||py==null||px.arch!=py.arch) return;
+			if (px==null||py==null||px.arch!=py.arch||Z is ArchProp&&((ArchProp) Z).arch!=px.arch) return;
 			if (px==py)
 			{
 				if (ShowHint) ttc.ShowHint(Resources.Translation.QuantitiesXAndYMustBeDifferent);
