@@ -380,12 +380,21 @@ namespace DevExpress.XtraEditors
 	{
 	}
 
-	/// <summary>A button edit that shows the colour it holds: its name on the colour itself.</summary>
+	/// <summary>A button edit that shows the colour it holds: its name on the colour itself; its button chooses one in the colour dialog.</summary>
 	public class ColorEdit : ButtonEdit
 	{
 		Color color;
 
-		public ColorEdit() { ReadOnly = true; }
+		public ColorEdit()
+		{
+			ReadOnly = true;
+			Button button = new Button { Text = "...", Dock = DockStyle.Right, Width = 22, BackColor = SystemColors.Control, ForeColor = SystemColors.ControlText, Font = new Font(Font.FontFamily, 6f) };
+			button.Click += delegate {
+				using (ColorDialog dialog = new ColorDialog { Color = Color })
+					if (dialog.ShowDialog(this) == DialogResult.OK) Color = dialog.Color;
+			};
+			Controls.Add(button);
+		}
 
 		public Color Color
 		{
