@@ -50,7 +50,7 @@ namespace PluginHost
 			}).ToList();
 		}
 
-		/// <summary>Saves the first dialog that opens over the window, then presses its accept button.</summary>
+		/// <summary>Saves the first dialog that opens over the window, then presses its accept button (closes it when that is disabled).</summary>
 		static void AcceptDialog(Form window, string png)
 		{
 			EventHandler idle = null;
@@ -59,7 +59,8 @@ namespace PluginHost
 				if (dialog == null) return;
 				Application.Idle -= idle;
 				SavePicture(dialog, png);
-				if (dialog.AcceptButton != null) dialog.AcceptButton.PerformClick();
+				if (dialog.AcceptButton is Control && !((Control)dialog.AcceptButton).Enabled) dialog.Close();
+				else if (dialog.AcceptButton != null) dialog.AcceptButton.PerformClick();
 			};
 			Application.Idle += idle;
 		}
