@@ -64,6 +64,7 @@ namespace DemandReport
                 bw.Flush();
                 RegENVIS.writeBytes(key, "Quants", ms.ToArray());
             }
+            base.Save(key);
         }
 
 
