@@ -46,6 +46,7 @@ namespace Reports {
                 RegENVIS.writeInt(key, "Phase1", Phases1 ? 1 : 0);
                 RegENVIS.writeInt(key, "Interval", Interval);
                 RegENVIS.writeInt(key, "MaxInterval", MaxInterval);
+                base.Save(key);
             }
         }
 
