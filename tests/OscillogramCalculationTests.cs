@@ -12,7 +12,8 @@ namespace Plugins.Tests
 	/// <summary>
 	/// 003 through the example host on tests/data/oscillogram.txt (32 samples a period, 200 ms blocks):
 	/// Feeder 1 holds 2 s of 230 V at 50 Hz with 11.5 V of the 3rd and 6.9 V of the 5th harmonic; Feeder 2
-	/// three blocks of 100 V, a gap, then five blocks of the same signal; Feeder 3 no oscillograms.
+	/// three blocks of 100 V, a gap, then five blocks of the same signal; Feeder 3 no oscillograms; Feeder 4
+	/// 4 samples a period, 100 V ending with half a block, a gap, then 10 V.
 	/// </summary>
 	public class OscillogramCalculationTests
 	{
@@ -83,6 +84,10 @@ namespace Plugins.Tests
 			Assert.Equal(80, gap.Length);
 			Assert.Equal(100, Value(gap[0], "U_avg_U1_C"), 0.01);
 			Assert.Equal(Rms, Value(gap[30], "U_avg_U1_C"), 0.01);
+			// The half block before the gap is dropped with its squares: the next block holds only 10 V.
+			UniArchiveBase[] part = Rows(f, "Feeder 4_Calc");
+			Assert.Equal(29, part.Length);
+			Assert.Equal(10, Value(part[19], "U_avg_U1_C"), 0.01);
 		}
 
 		[Fact]

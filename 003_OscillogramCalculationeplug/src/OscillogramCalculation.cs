@@ -372,6 +372,7 @@ namespace OscillogramCalculation.eplug
             /// </summary>
             public void Clear()
             {
+                rmsSum = 0;
                 rmsSumHW = 0;
                 rmsMin = float.MaxValue;
                 rmsMax = float.MinValue;
@@ -395,6 +396,7 @@ namespace OscillogramCalculation.eplug
             /// </summary>
             public void Set(int spp)
             {
+                rmsSum = 0;
                 rmsSumHW = 0;
                 rmsMin = float.MaxValue;
                 rmsMax = float.MinValue;
