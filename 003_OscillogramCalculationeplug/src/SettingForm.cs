@@ -1206,6 +1206,7 @@ namespace OscillogramCalculation.eplug
 				new DevExpress.XtraEditors.Controls.EditorButton((DevExpress.XtraEditors.Controls.ButtonPredefines)resources.GetObject("cbInterval.Properties.Buttons"))});
 			cbInterval.Properties.NullValuePrompt = resources.GetString("cbInterval.Properties.NullValuePrompt");
 			cbInterval.Properties.NullValuePromptShowForEmptyValue = (bool)resources.GetObject("cbInterval.Properties.NullValuePromptShowForEmptyValue");
+			cbInterval.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
 			cbInterval.SelectedValueChanged += new EventHandler(cbInterval_SelectedValueChanged);
 
 			resources.ApplyResources(teRecord, "teRecord");
