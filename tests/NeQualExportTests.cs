@@ -94,11 +94,11 @@ namespace Plugins.Tests
 		[Fact]
 		public void PanelSettingsGoBeforeTheRegistry()
 		{
-			string reg = string.Join(";", Kept, Reg + "PlantIdentifier=XY123", Reg + "PlantName=Werk Nord", Reg + "No=12", Reg + "MeasurementRegion=2", Reg + "Reason=9", Reg + "ShortCircuit=12.5");
+			string reg = string.Join(";", Kept, Reg + "PlantIdentifier=XY123", Reg + "PlantName=Werk Nord & Co", Reg + "No=12", Reg + "MeasurementRegion=2", Reg + "Reason=9", Reg + "ShortCircuit=12.5");
 			string printed;
 			// With nothing kept from the panel the registry's values are read and corrected: a wrong identifier and an unknown reason fall back.
 			XElement xml = Export("nequal.txt", out printed, "--reg", reg);
-			Assert.Equal(new[] { "CH000000000", "Werk Nord", "12", "3", "1", "12.5" }, new[] { "werksidentifikator", "werksbezeichnung", "nr", "messgebiet", "anlass", "kurzschlussleistung" }.Select(n => Ident(xml, n)));
+			Assert.Equal(new[] { "CH000000000", "Werk Nord & Co", "12", "3", "1", "12.5" }, new[] { "werksidentifikator", "werksbezeichnung", "nr", "messgebiet", "anlass", "kurzschlussleistung" }.Select(n => Ident(xml, n)));
 			// The panel, with nothing kept, gives its own fields, the combo boxes the items set before their lists were filled.
 			xml = Export("nequal.txt", out printed, "--reg", reg, "--settings", "--png", Path.Combine(Run.TempDir(), "panel.png"));
 			Assert.Equal(new[] { "CH000000000", "", "1", "1", "0" }, new[] { "werksidentifikator", "werksbezeichnung", "messgebiet", "anlass", "kurzschlussleistung" }.Select(n => Ident(xml, n)));

@@ -160,22 +160,22 @@ namespace NeQualExport.eplug
                 }
 
             /// <summary>
-            /// Values are inserted without XML escaping, so text containing '&lt;' or '&amp;'
-            /// reaches the file unchanged.
+            /// The identification text fields are XML-escaped, so text containing '&lt;' or '&amp;'
+            /// is written as entities.
             /// </summary>
             public override string ToString()
                 {
                 StringBuilder sb = new StringBuilder();
                 sb.AppendLine("<identifikationsdaten>");
-                sb.AppendLine("<werksidentifikator>" + PlantIdentifier + "</werksidentifikator>");
-                sb.AppendLine("<werksbezeichnung>" + PlantName + "</werksbezeichnung>");
-                sb.AppendLine("<messort>" + MeasurementLocation + "</messort>");
-                sb.AppendLine("<bemerkung>" + CommentOnLocation + "</bemerkung>");
-                sb.AppendLine("<strasse>" + Street + "</strasse>");
-                sb.AppendLine("<nr>" + No + "</nr>");
+                sb.AppendLine("<werksidentifikator>" + System.Security.SecurityElement.Escape(PlantIdentifier) + "</werksidentifikator>");
+                sb.AppendLine("<werksbezeichnung>" + System.Security.SecurityElement.Escape(PlantName) + "</werksbezeichnung>");
+                sb.AppendLine("<messort>" + System.Security.SecurityElement.Escape(MeasurementLocation) + "</messort>");
+                sb.AppendLine("<bemerkung>" + System.Security.SecurityElement.Escape(CommentOnLocation) + "</bemerkung>");
+                sb.AppendLine("<strasse>" + System.Security.SecurityElement.Escape(Street) + "</strasse>");
+                sb.AppendLine("<nr>" + System.Security.SecurityElement.Escape(No) + "</nr>");
                 sb.AppendLine("<postleitzahl>" + PostalCode.ToString("0000") + "</postleitzahl>");
-                sb.AppendLine("<ort>" + CityTown + "</ort>");
-                sb.AppendLine("<koordinaten>" + Coordinates + "</koordinaten>");
+                sb.AppendLine("<ort>" + System.Security.SecurityElement.Escape(CityTown) + "</ort>");
+                sb.AppendLine("<koordinaten>" + System.Security.SecurityElement.Escape(Coordinates) + "</koordinaten>");
                 sb.AppendLine("<messgebiet>" + (MeasurementRegion + 1).ToString() + "</messgebiet>");
                 sb.AppendLine("<kundenstruktur>" + (CustomerStructure + 1).ToString() + "</kundenstruktur>");
                 sb.AppendLine("<dea>" + DEAavailable.ToString() + "</dea>");
