@@ -90,6 +90,7 @@ namespace Histogram
         private DateRange TimeLimits;
         private DateRange SelInterval;
         private List<HistProps> groupedList;
+        private List<List<PropertyDInfo>> groupedEntries;
 
         /// <summary>
         /// Verwendete Ressourcen bereinigen.
@@ -571,6 +572,11 @@ namespace Histogram
             // This snapshot of the grouped rows is taken before the grid is bound. Props itself is
             // the list that later edits change in place.
             this.groupedList = new List<HistProps>(Props);
+            this.groupedEntries = new List<List<PropertyDInfo>>();
+            foreach (HistProps props in Props)
+            {
+                this.groupedEntries.Add(new List<PropertyDInfo>(props.PropsI));
+            }
             this.gridControl1.DataSource = Props;
             this.TimeLimits = TimeLimits;
             this.SelInterval = SelInterval;
@@ -708,6 +714,11 @@ namespace Histogram
                 if (this.chkGroup.Checked)
                 {
                     // Checking restores the rows as they were when the form was opened.
+                    for (int i = 0; i < this.groupedList.Count; i++)
+                    {
+                        this.groupedList[i].PropsI.Clear();
+                        this.groupedList[i].PropsI.AddRange(this.groupedEntries[i]);
+                    }
                     dataSource.Clear();
                     dataSource.AddRange(this.groupedList);
                 }
