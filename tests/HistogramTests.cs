@@ -31,12 +31,11 @@ namespace Plugins.Tests
 			Assert.Equal(3, graphs.Count);
 			HistogramGraph u1 = (HistogramGraph)graphs[0];
 			Assert.Equal(20, u1.Samples);
-			// The maximum, 230, lands in the last bin and not in the overflow slot.
-			Assert.Equal(new[] { 0, 3, 3, 4, 5, 5, 0 }, u1.Counts[0]);
+			// The configured limits, 207 and 253, also give the range of the bins.
+			Assert.Equal(new[] { 0, 0, 10, 10, 0, 0, 0 }, u1.Counts[0]);
 			Assert.Equal(new[] { 207.0, 253.0 }, Lines(u1).Skip(1));
-			// A constant quantity gets a range one unit wide around its value.
 			HistogramGraph u2 = (HistogramGraph)graphs[1];
-			Assert.Equal(229.5f, u2.MinCat);
+			Assert.Equal(207f, u2.MinCat);
 			Assert.Equal(new[] { 0, 0, 0, 20, 0, 0, 0 }, u2.Counts[0]);
 			Assert.Equal(49.5, Lines((HistogramGraph)graphs[2])[1], 3);
 		}
@@ -63,6 +62,19 @@ namespace Plugins.Tests
 			Assert.Equal(1, h.Counts[0][0]);
 			Assert.Equal(1, h.Counts[0][13]);
 			Assert.Equal(3, h.Counts[0].Sum());
+
+			// An automatic range puts the maximum into the last bin and not into the overflow
+			// slot; a constant quantity gets a range one unit wide around its value.
+			h.InitMinMax();
+			foreach (float v in new[] { 220f, 230f })
+				h.AddToMinMax(v);
+			h.InitCategories(5);
+			h.AddToCat(0, 230f);
+			Assert.Equal(1, h.Counts[0][5]);
+			h.InitMinMax();
+			h.AddToMinMax(230f);
+			h.InitCategories(5);
+			Assert.Equal(229.5f, h.MinCat);
 
 			int[] counts = { 1, 2, 3, 4, 5 };
 			// Type 0 plots the three bins only, type 1 the outer slots too, type 2 underflow and bins.

@@ -127,6 +127,7 @@ namespace Histogram
 				_MinLimit = minLimit;
 				_MaxLimit = maxLimit;
 				UseLimits = true;
+				_Auto = false;
 			}
 		}
 
