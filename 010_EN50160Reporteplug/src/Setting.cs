@@ -104,6 +104,8 @@ namespace EN50160Report.eplug
             RegENVIS.writeInt(key, "ShowSumOver", ShowSumOver ? 1 : 0);
             RegENVIS.writeInt(key, "Summary", Summary ? 1 : 0);
             RegENVIS.writeInt(key, "Details", Details ? 1 : 0);
+
+            base.Save(key);
         }
 
         public override void Load(string key)
