@@ -246,6 +246,8 @@ namespace ScatterPlot
             {
                 components.Dispose();
             }
+            if (disposing)
+                timer.Dispose();
             base.Dispose(disposing);
         }
 
