@@ -181,6 +181,7 @@ namespace PowerReport.eplug
 				sum.AddToReport(report, rec, xrl, interval, ref crY, newPage, phases, ph3, maxi, pCaption, ref x, locale, licCheck);
 				// The caption panel goes only to the first bucket, and later calls receive null.
 				pCaption = null;
+				newPage = false;
 			}
 
 
