@@ -905,7 +905,7 @@ internal partial class Module1
             *typePhysical = num2;
         }
         // A cast that does not match the boxed type throws InvalidCastException. It is caught here
-        // and flag stays true, so a true result does not prove that anything was written.
+        // and flag is set to false.
         try
         {
             switch (*typePhysical)
@@ -930,7 +930,7 @@ internal partial class Module1
 
                 case 10:
                 case 20:
-                    *(sbyte*)theValue = (sbyte)value;
+                    *(sbyte*)theValue = unchecked((sbyte)Convert.ToInt32(value));
                     break;
 
                 case 11:
@@ -977,6 +977,7 @@ internal partial class Module1
         }
         catch (Exception)
         {
+            flag = false;
         }
         return flag;
     }
