@@ -136,6 +136,7 @@ namespace RVCReport.eplug
                     limit.Save(key);
                 }
             }
+            base.Save(key);
         }
         public override void Load(string key)
         {
