@@ -125,6 +125,13 @@ namespace PQDif
                     ds.DataStore.BeginTransactionG(q as Session);
                     transactionStarted = true;
                 }
+                // A null archList stands for every archive number from 0 up to DT_UNIARCHIVE.
+                if (archList == null)
+                {
+                    archList = new SmpArchiveTypes[(int)SmpArchiveTypes.DT_UNIARCHIVE + 1];
+                    for (int arcNum = 0; arcNum < archList.Length; arcNum++)
+                        archList[arcNum] = (SmpArchiveTypes)arcNum;
+                }
                 // Rows gets exactly one entry per archList item, null for skipped archives, so
                 // that Rows[i] and archList[i] stay aligned in the writing loop below.
                 foreach (SmpArchiveTypes arctp in archList)
