@@ -47,6 +47,7 @@ namespace EltaNex.eplug
             RegENVIS.writeInt(key, "Summary", Summary ? 1 : 0);
             RegENVIS.writeInt(key, "Details", Details ? 1 : 0);
             RegENVIS.writeStringArray(key, "Plugs", plugs);
+            base.Save(key);
         }
         #endregion
         #region ===load
