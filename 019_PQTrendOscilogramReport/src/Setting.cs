@@ -53,6 +53,8 @@ namespace PQTrendOscilogramReport
                 RegENVIS.writeInt(key, "TrendBefore", this.TrendBefore);
                 RegENVIS.writeInt(key, "TrendAfter", this.TrendAfter);
                 RegENVIS.writeInt(key, "TrendLen", this.TrendLen);
+
+                base.Save(key);
             }
         }
 
