@@ -52,6 +52,7 @@ namespace RCMReport.eplug
 			RegENVIS.writeInt(key, "DetailedSummary", DetailedSummary ? 1 : 0);
 			RegENVIS.writeInt(key, "Details", Details ? 1 : 0);
 			RegENVIS.writeInt(key, "CalcFromMax", CalcFromMax ? 1 : 0);
+			base.Save(key);
 		}
 
 		public override void Load(String key)
