@@ -121,7 +121,7 @@ namespace DemandReport
 
         public override void LoadSetting()
         {
-            setting = (PageSetup)new Setting(regKey);
+            setting = new Setting(regKey);
         }
 
         private SolidBrush grBr = new SolidBrush(Color.FromArgb(150, 170, 170, 170));

@@ -681,7 +681,7 @@ namespace DemandReport.eplug
                     float v;
                     foreach (float val in Y)
                     {
-                        v = (float)val;
+                        v = val;
                         if (v >= minOK && v <= maxOK)
                         {
                             eOK += v;
@@ -722,18 +722,18 @@ namespace DemandReport.eplug
                     // windows of 15 min give 3,600,000 ms.
                     t.SetText(1, Resources.Translation.Critical, CriticalCnt.ToString(),
                         ReportInterval.GetInflectedStringShort(60000L * CriticalCnt * avgInt), 
-                        KMBConvert.DoubleToString((double)(showCrit / mul), def), KMBConvert.DoubleToString(eCRI, def));
+                        KMBConvert.DoubleToString(showCrit / mul, def), KMBConvert.DoubleToString(eCRI, def));
                     t.SetText(2, Resources.Translation.Warning, WarningCnt.ToString(),
                         ReportInterval.GetInflectedStringShort(60000L * WarningCnt * avgInt), 
-                        KMBConvert.DoubleToString((double)(showWarn / mul), def), KMBConvert.DoubleToString(eWAR, def));
+                        KMBConvert.DoubleToString(showWarn / mul, def), KMBConvert.DoubleToString(eWAR, def));
                     // OK windows are what is left after critical and warning windows are removed
                     // from all windows.
                     t.SetText(3, "OK", (yg - CriticalCnt - WarningCnt).ToString(),
                         ReportInterval.GetInflectedStringShort(60000L * (yg - CriticalCnt - WarningCnt) * avgInt), 
-                        KMBConvert.DoubleToString((double)(showOK / mul), def), KMBConvert.DoubleToString(eOK, def));
+                        KMBConvert.DoubleToString(showOK / mul, def), KMBConvert.DoubleToString(eOK, def));
                     t.SetText(4, Resources.Translation.Total, yg.ToString(),
                         ReportInterval.GetInflectedStringShort(60000L * yg * avgInt), 
-                        KMBConvert.DoubleToString((double)(testWorst / mul), def), KMBConvert.DoubleToString(eTOT, def));
+                        KMBConvert.DoubleToString(testWorst / mul, def), KMBConvert.DoubleToString(eTOT, def));
                     t.SetRowBackColor(1, alarmL);
                     t.SetRowBackColor(2, alarmM);
                     t.SetRowBackColor(3, okH);
