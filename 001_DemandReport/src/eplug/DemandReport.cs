@@ -240,18 +240,18 @@ namespace DemandReport.eplug
             records_props.Sort(AverageProp.CompareAVGArraysDateRec);
             bool first = true;
             XRLabel parBookMark = null;
-            DateTime tmp, prevTime = DateTime.MinValue;
+            DateTime periodTime, prevTime = DateTime.MinValue;
             SmpMeasNameDB record;
             foreach (var rr in records_props)
             {
                 // recID is the index of the record in records, set through CopyArray. It must stay
                 // in step with the order of the records list.
                 record = records[rr[0].recID];
-                tmp = rr[0].IntervalTime;
-                if (tmp != prevTime)
+                periodTime = rr[0].IntervalTime;
+                if (periodTime != prevTime)
                 {
                     first = true;
-                    prevTime = tmp;
+                    prevTime = periodTime;
                 }
                 // Only quantities with at least one closed window are charted. AddToReport reads
                 // X[0] and X[yg - 1] and so needs a non-empty list.
@@ -804,15 +804,15 @@ namespace DemandReport.eplug
                     }
                     if (arSeries)
                     {
-                        AreaSeriesView tmp = new AreaSeriesView();
-                        tmp.Border.Color = System.Drawing.Color.Black;
-                        tmp.Border.Visible = false;
-                        tmp.MarkerOptions.Visible = false;
-                        tmp.Shadow.Visible = false;
-                        tmp.Color = Color.FromArgb(120, 0, 0, 0);
-                        tmp.FillStyle.FillMode = DevExpress.XtraCharts.FillMode.Solid;
-                        tmp.Transparency = 135;
-                        s.View = tmp;
+                        AreaSeriesView areaView = new AreaSeriesView();
+                        areaView.Border.Color = System.Drawing.Color.Black;
+                        areaView.Border.Visible = false;
+                        areaView.MarkerOptions.Visible = false;
+                        areaView.Shadow.Visible = false;
+                        areaView.Color = Color.FromArgb(120, 0, 0, 0);
+                        areaView.FillStyle.FillMode = DevExpress.XtraCharts.FillMode.Solid;
+                        areaView.Transparency = 135;
+                        s.View = areaView;
                     }
                     else
                     {
