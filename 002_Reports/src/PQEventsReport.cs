@@ -346,7 +346,7 @@ namespace Reports
 							// The last argument depends on bMore, which is true after the first
 							// measurement in this period. Later measurements in the same period
 							// therefore pass false.
-							rb.Add(Report_UT.CreateLabels(record.MeasurementPath, t1.ToString("F") + " - " + t2d.ToString("F"), ref y, parBookMark as XRControl, Interval != ReportInterval.AllData && !bMore));
+							rb.Add(Report_UT.CreateLabels(record.MeasurementPath, t1.ToString("F") + " - " + t2d.ToString("F"), ref y, parBookMark, Interval != ReportInterval.AllData && !bMore));
 							bMore = true;
 							// Without three-phase output the last column (3p) is dropped, leaving
 							// phases 1 to 3 only.
