@@ -61,7 +61,7 @@ namespace Reports
 			XPCollection<SmpArchivePQEventDB> c = new XPCollection<SmpArchivePQEventDB>();
 			c.LoadingEnabled = false;
 			Type oldType = null;
-			System.Reflection.FieldInfo TypeVI = null;
+			System.Reflection.FieldInfo phaseI = null;
 			System.Reflection.FieldInfo typeI = null;
 			System.Reflection.FieldInfo timeI = null;
 			System.Reflection.FieldInfo extr = null;
@@ -72,19 +72,19 @@ namespace Reports
 				Type type = uab.GetType();
 				if (type != oldType)
 				{
-					TypeVI = type.GetField("Phase");
+					phaseI = type.GetField("Phase");
 					typeI = type.GetField("Type");
 					timeI = type.GetField("Time_Start Time");
 					oldType = type;
 					extr = type.GetField("Max");
 				}
-				byte phase = (byte)TypeVI.GetValue(uab);
+				byte phase = (byte)phaseI.GetValue(uab);
 				// A phase byte of exactly 3 is skipped, before any other phase handling.
 				if (phase == 3)
 					continue;
-				byte type2 = (byte)typeI.GetValue(uab);
+				byte eventType = (byte)typeI.GetValue(uab);
 				// Event types above 5 are dropped, so later code only sees types 0 to 5.
-				if (type2 > 5)
+				if (eventType > 5)
 				{
 					continue;
 				}
@@ -102,7 +102,7 @@ namespace Reports
 							pqArch.TimeN = (DateTime)timeI.GetValue(uab);
 							pqArch.stopTimeN = uab.Time;
 							pqArch.extreme = (float)extr.GetValue(uab);
-							pqArch.type = type2;
+							pqArch.type = eventType;
 							pqArch.conf = conf;
 							c.Add(pqArch);
 						}	
@@ -120,7 +120,7 @@ namespace Reports
 					pqArch.TimeN = (DateTime)timeI.GetValue(uab);
 					pqArch.stopTimeN = uab.Time;
 					pqArch.extreme = (float)extr.GetValue(uab);
-					pqArch.type = type2;
+					pqArch.type = eventType;
 					pqArch.conf = conf;
 					c.Add(pqArch);
 				}
