@@ -183,17 +183,17 @@ namespace Reports
 						TimeSpan Td2 = setting.MaxInterval > 24 * 60 * 60 * 1000 ? TimeSpan.MaxValue : new TimeSpan(0, 0, 0, 0, setting.MaxInterval);
 						if (setting.selEvents != null && setting.selEvents.Length > 0)
 						{
-							int len1 = setting.selEvents.Length;
+							int eventCount = setting.selEvents.Length;
 							// Columns are phases 1 to 3 plus three-phase (index 3) when
 							// single-phase output is on. Otherwise there is only the three-phase
 							// column, which is tagged phase 4.
-							int len2 = (Ph1 ? 3 : 0) + 1;
-							EventSum[,] data = new EventSum[len1, len2];
-							for (int i = 0; i < len1; i++)
+							int columnCount = (Ph1 ? 3 : 0) + 1;
+							EventSum[,] data = new EventSum[eventCount, columnCount];
+							for (int i = 0; i < eventCount; i++)
 							{
-								for (int j = 0; j < len2; j++)
+								for (int j = 0; j < columnCount; j++)
 								{
-									data[i, j] = new EventSum((byte)(len2 == 1 ? 4 : j + 1), setting.selEvents[i]);
+									data[i, j] = new EventSum((byte)(columnCount == 1 ? 4 : j + 1), setting.selEvents[i]);
 								}
 							}
 							if (Ph3)
@@ -203,15 +203,15 @@ namespace Reports
 								// per-phase rows.
 								xbc.AddRange(ModelFunc.Generate3PEvents(ref xbc));
 							}
-							int[,,] dataLN = new int[4, 5, 5];
-							int[,,] dataLN2 = new int[4, 3, 2];
+							int[,,] dipCounts = new int[4, 5, 5];
+							int[,,] swellCounts = new int[4, 3, 2];
 							foreach (KmbStructure ks in xbc)
 							{
-								SmpArchivePQEventDB record2 = ks as SmpArchivePQEventDB;
-								if (record2 == null)
+								SmpArchivePQEventDB pqEvent = ks as SmpArchivePQEventDB;
+								if (pqEvent == null)
 									continue;
-								TimeSpan ts = record2.Trvani;
-								byte phase = record2.phaseN;
+								TimeSpan ts = pqEvent.Trvani;
+								byte phase = pqEvent.phaseN;
 								// Any phase above 4 is treated as the three-phase column.
 								if (phase > 4)
 									phase = 4;
@@ -223,20 +223,20 @@ namespace Reports
 									// both.
 									if (ts >= Td && ts <= Td2)
 									{
-										if (x.Type == record2.type && x.Phase == phase)
+										if (x.Type == pqEvent.type && x.Phase == phase)
 										{
-											DateTime start2 = record2.TimeN;
-											DateTime end2 = record2.stopTimeN;
-											if (start2 < start)
-												start2 = start;
-											if (end2 > end)
-												end2 = end;
-											x.AddPqEvent(end2 - start2);
+											DateTime eventStart = pqEvent.TimeN;
+											DateTime eventEnd = pqEvent.stopTimeN;
+											if (eventStart < start)
+												eventStart = start;
+											if (eventEnd > end)
+												eventEnd = end;
+											x.AddPqEvent(eventEnd - eventStart);
 										}
 									}
 								}
-								float val = record2.MinMaxProc;
-								int ms = (int)record2.Trvani.TotalMilliseconds;
+								float val = pqEvent.MinMaxProc;
+								int ms = (int)pqEvent.Trvani.TotalMilliseconds;
 								// Converts phase 1..4 to index 0..3. A phase of 0 wraps to 255 as
 								// a byte and is skipped by the next check.
 								phase--;
@@ -244,7 +244,7 @@ namespace Reports
 									continue;
 								// The extreme is a percentage of nominal. Above 110 it is a swell:
 								// row 0 for 120 and above, row 1 for 110 to 120. For example, 115%
-								// lasting 300 ms increments dataLN2[phase, 0, 1].
+								// lasting 300 ms increments swellCounts[phase, 0, 1].
 								if (val > 110)
 								{
 									int row;
@@ -262,15 +262,15 @@ namespace Reports
 									{
 										if (ms <= 500)
 										{
-											dataLN2[phase, 0, row]++;
+											swellCounts[phase, 0, row]++;
 										}
 										else if (ms <= 5000)
 										{
-											dataLN2[phase, 1, row]++;
+											swellCounts[phase, 1, row]++;
 										}
 										else if (ms <= 60000)
 										{
-											dataLN2[phase, 2, row]++;
+											swellCounts[phase, 2, row]++;
 										}
 									}
 								}
@@ -301,23 +301,23 @@ namespace Reports
 									{
 										if (ms <= 200)
 										{
-											dataLN[phase, 0, row]++;
+											dipCounts[phase, 0, row]++;
 										}
 										else if (ms <= 500)
 										{
-											dataLN[phase, 1, row]++;
+											dipCounts[phase, 1, row]++;
 										}
 										else if (ms <= 1000)
 										{
-											dataLN[phase, 2, row]++;
+											dipCounts[phase, 2, row]++;
 										}
 										else if (ms <= 5000)
 										{
-											dataLN[phase, 3, row]++;
+											dipCounts[phase, 3, row]++;
 										}
 										else if (ms <= 60000)
 										{
-											dataLN[phase, 4, row]++;
+											dipCounts[phase, 4, row]++;
 										}
 									}
 								}
@@ -351,28 +351,28 @@ namespace Reports
 							// Without three-phase output the last column (3p) is dropped, leaving
 							// phases 1 to 3 only.
 							if (Ph3 == false)
-								len2--;
+								columnCount--;
 							// Rows: one header, two per event type (count and duration), and two
 							// for the totals.
-							Report_UT table = new Report_UT(len1 * 2 + 3, len2 + 1);
-							table.SetRowBackColor(len1 * 2 + 1, System.Drawing.Color.FromArgb(215, 255, 215));
-							table.SetRowBackColor(len1 * 2 + 2, System.Drawing.Color.FromArgb(215, 255, 215));
+							Report_UT table = new Report_UT(eventCount * 2 + 3, columnCount + 1);
+							table.SetRowBackColor(eventCount * 2 + 1, System.Drawing.Color.FromArgb(215, 255, 215));
+							table.SetRowBackColor(eventCount * 2 + 2, System.Drawing.Color.FromArgb(215, 255, 215));
 							table.SetColumnWeight(0, 26f / 15f);
-							EventSum[] ssum = new EventSum[len2];
-							for (int i = 0; i < len2; i++)
+							EventSum[] ssum = new EventSum[columnCount];
+							for (int i = 0; i < columnCount; i++)
 							{
 								ssum[i] = new EventSum((byte)(i + 1), 255);
 							}
-							if (len2 >= 1)
+							if (columnCount >= 1)
 							{
 								int row = 1;
 								string[] sdata = Ph1 == false ? new string[2] { Reports.Resources.Translation.Phase + ":", "3p" } : new string[5] { Reports.Resources.Translation.Phase + ":", "1.", "2.", "3.", "3p" };
 								table.SetText(0, sdata);
-								SmpArchivePQEventDB record2 = new SmpArchivePQEventDB();
-								for (int i = 0; i < len1; i++)
+								SmpArchivePQEventDB pqEvent = new SmpArchivePQEventDB();
+								for (int i = 0; i < eventCount; i++)
 								{
 									byte type = data[i, 0].Type;
-									record2.type = type;
+									pqEvent.type = type;
 									// Type 5 is shown only as a single merged three-phase value,
 									// taken from column 3. That value is added to every column's
 									// total.
@@ -380,29 +380,29 @@ namespace Reports
 									{
 										EventSum d = data[i, 3];
 										table.MergeCells(row, 1, 10);
-										table.SetText(row, record2.EventTypeC, d.cnt.ToString());
+										table.SetText(row, pqEvent.EventTypeC, d.cnt.ToString());
 										table.Table.Rows[row].Cells[1].TextAlignment = TextAlignment.MiddleCenter;
 										row++;
 										table.MergeCells(row, 1, 10);
 										table.SetText(row, "", KMB.Types.KMBConvert.TimeSpanToString(d.ts));
 										table.Table.Rows[row].Cells[1].TextAlignment = TextAlignment.MiddleCenter;
 										row++;
-										for (int j = 0; j < len2; j++)
+										for (int j = 0; j < columnCount; j++)
 										{
 											ssum[j].AddPqEvent(d);
 										}
 									}
 									else
 									{
-										sdata[0] = record2.EventTypeC;
-										for (int j = 0; j < len2; j++)
+										sdata[0] = pqEvent.EventTypeC;
+										for (int j = 0; j < columnCount; j++)
 										{
 											sdata[j + 1] = data[i, j].cnt.ToString();
 										}
 										table.SetText(row, sdata);
 										row++;
 										sdata[0] = "";
-										for (int j = 0; j < len2; j++)
+										for (int j = 0; j < columnCount; j++)
 										{
 											EventSum d = data[i, j];
 											sdata[j + 1] = KMB.Types.KMBConvert.TimeSpanToString(d.ts);
@@ -413,14 +413,14 @@ namespace Reports
 									}
 								}
 								sdata[0] = Reports.Resources.Translation.Total;
-								for (int j = 0; j < len2; j++)
+								for (int j = 0; j < columnCount; j++)
 								{
 									sdata[j + 1] = ssum[j].cnt.ToString();
 								}
 								table.SetText(row, sdata);
 								row++;
 								sdata[0] = "";
-								for (int j = 0; j < len2; j++)
+								for (int j = 0; j < columnCount; j++)
 								{
 									EventSum d = ssum[j];
 									sdata[j + 1] = KMB.Types.KMBConvert.TimeSpanToString(d.ts);
@@ -440,14 +440,14 @@ namespace Reports
 
 							if (setting.Phases3)
 							{
-								AddDISDipTable(dataLN, dataLN2, 3, rb, ref y, parBookMark, report);
+								AddDISDipTable(dipCounts, swellCounts, 3, rb, ref y, parBookMark, report);
 							}
 							
 							if (setting.Phases1)
 							{
 								for (int i = 0; i < 3; i ++)
 								{
-									AddDISDipTable(dataLN, dataLN2, i, rb, ref y, parBookMark, report);
+									AddDISDipTable(dipCounts, swellCounts, i, rb, ref y, parBookMark, report);
 								}
 							}
 						}
@@ -468,7 +468,7 @@ namespace Reports
 		/// Writes the dip table (5 depth rows by 5 duration columns) and the swell table (2 rows by
 		/// 3 columns) for one phase index. Index 3 is three-phase.
 		/// </summary>
-		private void AddDISDipTable(int[,,] data, int[,,] data2, int phase, ReportBlok rb, ref float y, XRLabel parBookMark, XtraReport_TT report)
+		private void AddDISDipTable(int[,,] dips, int[,,] swells, int phase, ReportBlok rb, ref float y, XRLabel parBookMark, XtraReport_TT report)
 		{
 			string s = string.Format(Reports.Resources.Translation.Phase0, phase + 1);
 			if (phase == 3)
@@ -490,14 +490,14 @@ namespace Reports
 			}
 			table.SetColumnWeight(0, 26/12F);
 			table.SetText(0, Reports.Resources.Translation.ResidualVoltageU, Reports.Resources.Translation.DurationTMs);
-			// These column headers must match the millisecond boundaries used when filling dataLN
-			// and dataLN2.
+			// These column headers must match the millisecond boundaries used when filling dipCounts
+			// and swellCounts.
 			table.SetText(1, s, "10 ≤ t≤ 200", "200 < t ≤ 500", "500 < t ≤ 1000", "1000< t ≤5000", "5000<t≤60000");
-			table.SetText(2, "90 > u ≥ 80", data[phase, 0, 0].ToString(), data[phase, 1, 0].ToString(), data[phase, 2, 0].ToString(), data[phase, 3, 0].ToString(), data[phase, 4, 0].ToString());
-			table.SetText(3, "80 > u ≥ 70", data[phase, 0, 1].ToString(), data[phase, 1, 1].ToString(), data[phase, 2, 1].ToString(), data[phase, 3, 1].ToString(), data[phase, 4, 1].ToString());
-			table.SetText(4, "70 > u ≥ 40", data[phase, 0, 2].ToString(), data[phase, 1, 2].ToString(), data[phase, 2, 2].ToString(), data[phase, 3, 2].ToString(), data[phase, 4, 2].ToString());
-			table.SetText(5, "40 > u ≥ 5", data[phase, 0, 3].ToString(), data[phase, 1, 3].ToString(), data[phase, 2, 3].ToString(), data[phase, 3, 3].ToString(), data[phase, 4, 3].ToString());
-			table.SetText(6, "5 > u", data[phase, 0, 4].ToString(), data[phase, 1, 4].ToString(), data[phase, 2, 4].ToString(), data[phase, 3, 4].ToString(), data[phase, 4, 4].ToString());
+			table.SetText(2, "90 > u ≥ 80", dips[phase, 0, 0].ToString(), dips[phase, 1, 0].ToString(), dips[phase, 2, 0].ToString(), dips[phase, 3, 0].ToString(), dips[phase, 4, 0].ToString());
+			table.SetText(3, "80 > u ≥ 70", dips[phase, 0, 1].ToString(), dips[phase, 1, 1].ToString(), dips[phase, 2, 1].ToString(), dips[phase, 3, 1].ToString(), dips[phase, 4, 1].ToString());
+			table.SetText(4, "70 > u ≥ 40", dips[phase, 0, 2].ToString(), dips[phase, 1, 2].ToString(), dips[phase, 2, 2].ToString(), dips[phase, 3, 2].ToString(), dips[phase, 4, 2].ToString());
+			table.SetText(5, "40 > u ≥ 5", dips[phase, 0, 3].ToString(), dips[phase, 1, 3].ToString(), dips[phase, 2, 3].ToString(), dips[phase, 3, 3].ToString(), dips[phase, 4, 3].ToString());
+			table.SetText(6, "5 > u", dips[phase, 0, 4].ToString(), dips[phase, 1, 4].ToString(), dips[phase, 2, 4].ToString(), dips[phase, 3, 4].ToString(), dips[phase, 4, 4].ToString());
 			table.Table.LocationFloat = new PointFloat(0, y);
 			y += table.Table.SizeF.Height + 8;
 			rb.Add(table.Table);
@@ -518,8 +518,8 @@ namespace Reports
 			table.SetColumnWeight(0, 13/10F);
 			table.SetText(0, Reports.Resources.Translation.TemporaryVoltageSwellU, Reports.Resources.Translation.DurationTMs);
 			table.SetText(1, s, "10 ≤ t ≤ 500", "500 < t ≤ 5000", "5000<t≤60000");
-			table.SetText(2, "u ≥ 120", data2[phase, 0, 0].ToString(), data2[phase, 1, 0].ToString(), data2[phase, 2, 0].ToString());
-			table.SetText(3, "120 > u > 110", data2[phase, 0, 1].ToString(), data2[phase, 1, 1].ToString(), data2[phase, 2, 1].ToString());
+			table.SetText(2, "u ≥ 120", swells[phase, 0, 0].ToString(), swells[phase, 1, 0].ToString(), swells[phase, 2, 0].ToString());
+			table.SetText(3, "120 > u > 110", swells[phase, 0, 1].ToString(), swells[phase, 1, 1].ToString(), swells[phase, 2, 1].ToString());
 			table.Table.LocationFloat = new PointFloat(0, y);
 			y += table.Table.SizeF.Height + 8;
 			rb.Add(table.Table);
