@@ -676,16 +676,16 @@ namespace Reports
 					SmpConfigsDB sc = s as SmpConfigsDB;
 					if (sc == null)
 						continue;
-					SmpPQSettingsDB pqset = sc.pqSetting;
-					if (pqset == null)
+					SmpPQSettingsDB pqSettings = sc.pqSetting;
+					if (pqSettings == null)
 						continue;
 					if (set == null)
 					{
-						set = new pqset(pqset); 
+						set = new pqset(pqSettings); 
 					}
 					else
 					{
-						set.Add(new pqset(pqset));
+						set.Add(new pqset(pqSettings));
 					}
 				}
 				if (set != null)

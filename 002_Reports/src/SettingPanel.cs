@@ -275,11 +275,11 @@ namespace Reports {
             }
 
             List<byte> selevents = new List<byte>();
-            foreach (CheckedListBoxItem event1 in chkEvents.Items) {
+            foreach (CheckedListBoxItem item in chkEvents.Items) {
                 // Items without a byte Value, such as the designer placeholders, are skipped, so
                 // an unpopulated list saves an empty array.
-                if (event1.CheckState == CheckState.Checked && event1.Value is byte) {
-                    selevents.Add((byte)event1.Value);
+                if (item.CheckState == CheckState.Checked && item.Value is byte) {
+                    selevents.Add((byte)item.Value);
                 }
             }
 
