@@ -811,8 +811,7 @@ namespace OscillogramCalculation.eplug
             string path = rec.identifyDB.objekt.GetPath(null, 0);
             recName = recName.Replace("$Record$", rec.measName).Replace("$Object$", path);
             objName = objName.Replace("$Record$", rec.measName).Replace("$Object$", path);
-            SmpMeasNameDB rec2 = new SmpMeasNameDB(objName + "/" + recName, ident, session as Session);
-            return ds.DataStore.SaveRecord(rec2);
+            return ds.DataStore.SaveRecord(new SmpMeasNameDB(objName + "/" + recName, ident, session as Session));
         }
 
         UniAppender CreateArchive(ChanelCalculator[] chanels, IDataSource ds, object session, SmpMeasNameDB record, uint period, out Type appenderTyp, int pShort)
@@ -855,13 +854,12 @@ namespace OscillogramCalculation.eplug
 
             UniArchiveDefinition archiveDef = new UniArchiveDefinition(typeDesc, session as Session);
             archiveDef = ds.DataStore.SaveArchiveDef(archiveDef);
-            UniAppender rowAppender = new UniAppender(
+            return new UniAppender(
                 record,
                 archiveDef,
                 (byte)0,
                 period, ds.DataStore, session as Session, 0, true
                 );
-            return rowAppender;
         }
     }
 }

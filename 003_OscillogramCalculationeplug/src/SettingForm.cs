@@ -29,8 +29,7 @@ namespace OscillogramCalculation.eplug
 		{
 			InitializeComponent();
 
-			Period[] pp;
-			cbInterval.Properties.Items.AddRange(pp =Period.CreateArray(20, 100, 200, 1000, 2000, 5000, 10000, 30000, 60000, 120000, 300000, 600000 ));
+			cbInterval.Properties.Items.AddRange(Period.CreateArray(20, 100, 200, 1000, 2000, 5000, 10000, 30000, 60000, 120000, 300000, 600000 ));
 			// Index 3 selects 1000. LoadFromReg replaces it when the stored interval is in the
 			// list.
 			cbInterval.SelectedIndex = 3;
