@@ -592,7 +592,7 @@ namespace OscillogramCalculation.eplug
                 ushort sperOld = 0;
                 int cnt10ms = 0, cnt = 0;
                 int lenArr = 0;
-                int cntT = 0, interval2 = 0;
+                int cntT = 0, blocksPerRow = 0;
 
                 for (int ir = 0; ir < cntR; ir++)
                 {
@@ -601,7 +601,7 @@ namespace OscillogramCalculation.eplug
                     rows = rowsCollections[ir];
 
                     bool firstApp = false;
-                    SmpMeasNameDB SmpAppender = rows.Count > 0 ? CreateRecord(rec, setting.Record, setting.Objekt, ds, ses) : null;
+                    SmpMeasNameDB targetRec = rows.Count > 0 ? CreateRecord(rec, setting.Record, setting.Objekt, ds, ses) : null;
 
                     rowsTyp = null;
                     cnt = 0;
@@ -659,30 +659,30 @@ namespace OscillogramCalculation.eplug
                             cnt10ms = 0;
                             cnt = 0;
                             // Intervals under 20 use half-period blocks with one block per output
-                            // row. Otherwise blocks are one period long and interval2 blocks make
+                            // row. Otherwise blocks are one period long and blocksPerRow blocks make
                             // a row. Example: lenArr = 1280 and sper = 128 give 10 periods per
-                            // row, 200/10 = 20, and interval 200 then gives interval2 = 10.
+                            // row, 200/10 = 20, and interval 200 then gives blocksPerRow = 10.
                             if (interval < 20)
                             {
                                 cntT = sper / 2;
-                                interval2 = 1;
+                                blocksPerRow = 1;
                             }
                             else
                             {
                                 cntT = sper;
-                                interval2 = interval / (200 / (lenArr / sper));
+                                blocksPerRow = interval / (200 / (lenArr / sper));
                             }
                             sperOld = sper;
                             // A new sample layout needs a new output type, so the open appender is
                             // finished first and then replaced for the same target record.
                             if (rowAppender != null)
                                 rowAppender.Finish(true);
-                            rowAppender = CreateArchive(ccorg, ds, ses, SmpAppender, (uint)interval, out appenderTyp, cntT);
+                            rowAppender = CreateArchive(ccorg, ds, ses, targetRec, (uint)interval, out appenderTyp, cntT);
                         }
                         timeOld = time;
 
-                        ChanelCalculator[] cc20 = ChanelCalculator.GetActive(chanels);
-                        foreach (ChanelCalculator cc in cc20)
+                        ChanelCalculator[] active = ChanelCalculator.GetActive(chanels);
+                        foreach (ChanelCalculator cc in active)
                         {
                             cc.ReadData(ul);
                         }
@@ -692,7 +692,7 @@ namespace OscillogramCalculation.eplug
                         // rows.
                         for (int i = skip; i < lenArr; i++)
                         {
-                            foreach (ChanelCalculator cc in cc20)
+                            foreach (ChanelCalculator cc in active)
                             {
                                 cc.AddValue(i, cnt);
                             }
@@ -702,28 +702,28 @@ namespace OscillogramCalculation.eplug
                             if (cnt >= cntT)
                             {
                                 cnt10ms++;
-                                if (cnt10ms >= interval2)
+                                if (cnt10ms >= blocksPerRow)
                                 {
-                                    UniArchiveBase rows2 = (UniArchiveBase)Activator.CreateInstance(appenderTyp, ses);
+                                    UniArchiveBase resultRow = (UniArchiveBase)Activator.CreateInstance(appenderTyp, ses);
                                     float freq = (float)PESampleRate.GetValue(ul);
 
                                     // The result time is the row time plus the offset of the last
                                     // sample used, at the row's sample rate.
-                                    rows2.Time = time.AddSeconds((i + 1) / freq);
+                                    resultRow.Time = time.AddSeconds((i + 1) / freq);
 
-                                    foreach (ChanelCalculator cc in cc20)
+                                    foreach (ChanelCalculator cc in active)
                                     {
-                                        cc.Sum(rows2, cnt, cnt10ms);
+                                        cc.Sum(resultRow, cnt, cnt10ms);
                                     }
 
                                     rowAppender.AddRow(
-                                        rows2.toByteArray(),
+                                        resultRow.toByteArray(),
                                         out firstApp);
                                     cnt10ms = 0;
                                 }
                                 else
                                 {
-                                    foreach (ChanelCalculator cc in cc20)
+                                    foreach (ChanelCalculator cc in active)
                                     {
                                         cc.SumST(cnt);
                                     }
