@@ -277,24 +277,24 @@ namespace OscillogramCalculation.eplug
 			int value = RegENVIS.Read(RegKey, val, 0);
 			int bit = 0;
 
-			bool _ann = false;
-			bool _aa = false;
-			bool _mnva = false;
-			bool _mnna = false;
-			bool _mxa = false;
-			bool _mxna = false;
+			bool anyValueClear = false;
+			bool anyValueSet = false;
+			bool anyMinSet = false;
+			bool anyMinClear = false;
+			bool anyMaxSet = false;
+			bool anyMaxClear = false;
 			for (int col = 0; col < 4; col++)
 			{
 				bool b = (value & (1 << bit++)) != 0;
-				if (b) _aa = true; else _ann = true;
+				if (b) anyValueSet = true; else anyValueClear = true;
 				SetValue(val, colValue, col, b);
 
 				b = (value & (1 << bit++)) != 0;
-				if (b) _mnva = true; else _mnna = true;
+				if (b) anyMinSet = true; else anyMinClear = true;
 				SetValue(val, colMin, col, b);
 
 				b = (value & (1 << bit++)) != 0;
-				if (b) _mxa = true; else _mxna = true;
+				if (b) anyMaxSet = true; else anyMaxClear = true;
 				SetValue(val, colMax, col, b);
 			}
 
@@ -303,9 +303,9 @@ namespace OscillogramCalculation.eplug
 			TreeListNode node = GetNode(treeQuant.Nodes, val);
 			if (node != null)
 			{
-				node.SetValue(colValue, _aa ? (_ann ? null : (object)true) : false);
-				node.SetValue(colMin, _mnva ? (_mnna ? null : (object)true) : false);
-				node.SetValue(colMax, _mxa ? (_mxna ? null : (object)true) : false);
+				node.SetValue(colValue, anyValueSet ? (anyValueClear ? null : (object)true) : false);
+				node.SetValue(colMin, anyMinSet ? (anyMinClear ? null : (object)true) : false);
+				node.SetValue(colMax, anyMaxSet ? (anyMaxClear ? null : (object)true) : false);
 			}
 		}
 		/// <summary>
@@ -378,10 +378,10 @@ namespace OscillogramCalculation.eplug
 			ValToReg(val);
 
 			bool onlyHarms = false;
-			TreeListNode _v = GetNode(treeQuant.Nodes, val);
-			if (_v != null)
+			TreeListNode harmNode = GetNode(treeQuant.Nodes, val);
+			if (harmNode != null)
 			{
-				var onlyHarmsT = GetNode(_v.Nodes, "hType");
+				var onlyHarmsT = GetNode(harmNode.Nodes, "hType");
 				if (onlyHarmsT != null)
 				{
 					object res = onlyHarmsT.GetValue(colValue);
@@ -393,10 +393,10 @@ namespace OscillogramCalculation.eplug
 			// HarmByReg reads it back.
 			RegENVIS.writeInt(RegKey, val + "_hType", onlyHarms ? 1 : 0);
 
-			GetHarmsB(_v);
-			string res1 = _v.Nodes[1].GetValue(colValue) as string;
+			GetHarmsB(harmNode);
+			string res1 = harmNode.Nodes[1].GetValue(colValue) as string;
 			RegENVIS.writeString(RegKey, val + "_hOrder", res1);
-			string res2 = _v.Nodes[2].GetValue(colValue) as string;
+			string res2 = harmNode.Nodes[2].GetValue(colValue) as string;
 			RegENVIS.writeInt(RegKey, val + "_hEven",
 				res2 == Resources.Translation.OddAndEven ? 1 : 0);
 		}
@@ -423,10 +423,10 @@ namespace OscillogramCalculation.eplug
 			// True when harmonics with angles is chosen. It is only read when harmonics are ticked
 			// for this phase.
 			bool _onlyHarms = false;
-			TreeListNode _v = GetNode(treeQuant.Nodes, "Harm" + bName);
-			if (_harm && _v != null)
+			TreeListNode harmNode = GetNode(treeQuant.Nodes, "Harm" + bName);
+			if (_harm && harmNode != null)
 			{
-				var onlyHarms = GetNode(_v.Nodes, "hType");
+				var onlyHarms = GetNode(harmNode.Nodes, "hType");
 				if (onlyHarms != null)
 				{
 					object res = onlyHarms.GetValue(colValue);
@@ -435,7 +435,7 @@ namespace OscillogramCalculation.eplug
 				}
 			}
 
-			int[] harms = GetHarms(_v);
+			int[] harms = GetHarms(harmNode);
 
 			string name =bName.ToLower();
 			// For example, "U" with ph 0 gives "u_u1_C", and "I" with ph 2 gives "i_i3_C".
@@ -644,8 +644,8 @@ namespace OscillogramCalculation.eplug
 				// Non-bool cells such as the settings rows are skipped. The parent becomes true
 				// when every phase is checked, false when none is, and null (indeterminate) when
 				// they are mixed.
-				bool all = false;
-				bool none1 = false;
+				bool anyChecked = false;
+				bool anyUnchecked = false;
 
 				foreach (TreeListNode item in pnode.Nodes)
 				{
@@ -654,14 +654,14 @@ namespace OscillogramCalculation.eplug
 					{
 						bool b = (bool)val;
 						if (b)
-							all = true;
+							anyChecked = true;
 						else
-							none1 = true;
+							anyUnchecked = true;
 					}
 				}
 
 				pnode.SetValue(col, 
-					none1 ? (all ? null : (object)false) : (object)all);
+					anyUnchecked ? (anyChecked ? null : (object)false) : (object)anyChecked);
 			}
 			GUIchange = false;
 		}
