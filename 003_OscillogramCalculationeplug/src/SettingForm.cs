@@ -112,7 +112,7 @@ namespace OscillogramCalculation.eplug
 		/// Shared by dateFrom and dateTo. It clamps the new value into the editor's range and shows
 		/// To minus From, such as "1d 2h 05m", with a "-" prefix when To is before From.
 		/// </summary>
-		private void dateEditNavig1_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)
+		private void dateEdit_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)
 		{
 			// Writing teInterval.Text below raises its EditValueChanged. The flag stops that
 			// handler from moving dateTo back in turn.
@@ -170,7 +170,7 @@ namespace OscillogramCalculation.eplug
 			return new DateTime((time.Ticks / 10000000L) * 10000000L, time.Kind);
 		}
 
-		private void textEdit1_EditValueChanged(object sender, EventArgs e)
+		private void teInterval_EditValueChanged(object sender, EventArgs e)
 		{
 			try
 			{
@@ -195,7 +195,7 @@ namespace OscillogramCalculation.eplug
 			{}
 		}
 
-		private void textEdit1_Validating(object sender, CancelEventArgs e)
+		private void teInterval_Validating(object sender, CancelEventArgs e)
 		{
 			// '_' characters become '0' so the text still parses.
 			if (!string.IsNullOrEmpty(teInterval.Text))
@@ -1273,8 +1273,8 @@ namespace OscillogramCalculation.eplug
 			teInterval.Properties.Mask.UseMaskAsDisplayFormat = (bool)resources.GetObject("teInterval.Properties.Mask.UseMaskAsDisplayFormat");
 			teInterval.Properties.NullValuePrompt = resources.GetString("teInterval.Properties.NullValuePrompt");
 			teInterval.Properties.NullValuePromptShowForEmptyValue = (bool)resources.GetObject("teInterval.Properties.NullValuePromptShowForEmptyValue");
-			teInterval.Validating += new CancelEventHandler(textEdit1_Validating);
-			teInterval.EditValueChanged += new EventHandler(textEdit1_EditValueChanged);
+			teInterval.Validating += new CancelEventHandler(teInterval_Validating);
+			teInterval.EditValueChanged += new EventHandler(teInterval_EditValueChanged);
 
 			resources.ApplyResources(dateFrom, "dateFrom");
 			dateFrom.BackgroundImage = null;
@@ -1319,7 +1319,7 @@ namespace OscillogramCalculation.eplug
 			dateFrom.Properties.VistaTimeProperties.Mask.UseMaskAsDisplayFormat = (bool)resources.GetObject("dateFrom.Properties.VistaTimeProperties.Mask.UseMaskAsDisplayFormat");
 			dateFrom.Properties.VistaTimeProperties.NullValuePrompt = resources.GetString("dateFrom.Properties.VistaTimeProperties.NullValuePrompt");
 			dateFrom.Properties.VistaTimeProperties.NullValuePromptShowForEmptyValue = (bool)resources.GetObject("dateFrom.Properties.VistaTimeProperties.NullValuePromptShowForEmptyValue");
-			dateFrom.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(dateEditNavig1_EditValueChanging);
+			dateFrom.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(dateEdit_EditValueChanging);
 
 			labelControl4.AccessibleDescription = null;
 			labelControl4.AccessibleName = null;
@@ -1376,7 +1376,7 @@ namespace OscillogramCalculation.eplug
 			dateTo.Properties.VistaTimeProperties.Mask.UseMaskAsDisplayFormat = (bool)resources.GetObject("dateTo.Properties.VistaTimeProperties.Mask.UseMaskAsDisplayFormat");
 			dateTo.Properties.VistaTimeProperties.NullValuePrompt = resources.GetString("dateTo.Properties.VistaTimeProperties.NullValuePrompt");
 			dateTo.Properties.VistaTimeProperties.NullValuePromptShowForEmptyValue = (bool)resources.GetObject("dateTo.Properties.VistaTimeProperties.NullValuePromptShowForEmptyValue");
-			dateTo.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(dateEditNavig1_EditValueChanging);
+			dateTo.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(dateEdit_EditValueChanging);
 
 			labelControl3.AccessibleDescription = null;
 			labelControl3.AccessibleName = null;
