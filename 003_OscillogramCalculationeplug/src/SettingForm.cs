@@ -167,7 +167,7 @@ namespace OscillogramCalculation.eplug
 		/// </summary>
 		DateTime RoundTime(DateTime time)
 		{
-			return new DateTime((time.Ticks / 10000000L) * 10000000L, time.Kind);
+			return new DateTime((time.Ticks / TimeSpan.TicksPerSecond) * TimeSpan.TicksPerSecond, time.Kind);
 		}
 
 		private void teInterval_EditValueChanged(object sender, EventArgs e)
