@@ -759,14 +759,14 @@ namespace NeQualExport.eplug
                             // type is written with an empty typ attribute rather than skipped.
                             switch (type2)
                                 {
-                                case (byte)1:
+                                case 1:
                                     typ = "h";
                                     break;
-                                case (byte)2:
+                                case 2:
                                     typ = "l";
                                     break;
-                                case (byte)3:
-                                case (byte)5:
+                                case 3:
+                                case 5:
                                     typ = "i";
                                     break;
                                 default:
@@ -777,20 +777,20 @@ namespace NeQualExport.eplug
                             // Bit 7 of the phase byte marks a multi-phase event, with bits 0 to 2
                             // selecting L1 to L3; each set bit yields its own evt line, so a value
                             // of 0x85 writes two events, for l1 and l3.
-                            if ((phide & (byte)128) == 128)
+                            if ((phide & 128) == 128)
                                 {
-                                if ((phide & (byte)1) == (byte)1)
+                                if ((phide & 1) == 1)
                                     sw.WriteLine(String.Format(format, (evno++).ToString(), t_Start, typ, 1, val, dur));
-                                if ((phide & (byte)2) == (byte)2)
+                                if ((phide & 2) == 2)
                                     sw.WriteLine(String.Format(format, (evno++).ToString(), t_Start, typ, 2, val, dur));
-                                if ((phide & (byte)4) == (byte)4)
+                                if ((phide & 4) == 4)
                                     sw.WriteLine(String.Format(format, (evno++).ToString(), t_Start, typ, 3, val, dur));
                                 }
-                            else if (phide < (byte)4)
+                            else if (phide < 4)
                                 {
                                 sw.WriteLine(String.Format(format, (evno++).ToString(), t_Start, typ, phide + 1, val, dur));
                                 }
-                            else if (phide == (byte)4)
+                            else if (phide == 4)
                                 {
                                 sw.WriteLine(String.Format(format, (evno++).ToString(), t_Start, typ, 123, val, dur));
                                 }
