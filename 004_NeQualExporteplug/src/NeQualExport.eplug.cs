@@ -746,7 +746,7 @@ namespace NeQualExport.eplug
                             // event recorded at 10:00:05 that started at 10:00:02.5 gets
                             // dur="2.5".
                             DateTime t_Start = (DateTime) timefield.GetValue(sarev);
-                            byte type2 = (byte) typefield.GetValue(sarev);
+                            byte eventType = (byte) typefield.GetValue(sarev);
                             byte phide = (byte) phasefield.GetValue(sarev);
 
                             float val = (float) PropertyDescEx.GetValue(sarev);
@@ -757,7 +757,7 @@ namespace NeQualExport.eplug
                             string typ;
                             // Type 1 maps to "h", 2 to "l", and both 3 and 5 to "i"; any other
                             // type is written with an empty typ attribute rather than skipped.
-                            switch (type2)
+                            switch (eventType)
                                 {
                                 case 1:
                                     typ = "h";
