@@ -707,7 +707,7 @@ namespace Custom1Export.eplug
                         createH.CreateHistograms(sr, new DateTime(2001, 1, 1), new DateTime(3001, 1, 1), ds.DataStore, mySession as DevExpress.Xpo.Session, true);
                         // Bits of Download select sections in custom mode: bit 0 histograms, bit 1
                         // extremes, bit 2 energy meter. Other modes write all three.
-                        if (this.mode != Emode.Custom || ((this.Download & 1) != 0))
+                        if (this.mode != Emode.Custom || ((this.Download & (int)Eparts.Histogram) != 0))
                         {
                             exp.SetCellData(0, irow, "Histogramy");
                             irow++;
@@ -771,7 +771,7 @@ namespace Custom1Export.eplug
                             irow += 2;
                             irow++;
                         }
-                        if (this.mode != Emode.Custom || ((this.Download & 2) != 0))
+                        if (this.mode != Emode.Custom || ((this.Download & (int)Eparts.Histogram_maxima) != 0))
                         {
 
                             exp.SetCellData(0, irow, "Extrémní hodnoty histogramů");
@@ -1037,7 +1037,7 @@ namespace Custom1Export.eplug
                         wl.Add(new TupleC<string, string, string, float>("EQL/EP-3", "[kVArh]", "Phase 3_EQL3-", 0));
                         wl.Add(new TupleC<string, string, string, float>("EQC/EP-3", "[kVArh]", "Phase 3_EQC3-", 0));
                         
-                        if (this.mode != Emode.Custom || ((this.Download & 4) != 0))
+                        if (this.mode != Emode.Custom || ((this.Download & (int)Eparts.electricity_all) != 0))
                         {
                             exp.SetCellData(0, irow, "Elektroměr");
                             irow++;
