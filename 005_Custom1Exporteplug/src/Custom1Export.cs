@@ -571,7 +571,7 @@ namespace Custom1Export.eplug
                                 float[] val = new float[22];
                                 foreach (UniArchiveBase t in rc)
                                 {
-                                    lt = ((IUniArchive)t).GetType();
+                                    lt = t.GetType();
                                     if (lt != ltypeE)
                                     {
                                         for (int i1 = 0; i1 < cm.pM.Length; i1++)
@@ -594,7 +594,7 @@ namespace Custom1Export.eplug
                                 float[] val = new float[24];
                                 foreach (UniArchiveBase t in rc)
                                 {
-                                    lt = ((IUniArchive)t).GetType();
+                                    lt = t.GetType();
                                     if (lt != ltypeE)
                                     {
                                         for (int i1 = 0; i1 < cm.pE.Length; i1++)
@@ -1047,7 +1047,7 @@ namespace Custom1Export.eplug
 
                             irow++;
 
-                            lt = ((IUniArchive)smpWattMetr).GetType();
+                            lt = smpWattMetr.GetType();
 
                             for (int i = 0; i < wl.Count; i++)
                             {
