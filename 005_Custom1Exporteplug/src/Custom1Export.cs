@@ -1180,7 +1180,7 @@ namespace Custom1Export.eplug
                         CTR ctr = new CTR();
                         PropertyDescEx timeOfEvent_C = null;
                         PropertyDescEx type_C = null;
-                        PropertyDescEx[] type_C2 = new PropertyDescEx[6];
+                        PropertyDescEx[] channel_C = new PropertyDescEx[6];
                         ushort type = 0;
                         int ms_off = 0;
                         float[][] vals = new float[6][];
@@ -1198,12 +1198,12 @@ namespace Custom1Export.eplug
                                     lt = smpMeas.GetType();
                                     timeOfEvent_C = PropertyDescEx.GetByName2("Time of event_C", lt);
                                     type_C = PropertyDescEx.GetByName2("Type_C", lt);
-                                    type_C2[0] = PropertyDescEx.GetByName2("U1_C", lt);
-                                    type_C2[1] = PropertyDescEx.GetByName2("U2_C", lt);
-                                    type_C2[2] = PropertyDescEx.GetByName2("U3_C", lt);
-                                    type_C2[3] = PropertyDescEx.GetByName2("I1_C", lt);
-                                    type_C2[4] = PropertyDescEx.GetByName2("I2_C", lt);
-                                    type_C2[5] = PropertyDescEx.GetByName2("I3_C", lt);
+                                    channel_C[0] = PropertyDescEx.GetByName2("U1_C", lt);
+                                    channel_C[1] = PropertyDescEx.GetByName2("U2_C", lt);
+                                    channel_C[2] = PropertyDescEx.GetByName2("U3_C", lt);
+                                    channel_C[3] = PropertyDescEx.GetByName2("I1_C", lt);
+                                    channel_C[4] = PropertyDescEx.GetByName2("I2_C", lt);
+                                    channel_C[5] = PropertyDescEx.GetByName2("I3_C", lt);
                                 }
                                 if (type_C != null)
                                     type = (ushort)type_C.GetValue(smpMeas);
@@ -1224,8 +1224,8 @@ namespace Custom1Export.eplug
                                     ms_off = ((int)(lms - 5) / 10) * 10;
 
                                 for (int i1 = 0; i1 < 6; i1++)
-                                    if (type_C2[i1] != null)
-                                        vals[i1] = (float[])type_C2[i1].GetValue(smpMeas);
+                                    if (channel_C[i1] != null)
+                                        vals[i1] = (float[])channel_C[i1].GetValue(smpMeas);
                                     else
                                         vals[i1] = null;
                                 // Consecutive records with the same event time are merged into one
