@@ -64,8 +64,8 @@ namespace Histogram
             AddCurve("U3");
         }
 
-        public float Min = 3.4028235E+38f;
-        public float Max = -3.4028235E+38f;
+        public float Min = float.MaxValue;
+        public float Max = float.MinValue;
         public float MinCat = 200f;
         public float MaxCat = 250f;
         public float MinY = -10f;
