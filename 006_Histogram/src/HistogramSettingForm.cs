@@ -546,8 +546,7 @@ namespace Histogram
             {
                 foreach (float value in values)
                 {
-                    float c = (float) value;
-                    this.histogram1.AddToMinMax(c);
+                    this.histogram1.AddToMinMax(value);
                 }
             }
             // The category range stays at 200..260 whatever the sample min/max is, so the
@@ -557,8 +556,7 @@ namespace Histogram
             {
                 foreach (float value in this.Data[series])
                 {
-                    float val = (float) value;
-                    this.histogram1.AddToCat(series, val);
+                    this.histogram1.AddToCat(series, value);
                 }
             }
             this.histogram1.RefreshData(-1);
