@@ -494,7 +494,7 @@ namespace Histogram
             }
             ID = RegENVIS.Read("Histogram", "Count", 10);
             // The stored count must lie within the spin edit's 5..100 range.
-            if ((((decimal) ID) >= this.spinEdit1.Properties.MinValue) && (((decimal) ID) <= this.spinEdit1.Properties.MaxValue))
+            if ((ID >= this.spinEdit1.Properties.MinValue) && (ID <= this.spinEdit1.Properties.MaxValue))
             {
                 this.spinEdit1.Value = ID;
             }
