@@ -487,22 +487,22 @@ namespace Histogram
             this.histogram1.GraphPane.GraphObjList.Add(item);
             // Stored values are applied only when they are in range. Otherwise the designer
             // defaults stay. Setting these controls also fires their refresh handlers.
-            int ID = RegENVIS.Read("Histogram", "Type", 1);
-            if ((ID >= 0) && (ID <= 2))
+            int stored = RegENVIS.Read("Histogram", "Type", 1);
+            if ((stored >= 0) && (stored <= 2))
             {
-                this.radioGroup2.SelectedIndex = ID;
+                this.radioGroup2.SelectedIndex = stored;
             }
-            ID = RegENVIS.Read("Histogram", "Count", 10);
+            stored = RegENVIS.Read("Histogram", "Count", 10);
             // The stored count must lie within the spin edit's 5..100 range.
-            if ((ID >= this.spinEdit1.Properties.MinValue) && (ID <= this.spinEdit1.Properties.MaxValue))
+            if ((stored >= this.spinEdit1.Properties.MinValue) && (stored <= this.spinEdit1.Properties.MaxValue))
             {
-                this.spinEdit1.Value = ID;
+                this.spinEdit1.Value = stored;
             }
             this.chkZoomLimits.Checked = RegENVIS.Read("Histogram", "ZoomLimits", 0) == 1;
-            ID = RegENVIS.Read("Histogram", "BarType", 1);
-            if ((ID >= 0) && (ID <= 3))
+            stored = RegENVIS.Read("Histogram", "BarType", 1);
+            if ((stored >= 0) && (stored <= 3))
             {
-                this.cbBarT.SelectedIndex = ID;
+                this.cbBarT.SelectedIndex = stored;
             }
             this.RefreshHistogram();
             // The translucent black lets the even-row colouring show through. The focused row is
@@ -519,18 +519,18 @@ namespace Histogram
                 // Each series has 1001 points, centred on 220, 230 and 240, with a spread of
                 // ±1.5·5² = ±37.5. Series 0 therefore runs from 182.5 to 257.5. Values change
                 // slowly near the centre, so the bars peak there.
-                float ID = 220 + (a * 10);
+                float center = 220 + (a * 10);
                 float[] values = new float[0x3e9];
                 this.Data[a] = values;
                 for (int i = 0; i < 500; i++)
                 {
                     float x = (i - 500) / 100f;
-                    values[i] = ID - ((x * x) * 1.5f);
+                    values[i] = center - ((x * x) * 1.5f);
                 }
                 for (int j = 500; j < 0x3e9; j++)
                 {
                     float x = (j - 500) / 100f;
-                    values[j] = ID + ((x * x) * 1.5f);
+                    values[j] = center + ((x * x) * 1.5f);
                 }
             }
         }
@@ -628,7 +628,7 @@ namespace Histogram
         private void SetTimes()
         {
             // The previous choice is kept so a cancelled chooser can restore it.
-            bool flag = (bool) this.TimeIntervalRG.EditValue;
+            bool previous = (bool) this.TimeIntervalRG.EditValue;
             this.TimeIntervalRG.EditValue = false;
             if (this.TimeLimits != null)
             {
@@ -650,7 +650,7 @@ namespace Histogram
                     }
                     else
                     {
-                        this.TimeIntervalRG.EditValue = flag;
+                        this.TimeIntervalRG.EditValue = previous;
                     }
                 }
             }
@@ -660,18 +660,18 @@ namespace Histogram
         {
             HistProps propsI = this.bandedGridView1.GetRow(e.RowHandle) as HistProps;
             GridColumn column = e.Column;
-            bool flag = false;
+            bool greyed = false;
             // Limit cells are greyed while UseLimits is off, and range cells while Auto is on.
             // bandedGridView1_ShowingEditor must apply the same rule.
             if ((column == this.colMin) || (column == this.colMax))
             {
-                flag = !propsI.UseLimits;
+                greyed = !propsI.UseLimits;
             }
             else if ((column == this.MinimumCol) || (column == this.MaximumCol))
             {
-                flag = propsI.Auto;
+                greyed = propsI.Auto;
             }
-            if (flag)
+            if (greyed)
             {
                 e.Appearance.BackColor = Color.LightGray;
                 e.Appearance.ForeColor = Color.Gray;
@@ -813,17 +813,17 @@ namespace Histogram
             // The first button needs two or more selected rows. The second needs a selected row
             // with more than one entry in PropsI.
             this.btns.Properties.Buttons[0].Enabled = length > 1;
-            bool flag = false;
+            bool canSplit = false;
             List<HistProps> dataSource = this.gridControl1.DataSource as List<HistProps>;
             for (int i = 0; i < length; i++)
             {
                 if (dataSource[selectedRows[i]].PropsI.Count > 1)
                 {
-                    flag = true;
+                    canSplit = true;
                     break;
                 }
             }
-            this.btns.Properties.Buttons[1].Enabled = flag;
+            this.btns.Properties.Buttons[1].Enabled = canSplit;
         }
     }
 }
