@@ -614,8 +614,7 @@ namespace Histogram
             // In the two-column group, the left half is the whole-span item. Using the click
             // position means the right half opens the chooser on every click, even when that item
             // is already selected.
-            bool flag = e.X <= (this.TimeIntervalRG.Width / 2);
-            if (flag)
+            if (e.X <= (this.TimeIntervalRG.Width / 2))
             {
                 this.selIntervalLbl.Text = "";
             }
