@@ -1136,15 +1136,15 @@ namespace Histogram
         /// under the cursor. For example, 0 to 100 with the cursor at 50 becomes 5 to 95. A
         /// negative delta zooms out, and the result is then clamped to the given limits.
         /// </summary>
-        private void ZoomAx(Scale scale, int p, int value, double min, double max)
+        private void ZoomAx(Scale scale, int y, int delta, double min, double max)
         {
-            double center = scale.ReverseTransform(p);
+            double center = scale.ReverseTransform(y);
             double newMin = scale.Min;
             double newMax = scale.Max;
-            newMin += (center - newMin) * value / 1200d;
-            newMax -= (newMax - center) * value / 1200d;
+            newMin += (center - newMin) * delta / 1200d;
+            newMax -= (newMax - center) * delta / 1200d;
             // Zooming in stops once the span would fall below 1e-5. Zooming out is always allowed.
-            if (newMax - newMin < 1e-05 & value > 0)
+            if (newMax - newMin < 1e-05 & delta > 0)
             {
                 return;
             }
