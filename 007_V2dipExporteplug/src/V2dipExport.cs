@@ -271,8 +271,7 @@ namespace V2dipExport.eplug
 										nextCfg = DateTime.MaxValue;
 										break;
 									} else {
-										UniConfig temp = configs[cfgIndex];
-										nextCfg = temp.key.Time;
+										nextCfg = configs[cfgIndex].key.Time;
 										if (_timeDateU < nextCfg) {
 											measNo_M_or_I_cfg = GetCfgStr(configs[cfgIndex++], isI, out measNo_U_or_V2cfg);
 											break;
@@ -409,8 +408,7 @@ namespace V2dipExport.eplug
 					// Notebook2 holds key|value pairs; an odd trailing key without a value would
 					// index past the end.
 					if (note2 != null) {
-						string res = KMBConvert.BytesToString(note2);
-						string[] parts = res.Split('|');
+						string[] parts = KMBConvert.BytesToString(note2).Split('|');
 						for (int i = 0, len = parts.Length; i < len; i += 2) {
 							switch (parts[i]) {
 								case "No_MZSP":
