@@ -169,28 +169,28 @@ namespace V2dipExport.eplug
 
 
 
-				DateTime lastPhase = DateTime.Now;
+				DateTime lastProgress = DateTime.Now;
 
 				ushort Skip = 0;
 				float SampleRate = 0;
 				int _cnt = 0;
-				string measNo_M_or_I_cfg = null;
-				string measNo_U_or_V2cfg = null;
+				string headerFormat = null;
+				string measNo = null;
 				#endregion
 
 				foreach (TupleC<SmpMeasNameDB, RowCollection> data in datas) {
 
 
 
-					bool LoopA = true;
+					bool skipRows = true;
 					Type tk = null;
 					DateTime lastTime = DateTime.MinValue;
 					bool isI = false;
 					IList<UniConfig> configs = ds.DataStore.GetConfs(data.Item1, dr, aSession as Session);
 					// Default header used until a configuration applies: only time and sample
 					// rate, other columns left empty.
-					measNo_M_or_I_cfg = "{0:MM/dd/yy HH:mm:ss.fffffff}, , , {1}, , , , , , , , A";
-					measNo_U_or_V2cfg = null;
+					headerFormat = "{0:MM/dd/yy HH:mm:ss.fffffff}, , , {1}, , , , , , , , A";
+					measNo = null;
 					int cfgcnt;
 					DateTime nextCfg;
 					// With no configurations, nextCfg = MaxValue so the lookup below never runs
@@ -208,10 +208,10 @@ namespace V2dipExport.eplug
 
 
 						if (OM != null) {
-							if ((DateTime.Now - lastPhase).TotalMilliseconds > 200) {
+							if ((DateTime.Now - lastProgress).TotalMilliseconds > 200) {
 								pr.OperationsCompleted = _cnt;
 								OM.ReportProgress(pr, null);
-								lastPhase = DateTime.Now;
+								lastProgress = DateTime.Now;
 							}
 						}
 						Type ti = item.GetType();
@@ -242,11 +242,11 @@ namespace V2dipExport.eplug
 
 							// Rows lacking time, difference or sample rate are skipped until a row
 							// of another type arrives.
-							LoopA = pd_TimeLocal == null || pd_DU == null || pd_SampleRate == null;
+							skipRows = pd_TimeLocal == null || pd_DU == null || pd_SampleRate == null;
 							#endregion
 						}
 
-						if (LoopA) continue;
+						if (skipRows) continue;
 
 						_cnt++;
 						DateTime timeOnly = item.TimeLocal;
@@ -266,14 +266,14 @@ namespace V2dipExport.eplug
 									// further lookups happen.
 									if (cfgIndex >= cfgcnt) {
 										if (cfgcnt > 0) {
-											measNo_M_or_I_cfg = GetCfgStr(configs[cfgcnt - 1], isI, out measNo_U_or_V2cfg);
+											headerFormat = GetCfgStr(configs[cfgcnt - 1], isI, out measNo);
 										}
 										nextCfg = DateTime.MaxValue;
 										break;
 									} else {
 										nextCfg = configs[cfgIndex].key.Time;
 										if (_timeDateU < nextCfg) {
-											measNo_M_or_I_cfg = GetCfgStr(configs[cfgIndex++], isI, out measNo_U_or_V2cfg);
+											headerFormat = GetCfgStr(configs[cfgIndex++], isI, out measNo);
 											break;
 										}
 										cfgIndex++;
@@ -296,7 +296,7 @@ namespace V2dipExport.eplug
 
 							// File name example: U_20.06.30_133559.12_<MZSN>.txt, with invalid
 							// characters replaced by '_'.
-							fileName = folderName + "\\" + KMBConvert.CorrectFileName(((isI)? "I" : "U") + string.Format("_{0:yy.MM.dd_HHmmss.ff}_{1}.txt", timeDateU, measNo_U_or_V2cfg), '_');
+							fileName = folderName + "\\" + KMBConvert.CorrectFileName(((isI)? "I" : "U") + string.Format("_{0:yy.MM.dd_HHmmss.ff}_{1}.txt", timeDateU, measNo), '_');
 							// A true result means the user chose to stop; the open stream is left
 							// unclosed on this path.
 							if (ENVIS.Facade.Export.ExistFile(ref fileName, parentForm, ref Auto))
@@ -307,7 +307,7 @@ namespace V2dipExport.eplug
 							stream = new StreamWriter(fileName, false, Encoding.UTF8, 250000);
 							stream.WriteLine();
 							stream.WriteLine(isI ? "tZS, No_MZSP, fVZ, dI2PH, tPH_I, U0PH, tPH_U, NF1_2, dtF1_2, tPre, tPost, No_RVN, Popud, Typ_F" : "tZS, No_MZSN, R_DTS, fVZ, dU2PH, tPH, NF1_2, dtF1_2, tPre, tPost, No_DTS, Typ_F");
-							stream.WriteLine(string.Format(measNo_M_or_I_cfg, timeDateU, SampleRate));
+							stream.WriteLine(string.Format(headerFormat, timeDateU, SampleRate));
 							stream.WriteLine();
 							string str;
 							if (isI) {
@@ -325,12 +325,12 @@ namespace V2dipExport.eplug
 						}
 						// sr is the last sample index; a 10-value array gives indices Skip..9.
 						int sr = DU.Length - 1;
-						float[] __U = pd_U == null ? null : (float[])pd_U.GetValue(item);
+						float[] U = pd_U == null ? null : (float[])pd_U.GetValue(item);
 						float[] phi = pd_phiU == null ? null : (float[])pd_phiU.GetValue(item);
 						#region write
 						// Magnitude and phase columns are only written when their arrays hold
 						// index sr.
-						if (__U == null || __U.Length <= sr) {
+						if (U == null || U.Length <= sr) {
 							if (phi == null || phi.Length <= sr) {
 								for (int i = Skip; i <= sr; i++) {
 									// Sample time offset in ticks: i / SampleRate seconds × 10^7,
@@ -345,11 +345,11 @@ namespace V2dipExport.eplug
 						} else {
 							if (phi == null || phi.Length <= sr) {
 								for (int i = Skip; i <= sr; i++) {
-									stream.WriteLine(string.Format("{0:HH:mm:ss.fffffff}, {1}, {2}", timeOnly.AddTicks((long)(i / SampleRate * 10000000)), DU[i], __U[i]));
+									stream.WriteLine(string.Format("{0:HH:mm:ss.fffffff}, {1}, {2}", timeOnly.AddTicks((long)(i / SampleRate * 10000000)), DU[i], U[i]));
 								}
 							} else {
 								for (int i = Skip; i <= sr; i++) {
-									stream.WriteLine(string.Format("{0:HH:mm:ss.fffffff}, {1}, {2}, {3}", timeOnly.AddTicks((long)(i / SampleRate * 10000000)), DU[i], __U[i], phi[i]));
+									stream.WriteLine(string.Format("{0:HH:mm:ss.fffffff}, {1}, {2}, {3}", timeOnly.AddTicks((long)(i / SampleRate * 10000000)), DU[i], U[i], phi[i]));
 								}
 							}
 						}
