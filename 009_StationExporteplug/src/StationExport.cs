@@ -234,10 +234,9 @@ namespace StationExport.eplug
 							int startCnt2 = 0;
 							DateTime First = DateTime.MaxValue;
 							DateTime Last = DateTime.MinValue;
-							foreach (UniArchiveBase tmp in list)
+							foreach (UniArchiveBase row in list)
 							{
 								startCnt2++;
-								UniArchiveBase row = tmp as UniArchiveBase;
 								if (First == DateTime.MaxValue)
 									First = row.Time;
 								Last = row.Time;
@@ -293,10 +292,9 @@ namespace StationExport.eplug
 							int startCnt2 = 0;
 							DateTime First = DateTime.MaxValue;
 							DateTime Last = DateTime.MinValue;
-							foreach (UniArchiveBase tmp in list)
+							foreach (UniArchiveBase row in list)
 							{
 								startCnt2++;
-								UniArchiveBase row = tmp as UniArchiveBase;
 								if (First == DateTime.MaxValue)
 									First = row.Time;
 								Last = row.Time;
@@ -336,10 +334,9 @@ namespace StationExport.eplug
 							int startCnt2 = 0;
 							DateTime First = DateTime.MaxValue;
 							DateTime Last = DateTime.MinValue;
-							foreach (UniArchiveBase tmp in list)
+							foreach (UniArchiveBase row in list)
 							{
 								startCnt2++;
-								UniArchiveBase row = tmp as UniArchiveBase;
 								if (First == DateTime.MaxValue)
 									First = row.Time;
 								Last = row.Time;
