@@ -254,8 +254,7 @@ namespace StationExport.eplug
 								// cancel is seen.
 								if (OM != null)
 								{
-									TimeSpan aa = DateTime.Now - lastTime;
-									if (aa.TotalMilliseconds > 200)
+									if ((DateTime.Now - lastTime).TotalMilliseconds > 200)
 									{
 										// Progress is the units of finished archives plus this
 										// archive's share of 1000. For example, row 200 of 400 in
@@ -307,8 +306,7 @@ namespace StationExport.eplug
 								stat.AddPQEvent(row);
 								if (OM != null)
 								{
-									TimeSpan aa = DateTime.Now - lastTime;
-									if (aa.TotalMilliseconds > 200)
+									if ((DateTime.Now - lastTime).TotalMilliseconds > 200)
 									{
 										total.OperationsCompleted = startCnt + (int)((long)(startCnt2) * 1000 / localCount);
 										OM.ReportProgress(total, null);
@@ -349,8 +347,7 @@ namespace StationExport.eplug
 								stat.AddElmer(row);
 								if (OM != null)
 								{
-									TimeSpan aa = DateTime.Now - lastTime;
-									if (aa.TotalMilliseconds > 200)
+									if ((DateTime.Now - lastTime).TotalMilliseconds > 200)
 									{
 										total.OperationsCompleted = startCnt + (int)((long)(startCnt2) * 1000 / localCount);
 										OM.ReportProgress(total, null);
