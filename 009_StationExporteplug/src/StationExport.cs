@@ -206,7 +206,7 @@ namespace StationExport.eplug
 					}
 				}
 
-				List<RecStats> list2 = new List<RecStats>();
+				List<RecStats> stationStats = new List<RecStats>();
 				Type t = null;
 				RecStats stat;
 				int startCnt = 0;
@@ -215,7 +215,7 @@ namespace StationExport.eplug
 				DateTime lastTime = DateTime.Now;
 				Font headerFont = new Font("Tahoma", 16, FontStyle.Bold);
 				Font headerFontSmall = new Font("Tahoma", 8, FontStyle.Bold);
-				// Only universal-archive records get a statistics row. This is why list2 can be
+				// Only universal-archive records get a statistics row. This is why stationStats can be
 				// shorter than record.
 				foreach (SmpMeasNameDB rec in record)
 				{
@@ -224,7 +224,7 @@ namespace StationExport.eplug
 					// the first row of every record and every archive.
 					t = null;
 					stat = new RecStats(rec);
-					list2.Add(stat);
+					stationStats.Add(stat);
 					int localCount;
 					if (isMain)
 					{
@@ -384,7 +384,7 @@ namespace StationExport.eplug
 				if (config.CreateEmptyFiles == false)
 				{
 					bool anyData = false;
-					foreach (RecStats st in list2)
+					foreach (RecStats st in stationStats)
 					{
 						if (st.IsAnyData())
 						{
@@ -402,16 +402,16 @@ namespace StationExport.eplug
 
 				// Only the exact ".xls" extension gives a spreadsheet. Any other extension,
 				// including ".XLS", is written as CSV.
-				EFileType xls = Path.GetExtension(fileName) == ".xls" ? EFileType.XLS : EFileType.CSV;
+				EFileType fileType = Path.GetExtension(fileName) == ".xls" ? EFileType.XLS : EFileType.CSV;
 				string dir = Path.GetDirectoryName(fileName);
 				if (!Directory.Exists(dir))
 					Directory.CreateDirectory(dir);
 
-				ExportToXlsCsv export = new ExportToXlsCsv(fileName, xls, config);
+				ExportToXlsCsv export = new ExportToXlsCsv(fileName, fileType, config);
 
 				// 20 columns wide. Rows are four header rows, one column-title row and one row per
 				// station.
-				export.SetRange(20, 5 + list2.Count, true);
+				export.SetRange(20, 5 + stationStats.Count, true);
 
 
 				export.SetCellData(Resources.Translation.StationsReport);
@@ -458,7 +458,7 @@ namespace StationExport.eplug
 					export.SetCellData(Resources.Translation.PQEvents);
 				}
 				export.NextRow();
-				foreach (RecStats r in list2)
+				foreach (RecStats r in stationStats)
 				{
 					r.Export(export, isMain, isElmer, isPQ);
 
@@ -467,7 +467,7 @@ namespace StationExport.eplug
 
 				// The XLS provider is not public, so it is read by reflection. A renamed field in
 				// the library makes info null.
-				if(xls == KMB.Types.EFileType.XLS)
+				if(fileType == KMB.Types.EFileType.XLS)
 				{
 					FieldInfo info = typeof(ExportToXlsCsv).GetField("provider", BindingFlags.Instance | BindingFlags.NonPublic);
 					ExportXlsProviderN xlssp = info.GetValue(export) as ExportXlsProviderN;
