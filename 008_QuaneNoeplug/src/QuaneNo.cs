@@ -857,8 +857,7 @@ namespace QuaneNo.eplug
                 AddStatsHarm( statsN, 1, 50, "Harmonics/Iih_I2_ih,", proudy[1] );
                 AddStatsHarm( statsN, 1, 50, "Harmonics/Iih_I3_ih,", proudy[2] );
 
-                StatsFlag kzP = new StatsFlag( "Status_Flags" );
-                statsN.Add( kzP );
+                statsN.Add( new StatsFlag( "Status_Flags" ) );
 
                 // AddToRes finds entries with BinarySearch by nAvg, so statsN must be sorted with
                 // the same comparer first. The output column order does not come from this sort;
