@@ -46,19 +46,16 @@ namespace EN50160Report.eplug
 
 		private XRPanel AddPanel(XtraReport_TT report, ref float y, ref float yy)
 		{
-			XRPanel p;
-
 			XRPanel panel = new XRPanel();
 			panel.WidthF = 650;
 			panel.HeightF = 5;
 			panel.LocationF = new PointF(0, y += 10);
 
-			p = panel;
-			report.Detail.Controls.Add(p);
+			report.Detail.Controls.Add(panel);
 
 			yy = 0;
 
-			return p;
+			return panel;
 
 		}
 
@@ -2515,8 +2512,6 @@ namespace EN50160Report.eplug
 
 			private static XRPanel AddPanel(XtraReport_TT report, ref float y, ref float yy)
 			{
-				XRPanel p;
-
 				XRPanel panel = new XRPanel();
 				panel.WidthF = 650;
 				panel.HeightF = 5;
@@ -2524,12 +2519,11 @@ namespace EN50160Report.eplug
 				// tighter spacing between summary tables.
 				panel.LocationF = new PointF(0, y += 7);
 
-				p = panel;
-				report.Detail.Controls.Add(p);
+				report.Detail.Controls.Add(panel);
 
 				yy = 0;
 
-				return p;
+				return panel;
 
 			}
 		}
