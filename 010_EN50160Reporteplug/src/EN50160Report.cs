@@ -446,7 +446,7 @@ namespace EN50160Report.eplug
 				ArchDescriptionDB arch;
 				Type[] types;
 				List<PropertyDescEx> lst;
-				string x = "% Limit";
+				string unit = "% Limit";
 				float[] lim;
 
 				for (int j = 0; j < cRecords; j++)
@@ -470,7 +470,7 @@ namespace EN50160Report.eplug
 						// against lim[i].
 						for (int i = 2; i <= 25; i++)
 						{
-							prp = ds.DataStore.GetPropertyPerc(types, x, lim[i],
+							prp = ds.DataStore.GetPropertyPerc(types, unit, lim[i],
 								new String[] { "Harmonics/Uh_U1_h," + i.ToString() + "_C", "Harmonics/Uh_U1_h,1_C" });
 							if (prp != null)
 							{
@@ -479,7 +479,7 @@ namespace EN50160Report.eplug
 						}
 						for (int i = 2; i <= 25; i++)
 						{
-							prp = ds.DataStore.GetPropertyPerc(types, x, lim[i],
+							prp = ds.DataStore.GetPropertyPerc(types, unit, lim[i],
 								new String[] { "Harmonics/Uh_U2_h," + i.ToString() + "_C", "Harmonics/Uh_U2_h,1_C" });
 							if (prp != null)
 							{
@@ -488,7 +488,7 @@ namespace EN50160Report.eplug
 						}
 						for (int i = 2; i <= 25; i++)
 						{
-							prp = ds.DataStore.GetPropertyPerc(types, x, lim[i],
+							prp = ds.DataStore.GetPropertyPerc(types, unit, lim[i],
 								new String[] { "Harmonics/Uh_U3_h," + i.ToString() + "_C", "Harmonics/Uh_U3_h,1_C" });
 							if (prp != null)
 							{
@@ -515,7 +515,7 @@ namespace EN50160Report.eplug
 				ArchDescriptionDB arch;
 				Type[] types;
 				List<PropertyDescEx> lst;
-				string x = "% Limit";
+				string unit = "% Limit";
 				float[] lim;
 
 				for (int j = 0; j < cRecords; j++)
@@ -538,7 +538,7 @@ namespace EN50160Report.eplug
 						for (int i = 2; i <= 25; i++)
 						{
 
-							prp = ds.DataStore.GetPropertyPerc(types, x, lim[i],
+							prp = ds.DataStore.GetPropertyPerc(types, unit, lim[i],
 								new String[] { "Harmonics/Uh_U1_h," + i.ToString() + "_C",
 									"Harmonics/Uh_U1_h,1_C" }
 								);
@@ -550,7 +550,7 @@ namespace EN50160Report.eplug
 						for (int i = 2; i <= 25; i++)
 						{
 
-							prp = ds.DataStore.GetPropertyPerc(types, x, lim[i],
+							prp = ds.DataStore.GetPropertyPerc(types, unit, lim[i],
 								new String[] { "Harmonics/Uh_U2_h," + i.ToString() + "_C",
 									"Harmonics/Uh_U2_h,1_C" }
 								);
@@ -562,7 +562,7 @@ namespace EN50160Report.eplug
 						for (int i = 2; i <= 25; i++)
 						{
 
-							prp = ds.DataStore.GetPropertyPerc(types, x, lim[i],
+							prp = ds.DataStore.GetPropertyPerc(types, unit, lim[i],
 								new String[] { "Harmonics/Uh_U3_h," + i.ToString() + "_C",
 									"Harmonics/Uh_U3_h,1_C" }
 								);
@@ -1161,12 +1161,12 @@ namespace EN50160Report.eplug
 			// The list was capped, so the caption shows how many of the total were kept.
 			if (list.Total > list.Count)
 			{
-				string x = Translation.WorstOutOf1;
+				string countFormat = Translation.WorstOutOf1;
 				if (setting.Selection == 1)
 				{
-					x = Translation.LastOutOf1;
+					countFormat = Translation.LastOutOf1;
 				}
-				caption = caption + " (" + String.Format(x, list.Count, list.Total) + ")";
+				caption = caption + " (" + String.Format(countFormat, list.Count, list.Total) + ")";
 			}
 
 			panel.Controls.Add(Report_UT.CreateLabel(caption, TextAlignment.MiddleCenter, ref y));
@@ -2223,21 +2223,21 @@ namespace EN50160Report.eplug
 				XRTableRowCollection addedRows;
 				TupleS<int, int, int> val;
 
-				int four = 0;
+				int categoryCount = 0;
 				if (PQ)
 				{
-					four++;
+					categoryCount++;
 				}
 				if (OverV)
 				{
-					four++;
+					categoryCount++;
 				}
 				if (UnderV)
 				{
-					four++;
+					categoryCount++;
 				}
 				int cAdd;
-				bool more = four > 1;
+				bool more = categoryCount > 1;
 
 				for (int rec = rowStart; rec < rowEnd; rec++)
 				{
@@ -2249,7 +2249,7 @@ namespace EN50160Report.eplug
 					i = 1;
 					if (more)
 					{
-						addedRows = Report_UT.AddInnerTable(rep.Table, cells[i++], four, 1, 1, 22f, 1f).Rows;
+						addedRows = Report_UT.AddInnerTable(rep.Table, cells[i++], categoryCount, 1, 1, 22f, 1f).Rows;
 						cAdd = 0;
 						if (PQ)
 						{
@@ -2267,7 +2267,7 @@ namespace EN50160Report.eplug
 						for (int col = colStart; col < colEnd; col++)
 						{
 							val = r.data[col];
-							addedRows = Report_UT.AddInnerTable(rep.Table, cells[i++], four, 1, 1, 22f, 1f).Rows;
+							addedRows = Report_UT.AddInnerTable(rep.Table, cells[i++], categoryCount, 1, 1, 22f, 1f).Rows;
 							cAdd = 0;
 							if (PQ)
 							{
@@ -2399,9 +2399,9 @@ namespace EN50160Report.eplug
 
 				if (okRecs!=null &&  okRecs.Count > 0)
 				{
-					List<DateTime> ttt = new List<DateTime>();
+					List<DateTime> okTimes = new List<DateTime>();
 
-					ttt.Add(endTimeL);
+					okTimes.Add(endTimeL);
 
 					List<SummaryRow> lr = new List<SummaryRow>();
 					SummaryRow r;
@@ -2411,7 +2411,7 @@ namespace EN50160Report.eplug
 						r.data.Add(new TupleS<int, int, int>(0, 0, 0));
 						lr.Add(r);
 					}
-					SummaryData newSD = new SummaryData(ttt, lr);
+					SummaryData newSD = new SummaryData(okTimes, lr);
 					newSD.AddReportTable(0, lr.Count, 0, 1, ReportInterval.Custom, startTimeL, report, ref panel, ref y, ref yy, PQ, UnderV, OverV);
 				}
 

@@ -48,10 +48,10 @@ namespace EN50160Report.eplug
             set.Summary = chkSummary.Checked;
             set.Details = chkDetails.Checked;
 
-            List<string> z = new List<string>();
+            List<string> plugNames = new List<string>();
             foreach (CheckedListBoxItem it in chkPlugins.CheckedItems)
-                z.Add((it.Value as StringLocal).str);
-            set.plugs = z.ToArray();
+                plugNames.Add((it.Value as StringLocal).str);
+            set.plugs = plugNames.ToArray();
         }
 
         public override void RefreshUI()
