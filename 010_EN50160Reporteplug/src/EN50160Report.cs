@@ -128,7 +128,7 @@ namespace EN50160Report.eplug
 			}
 			SmpMeasNameDB rec;
 			IList<UniConfig> confs;
-			bool dp = false;
+			bool transactionStarted = false;
 			// The transaction is opened lazily on the first universal-archive record. The finally
 			// block commits it even when report building throws or is cancelled.
 			try
@@ -138,9 +138,9 @@ namespace EN50160Report.eplug
 					rec = records[i];
 					if (rec.identifyDB.IsUniArch)
 					{
-						if (!dp)
+						if (!transactionStarted)
 						{
-							dp = true;
+							transactionStarted = true;
 							store.BeginTransactionG(session as DevExpress.Xpo.Session);
 						}
 						confs = store.GetConfs(rec, range, session as DevExpress.Xpo.Session);
@@ -397,7 +397,7 @@ namespace EN50160Report.eplug
 			}
 			finally
 			{
-				if (dp)
+				if (transactionStarted)
 				{
 					store.CommitTransactionG(session as DevExpress.Xpo.Session);
 				}
