@@ -1218,7 +1218,7 @@ namespace ScatterPlot
 			{
 				try
 				{
-					cntrl.Invoke((SimpleDelegate)SpecialTask);
+					cntrl.Invoke(SpecialTask);
 					DelegateCalled = true;
 				}
 				catch (InvalidOperationException)
