@@ -450,11 +450,10 @@ namespace ScatterPlot
 		{
 			if (panel != null)
 			{
-				SimpleDelegate SD = delegate
+				CallDelegate(delegate
 				{
 					panel.Show();
-				};
-				CallDelegate(SD, panel);
+				}, panel);
 			}
 		}
 

@@ -130,11 +130,10 @@ namespace ScatterPlot
 
 		private void SettingForm_Resize(object sender,EventArgs e)
 		{
-			Size s=ClientSize;
 			// Half of w goes to the result list, and the other half is split between the three
 			// source lists. For example, w=601 gives 300 for the result list and 101, 100, 100 for
 			// lbX, lbY and lbZ.
-			int w=s.Width-24-btnMove.Width-24; // full width
+			int w=ClientSize.Width-24-btnMove.Width-24; // full width
 			lbScatterPlots.Width=w/2;
 			lbX.Width=(w+5)/6;
 			lbY.Width=(w+3)/6;
