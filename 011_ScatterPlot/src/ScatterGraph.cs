@@ -1208,9 +1208,9 @@ namespace ScatterPlot
 				{
 					Del();
 				}
-				catch (InvalidOperationException ex3)
+				catch (InvalidOperationException ex)
 				{
-					invExc = ex3;
+					invExc = ex;
 				}
 			};
 			if ((cntrl != null) && cntrl.InvokeRequired && cntrl.IsHandleCreated)

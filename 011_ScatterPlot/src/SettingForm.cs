@@ -57,8 +57,8 @@ namespace ScatterPlot
 				string[] sa=RegENVIS.Read("ScatterPlot","Plots",(string[])null);
 				if (sa==null||sa.Length==0) return;
 
-				string[] sl=GetItemsStrUni(lbX);
-				string[] sc=GetItemsStrUni(lbY);
+				string[] sx=GetItemsStrUni(lbX);
+				string[] sy=GetItemsStrUni(lbY);
 				string[] sz=GetItemsStrUni(lbZ);
 				Array.ForEach(sa,
 					s =>
@@ -69,12 +69,12 @@ namespace ScatterPlot
 							if (v.Length<3) return;
 							// Entries whose quantities are not offered in this run are skipped
 							// without a message.
-							int l=Array.IndexOf(sl,v[0]); if (l<0) return;
-							int c=Array.IndexOf(sc,v[1]); if (c<0) return;
+							int x=Array.IndexOf(sx,v[0]); if (x<0) return;
+							int y=Array.IndexOf(sy,v[1]); if (y<0) return;
 							int z=Array.IndexOf(sz,v[2]); if (z<0) return;
 							Color from=v.Length>3?ColorFromString(v[3],ceFrom.Color):ceFrom.Color;
 							Color to=v.Length>4?ColorFromString(v[4],ceTo.Color):ceTo.Color;
-							Add(lbX.Items[l],lbY.Items[c],lbZ.Items[z],from,to,false);
+							Add(lbX.Items[x],lbY.Items[y],lbZ.Items[z],from,to,false);
 						}
 				);
 			}
