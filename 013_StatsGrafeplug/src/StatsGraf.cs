@@ -582,14 +582,12 @@ namespace StatsGraf.eplug
         /// <param name="c"></param>
         private static void Suspend(Control c)
         {
-            SimpleDelegate del = () => GuiHelper.SuspendDrawing(c);
-            CallDelegate(del, c);
+            CallDelegate(() => GuiHelper.SuspendDrawing(c), c);
         }
 
         private static void Resume(Control c)
         {
-            SimpleDelegate del = () => GuiHelper.ResumeDrawing(c);
-            CallDelegate(del, c);
+            CallDelegate(() => GuiHelper.ResumeDrawing(c), c);
         }
 
 
@@ -771,9 +769,8 @@ namespace StatsGraf.eplug
 
                              };
                 }
-                SimpleDelegate p = sd;
                 // Invoke runs synchronously, so graf is set by the time CallDelegate returns.
-                CallDelegate(p, frm);
+                CallDelegate(sd, frm);
                 
             }
             return graf;
