@@ -708,8 +708,7 @@ namespace StatsGraf.eplug
             // as the control resizes.
             pb.Location = new System.Drawing.Point(20, (Height - pb.Height)/2);
             pb.Anchor =
-                ((System.Windows.Forms.AnchorStyles)
-                 ((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+                System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             pb.Width = Width - 40;
             pb.Position = 0;
             pb.Properties.Maximum = max;
