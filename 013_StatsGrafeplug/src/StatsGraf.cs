@@ -452,7 +452,7 @@ namespace StatsGraf.eplug
             if (newSession)
                 session = ds.NewSession();
 
-            List<RowCollection> l2 = null;
+            List<RowCollection> rowCollections = null;
             
             try
             {
@@ -461,7 +461,7 @@ namespace StatsGraf.eplug
                 //переводим граф в необходимое состояние. так как диапазон по времени однозначен, то
                 //проверяем кол-во записей
                 int cnt = 0;
-                l2 = new List<RowCollection>();
+                rowCollections = new List<RowCollection>();
                 DownloadProgressSummary progress = new DownloadProgressSummary(0, null);
                 OM.ReportProgress(progress, null);
                 // This first pass fetches all rows only to learn the total, which becomes the
@@ -470,7 +470,7 @@ namespace StatsGraf.eplug
                 {
                     RowCollection rc = ds.GetRows(record, p.Key, range, session, 0, false);
                     //получаем данные сразу всех запрашиваемых записей.
-                    l2.Add(rc);
+                    rowCollections.Add(rc);
                     //обходим все записи и добавляем данные
                     cnt += rc.Count;
                     progress.OperationCount = (uint) cnt;
@@ -511,12 +511,12 @@ namespace StatsGraf.eplug
                 cnt = 0;
                 //синхронно добаляем данные в графики
                 int i = 0;
-                // The second pass walks dprops in the same order as the first, so l2[i] holds the
-                // rows of this archive. dprops must not change between the two loops, or rows
-                // would be fed to the wrong statistics.
+                // The second pass walks dprops in the same order as the first, so rowCollections[i]
+                // holds the rows of this archive. dprops must not change between the two loops, or
+                // rows would be fed to the wrong statistics.
                 foreach (KeyValuePair<ArchDescriptionDB, List<PropStats>> p in dprops)
                 {
-                    RowCollection rc = l2[i++];
+                    RowCollection rc = rowCollections[i++];
                     //обходим все записи и добавляем данные
                     //при необходимости выход
                     foreach (KmbStructure data in rc)
@@ -566,9 +566,9 @@ namespace StatsGraf.eplug
             }
             finally
             {
-                if (l2 != null)
+                if (rowCollections != null)
                 {
-                    foreach (RowCollection rc in l2)
+                    foreach (RowCollection rc in rowCollections)
                         rc.Dispose();
                 }
                 if (newSession)
@@ -916,14 +916,14 @@ namespace StatsGraf.eplug
                 FreePosition p = ann.ShapePosition as FreePosition;
                 // Centres the annotation, clamped to zero when the chart is smaller. Example:
                 // width 821 and annotation width 300 give a left indent of 260.
-                int Int = (chartControl1.Width - ann.Width)/2;
-                if (Int < 0)
-                    Int = 0;
-                p.InnerIndents.Left = Int;
-                Int = (chartControl1.Height - ann.Height)/2;
-                if (Int < 0)
-                    Int = 0;
-                p.InnerIndents.Top = Int;
+                int indent = (chartControl1.Width - ann.Width)/2;
+                if (indent < 0)
+                    indent = 0;
+                p.InnerIndents.Left = indent;
+                indent = (chartControl1.Height - ann.Height)/2;
+                if (indent < 0)
+                    indent = 0;
+                p.InnerIndents.Top = indent;
             }
         }
     }
