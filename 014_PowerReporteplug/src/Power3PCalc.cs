@@ -272,8 +272,7 @@ namespace PowerReport.eplug
 		}
 		public static PropertyDescEx GetProp(Type t, string n1)
 		{
-			PropertyDescEx prop = PropertyDescEx.GetByName2(n1, t);
-			return prop;
+			return PropertyDescEx.GetByName2(n1, t);
 		}
 		/// <summary>
 		/// Returns 0 for negative input. NaN fails the comparison and passes through Math.Sqrt as

@@ -64,8 +64,7 @@ namespace PowerReport.eplug
 
 				bool uni = ad.archType == typeof(UniArchiveBase);
 				
-				SmpMeasNameDB rec = r;
-				using (RowCollection rows = ds.GetRows(rec, ad, range, session, 0,false))
+				using (RowCollection rows = ds.GetRows(r, ad, range, session, 0,false))
 				{
 					foreach (KmbStructure row in rows)
 					{
