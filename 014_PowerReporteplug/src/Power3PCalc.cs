@@ -266,7 +266,7 @@ namespace PowerReport.eplug
 			PropertyDescEx prop = PropertyDescEx.GetByName2(n1, t);
 			if (prop == null)
 			{
-				prop = prop = PropertyDescEx.GetByName2(n2, t);
+				prop = PropertyDescEx.GetByName2(n2, t);
 			}
 			return prop;
 		}
