@@ -522,7 +522,7 @@ namespace PowerReport.eplug
           float[] SH = new float[colls];
           float[] PF = new float[colls];
           float[] PF1 = new float[colls];
-          float[] SNSH = new float[colls];
+          float[] SNS1 = new float[colls];
 
           // max selects the signed extreme of each figure, otherwise its mean.
           if (max)
@@ -543,7 +543,7 @@ namespace PowerReport.eplug
               SH[i] = vals[i].SH.maxAbs;
               PF[i] = vals[i].PF.maxAbs;
               PF1[i] = vals[i].PF1.maxAbs;
-              SNSH[i] = vals[i].SNS1.maxAbs;
+              SNS1[i] = vals[i].SNS1.maxAbs;
             }
           }
           else
@@ -564,7 +564,7 @@ namespace PowerReport.eplug
               SH[i] = vals[i].SH.val;
               PF[i] = vals[i].PF.val;
               PF1[i] = vals[i].PF1.val;
-              SNSH[i] = vals[i].SNS1.val;
+              SNS1[i] = vals[i].SNS1.val;
             }
           }
 
@@ -622,7 +622,7 @@ namespace PowerReport.eplug
           tPh.Table.Rows[19].Cells[0].TextAlignment = DevExpress.XtraPrinting.TextAlignment.MiddleLeft;
           tPh.SetRowBackColor(19, KMB.GUILib.TT.Reports.Report_UT.HeaderColor);
 
-          SetRow("SN/S1", null, SNSH, 20, tPh);
+          SetRow("SN/S1", null, SNS1, 20, tPh);
 
           // The non-licence text is placed at the same yy, before yy is advanced past the table.
           if (isNL) xrl.Add(KMB.GUILib.TT.Reports.Report_UT.CreateNonLicenceText(yy, tPh.Table.HeightF));
