@@ -136,8 +136,7 @@ namespace PQDif
             if (!success || Collection == 0)
                 return;
             //Create the GroupID
-            object gr = TagScalar.ChannelGroupID;
-            success = pqdComm.ElementCreate((int)ElementType.SCALAR, ToGuid(gr), ref Element);
+            success = pqdComm.ElementCreate((int)ElementType.SCALAR, ToGuid(TagScalar.ChannelGroupID), ref Element);
             if (!success || Element == 0)
                 return;
             //Add GroupID to the last collection
@@ -145,8 +144,7 @@ namespace PQDif
             if (!success)
                 return;
             //Set the value to GroupID
-            object oVal = GroupID;
-            success = pqdComm.ScalarSetValue(Element, oVal);
+            success = pqdComm.ScalarSetValue(Element, GroupID);
         }
 
         /// <summary>
