@@ -218,7 +218,7 @@ namespace PQDif
                 bool succeed = pqDif.CreateContainer(new RecordInfo(null, null));
                 succeed = pqDif.CreateDataSource(new DataSourceInfo(record.MeasurementPath, Application.ProductVersion));
                 succeed = pqDif.CreateSetting();
-                bool DTIvnalime = false;
+                bool tooMuchDataWarningShown = false;
                 DateRange ExportdateRange = null;
                 // Each collection is disposed and cleared right after it is written, to keep
                 // memory low. The finally block only disposes what is left.
@@ -233,7 +233,7 @@ namespace PQDif
                         ArchDescriptionDB archDesc = ArchDescriptionDB.CreateArchiveDescription((byte)archList[i], record.identifyDB);
                         if (archDesc != null)
                         {
-                            ExportdateRange += AddArchive(pqDif, Rows[i], archDesc, arc, ds, record, dps, OM, ref DTIvnalime, parentForm);
+                            ExportdateRange += AddArchive(pqDif, Rows[i], archDesc, arc, ds, record, dps, OM, ref tooMuchDataWarningShown, parentForm);
                             Rows[i].Dispose();
                             Rows[i] = null;
                         }
@@ -1454,8 +1454,8 @@ namespace PQDif
                 qUnit = QuantityUnits.NONE;
                 // The last character of the user name picks the phase. A name that does not end in
                 // 1, 2 or 3 gets the plain "HDO" channel.
-                char chtempss = userName[userName.Length - 1];
-                switch (chtempss)
+                char lastChar = userName[userName.Length - 1];
+                switch (lastChar)
                 {
                     case '1': phase = Phase.AN; Name = "HDO1"; break;
                     case '2': phase = Phase.BN; Name = "HDO2"; break;
