@@ -1240,9 +1240,9 @@ namespace PQDif
         {
 
             QuantityMeas = QuantityMeasured.NONE;
-            int q_ = unit.IndexOf('(');
-            if (q_ > 0)
-                unit = unit.Remove(q_);
+            int parenIndex = unit.IndexOf('(');
+            if (parenIndex > 0)
+                unit = unit.Remove(parenIndex);
             switch (unit)
             {
                 case "V":
