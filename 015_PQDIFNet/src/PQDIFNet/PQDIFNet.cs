@@ -297,15 +297,13 @@ namespace PQDIFNet
         public bool Close()
         {
             CPQDIFNet _this = this;
-            bool result = _this.New();
-            return result;
+            return _this.New();
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool CollectionInsertEntry(ulong hCollection, int indexToInsert, ulong pElement)
         {
-            bool result = false;
-            return result;
+            return false;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
@@ -479,8 +477,7 @@ namespace PQDIFNet
         [return: MarshalAs(UnmanagedType.I1)]
         public bool put_TagName(int index, string newVal)
         {
-            bool result = true;
-            return result;
+            return true;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
@@ -528,9 +525,8 @@ namespace PQDIFNet
         public bool RecordGetInfo2(int index, ref Guid tagRecordType, ref string nameRecordType,
                ref int sizeHeader, ref int sizeRecord, ref int posThisRecord, ref int posNextRecord)
         {
-            bool result = RecordGetInfo(index, ref tagRecordType, ref nameRecordType,
+            return RecordGetInfo(index, ref tagRecordType, ref nameRecordType,
                                             ref sizeHeader, ref sizeRecord, ref posThisRecord, ref posNextRecord);
-            return result;
         }
 
         public int RecordCreateContainer2(string language, string title,
@@ -552,10 +548,9 @@ namespace PQDIFNet
         public bool DataSourceGetInfo2(ulong hRecordDS, ref Guid idDataSourceType, ref Guid idVendor, ref Guid idEquipment, ref string serialNumberDS,
                   ref string versionDS, ref string nameDS, ref string ownerDS, ref string locationDS, ref string timeZoneDS)
         {
-            bool result = DataSourceGetInfo(hRecordDS, ref idDataSourceType, ref idVendor, ref idEquipment,
+            return DataSourceGetInfo(hRecordDS, ref idDataSourceType, ref idVendor, ref idEquipment,
                 ref serialNumberDS, ref versionDS,
                 ref nameDS, ref ownerDS, ref locationDS, ref timeZoneDS);
-            return result;
         }
 
         public int RecordCreateObservation2(int indexInsert, string name, double timeCreate, double timeStart,
@@ -578,75 +573,65 @@ namespace PQDIFNet
         public bool ObservationGetInfo2(ulong hRecordObserv, ref double timeStart,
                             ref string name, ref int countChannels)
         {
-            bool result = ObservationGetInfo(hRecordObserv, ref timeStart, ref name, ref countChannels);
-            return result;
+            return ObservationGetInfo(hRecordObserv, ref timeStart, ref name, ref countChannels);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool ObservationGetInfo2(ulong hRecordObserv, ref CPQDIFTimeStamp timeStart,
                             ref string name, ref int countChannels)
         {
-            bool result = ObservationGetInfo(hRecordObserv, ref timeStart, ref name, ref countChannels);
-            return result;
+            return ObservationGetInfo(hRecordObserv, ref timeStart, ref name, ref countChannels);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool ObservationGetChannelInfo2(ulong hRecordObserv, int idxChannel, ref string name,
                                            ref int idPhase, ref Guid idQuantityType, ref int countSeries)
         {
-            bool result = ObservationGetChannelInfo(hRecordObserv, idxChannel, ref name,
+            return ObservationGetChannelInfo(hRecordObserv, idxChannel, ref name,
                                             ref idPhase, ref idQuantityType, ref countSeries);
-            return result;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool ElementGetTag2(ulong hElement, ref Guid tagElement,
                                     ref string nameTagElement)
         {
-            bool result = ElementGetTag(hElement, ref tagElement, ref nameTagElement);
-            return result;
+            return ElementGetTag(hElement, ref tagElement, ref nameTagElement);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool VectorGetString2(ulong hElement, ref string sValue)
         {
-            bool result = ElementGetString(hElement, ref sValue);
-            return result;
+            return ElementGetString(hElement, ref sValue);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool VectorSetString2(ulong hVector, string value)
         {
-            bool result = VectorSetString(hVector, value);
-            return result;
+            return VectorSetString(hVector, value);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool ObservationSetSeriesBaseQty2(ulong hRecordObserv, int idxChannel, int idxSeries, double value)
         {
-            bool result = ObservationSetSeriesBaseQty(hRecordObserv, idxChannel, idxSeries, ref value);
-            return result;
+            return ObservationSetSeriesBaseQty(hRecordObserv, idxChannel, idxSeries, ref value);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool ObservationGetSeriesBaseQty2(ulong hRecordObserv, int idxChannel, int idxSeries, ref double value)
         {
-            bool result = ObservationGetSeriesBaseQty(hRecordObserv, idxChannel, idxSeries, ref value);
-            return result;
+            return ObservationGetSeriesBaseQty(hRecordObserv, idxChannel, idxSeries, ref value);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool ObservationGetSeriesResolvedData(ulong hRecordObserv, int idxChannel, int idxSeries, ref Array arValues)
         {
-            bool result = ObservationGetSeriesData(hRecordObserv, idxChannel, idxSeries, ref arValues);
-            return result;
+            return ObservationGetSeriesData(hRecordObserv, idxChannel, idxSeries, ref arValues);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool ObservationGetSeriesResolvedTimeStamp(ulong hRecordObserv, int idxChannel, int idxSeries, ref Array arValues)
         {
-            bool result = ObservationGetSeriesData(hRecordObserv, idxChannel, idxSeries, ref arValues);
-            return result;
+            return ObservationGetSeriesData(hRecordObserv, idxChannel, idxSeries, ref arValues);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
@@ -654,84 +639,73 @@ namespace PQDIFNet
         {
             count = RecordGetCount();
 
-            bool result = true;
-            return result;
+            return true;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool RecordDestroy2(int index)
         {
-            bool result = RecordDestroy(index);
-            return result;
+            return RecordDestroy(index);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool RecordRequestDataSource2(int index, ref ulong hRecordDS)
         {
-            bool result = RecordRequestDataSource(index, ref hRecordDS);
-            return result;
+            return RecordRequestDataSource(index, ref hRecordDS);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool RecordReleaseDataSource2(ulong hRecordDS)
         {
-            bool result = RecordReleaseDataSource(hRecordDS);
-            return result;
+            return RecordReleaseDataSource(hRecordDS);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool RecordRequestSettings2(int idxRecord, ref ulong hRecordSettings)
         {
-            bool result = RecordRequestSettings(idxRecord, ref hRecordSettings);
-            return result;
+            return RecordRequestSettings(idxRecord, ref hRecordSettings);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool RecordReleaseSettings2(ulong hRecordSettings)
         {
-            bool result = RecordReleaseSettings(hRecordSettings);
-            return result;
+            return RecordReleaseSettings(hRecordSettings);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool RecordRequestObservation2(int index, ref ulong hRecordObserv)
         {
-            bool result = RecordRequestObservation(index, ref hRecordObserv);
-            return result;
+            return RecordRequestObservation(index, ref hRecordObserv);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool RecordReleaseObservation2(ulong hRecordObserv)
         {
-            bool result = RecordReleaseObservation(hRecordObserv);
-            return result;
+            return RecordReleaseObservation(hRecordObserv);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool SettingsGetInfo2(ulong hRecordSettings, ref double timeEffective, ref double timeInstalled, ref double timeRemoved,
                         ref bool useCal, ref bool useTrans)
         {
-            bool result = SettingsGetInfo(hRecordSettings, ref timeEffective, ref timeInstalled, ref timeRemoved,
+            return SettingsGetInfo(hRecordSettings, ref timeEffective, ref timeInstalled, ref timeRemoved,
                                             ref useCal, ref useTrans);
-            return result;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool SettingsSetChanTrans2(ulong hRecordSettings, int idxChannel, int xdTransformerTypeID,
                          double xdSystemSideRatio, double xdMonitorSideRatio, double[] xdFreqResponse)
         {
-            bool result = SettingsSetChanTrans(hRecordSettings, idxChannel, xdTransformerTypeID,
+            return SettingsSetChanTrans(hRecordSettings, idxChannel, xdTransformerTypeID,
                                     xdSystemSideRatio, xdMonitorSideRatio, xdFreqResponse);
-            return result;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool SettingsSetChanCal2(ulong hRecordSettings, int idxChannel, double calTimeSkew, double calOffset,
                                 double calRatio, [MarshalAs(UnmanagedType.I1)] bool calMustUseARCal, double[] calApplied, double[] calRecorded)
         {
-            bool result = SettingsSetChanCal(hRecordSettings, idxChannel, calTimeSkew, calOffset,
+            return SettingsSetChanCal(hRecordSettings, idxChannel, calTimeSkew, calOffset,
                                     calRatio, calMustUseARCal, calApplied, calRecorded);
-            return result;
         }
 
         public int SettingsGetChanCount2(ulong hRecordSettings)
@@ -745,96 +719,84 @@ namespace PQDIFNet
             ref int idxChannelDefn, ref int triggerTypeID, ref double fullScale, ref double noiseFloor,
             ref double triggerLow, double* triggerHigh, ref double triggerRate, ref Array triggerShapeParam)
         {
-            bool result = SettingsGetChannel(hRecordSettings, idxChannel,
+            return SettingsGetChannel(hRecordSettings, idxChannel,
                                              ref idxChannelDefn, ref triggerTypeID, ref fullScale, ref noiseFloor,
                                              ref triggerLow, triggerHigh, ref triggerRate, ref triggerShapeParam);
-            return result;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool SettingsGetChanTrans2(ulong hRecordSettings, int idxChannel, ref int xdTransformerTypeID,
                          ref double xdSystemSideRatio, ref double xdMonitorSideRatio, ref Array xdFreqResponse)
         {
-            bool result = SettingsGetChanTrans(hRecordSettings, idxChannel, ref xdTransformerTypeID,
+            return SettingsGetChanTrans(hRecordSettings, idxChannel, ref xdTransformerTypeID,
                                     ref xdSystemSideRatio, ref xdMonitorSideRatio, ref xdFreqResponse);
-            return result;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool SettingsGetChanCal2(ulong hRecordSettings, int idxChannel,
             ref double calTimeSkew, ref double calOffset, ref double calRatio, ref bool calMustUseARCal, ref Array calApplied, ref Array calRecorded)
         {
-            bool result = SettingsGetChanCal(hRecordSettings, idxChannel,
+            return SettingsGetChanCal(hRecordSettings, idxChannel,
                                     ref calTimeSkew, ref calOffset, ref calRatio, ref calMustUseARCal, ref calApplied, ref calRecorded);
-            return result;
         }
 
         public int ObservationAddChannel2(ulong hRecordObserv, int idxChannelDefn)
         {
-            int result = ObservationAddChannel(hRecordObserv, idxChannelDefn);
-            return result;
+            return ObservationAddChannel(hRecordObserv, idxChannelDefn);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool ObservationGetSeriesInfo2(ulong hRecordObserv, int idxChannel, int idxSeries,
                                            ref int idQuantityUnits, ref Guid idValueType)
         {
-            bool result = ObservationGetSeriesInfo(hRecordObserv, idxChannel, idxSeries,
+            return ObservationGetSeriesInfo(hRecordObserv, idxChannel, idxSeries,
                                             ref idQuantityUnits, ref idValueType);
-            return result;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool ObservationGetTriggerInfo2(ulong hRecordObserv, ref int idTriggerMethod,
                                             ref Array arTriggerChannels, ref double timeTriggered)
         {
-            bool result = ObservationGetTriggerInfo(hRecordObserv, ref idTriggerMethod,
+            return ObservationGetTriggerInfo(hRecordObserv, ref idTriggerMethod,
                                                     ref arTriggerChannels, ref timeTriggered);
-            return result;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool ObservationGetTriggerInfo2(ulong hRecordObserv, ref int idTriggerMethod,
                                             ref Array arTriggerChannels, ref CPQDIFTimeStamp timeTriggered)
         {
-            bool result = ObservationGetTriggerInfo(hRecordObserv, ref idTriggerMethod,
+            return ObservationGetTriggerInfo(hRecordObserv, ref idTriggerMethod,
                                                     ref arTriggerChannels, ref timeTriggered);
-            return result;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool ScalarGetData2(ulong hElement, ref object value)
         {
-            bool result = ElementGetScalarData(hElement, ref value);
-            return result;
+            return ElementGetScalarData(hElement, ref value);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool VectorGetData2(ulong hElement, int index, ref object value)
         {
-            bool result = ElementGetVectorData(hElement, index, ref value);
-            return result;
+            return ElementGetVectorData(hElement, index, ref value);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool VectorGetCount2(ulong hElement, ref int count)
         {
-            bool result = ElementGetVectorCount(hElement, ref count);
-            return result;
+            return ElementGetVectorCount(hElement, ref count);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool VectorGetArray2(ulong hElement, ref Array arValues)
         {
-            bool result = ElementGetVectorArray(hElement, ref arValues);
-            return result;
+            return ElementGetVectorArray(hElement, ref arValues);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool VectorIsString2(ulong hElement)
         {
-            bool result = ElementIsString(hElement);
-            return result;
+            return ElementIsString(hElement);
         }
 
         /// <summary>
