@@ -158,8 +158,8 @@ namespace PQDIFNet
         int ws;
         double wt;
 
-        public int Day { get { CPQDIFTimeStamp _this = this; int day = _this.ws; return day; } set { ws = value; } }
-        public double Seconds { get { CPQDIFTimeStamp _this = this; double sec = _this.wt; return sec; } set { wt = value; } }
+        public int Day { get { return ws; } set { ws = value; } }
+        public double Seconds { get { return wt; } set { wt = value; } }
 
         /// <summary>
         /// Converts to an OLE Automation date: whole days plus the fraction of a 86,400-second day.
@@ -187,8 +187,7 @@ namespace PQDIFNet
         [return: MarshalAs(UnmanagedType.I1)]
         unsafe bool IsInitialized()
         {
-            CPQDIFNet _this = this;
-            return _this.m_percont != (CPQDIF_PC_FlatFile*)null;
+            return this.m_percont != (CPQDIF_PC_FlatFile*)null;
         }
 
         unsafe CPQDIF_Element* ValidateElement(int hElement)
@@ -296,8 +295,7 @@ namespace PQDIFNet
         [return: MarshalAs(UnmanagedType.I1)]
         public bool Close()
         {
-            CPQDIFNet _this = this;
-            return _this.New();
+            return this.New();
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
@@ -331,10 +329,9 @@ namespace PQDIFNet
         [return: MarshalAs(UnmanagedType.I1)]
         public unsafe bool ElementGetVectorArray(ulong hElement, ref Array arValues)
         {
-            CPQDIFNet _this = this;
             CPQDIF_E_Vector* peVect = (CPQDIF_E_Vector*)hElement;
             bool result = false;
-            peVect = _this.ValidateVector((int)hElement);
+            peVect = this.ValidateVector((int)hElement);
             if (peVect != (CPQDIF_E_Vector*)null)
             {
                 arValues = Module1.GetVectorArray(peVect);
@@ -346,10 +343,9 @@ namespace PQDIFNet
         [return: MarshalAs(UnmanagedType.I1)]
         public unsafe bool ElementIsString(ulong hElement)
         {
-            CPQDIFNet _this = this;
             CPQDIF_E_Vector* peVect = (CPQDIF_E_Vector*)hElement;
             bool result = false;
-            peVect = _this.ValidateVector((int)hElement);
+            peVect = this.ValidateVector((int)hElement);
             if (peVect != (CPQDIF_E_Vector*)null)
             {
                 if (Module1.GetElementType((CPQDIF_Element*)peVect) == PQDIF_DATATYPE.PQDIF_DT_ASCII_STRING ||
@@ -364,10 +360,9 @@ namespace PQDIFNet
         [return: MarshalAs(UnmanagedType.I1)]
         public unsafe bool ElementGetString(ulong hElement, ref string sValue)
         {
-            CPQDIFNet _this = this;
             CPQDIF_E_Vector* peVect = (CPQDIF_E_Vector*)hElement;
             bool result = false;
-            peVect = _this.ValidateVector((int)hElement);
+            peVect = this.ValidateVector((int)hElement);
             if (peVect != (CPQDIF_E_Vector*)null)
             {
                 sbyte* value = Module1.GetVectorString(peVect);
@@ -380,10 +375,9 @@ namespace PQDIFNet
         [return: MarshalAs(UnmanagedType.I1)]
         public unsafe bool VectorSetArray(ulong hVector, Array arValues)
         {
-            CPQDIFNet _this = this;
             CPQDIF_E_Vector* peVect = (CPQDIF_E_Vector*)hVector;
             bool result = false;
-            peVect = _this.ValidateVector((int)hVector);
+            peVect = this.ValidateVector((int)hVector);
             if (peVect != (CPQDIF_E_Vector*)null)
             {
                 result = Module1.SetVectorArray(peVect, arValues);
@@ -394,11 +388,10 @@ namespace PQDIFNet
         [return: MarshalAs(UnmanagedType.I1)]
         public unsafe bool ObservationSetSeriesBaseQty(ulong hRecordObserv, int idxChannel, int idxSeries, ref double value)
         {
-            CPQDIFNet _this = this;
             CPQDIF_R_Observation* ptrObserv = (CPQDIF_R_Observation*)hRecordObserv;
             double newValue = value;
             bool result = false;
-            ptrObserv = _this.ValidateObservation((int)hRecordObserv);
+            ptrObserv = this.ValidateObservation((int)hRecordObserv);
             if (ptrObserv != (CPQDIF_R_Observation*)null)
             {
                 result = Module1.SetObservationSeriesBaseQty(ptrObserv, idxChannel, idxSeries, newValue);
@@ -410,9 +403,8 @@ namespace PQDIFNet
         [return: MarshalAs(UnmanagedType.I1)]
         public unsafe bool RecordReleaseDataSource(ulong hRecordDS)
         {
-            CPQDIFNet _this = this;
             bool result = false;
-            if (_this.ValidateDataSource((int)hRecordDS) != (CPQDIF_R_DataSource*)null)
+            if (this.ValidateDataSource((int)hRecordDS) != (CPQDIF_R_DataSource*)null)
             {
                 result = true;
             }
@@ -434,10 +426,9 @@ namespace PQDIFNet
         /// </summary>
         public unsafe int ObservationAddChannel(ulong hRecordObserv, int idxChannelDefn)
         {
-            CPQDIFNet _this = this;
             CPQDIF_R_Observation* ptrObserv = (CPQDIF_R_Observation*)hRecordObserv;
             int result = -1;
-            ptrObserv = _this.ValidateObservation((int)hRecordObserv);
+            ptrObserv = this.ValidateObservation((int)hRecordObserv);
             if (ptrObserv != (CPQDIF_R_Observation*)null)
             {
                 result = Module1.AddObservationChannel(ptrObserv, idxChannelDefn);
@@ -448,9 +439,8 @@ namespace PQDIFNet
         [return: MarshalAs(UnmanagedType.I1)]
         public unsafe bool RecordReleaseSettings(ulong hRecordSettings)
         {
-            CPQDIFNet _this = this;
             bool result = false;
-            if (_this.ValidateSettings((int)hRecordSettings) != (CPQDIF_R_Settings*)null)
+            if (this.ValidateSettings((int)hRecordSettings) != (CPQDIF_R_Settings*)null)
             {
                 result = true;
             }
@@ -463,10 +453,9 @@ namespace PQDIFNet
         /// </summary>
         public unsafe int SettingsGetChanCount(ulong hRecordSettings)
         {
-            CPQDIFNet _this = this;
             CPQDIF_R_Settings* ptrSettings = (CPQDIF_R_Settings*)hRecordSettings;
             int count = 0;
-            ptrSettings = _this.ValidateSettings((int)hRecordSettings);
+            ptrSettings = this.ValidateSettings((int)hRecordSettings);
             if (ptrSettings != (CPQDIF_R_Settings*)null)
             {
                 count = Module1.GetSettingsChannelCount(ptrSettings);
