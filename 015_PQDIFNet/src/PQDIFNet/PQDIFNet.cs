@@ -155,11 +155,11 @@ namespace PQDIFNet
     /// </summary>
     public struct CPQDIFTimeStamp : IDisposable
     {
-        int ws;
-        double wt;
+        int day;
+        double seconds;
 
-        public int Day { get { return ws; } set { ws = value; } }
-        public double Seconds { get { return wt; } set { wt = value; } }
+        public int Day { get { return day; } set { day = value; } }
+        public double Seconds { get { return seconds; } set { seconds = value; } }
 
         /// <summary>
         /// Converts to an OLE Automation date: whole days plus the fraction of a 86,400-second day.
