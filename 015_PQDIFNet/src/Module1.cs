@@ -669,15 +669,13 @@ internal partial class Module1
     {
         // The message string sits 12 bytes into the exception object, and the pointer returned
         // refers to its storage rather than a copy.
-        sbyte* s = CStr((std.ad*)((nint)a + 12));
-        return s;
+        return CStr((std.ad*)((nint)a + 12));
     }
 
     internal unsafe static sbyte* GetRuntimeErrorMessage(std.runtime_error* a)
     {
         // The runtime_error message sits at the same offset, 12.
-        sbyte* s = CStr((std.ad*)((nint)a + 12));
-        return s;
+        return CStr((std.ad*)((nint)a + 12));
     }
 
     internal static void ThrowIfComFailed(int hr)
@@ -712,8 +710,7 @@ internal partial class Module1
         // The reference count sits at offset 8 of the data block and is incremented atomically.
         // The value returned is read back afterwards, so another thread could change it first.
         InterlockedIncrement((int*)((nint)a + 8));
-        uint s = (uint)(*(int*)((nint)a + 8));
-        return s;
+        return (uint)(*(int*)((nint)a + 8));
     }
 
     [SpecialName]
@@ -731,8 +728,7 @@ internal partial class Module1
     {
         // The settings pointer is the 32-bit word at offset 84 of the observation; truncating it
         // to int assumes 32-bit pointers.
-        CPQDIF_R_Settings* s = (CPQDIF_R_Settings*)(*(int*)((nint)a + 84));
-        return s;
+        return (CPQDIF_R_Settings*)(*(int*)((nint)a + 84));
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
@@ -740,92 +736,79 @@ internal partial class Module1
     {
         // Each channel value is stored through SettingsSetGeneral under its own tag field, and the
         // getters below read the same tags.
-        bool s = SettingsSetGeneral(a, idxChannel, fm, dVal);
-        return s;
+        return SettingsSetGeneral(a, idxChannel, fm, dVal);
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool SetChannelValueHl(CPQDIF_R_Settings* a, uint idxChannel, double dVal)
     {
-        bool s = SettingsSetGeneral(a, idxChannel, hl, dVal);
-        return s;
+        return SettingsSetGeneral(a, idxChannel, hl, dVal);
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool SetChannelValueGm(CPQDIF_R_Settings* a, uint idxChannel, double dVal)
     {
-        bool s = SettingsSetGeneral(a, idxChannel, gm, dVal);
-        return s;
+        return SettingsSetGeneral(a, idxChannel, gm, dVal);
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool SetChannelValueHi(CPQDIF_R_Settings* a, uint idxChannel, double dVal)
     {
-        bool s = SettingsSetGeneral(a, idxChannel, hi, dVal);
-        return s;
+        return SettingsSetGeneral(a, idxChannel, hi, dVal);
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool SetChannelValueGe(CPQDIF_R_Settings* a, uint idxChannel, double dVal)
     {
-        bool s = SettingsSetGeneral(a, idxChannel, ge, dVal);
-        return s;
+        return SettingsSetGeneral(a, idxChannel, ge, dVal);
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool GetChannelValueFm(CPQDIF_R_Settings* a, uint idxChannel, double* dVal)
     {
         // The result goes into *dVal, so the pointer must be writable.
-        bool s = SettingsGetGeneral(a, idxChannel, fm, dVal);
-        return s;
+        return SettingsGetGeneral(a, idxChannel, fm, dVal);
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool GetChannelValueHl(CPQDIF_R_Settings* a, uint idxChannel, double* dVal)
     {
-        bool s = SettingsGetGeneral(a, idxChannel, hl, dVal);
-        return s;
+        return SettingsGetGeneral(a, idxChannel, hl, dVal);
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool GetChannelValueGm(CPQDIF_R_Settings* a, uint idxChannel, double* dVal)
     {
-        bool s = SettingsGetGeneral(a, idxChannel, gm, dVal);
-        return s;
+        return SettingsGetGeneral(a, idxChannel, gm, dVal);
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool GetChannelValueHi(CPQDIF_R_Settings* a, uint idxChannel, double* dVal)
     {
-        bool s = SettingsGetGeneral(a, idxChannel, hi, dVal);
-        return s;
+        return SettingsGetGeneral(a, idxChannel, hi, dVal);
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool GetChannelValueGe(CPQDIF_R_Settings* a, uint idxChannel, double* dVal)
     {
-        bool s = SettingsGetGeneral(a, idxChannel, ge, dVal);
-        return s;
+        return SettingsGetGeneral(a, idxChannel, ge, dVal);
     }
 
     internal unsafe static _GUID* GetElementGuid(CPQDIF_Element* a)
     {
         // The GUID is embedded at offset 4 of the element, and the pointer returned refers into
         // the element itself.
-        _GUID* s = (_GUID*)((nint)a + 4);
-        return s;
+        return (_GUID*)((nint)a + 4);
     }
 
     internal unsafe static int GetElementType(CPQDIF_Element* a)
     {
-        int s = *(int*)((nint)a + 20);
-        return s;
+        return *(int*)((nint)a + 20);
     }
 
     internal unsafe static uint GetInfoCount(CPQDIF_Info* a)
     {
-        uint s = GetElementCount((std.bk*)a);
-        return s;
+        return GetElementCount((std.bk*)a);
     }
 
     internal unsafe static void SetFlatFileName(CPQDIF_PC_FlatFile* a, sbyte* fname)
@@ -837,8 +820,7 @@ internal partial class Module1
     internal unsafe static sbyte* GetFlatFileName(CPQDIF_PC_FlatFile* a)
     {
         // The pointer returned stays valid only while the name is not reassigned.
-        sbyte* s = CStr((std.ad*)((nint)a + 32));
-        return s;
+        return CStr((std.ad*)((nint)a + 32));
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
@@ -846,8 +828,7 @@ internal partial class Module1
     {
         // The result is always false no matter what happens during the close.
         FlatFileClose(a);
-        bool s = false;
-        return s;
+        return false;
     }
 
     internal unsafe static System.ValueType ReadGuidValue(_GUID* psrc)
@@ -856,8 +837,7 @@ internal partial class Module1
         // PtrToStructure copies the 16 bytes into a boxed Guid, so later changes to the native
         // GUID do not affect the result.
         dst = (System.ValueType)(System.Guid)System.Runtime.InteropServices.Marshal.PtrToStructure((System.IntPtr)(void*)psrc, typeof(System.Guid));
-        System.ValueType s = dst;
-        return s;
+        return dst;
     }
 
     internal static int GetPhysicalType(Type type)
@@ -1057,23 +1037,20 @@ internal partial class Module1
                 *((int*)((nint)numPtr + (i * 4))) = (int)ar[i];
             }
         }
-        uint* numPtr2 = numPtr;
-        return numPtr2;
+        return numPtr;
     }
 
     internal unsafe static uint GetElementCount(std.bk* a)
     {
         // The count is the distance between the two pointers at offsets 12 and 16 divided by the
         // 24-byte element size; a 72-byte span gives 3.
-        uint s = (uint)((*(int*)((nint)a + 16) - *(int*)((nint)a + 12)) / 24);
-        return s;
+        return (uint)((*(int*)((nint)a + 16) - *(int*)((nint)a + 12)) / 24);
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool WriteVectorSbyteValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        bool flag;
         sbyte* numPtr;
         int length = arValues.Length;
         // The loop writes arValues.Length items into the native buffer without checking its size,
@@ -1084,15 +1061,13 @@ internal partial class Module1
         {
             *((sbyte*)((nint)numPtr + i)) = (sbyte)arValues.GetValue(i);
         }
-        flag = true;
-        return flag;
+        return true;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool WriteVectorShortValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        bool flag;
         short* numPtr;
         int length = arValues.Length;
         // The array length sets how many 2-byte writes happen, and each item must unbox to exactly
@@ -1102,15 +1077,13 @@ internal partial class Module1
         {
             *((short*)((nint)numPtr + (i * 2))) = (short)arValues.GetValue(i);
         }
-        flag = true;
-        return flag;
+        return true;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool WriteVectorIntValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        bool flag;
         int* numPtr;
         int length = arValues.Length;
         // The array length sets how many 4-byte writes happen, and each item must unbox to exactly
@@ -1120,15 +1093,13 @@ internal partial class Module1
         {
             *((int*)((nint)numPtr + (i * 4))) = (int)arValues.GetValue(i);
         }
-        flag = true;
-        return flag;
+        return true;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool WriteVectorByteValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        bool flag;
         byte* numPtr;
         int length = arValues.Length;
         // The array length sets how many 1-byte writes happen, and each item must unbox to exactly
@@ -1138,15 +1109,13 @@ internal partial class Module1
         {
             *((byte*)((nint)numPtr + i)) = (byte)arValues.GetValue(i);
         }
-        flag = true;
-        return flag;
+        return true;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool WriteVectorUshortValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        bool flag;
         ushort* numPtr;
         int length = arValues.Length;
         // The array length sets how many 2-byte writes happen, and each item must unbox to exactly
@@ -1156,15 +1125,13 @@ internal partial class Module1
         {
             *((ushort*)((nint)numPtr + (i * 2))) = (ushort)arValues.GetValue(i);
         }
-        flag = true;
-        return flag;
+        return true;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool WriteVectorUintValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        bool flag;
         uint* numPtr;
         int length = arValues.Length;
         // The array length sets how many 4-byte writes happen, and each item must unbox to exactly
@@ -1174,15 +1141,13 @@ internal partial class Module1
         {
             *((uint*)((nint)numPtr + (i * 4))) = (uint)arValues.GetValue(i);
         }
-        flag = true;
-        return flag;
+        return true;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool WriteVectorFloatValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        bool flag;
         float* numPtr;
         int length = arValues.Length;
         // The array length sets how many 4-byte writes happen, and each item must unbox to exactly
@@ -1192,15 +1157,13 @@ internal partial class Module1
         {
             *((float*)((nint)numPtr + (i * 4))) = (float)arValues.GetValue(i);
         }
-        flag = true;
-        return flag;
+        return true;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool WriteVectorDoubleValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        bool flag;
         double* numPtr;
         int length = arValues.Length;
         // The array length sets how many 8-byte writes happen, and each item must unbox to exactly
@@ -1210,8 +1173,7 @@ internal partial class Module1
         {
             *((double*)((nint)numPtr + (i * 8))) = (double)arValues.GetValue(i);
         }
-        flag = true;
-        return flag;
+        return true;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
@@ -1227,8 +1189,7 @@ internal partial class Module1
         {
             num = 0;
         }
-        bool flag = num != 0;
-        return flag;
+        return num != 0;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
@@ -1244,8 +1205,7 @@ internal partial class Module1
         {
             num = 0;
         }
-        bool flag = num != 0;
-        return flag;
+        return num != 0;
     }
 
     internal unsafe static std.aq* AnsiToWide(std.ad* src, std.aq* dst)
@@ -1270,14 +1230,12 @@ internal partial class Module1
         // AssignWideString copies the characters into dst before the temporary buffer is released,
         // so the free must come after the assign.
         free((void*)chArray);
-        std.aq* dsta = dst;
-        return dsta;
+        return dst;
     }
 
     internal unsafe static std.random_access_iterator_tag* ReturnRandomAccessTag(std.random_access_iterator_tag* cookie, std.el* s)
     {
-        std.random_access_iterator_tag* i = cookie;
-        return i;
+        return cookie;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
@@ -1292,8 +1250,7 @@ internal partial class Module1
         {
             num = 0;
         }
-        bool flag = num != 0;
-        return flag;
+        return num != 0;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
@@ -1319,8 +1276,7 @@ internal partial class Module1
         {
             num = 0;
         }
-        bool flag = num != 0;
-        return flag;
+        return num != 0;
     }
 
     internal unsafe static int IteratorDistance(std.el* a, std.el* _Right)
@@ -1335,8 +1291,7 @@ internal partial class Module1
         }
         // The byte distance between the pointers at offset 4 is halved into a count of 2-byte wide
         // chars; a 10-byte gap gives 5.
-        int num = (*((int*)((nint)a + 4)) - *((int*)((nint)_Right + 4))) >> 1;
-        return num;
+        return (*((int*)((nint)a + 4)) - *((int*)((nint)_Right + 4))) >> 1;
     }
 
     [SpecialName]
