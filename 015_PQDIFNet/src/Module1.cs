@@ -842,50 +842,50 @@ internal partial class Module1
 
     internal static int GetPhysicalType(Type type)
     {
-        int s = -1;
+        int physicalType = -1;
         // Returns -1 for any type not listed. char and byte share code 20, so both take the sbyte
         // path later.
         if (typeof(bool) == type)
         {
-            s = 2;
+            physicalType = 2;
         }
         else if (typeof(char) == type || typeof(byte) == type)
         {
-            s = 20;
+            physicalType = 20;
         }
         else if (typeof(short) == type)
         {
-            s = 21;
+            physicalType = 21;
         }
         else if (typeof(int) == type)
         {
-            s = 22;
+            physicalType = 22;
         }
         else if (typeof(float) == type)
         {
-            s = 40;
+            physicalType = 40;
         }
         else if (typeof(double) == type)
         {
-            s = 41;
+            physicalType = 41;
         }
-        return s;
+        return physicalType;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool TryConvertScalarValue(int* typePhysical, PQDIFValue* theValue, object value)
     {
-        bool flag = true;
+        bool converted = true;
         // The code taken from the value's runtime type overrides whatever the caller passed in, so
         // *typePhysical always ends up matching the managed type. An unsupported type gives -1 and
         // lands in default.
-        int num2 = GetPhysicalType(value.GetType());
-        if (*typePhysical != num2)
+        int valuePhysicalType = GetPhysicalType(value.GetType());
+        if (*typePhysical != valuePhysicalType)
         {
-            *typePhysical = num2;
+            *typePhysical = valuePhysicalType;
         }
         // A cast that does not match the boxed type throws InvalidCastException. It is caught here
-        // and flag is set to false.
+        // and converted is set to false.
         try
         {
             switch (*typePhysical)
@@ -951,27 +951,27 @@ internal partial class Module1
 
                 // Unknown codes, including the -1 from GetPhysicalType, return false.
                 default:
-                    flag = false;
+                    converted = false;
                     break;
             }
         }
         catch (Exception)
         {
-            flag = false;
+            converted = false;
         }
-        return flag;
+        return converted;
     }
 
     internal unsafe static Array GetVectorArray(CPQDIF_E_Vector* vect)
     {
         Array array = null;
         // The element-type word at offset 20 of the element selects how the vector buffer is read.
-        int num3 = GetElementType((CPQDIF_Element*)vect);
+        int elementType = GetElementType((CPQDIF_Element*)vect);
         try
         {
             // Each group of element-type codes maps to one reader. Codes not listed, and any
             // exception thrown by a reader, leave the result null.
-            switch (num3)
+            switch (elementType)
             {
                 case 1:
                 case 10:
@@ -1021,7 +1021,7 @@ internal partial class Module1
     {
         int i;
         int length;
-        uint* numPtr = null;
+        uint* buffer = null;
         length = ar.Length;
         // An empty array allocates nothing and returns null, so callers must accept a null pointer
         // for zero elements. The caller owns the malloc'd block and releases it with free.
@@ -1031,13 +1031,13 @@ internal partial class Module1
             // Each uint takes 4 bytes, so 3 elements need 12 bytes. A count above 0x3fffffff would
             // overflow, so it maps to -1, which malloc receives as a huge unsigned size.
             int size = (((uint)num3) <= 0x3fffffff) ? (num3 * 4) : -1;
-            numPtr = (uint*)malloc((uint)size);
+            buffer = (uint*)malloc((uint)size);
             for (i = 0; i < length; i++)
             {
-                *((int*)((nint)numPtr + (i * 4))) = (int)ar[i];
+                *((int*)((nint)buffer + (i * 4))) = (int)ar[i];
             }
         }
-        return numPtr;
+        return buffer;
     }
 
     internal unsafe static uint GetElementCount(std.bk* a)
@@ -1051,15 +1051,15 @@ internal partial class Module1
     internal unsafe static bool WriteVectorSbyteValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        sbyte* numPtr;
+        sbyte* buffer;
         int length = arValues.Length;
         // The loop writes arValues.Length items into the native buffer without checking its size,
         // so the vector must already hold at least that many items. Each GetValue result must
         // unbox to exactly sbyte or the cast throws.
-        numPtr = (sbyte*)GetVectorBuffer(vect);
+        buffer = (sbyte*)GetVectorBuffer(vect);
         for (i = 0; i < length; i++)
         {
-            *((sbyte*)((nint)numPtr + i)) = (sbyte)arValues.GetValue(i);
+            *((sbyte*)((nint)buffer + i)) = (sbyte)arValues.GetValue(i);
         }
         return true;
     }
@@ -1068,14 +1068,14 @@ internal partial class Module1
     internal unsafe static bool WriteVectorShortValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        short* numPtr;
+        short* buffer;
         int length = arValues.Length;
         // The array length sets how many 2-byte writes happen, and each item must unbox to exactly
         // short.
-        numPtr = (short*)GetVectorBuffer(vect);
+        buffer = (short*)GetVectorBuffer(vect);
         for (i = 0; i < length; i++)
         {
-            *((short*)((nint)numPtr + (i * 2))) = (short)arValues.GetValue(i);
+            *((short*)((nint)buffer + (i * 2))) = (short)arValues.GetValue(i);
         }
         return true;
     }
@@ -1084,14 +1084,14 @@ internal partial class Module1
     internal unsafe static bool WriteVectorIntValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        int* numPtr;
+        int* buffer;
         int length = arValues.Length;
         // The array length sets how many 4-byte writes happen, and each item must unbox to exactly
         // int.
-        numPtr = (int*)GetVectorBuffer(vect);
+        buffer = (int*)GetVectorBuffer(vect);
         for (i = 0; i < length; i++)
         {
-            *((int*)((nint)numPtr + (i * 4))) = (int)arValues.GetValue(i);
+            *((int*)((nint)buffer + (i * 4))) = (int)arValues.GetValue(i);
         }
         return true;
     }
@@ -1100,14 +1100,14 @@ internal partial class Module1
     internal unsafe static bool WriteVectorByteValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        byte* numPtr;
+        byte* buffer;
         int length = arValues.Length;
         // The array length sets how many 1-byte writes happen, and each item must unbox to exactly
         // byte.
-        numPtr = GetVectorBuffer(vect);
+        buffer = GetVectorBuffer(vect);
         for (i = 0; i < length; i++)
         {
-            *((byte*)((nint)numPtr + i)) = (byte)arValues.GetValue(i);
+            *((byte*)((nint)buffer + i)) = (byte)arValues.GetValue(i);
         }
         return true;
     }
@@ -1116,14 +1116,14 @@ internal partial class Module1
     internal unsafe static bool WriteVectorUshortValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        ushort* numPtr;
+        ushort* buffer;
         int length = arValues.Length;
         // The array length sets how many 2-byte writes happen, and each item must unbox to exactly
         // ushort.
-        numPtr = (ushort*)GetVectorBuffer(vect);
+        buffer = (ushort*)GetVectorBuffer(vect);
         for (i = 0; i < length; i++)
         {
-            *((ushort*)((nint)numPtr + (i * 2))) = (ushort)arValues.GetValue(i);
+            *((ushort*)((nint)buffer + (i * 2))) = (ushort)arValues.GetValue(i);
         }
         return true;
     }
@@ -1132,14 +1132,14 @@ internal partial class Module1
     internal unsafe static bool WriteVectorUintValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        uint* numPtr;
+        uint* buffer;
         int length = arValues.Length;
         // The array length sets how many 4-byte writes happen, and each item must unbox to exactly
         // uint.
-        numPtr = (uint*)GetVectorBuffer(vect);
+        buffer = (uint*)GetVectorBuffer(vect);
         for (i = 0; i < length; i++)
         {
-            *((uint*)((nint)numPtr + (i * 4))) = (uint)arValues.GetValue(i);
+            *((uint*)((nint)buffer + (i * 4))) = (uint)arValues.GetValue(i);
         }
         return true;
     }
@@ -1148,14 +1148,14 @@ internal partial class Module1
     internal unsafe static bool WriteVectorFloatValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        float* numPtr;
+        float* buffer;
         int length = arValues.Length;
         // The array length sets how many 4-byte writes happen, and each item must unbox to exactly
         // float.
-        numPtr = (float*)GetVectorBuffer(vect);
+        buffer = (float*)GetVectorBuffer(vect);
         for (i = 0; i < length; i++)
         {
-            *((float*)((nint)numPtr + (i * 4))) = (float)arValues.GetValue(i);
+            *((float*)((nint)buffer + (i * 4))) = (float)arValues.GetValue(i);
         }
         return true;
     }
@@ -1164,14 +1164,14 @@ internal partial class Module1
     internal unsafe static bool WriteVectorDoubleValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        double* numPtr;
+        double* buffer;
         int length = arValues.Length;
         // The array length sets how many 8-byte writes happen, and each item must unbox to exactly
         // double.
-        numPtr = (double*)GetVectorBuffer(vect);
+        buffer = (double*)GetVectorBuffer(vect);
         for (i = 0; i < length; i++)
         {
-            *((double*)((nint)numPtr + (i * 8))) = (double)arValues.GetValue(i);
+            *((double*)((nint)buffer + (i * 8))) = (double)arValues.GetValue(i);
         }
         return true;
     }
