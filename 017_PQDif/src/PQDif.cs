@@ -1520,11 +1520,11 @@ namespace PQDif
                 GroupID = (Prop as PropertyDescExFloatArray2).i2+1;
                 if (SimonPQ)
                 {
-                    phase = (Phase)((Prop as PropertyDescExFloatArray2).i1 + 19);
+                    phase = (Phase)((Prop as PropertyDescExFloatArray2).i1 + (int)Phase.GENERAL_1);
                 }
                 else
                 {
-                    phase = (Phase)((Prop as PropertyDescExFloatArray2).i1 + 1);
+                    phase = (Phase)((Prop as PropertyDescExFloatArray2).i1 + (int)Phase.AN);
                 }
             }
             else if (group != null && group.StartsWith("Harmonics"))
