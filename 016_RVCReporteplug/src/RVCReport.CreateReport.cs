@@ -128,7 +128,7 @@ namespace RVCReport.eplug
                 var sum = new RVCData(0, 0);
                 RVCCalculator inRange = null;
                 RVCCalculator day = null;
-                WorstInt dayWorst = null;
+                WorstInt hourWorst = null;
 
                 // Hourly bins exist only for Day reports. In that case all measurements are merged
                 // per hour first, so the worst hour is also found across the sum.
@@ -142,12 +142,12 @@ namespace RVCReport.eplug
                             inRange.Add(it.Value.Stationary, it.Value.Maximum, it.Key);
                         }
                     }
-                    dayWorst = new WorstInt();
+                    hourWorst = new WorstInt();
                     day = new RVCCalculator(ReportInterval.Day);
                     foreach (var it in inRange.dataList)
                     {
                         day.Add(it.Value.Stationary, it.Value.Maximum, it.Key);
-                        dayWorst.Add(it);
+                        hourWorst.Add(it);
                     }
                 }
                 else
@@ -163,13 +163,12 @@ namespace RVCReport.eplug
                 }
                 var week = new RVCCalculator(ReportInterval.Week);
                 var month = new RVCCalculator(ReportInterval.Month);
-                // monthWorst looks at day bins, so despite its name it holds the worst days.
-                var monthWorst = new WorstInt();
+                var dayWorst = new WorstInt();
                 foreach (var it in day.dataList)
                 {
                     week.Add(it.Value.Stationary, it.Value.Maximum, it.Key);
                     month.Add(it.Value.Stationary, it.Value.Maximum, it.Key);
-                    monthWorst.Add(it);
+                    dayWorst.Add(it);
                 }
                 foreach (var it in month.dataList)
                 {
@@ -193,8 +192,8 @@ namespace RVCReport.eplug
                 Report_UT TableD = GetSumTable(weekWorst, week, range65, report, ref y);
                 // Without hourly data the worst-day table is shown unconditionally. With hourly
                 // data it goes through the length check like the week and month tables.
-                Report_UT TableC = dayWorst == null ? monthWorst.CreateTable(day.interval, report, ref y) : GetSumTable(monthWorst, day, range65, report, ref y);
-                Report_UT TableHc = dayWorst == null ? null : dayWorst.CreateTable(inRange.interval, report, ref y);
+                Report_UT TableC = hourWorst == null ? dayWorst.CreateTable(day.interval, report, ref y) : GetSumTable(dayWorst, day, range65, report, ref y);
+                Report_UT TableHc = hourWorst == null ? null : hourWorst.CreateTable(inRange.interval, report, ref y);
 
                 // The watermark covers the summary area from TxtTop down to the current y.
                 if (showLicenceNog) Report_UT.DrawNonLicenceText(report, TxtTop, y - TxtTop);
