@@ -121,10 +121,10 @@ namespace RVCReport.eplug
                 report.AddLabelBM(titleLbl, null);
                 if (!setPq) report.AddMessage(Translation.PartOfTheDataDoesNotContainRVCRecords, System.Drawing.SystemIcons.Warning.ToBitmap(), ref y);
 
-            bool e = false;
+            bool needPageBreak = false;
             if (setting.Summary)
             {
-                e = true;
+                needPageBreak = true;
                 var sum = new RVCData(0, 0);
                 RVCCalculator inRange = null;
                 RVCCalculator day = null;
@@ -186,13 +186,13 @@ namespace RVCReport.eplug
 
                 // A null range counts as unlimited, so every summary table qualifies for
                 // GetSumTable.
-                var range65 = range == null ? TimeSpan.MaxValue : range.timeSpan;
+                var rangeSpan = range == null ? TimeSpan.MaxValue : range.timeSpan;
 
-                Report_UT TableM = GetSumTable(monthSumWorst, month, range65, report, ref y);
-                Report_UT TableD = GetSumTable(weekWorst, week, range65, report, ref y);
+                Report_UT TableM = GetSumTable(monthSumWorst, month, rangeSpan, report, ref y);
+                Report_UT TableD = GetSumTable(weekWorst, week, rangeSpan, report, ref y);
                 // Without hourly data the worst-day table is shown unconditionally. With hourly
                 // data it goes through the length check like the week and month tables.
-                Report_UT TableC = hourWorst == null ? dayWorst.CreateTable(day.interval, report, ref y) : GetSumTable(dayWorst, day, range65, report, ref y);
+                Report_UT TableC = hourWorst == null ? dayWorst.CreateTable(day.interval, report, ref y) : GetSumTable(dayWorst, day, rangeSpan, report, ref y);
                 Report_UT TableHc = hourWorst == null ? null : hourWorst.CreateTable(inRange.interval, report, ref y);
 
                 // The watermark covers the summary area from TxtTop down to the current y.
@@ -277,29 +277,29 @@ namespace RVCReport.eplug
                 }
 
                 // Popisek
-                string measArch = null;
+                string periodText = null;
 
                 // Řazení
                 foreach (KeyValuePair<DateTime, Dictionary<SmpMeasNameDB, RVCCalculator>> pair in SortByKey(dictTime))
                 {
                     // Every period after the first, or every period when a summary was written,
                     // starts on a new page.
-                    if (e) report.Detail.Controls.Add(Report_UT.CreatePageBreak(ref y));
-                    e = true;
+                    if (needPageBreak) report.Detail.Controls.Add(Report_UT.CreatePageBreak(ref y));
+                    needPageBreak = true;
 
                     float yPBreak = y;
-                    measArch = null;
+                    periodText = null;
 
                     foreach (KeyValuePair<SmpMeasNameDB, RVCCalculator> mt in pair.Value)
                     {
                         XRLabel label = null;
                         // Only the first measurement of a period is labelled with showFirst true.
-                        if (measArch == null)
+                        if (periodText == null)
                         {
-                            measArch = okInterval.TimeToString(pair.Key);
-                            label = Report_UT.CreateLabels(mt.Key.MeasurementPath, measArch, ref y, titleLbl, true);
+                            periodText = okInterval.TimeToString(pair.Key);
+                            label = Report_UT.CreateLabels(mt.Key.MeasurementPath, periodText, ref y, titleLbl, true);
                         }
-                        else label = Report_UT.CreateLabels(mt.Key.MeasurementPath, measArch, ref y, titleLbl, false);
+                        else label = Report_UT.CreateLabels(mt.Key.MeasurementPath, periodText, ref y, titleLbl, false);
 
                         var table = mt.Value.CreateTable(report, ref y, limit, limitM);
 
