@@ -204,8 +204,7 @@ namespace RVCReport.eplug
                 if (TableC != null) report.Detail.Controls.Add(TableC.Table);
                 if (TableHc != null) report.Detail.Controls.Add(TableHc.Table);
 
-                var nt = Report_UT.CreateLabel(Resources.Translation.ThisTableShowsTheWorstPeriodsForTheSumOfAllTheSelectedMeasurement, TextAlignment.BottomCenter, ref y);
-                report.Detail.Controls.Add(nt);
+                report.Detail.Controls.Add(Report_UT.CreateLabel(Resources.Translation.ThisTableShowsTheWorstPeriodsForTheSumOfAllTheSelectedMeasurement, TextAlignment.BottomCenter, ref y));
 			}
 
             if (setting.Details)
