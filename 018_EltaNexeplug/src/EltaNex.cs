@@ -949,7 +949,7 @@ namespace EltaNex.eplug
 			// Passing null for the name and value cells leaves them to be filled by the inner
 			// tables created below.
 			table.SetText(row, null, cnt.ToString(), cc, null, null);
-			((XRLabel)table.Table.Rows[row].Cells[2]).Multiline = true;
+			table.Table.Rows[row].Cells[2].Multiline = true;
 
 			XRTable st = Report_UT.AddInnerTable(table.Table, row, 0, 1, 2, 1);
 			//set name
@@ -993,13 +993,13 @@ namespace EltaNex.eplug
 				string.Format(Resources.Translation.OfSamplesInOne1, climit, Resources.Translation.Week) + "\r\n" + cc,
 				valToStr(val),
 				ok ? Resources.Translation.Yes : Resources.Translation.No);
-			((XRLabel)table.Table.Rows[row].Cells[2]).Multiline = true;
+			table.Table.Rows[row].Cells[2].Multiline = true;
 			table.Table.Rows[row].Cells[3].ForeColor = ok ? Color.Green : Color.Red;
 			table.Table.Rows[row].Cells[4].ForeColor = ok ? Color.Green : Color.Red;
 
 			XRTable st = Report_UT.AddInnerTable(table.Table, row, 0, 1, 2, 1, 34);
 			//set name
-			st.Rows[0].Cells[0].Text = Convert.ToString(ParName);
+			st.Rows[0].Cells[0].Text = ParName;
 			st.Rows[0].Cells[0].Font = Report_UT.font;
 			st.Rows[0].Cells[0].Weight = 223;
 			st.Rows[0].Cells[1].Weight = 149;
@@ -1605,7 +1605,7 @@ namespace EltaNex.eplug
 						
 						cel.TextAlignment = TextAlignment.MiddleCenter;
 						cel.BackColor = Color.White;
-						((XRLabel)cel).Angle = 90;
+						cel.Angle = 90;
 					}
 				}
 				else if (interval.Value == ReportIntervalEnum.AllData || interval.Value == ReportIntervalEnum.Custom)

@@ -100,7 +100,7 @@ namespace EltaNex.eplug
     public override void LoadSetting()
     {
       setting =
-        (PageSetup)new Setting(regKey);
+        new Setting(regKey);
     }
 
     public SettingPanel()
