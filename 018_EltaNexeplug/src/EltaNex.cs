@@ -698,8 +698,7 @@ namespace EltaNex.eplug
 
 		void AddHarmTable(float[][] cRate, SmpPqSettings setting, XRPanel panel, ref float y)
 		{
-			XRLabel title1 = Report_UT.CreateLabel(Resources.Translation.IndividualHarmonicLimits, 0, y, 650, TextAlignment.MiddleCenter, Report_UT.font, ref y);
-			panel.Controls.Add(title1);
+			panel.Controls.Add(Report_UT.CreateLabel(Resources.Translation.IndividualHarmonicLimits, 0, y, 650, TextAlignment.MiddleCenter, Report_UT.font, ref y));
 
 			// Left column: odd harmonics, with triplen ones first; right column: even harmonics.
 			// Both inner tables have 25 rows.
