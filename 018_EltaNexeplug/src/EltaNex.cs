@@ -215,8 +215,8 @@ namespace EltaNex.eplug
 
 			List<IntervalData> Data = new List<IntervalData>();
 
-			bool obstO = false;
-			bool obst = false;
+			bool anyWeekCalculated = false;
+			bool transactionOpen = false;
 			try
 			{
 				UniDataStore dataStore = ds.DataStore;
@@ -253,9 +253,9 @@ namespace EltaNex.eplug
 					// One transaction is opened at the first record in a universal archive and
 					// kept for all later records. The finally block commits it, including after a
 					// cancel return or an exception.
-					if(((SmpIdentify)rec.identifyDB).IsUniArch && !obst)
+					if(((SmpIdentify)rec.identifyDB).IsUniArch && !transactionOpen)
                     {
-						obst = true;
+						transactionOpen = true;
 						dataStore.BeginTransactionG(session as Session);
 					}
 					// Only universal archives supply configurations. CalculatePQWeek takes nominal
@@ -267,11 +267,11 @@ namespace EltaNex.eplug
 					// because the first successful call is what fills the limits array
 					// PreparePlugins reads.
 					if (class1)
-						obstO = CalculatePQWeek(rec, Data, startTimeL, endTimeL, range, interval, ds, session, confsUNI, 1) || obstO;
+						anyWeekCalculated = CalculatePQWeek(rec, Data, startTimeL, endTimeL, range, interval, ds, session, confsUNI, 1) || anyWeekCalculated;
 					if (class2)
-						obstO = CalculatePQWeek(rec, Data, startTimeL, endTimeL, range, interval, ds, session, confsUNI, 2) || obstO;
+						anyWeekCalculated = CalculatePQWeek(rec, Data, startTimeL, endTimeL, range, interval, ds, session, confsUNI, 2) || anyWeekCalculated;
 					if (class3)
-						obstO = CalculatePQWeek(rec, Data, startTimeL, endTimeL, range, interval, ds, session, confsUNI, 3) || obstO;
+						anyWeekCalculated = CalculatePQWeek(rec, Data, startTimeL, endTimeL, range, interval, ds, session, confsUNI, 3) || anyWeekCalculated;
 				}
 				// CalculatePQWeek appends intervals in the order records are met, so Data is
 				// sorted by time here. GetAllData and the detail loop both expect ascending times.
@@ -336,12 +336,12 @@ namespace EltaNex.eplug
 								// With HideOK set, a record is still detailed when any selected
 								// class has no result or does not reach 100 % compliance. Results
 								// for classes that are not selected are ignored by this test.
-								bool do1 = !hideOK ||
+								bool showDetail = !hideOK ||
 									(class1 && (recData.PQWeek == null || !recData.PQWeek.OK100))
 									||(class2 &&(recData.PQWeekC2 == null || !recData.PQWeekC2.OK100))
 									||(class3 &&(recData.PQWeekC3 == null || !recData.PQWeekC3.OK100));
 
-								if (do1)
+								if (showDetail)
 								{
 									if (!isCaption)
 									{
@@ -368,7 +368,7 @@ namespace EltaNex.eplug
 										panel.Controls.Add(Report_UT.CreateLabels(recData.rec.MeasurementPath, intStr, ref yy, label));
 									}
 
-									string cht = null;
+									string sourceText = null;
 									for (int cls = 1; cls <= 3; cls++)
 									{
                                         TWeekStatus PQWeek;
@@ -386,17 +386,17 @@ namespace EltaNex.eplug
 										}
                                         if (PQWeek != null)
 										{
-											if (cht == null)
+											if (sourceText == null)
 											{
-												cht = Resources.Translation.Source + ": " + SmpArchiveBase.archiveNames[mainPQ ? 4 : 0];
+												sourceText = Resources.Translation.Source + ": " + SmpArchiveBase.archiveNames[mainPQ ? 4 : 0];
 												// The aggregation interval is shown only for a
 												// Period strictly between 0 and uint.MaxValue - 1;
 												// other values print the source archive alone.
 												if (PQWeek.Period > 0 && PQWeek.Period < uint.MaxValue - 1)
 												{
-													cht += ", " + Resources.Translation.AggregationInterval + ": " + ReportInterval.GetInflectedString((int)PQWeek.Period);
+													sourceText += ", " + Resources.Translation.AggregationInterval + ": " + ReportInterval.GetInflectedString((int)PQWeek.Period);
 												}
-												panel.Controls.Add(Report_UT.CreateLabel(cht, 0, yy, 650, TextAlignment.MiddleLeft, Report_UT.fontN, ref yy));
+												panel.Controls.Add(Report_UT.CreateLabel(sourceText, 0, yy, 650, TextAlignment.MiddleLeft, Report_UT.fontN, ref yy));
 											}
 											AddPQWeekTable(PQWeek, panel, ref yy, cls, en4);
 
@@ -466,7 +466,7 @@ namespace EltaNex.eplug
 			}
 			finally
 			{
-				if (obst)
+				if (transactionOpen)
 				{
 					ds.DataStore.CommitTransactionG(session as Session);
 				}
@@ -493,10 +493,10 @@ namespace EltaNex.eplug
 				{
 					foreach (PluginInfo info in plugins)
 					{
-						string nn = info.Name;
+						string pluginName = info.Name;
 						foreach (string name in names)
 						{
-							if (nn == name)
+							if (pluginName == name)
 							{
 								plugs.Add(info.Create() as IValueListFunction);
 								plugsInf.Add(info);
