@@ -1471,10 +1471,9 @@ namespace EltaNex.eplug
 				List<DateTime> times = data.times;
 				okRecs = new List<SmpMeasNameDB>();
 				List<SummaryRow> rows = new List<SummaryRow>();
-				List<SummaryRow> dataOk = new List<SummaryRow>();
-				List<DateTime> timesOk = new List<DateTime>();
-				// This is the number of columns, not the number of records.
-				int recCntAll = data.data[0].data.Count;
+				List<SummaryRow> errRows = new List<SummaryRow>();
+				List<DateTime> errTimes = new List<DateTime>();
+				int colCnt = data.data[0].data.Count;
 				foreach (SummaryRow row in data.data)
 				{
 					if (row.IsAllOK())
@@ -1482,30 +1481,30 @@ namespace EltaNex.eplug
 					else
 					{
 						rows.Add(row);
-						dataOk.Add(new SummaryRow(row.record));
+						errRows.Add(new SummaryRow(row.record));
 					}
 				}
 				int ci = rows.Count;
 				int j;
 				TupleS<int, int, int> x;
-				for (int i = 0; i < recCntAll; i++)
+				for (int i = 0; i < colCnt; i++)
 				{
 					for (j = 0; j < ci; j++)
 					{
 						x = rows[j].data[i];
 						if ((x.Item1 != 0 && Class1 != false) || (x.Item2 != 0 && Class2 != false) || (x.Item3 != 0 && Class3 != false))
 						{
-							timesOk.Add(times[i]);
+							errTimes.Add(times[i]);
 							for (j = 0; j < ci; j++)
 							{
-								dataOk[j].data.Add(rows[j].data[i]);
+								errRows[j].data.Add(rows[j].data[i]);
 							}
 							break;
 						}
 					}
 				}
-				okCnt = times.Count - timesOk.Count;
-				return new SummaryData(timesOk, dataOk);
+				okCnt = times.Count - errTimes.Count;
+				return new SummaryData(errTimes, errRows);
 			}
 
 			/// <summary>
@@ -1632,19 +1631,19 @@ namespace EltaNex.eplug
 
 				XRTableRowCollection innerRows;
 				TupleS<int, int, int> itm;
-				int loopv = 0;
+				int classCnt = 0;
 				if (Class1)
-					loopv++;
+					classCnt++;
 				if (Class2)
-					loopv++;
+					classCnt++;
 				if (Class3)
-					loopv++;
+					classCnt++;
 
 				bool innerLoop;
 				int k;
 				// With several classes, each cell gets an inner table with one row per class. With
 				// a single class, the state is written straight into the cell.
-				innerLoop = loopv > 1;
+				innerLoop = classCnt > 1;
 
 				for (int n = rowStart; n < rowEnd; n++)
 				{
@@ -1660,7 +1659,7 @@ namespace EltaNex.eplug
 						if (EN4)
 						{
 
-							innerRows = Report_UT.AddInnerTable(table.Table, cells[i++], loopv, 1, 1, 22, 1).Rows;
+							innerRows = Report_UT.AddInnerTable(table.Table, cells[i++], classCnt, 1, 1, 22, 1).Rows;
 							k = 0;
 							if(Class1)
 							{
@@ -1679,7 +1678,7 @@ namespace EltaNex.eplug
 						for (j = colStart; j < colEnd; j++)
 						{
 							itm = rec.data[j];
-							innerRows = Report_UT.AddInnerTable(table.Table, cells[i++], loopv, 1, 1, 22, 1).Rows;
+							innerRows = Report_UT.AddInnerTable(table.Table, cells[i++], classCnt, 1, 1, 22, 1).Rows;
 							k = 0;
 							if (Class1)
 							{
