@@ -160,8 +160,7 @@ namespace PQTrendOscilogramReport
                     {
                         detailH = 410;
                         isReport = true;
-                        XRLabel report_head_ME = Report_UT.CreateLabel(snd.MeasurementPath, TextAlignment.MiddleLeft, ref yr);
-                        report.AddLabelBM(report_head_ME, labelHeadPU);
+                        report.AddLabelBM(Report_UT.CreateLabel(snd.MeasurementPath, TextAlignment.MiddleLeft, ref yr), labelHeadPU);
                     }
 
                     // Trends and oscillograms are merged by start time; a tie goes to the trend.
@@ -850,8 +849,7 @@ namespace PQTrendOscilogramReport
             {
                 public int Compare(OscilogramTrendPicture x, OscilogramTrendPicture y)
                 {
-                    int res = x.EventTime.CompareTo(y.EventTime);
-                    return res;
+                    return x.EventTime.CompareTo(y.EventTime);
                 }
             }
         }
@@ -1117,8 +1115,7 @@ namespace PQTrendOscilogramReport
                 {
                     line = new LineObj(Color.DarkOrange, dtn, -10000, dtn, 10000);
                     line.IsClippedToChartRect = true;
-                    LineObj lineM = line;
-                    lineM.Line.Width = 2.0f;
+                    line.Line.Width = 2.0f;
                     gp.GraphObjList.Add(line);
                 }
 
@@ -1270,14 +1267,12 @@ namespace PQTrendOscilogramReport
                         {
                             timeF = TimeFormat;
                         }
-                        DateTime dt = ZedGraph.XDate.XLDateToDateTime(val);
-                        DateTime dtLocal = dt.ToLocalTime();
+                        DateTime dtLocal = ZedGraph.XDate.XLDateToDateTime(val).ToLocalTime();
                         fs = dtLocal.ToString(timeF);
                     }
                     catch
                     {
-                        DateTime dt = ZedGraph.XDate.XLDateToDateTime(val);
-                        dtUTC = dt.ToLocalTime();
+                        dtUTC = ZedGraph.XDate.XLDateToDateTime(val).ToLocalTime();
                         fs = dtUTC.ToString(TimeFormat);
                     }
                     return fs;
