@@ -287,12 +287,12 @@ namespace PQTrendOscilogramReport
             int i, j;
             SetRange[] sets = null;
             GrafWave.delObjByTag(graf.MasterPane[1], "SET");
-            bool createsSet7 = false;
+            bool setLabelsAdded = false;
             for (i = 0; i < 2; i++)
             {
                 u = i == 0 ? "U" : "I";
                 graf.MasterPane[i].CurveList.Clear();
-                createsSet7 = false;
+                setLabelsAdded = false;
                 for (j = 0; j < 3; j++)
                 {
                     sets = null;
@@ -310,14 +310,14 @@ namespace PQTrendOscilogramReport
                             {
                                 // Set labels are only added while drawing the first curve of a
                                 // pane. The other phases share the same set ranges.
-                                if (!createsSet7) GrafWave.AddObj(graf.MasterPane[i], new TextObj("F" + (sr.Set + 1).ToString(), (sr.From + sr.To) * mul / 2 - ms, 0, CoordType.XScaleYChartFraction, AlignH.Center, AlignV.Top), "SET", true);
+                                if (!setLabelsAdded) GrafWave.AddObj(graf.MasterPane[i], new TextObj("F" + (sr.Set + 1).ToString(), (sr.From + sr.To) * mul / 2 - ms, 0, CoordType.XScaleYChartFraction, AlignH.Center, AlignV.Top), "SET", true);
                                 for (cnt = sr.From; cnt <= sr.To; cnt++)
                                     arr.Add(cnt * mul - ms, ve[cnt]);
                                 // The NaN point breaks the line between sets, so separate sets are
                                 // not joined.
                                 arr.Add(cnt * mul - ms, double.NaN);
                             }
-                            createsSet7 = true;
+                            setLabelsAdded = true;
                         }
                         graf.MasterPane[i].AddCurve(u + (j + 1).ToString(), arr, cols[j], SymbolType.None);
                     }
@@ -497,9 +497,9 @@ namespace PQTrendOscilogramReport
 
                 int cnt = 0;
                 string timeFormat = GridFunctions.fffTimeFormat;
-                TupleS<DateTime, DateTime, DateTime, int> trend;
+                TupleS<DateTime, DateTime, DateTime, int> uniEvent;
 
-                List<SmpMeasNameDB> delIn = new List<SmpMeasNameDB>();
+                List<SmpMeasNameDB> noEventRecs = new List<SmpMeasNameDB>();
 
                 foreach (SmpMeasNameDB rec in records)
                 {
@@ -508,7 +508,7 @@ namespace PQTrendOscilogramReport
                         List<TupleS<DateTime, DateTime, DateTime, int>> uniEvents = GetUniEventTimes(rec, ds, range, session);
                         if (uniEvents == null || uniEvents.Count == 0)
                         {
-                            delIn.Add(rec);
+                            noEventRecs.Add(rec);
                             continue;
                         }
                         if (!isReport)
@@ -521,7 +521,7 @@ namespace PQTrendOscilogramReport
                         cnt = uniEvents.Count;
                         for (int i = 0; i < cnt; i++)
                         {
-                            trend = uniEvents[i];
+                            uniEvent = uniEvents[i];
                             // Each table holds 43 event rows plus a header row. A longer list is
                             // split into several tables, each with its own panel and measurement
                             // label.
@@ -536,32 +536,32 @@ namespace PQTrendOscilogramReport
                                 report.Detail.Controls.Add(detailPanel);
 
                                 h = 0;
-                                XRLabel LABEL2 = Report_UT.CreateLabel(rec.MeasurementPath, TextAlignment.MiddleLeft, ref h);
+                                XRLabel measLabel = Report_UT.CreateLabel(rec.MeasurementPath, TextAlignment.MiddleLeft, ref h);
                                 // Only the first table of a measurement gets a bookmark.
                                 // Continuation tables do not repeat it.
                                 if (i == 0)
                                 {
-                                    LABEL2.Bookmark = LABEL2.Text;
-                                    LABEL2.BookmarkParent = labelHeadPUU;
+                                    measLabel.Bookmark = measLabel.Text;
+                                    measLabel.BookmarkParent = labelHeadPUU;
                                 }
-                                detailPanel.Controls.Add(LABEL2);
+                                detailPanel.Controls.Add(measLabel);
                                 uTable = new Report_UT(cnt - i >= 43 ? 44 : cnt - i + 1, 4, 1);
                                 uTable.SetColumnWeight(3, 0.6f);
                                 uTable.SetText(0, Resources.Translation.TimeOfEvent, Resources.Translation.StartTime, Resources.Translation.EndTime, Resources.Translation.Type);
                                 uTable.Table.LocationFloat = new DevExpress.Utils.PointFloat(0, h);
                                 detailPanel.Controls.Add(uTable.Table);
                             }
-                            uTable.SetText(rem + 1, trend.Item1.ToString(timeFormat), trend.Item2.ToString(timeFormat),
-                                trend.Item3.ToString(timeFormat), trend.Item4 == 0 ? Resources.Translation.Oscillogram : Resources.Translation.Trend);
+                            uTable.SetText(rem + 1, uniEvent.Item1.ToString(timeFormat), uniEvent.Item2.ToString(timeFormat),
+                                uniEvent.Item3.ToString(timeFormat), uniEvent.Item4 == 0 ? Resources.Translation.Oscillogram : Resources.Translation.Trend);
                         }
                     }
                 }
                 // cnt is only set for a measurement that has events. If none had any, the table
                 // mode produced nothing, and the caller then shows its own heading instead.
                 if (cnt == 0) return false;
-                if (delIn.Count > 0)
+                if (noEventRecs.Count > 0)
                 {
-                    foreach (SmpMeasNameDB rec in delIn)
+                    foreach (SmpMeasNameDB rec in noEventRecs)
                     {
                         report.AddLabelBM(Report_UT.CreateLabel(rec.MeasurementPath + ": " + Resources.Translation.NoEventsHaveBeenFound, TextAlignment.MiddleLeft, ref yr), labelHeadPUU);
                     }
@@ -690,10 +690,10 @@ namespace PQTrendOscilogramReport
                                 // so it can be compared with the UTC event times.
                                 if (isLocal) limitTime = limitTime.ToUniversalTime();
                             }
-                            XRLabel LABEL2 = Report_UT.CreateLabel(otp.ToString(records), TextAlignment.MiddleLeft, ref hh);
-                            LABEL2.Bookmark = evTime.ToLocalTime().ToString("F");
-                            LABEL2.BookmarkParent = currentLabel;
-                            detailPanel.Controls.Add(LABEL2);
+                            XRLabel eventLabel = Report_UT.CreateLabel(otp.ToString(records), TextAlignment.MiddleLeft, ref hh);
+                            eventLabel.Bookmark = evTime.ToLocalTime().ToString("F");
+                            eventLabel.BookmarkParent = currentLabel;
+                            detailPanel.Controls.Add(eventLabel);
                         }
                         
                         otp.Picture.LocationF = new DevExpress.Utils.PointFloat(0, hh);
@@ -1236,7 +1236,7 @@ namespace PQTrendOscilogramReport
                 if (index == 0 && axis.Type == ZedGraph.AxisType.Date)
                 {
                     string fs;
-                    DateTime dtUTC;
+                    DateTime localTime;
                     try
                     {
                         string oldf = axis.Scale.Format;
@@ -1272,8 +1272,8 @@ namespace PQTrendOscilogramReport
                     }
                     catch
                     {
-                        dtUTC = ZedGraph.XDate.XLDateToDateTime(val).ToLocalTime();
-                        fs = dtUTC.ToString(TimeFormat);
+                        localTime = ZedGraph.XDate.XLDateToDateTime(val).ToLocalTime();
+                        fs = localTime.ToString(TimeFormat);
                     }
                     return fs;
                 }
