@@ -29,8 +29,7 @@ namespace OscillogramCalculation.eplug
 		{
 			InitializeComponent();
 
-			Period[] pp;
-			cbInterval.Properties.Items.AddRange(pp =Period.CreateArray(20, 100, 200, 1000, 2000, 5000, 10000, 30000, 60000, 120000, 300000, 600000 ));
+			cbInterval.Properties.Items.AddRange(Period.CreateArray(20, 100, 200, 1000, 2000, 5000, 10000, 30000, 60000, 120000, 300000, 600000 ));
 			// Index 3 selects 1000. LoadFromReg replaces it when the stored interval is in the
 			// list.
 			cbInterval.SelectedIndex = 3;
@@ -113,7 +112,7 @@ namespace OscillogramCalculation.eplug
 		/// Shared by dateFrom and dateTo. It clamps the new value into the editor's range and shows
 		/// To minus From, such as "1d 2h 05m", with a "-" prefix when To is before From.
 		/// </summary>
-		private void dateEditNavig1_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)
+		private void dateEdit_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)
 		{
 			// Writing teInterval.Text below raises its EditValueChanged. The flag stops that
 			// handler from moving dateTo back in turn.
@@ -168,10 +167,10 @@ namespace OscillogramCalculation.eplug
 		/// </summary>
 		DateTime RoundTime(DateTime time)
 		{
-			return new DateTime((time.Ticks / 10000000L) * 10000000L, time.Kind);
+			return new DateTime((time.Ticks / TimeSpan.TicksPerSecond) * TimeSpan.TicksPerSecond, time.Kind);
 		}
 
-		private void textEdit1_EditValueChanged(object sender, EventArgs e)
+		private void teInterval_EditValueChanged(object sender, EventArgs e)
 		{
 			try
 			{
@@ -196,7 +195,7 @@ namespace OscillogramCalculation.eplug
 			{}
 		}
 
-		private void textEdit1_Validating(object sender, CancelEventArgs e)
+		private void teInterval_Validating(object sender, CancelEventArgs e)
 		{
 			// '_' characters become '0' so the text still parses.
 			if (!string.IsNullOrEmpty(teInterval.Text))
@@ -278,24 +277,24 @@ namespace OscillogramCalculation.eplug
 			int value = RegENVIS.Read(RegKey, val, 0);
 			int bit = 0;
 
-			bool _ann = false;
-			bool _aa = false;
-			bool _mnva = false;
-			bool _mnna = false;
-			bool _mxa = false;
-			bool _mxna = false;
+			bool anyValueClear = false;
+			bool anyValueSet = false;
+			bool anyMinSet = false;
+			bool anyMinClear = false;
+			bool anyMaxSet = false;
+			bool anyMaxClear = false;
 			for (int col = 0; col < 4; col++)
 			{
 				bool b = (value & (1 << bit++)) != 0;
-				if (b) _aa = true; else _ann = true;
+				if (b) anyValueSet = true; else anyValueClear = true;
 				SetValue(val, colValue, col, b);
 
 				b = (value & (1 << bit++)) != 0;
-				if (b) _mnva = true; else _mnna = true;
+				if (b) anyMinSet = true; else anyMinClear = true;
 				SetValue(val, colMin, col, b);
 
 				b = (value & (1 << bit++)) != 0;
-				if (b) _mxa = true; else _mxna = true;
+				if (b) anyMaxSet = true; else anyMaxClear = true;
 				SetValue(val, colMax, col, b);
 			}
 
@@ -304,9 +303,9 @@ namespace OscillogramCalculation.eplug
 			TreeListNode node = GetNode(treeQuant.Nodes, val);
 			if (node != null)
 			{
-				node.SetValue(colValue, _aa ? (_ann ? null : (object)true) : false);
-				node.SetValue(colMin, _mnva ? (_mnna ? null : (object)true) : false);
-				node.SetValue(colMax, _mxa ? (_mxna ? null : (object)true) : false);
+				node.SetValue(colValue, anyValueSet ? (anyValueClear ? null : (object)true) : false);
+				node.SetValue(colMin, anyMinSet ? (anyMinClear ? null : (object)true) : false);
+				node.SetValue(colMax, anyMaxSet ? (anyMaxClear ? null : (object)true) : false);
 			}
 		}
 		/// <summary>
@@ -379,10 +378,10 @@ namespace OscillogramCalculation.eplug
 			ValToReg(val);
 
 			bool onlyHarms = false;
-			TreeListNode _v = GetNode(treeQuant.Nodes, val);
-			if (_v != null)
+			TreeListNode harmNode = GetNode(treeQuant.Nodes, val);
+			if (harmNode != null)
 			{
-				var onlyHarmsT = GetNode(_v.Nodes, "hType");
+				var onlyHarmsT = GetNode(harmNode.Nodes, "hType");
 				if (onlyHarmsT != null)
 				{
 					object res = onlyHarmsT.GetValue(colValue);
@@ -394,10 +393,10 @@ namespace OscillogramCalculation.eplug
 			// HarmByReg reads it back.
 			RegENVIS.writeInt(RegKey, val + "_hType", onlyHarms ? 1 : 0);
 
-			GetHarmsB(_v);
-			string res1 = _v.Nodes[1].GetValue(colValue) as string;
+			GetHarmsB(harmNode);
+			string res1 = harmNode.Nodes[1].GetValue(colValue) as string;
 			RegENVIS.writeString(RegKey, val + "_hOrder", res1);
-			string res2 = _v.Nodes[2].GetValue(colValue) as string;
+			string res2 = harmNode.Nodes[2].GetValue(colValue) as string;
 			RegENVIS.writeInt(RegKey, val + "_hEven",
 				res2 == Resources.Translation.OddAndEven ? 1 : 0);
 		}
@@ -424,10 +423,10 @@ namespace OscillogramCalculation.eplug
 			// True when harmonics with angles is chosen. It is only read when harmonics are ticked
 			// for this phase.
 			bool _onlyHarms = false;
-			TreeListNode _v = GetNode(treeQuant.Nodes, "Harm" + bName);
-			if (_harm && _v != null)
+			TreeListNode harmNode = GetNode(treeQuant.Nodes, "Harm" + bName);
+			if (_harm && harmNode != null)
 			{
-				var onlyHarms = GetNode(_v.Nodes, "hType");
+				var onlyHarms = GetNode(harmNode.Nodes, "hType");
 				if (onlyHarms != null)
 				{
 					object res = onlyHarms.GetValue(colValue);
@@ -436,7 +435,7 @@ namespace OscillogramCalculation.eplug
 				}
 			}
 
-			int[] harms = GetHarms(_v);
+			int[] harms = GetHarms(harmNode);
 
 			string name =bName.ToLower();
 			// For example, "U" with ph 0 gives "u_u1_C", and "I" with ph 2 gives "i_i3_C".
@@ -645,8 +644,8 @@ namespace OscillogramCalculation.eplug
 				// Non-bool cells such as the settings rows are skipped. The parent becomes true
 				// when every phase is checked, false when none is, and null (indeterminate) when
 				// they are mixed.
-				bool all = false;
-				bool none1 = false;
+				bool anyChecked = false;
+				bool anyUnchecked = false;
 
 				foreach (TreeListNode item in pnode.Nodes)
 				{
@@ -655,14 +654,14 @@ namespace OscillogramCalculation.eplug
 					{
 						bool b = (bool)val;
 						if (b)
-							all = true;
+							anyChecked = true;
 						else
-							none1 = true;
+							anyUnchecked = true;
 					}
 				}
 
 				pnode.SetValue(col, 
-					none1 ? (all ? null : (object)false) : (object)all);
+					anyUnchecked ? (anyChecked ? null : (object)false) : (object)anyChecked);
 			}
 			GUIchange = false;
 		}
@@ -1206,6 +1205,7 @@ namespace OscillogramCalculation.eplug
 				new DevExpress.XtraEditors.Controls.EditorButton((DevExpress.XtraEditors.Controls.ButtonPredefines)resources.GetObject("cbInterval.Properties.Buttons"))});
 			cbInterval.Properties.NullValuePrompt = resources.GetString("cbInterval.Properties.NullValuePrompt");
 			cbInterval.Properties.NullValuePromptShowForEmptyValue = (bool)resources.GetObject("cbInterval.Properties.NullValuePromptShowForEmptyValue");
+			cbInterval.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
 			cbInterval.SelectedValueChanged += new EventHandler(cbInterval_SelectedValueChanged);
 
 			resources.ApplyResources(teRecord, "teRecord");
@@ -1273,8 +1273,8 @@ namespace OscillogramCalculation.eplug
 			teInterval.Properties.Mask.UseMaskAsDisplayFormat = (bool)resources.GetObject("teInterval.Properties.Mask.UseMaskAsDisplayFormat");
 			teInterval.Properties.NullValuePrompt = resources.GetString("teInterval.Properties.NullValuePrompt");
 			teInterval.Properties.NullValuePromptShowForEmptyValue = (bool)resources.GetObject("teInterval.Properties.NullValuePromptShowForEmptyValue");
-			teInterval.Validating += new CancelEventHandler(textEdit1_Validating);
-			teInterval.EditValueChanged += new EventHandler(textEdit1_EditValueChanged);
+			teInterval.Validating += new CancelEventHandler(teInterval_Validating);
+			teInterval.EditValueChanged += new EventHandler(teInterval_EditValueChanged);
 
 			resources.ApplyResources(dateFrom, "dateFrom");
 			dateFrom.BackgroundImage = null;
@@ -1319,7 +1319,7 @@ namespace OscillogramCalculation.eplug
 			dateFrom.Properties.VistaTimeProperties.Mask.UseMaskAsDisplayFormat = (bool)resources.GetObject("dateFrom.Properties.VistaTimeProperties.Mask.UseMaskAsDisplayFormat");
 			dateFrom.Properties.VistaTimeProperties.NullValuePrompt = resources.GetString("dateFrom.Properties.VistaTimeProperties.NullValuePrompt");
 			dateFrom.Properties.VistaTimeProperties.NullValuePromptShowForEmptyValue = (bool)resources.GetObject("dateFrom.Properties.VistaTimeProperties.NullValuePromptShowForEmptyValue");
-			dateFrom.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(dateEditNavig1_EditValueChanging);
+			dateFrom.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(dateEdit_EditValueChanging);
 
 			labelControl4.AccessibleDescription = null;
 			labelControl4.AccessibleName = null;
@@ -1376,7 +1376,7 @@ namespace OscillogramCalculation.eplug
 			dateTo.Properties.VistaTimeProperties.Mask.UseMaskAsDisplayFormat = (bool)resources.GetObject("dateTo.Properties.VistaTimeProperties.Mask.UseMaskAsDisplayFormat");
 			dateTo.Properties.VistaTimeProperties.NullValuePrompt = resources.GetString("dateTo.Properties.VistaTimeProperties.NullValuePrompt");
 			dateTo.Properties.VistaTimeProperties.NullValuePromptShowForEmptyValue = (bool)resources.GetObject("dateTo.Properties.VistaTimeProperties.NullValuePromptShowForEmptyValue");
-			dateTo.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(dateEditNavig1_EditValueChanging);
+			dateTo.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(dateEdit_EditValueChanging);
 
 			labelControl3.AccessibleDescription = null;
 			labelControl3.AccessibleName = null;

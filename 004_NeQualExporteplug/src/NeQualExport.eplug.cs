@@ -160,22 +160,22 @@ namespace NeQualExport.eplug
                 }
 
             /// <summary>
-            /// Values are inserted without XML escaping, so text containing '&lt;' or '&amp;'
-            /// reaches the file unchanged.
+            /// The identification text fields are XML-escaped, so text containing '&lt;' or '&amp;'
+            /// is written as entities.
             /// </summary>
             public override string ToString()
                 {
                 StringBuilder sb = new StringBuilder();
                 sb.AppendLine("<identifikationsdaten>");
-                sb.AppendLine("<werksidentifikator>" + PlantIdentifier + "</werksidentifikator>");
-                sb.AppendLine("<werksbezeichnung>" + PlantName + "</werksbezeichnung>");
-                sb.AppendLine("<messort>" + MeasurementLocation + "</messort>");
-                sb.AppendLine("<bemerkung>" + CommentOnLocation + "</bemerkung>");
-                sb.AppendLine("<strasse>" + Street + "</strasse>");
-                sb.AppendLine("<nr>" + No + "</nr>");
+                sb.AppendLine("<werksidentifikator>" + System.Security.SecurityElement.Escape(PlantIdentifier) + "</werksidentifikator>");
+                sb.AppendLine("<werksbezeichnung>" + System.Security.SecurityElement.Escape(PlantName) + "</werksbezeichnung>");
+                sb.AppendLine("<messort>" + System.Security.SecurityElement.Escape(MeasurementLocation) + "</messort>");
+                sb.AppendLine("<bemerkung>" + System.Security.SecurityElement.Escape(CommentOnLocation) + "</bemerkung>");
+                sb.AppendLine("<strasse>" + System.Security.SecurityElement.Escape(Street) + "</strasse>");
+                sb.AppendLine("<nr>" + System.Security.SecurityElement.Escape(No) + "</nr>");
                 sb.AppendLine("<postleitzahl>" + PostalCode.ToString("0000") + "</postleitzahl>");
-                sb.AppendLine("<ort>" + CityTown + "</ort>");
-                sb.AppendLine("<koordinaten>" + Coordinates + "</koordinaten>");
+                sb.AppendLine("<ort>" + System.Security.SecurityElement.Escape(CityTown) + "</ort>");
+                sb.AppendLine("<koordinaten>" + System.Security.SecurityElement.Escape(Coordinates) + "</koordinaten>");
                 sb.AppendLine("<messgebiet>" + (MeasurementRegion + 1).ToString() + "</messgebiet>");
                 sb.AppendLine("<kundenstruktur>" + (CustomerStructure + 1).ToString() + "</kundenstruktur>");
                 sb.AppendLine("<dea>" + DEAavailable.ToString() + "</dea>");
@@ -746,7 +746,7 @@ namespace NeQualExport.eplug
                             // event recorded at 10:00:05 that started at 10:00:02.5 gets
                             // dur="2.5".
                             DateTime t_Start = (DateTime) timefield.GetValue(sarev);
-                            byte type2 = (byte) typefield.GetValue(sarev);
+                            byte eventType = (byte) typefield.GetValue(sarev);
                             byte phide = (byte) phasefield.GetValue(sarev);
 
                             float val = (float) PropertyDescEx.GetValue(sarev);
@@ -757,16 +757,16 @@ namespace NeQualExport.eplug
                             string typ;
                             // Type 1 maps to "h", 2 to "l", and both 3 and 5 to "i"; any other
                             // type is written with an empty typ attribute rather than skipped.
-                            switch (type2)
+                            switch (eventType)
                                 {
-                                case (byte)1:
+                                case 1:
                                     typ = "h";
                                     break;
-                                case (byte)2:
+                                case 2:
                                     typ = "l";
                                     break;
-                                case (byte)3:
-                                case (byte)5:
+                                case 3:
+                                case 5:
                                     typ = "i";
                                     break;
                                 default:
@@ -777,20 +777,20 @@ namespace NeQualExport.eplug
                             // Bit 7 of the phase byte marks a multi-phase event, with bits 0 to 2
                             // selecting L1 to L3; each set bit yields its own evt line, so a value
                             // of 0x85 writes two events, for l1 and l3.
-                            if ((phide & (byte)128) == 128)
+                            if ((phide & 128) == 128)
                                 {
-                                if ((phide & (byte)1) == (byte)1)
+                                if ((phide & 1) == 1)
                                     sw.WriteLine(String.Format(format, (evno++).ToString(), t_Start, typ, 1, val, dur));
-                                if ((phide & (byte)2) == (byte)2)
+                                if ((phide & 2) == 2)
                                     sw.WriteLine(String.Format(format, (evno++).ToString(), t_Start, typ, 2, val, dur));
-                                if ((phide & (byte)4) == (byte)4)
+                                if ((phide & 4) == 4)
                                     sw.WriteLine(String.Format(format, (evno++).ToString(), t_Start, typ, 3, val, dur));
                                 }
-                            else if (phide < (byte)4)
+                            else if (phide < 4)
                                 {
                                 sw.WriteLine(String.Format(format, (evno++).ToString(), t_Start, typ, phide + 1, val, dur));
                                 }
-                            else if (phide == (byte)4)
+                            else if (phide == 4)
                                 {
                                 sw.WriteLine(String.Format(format, (evno++).ToString(), t_Start, typ, 123, val, dur));
                                 }

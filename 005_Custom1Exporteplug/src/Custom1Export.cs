@@ -571,7 +571,7 @@ namespace Custom1Export.eplug
                                 float[] val = new float[22];
                                 foreach (UniArchiveBase t in rc)
                                 {
-                                    lt = ((IUniArchive)t).GetType();
+                                    lt = t.GetType();
                                     if (lt != ltypeE)
                                     {
                                         for (int i1 = 0; i1 < cm.pM.Length; i1++)
@@ -594,7 +594,7 @@ namespace Custom1Export.eplug
                                 float[] val = new float[24];
                                 foreach (UniArchiveBase t in rc)
                                 {
-                                    lt = ((IUniArchive)t).GetType();
+                                    lt = t.GetType();
                                     if (lt != ltypeE)
                                     {
                                         for (int i1 = 0; i1 < cm.pE.Length; i1++)
@@ -707,7 +707,7 @@ namespace Custom1Export.eplug
                         createH.CreateHistograms(sr, new DateTime(2001, 1, 1), new DateTime(3001, 1, 1), ds.DataStore, mySession as DevExpress.Xpo.Session, true);
                         // Bits of Download select sections in custom mode: bit 0 histograms, bit 1
                         // extremes, bit 2 energy meter. Other modes write all three.
-                        if (this.mode != Emode.Custom || ((this.Download & 1) != 0))
+                        if (this.mode != Emode.Custom || ((this.Download & (int)Eparts.Histogram) != 0))
                         {
                             exp.SetCellData(0, irow, "Histogramy");
                             irow++;
@@ -771,7 +771,7 @@ namespace Custom1Export.eplug
                             irow += 2;
                             irow++;
                         }
-                        if (this.mode != Emode.Custom || ((this.Download & 2) != 0))
+                        if (this.mode != Emode.Custom || ((this.Download & (int)Eparts.Histogram_maxima) != 0))
                         {
 
                             exp.SetCellData(0, irow, "Extrémní hodnoty histogramů");
@@ -1037,7 +1037,7 @@ namespace Custom1Export.eplug
                         wl.Add(new TupleC<string, string, string, float>("EQL/EP-3", "[kVArh]", "Phase 3_EQL3-", 0));
                         wl.Add(new TupleC<string, string, string, float>("EQC/EP-3", "[kVArh]", "Phase 3_EQC3-", 0));
                         
-                        if (this.mode != Emode.Custom || ((this.Download & 4) != 0))
+                        if (this.mode != Emode.Custom || ((this.Download & (int)Eparts.electricity_all) != 0))
                         {
                             exp.SetCellData(0, irow, "Elektroměr");
                             irow++;
@@ -1047,7 +1047,7 @@ namespace Custom1Export.eplug
 
                             irow++;
 
-                            lt = ((IUniArchive)smpWattMetr).GetType();
+                            lt = smpWattMetr.GetType();
 
                             for (int i = 0; i < wl.Count; i++)
                             {
@@ -1180,7 +1180,7 @@ namespace Custom1Export.eplug
                         CTR ctr = new CTR();
                         PropertyDescEx timeOfEvent_C = null;
                         PropertyDescEx type_C = null;
-                        PropertyDescEx[] type_C2 = new PropertyDescEx[6];
+                        PropertyDescEx[] channel_C = new PropertyDescEx[6];
                         ushort type = 0;
                         int ms_off = 0;
                         float[][] vals = new float[6][];
@@ -1198,12 +1198,12 @@ namespace Custom1Export.eplug
                                     lt = smpMeas.GetType();
                                     timeOfEvent_C = PropertyDescEx.GetByName2("Time of event_C", lt);
                                     type_C = PropertyDescEx.GetByName2("Type_C", lt);
-                                    type_C2[0] = PropertyDescEx.GetByName2("U1_C", lt);
-                                    type_C2[1] = PropertyDescEx.GetByName2("U2_C", lt);
-                                    type_C2[2] = PropertyDescEx.GetByName2("U3_C", lt);
-                                    type_C2[3] = PropertyDescEx.GetByName2("I1_C", lt);
-                                    type_C2[4] = PropertyDescEx.GetByName2("I2_C", lt);
-                                    type_C2[5] = PropertyDescEx.GetByName2("I3_C", lt);
+                                    channel_C[0] = PropertyDescEx.GetByName2("U1_C", lt);
+                                    channel_C[1] = PropertyDescEx.GetByName2("U2_C", lt);
+                                    channel_C[2] = PropertyDescEx.GetByName2("U3_C", lt);
+                                    channel_C[3] = PropertyDescEx.GetByName2("I1_C", lt);
+                                    channel_C[4] = PropertyDescEx.GetByName2("I2_C", lt);
+                                    channel_C[5] = PropertyDescEx.GetByName2("I3_C", lt);
                                 }
                                 if (type_C != null)
                                     type = (ushort)type_C.GetValue(smpMeas);
@@ -1224,8 +1224,8 @@ namespace Custom1Export.eplug
                                     ms_off = ((int)(lms - 5) / 10) * 10;
 
                                 for (int i1 = 0; i1 < 6; i1++)
-                                    if (type_C2[i1] != null)
-                                        vals[i1] = (float[])type_C2[i1].GetValue(smpMeas);
+                                    if (channel_C[i1] != null)
+                                        vals[i1] = (float[])channel_C[i1].GetValue(smpMeas);
                                     else
                                         vals[i1] = null;
                                 // Consecutive records with the same event time are merged into one

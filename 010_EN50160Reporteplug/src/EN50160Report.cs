@@ -46,19 +46,16 @@ namespace EN50160Report.eplug
 
 		private XRPanel AddPanel(XtraReport_TT report, ref float y, ref float yy)
 		{
-			XRPanel p;
-
 			XRPanel panel = new XRPanel();
 			panel.WidthF = 650;
 			panel.HeightF = 5;
 			panel.LocationF = new PointF(0, y += 10);
 
-			p = panel;
-			report.Detail.Controls.Add(p);
+			report.Detail.Controls.Add(panel);
 
 			yy = 0;
 
-			return p;
+			return panel;
 
 		}
 
@@ -131,7 +128,7 @@ namespace EN50160Report.eplug
 			}
 			SmpMeasNameDB rec;
 			IList<UniConfig> confs;
-			bool dp = false;
+			bool transactionStarted = false;
 			// The transaction is opened lazily on the first universal-archive record. The finally
 			// block commits it even when report building throws or is cancelled.
 			try
@@ -141,9 +138,9 @@ namespace EN50160Report.eplug
 					rec = records[i];
 					if (rec.identifyDB.IsUniArch)
 					{
-						if (!dp)
+						if (!transactionStarted)
 						{
-							dp = true;
+							transactionStarted = true;
 							store.BeginTransactionG(session as DevExpress.Xpo.Session);
 						}
 						confs = store.GetConfs(rec, range, session as DevExpress.Xpo.Session);
@@ -400,7 +397,7 @@ namespace EN50160Report.eplug
 			}
 			finally
 			{
-				if (dp)
+				if (transactionStarted)
 				{
 					store.CommitTransactionG(session as DevExpress.Xpo.Session);
 				}
@@ -449,7 +446,7 @@ namespace EN50160Report.eplug
 				ArchDescriptionDB arch;
 				Type[] types;
 				List<PropertyDescEx> lst;
-				string x = "% Limit";
+				string unit = "% Limit";
 				float[] lim;
 
 				for (int j = 0; j < cRecords; j++)
@@ -473,7 +470,7 @@ namespace EN50160Report.eplug
 						// against lim[i].
 						for (int i = 2; i <= 25; i++)
 						{
-							prp = ds.DataStore.GetPropertyPerc(types, x, lim[i],
+							prp = ds.DataStore.GetPropertyPerc(types, unit, lim[i],
 								new String[] { "Harmonics/Uh_U1_h," + i.ToString() + "_C", "Harmonics/Uh_U1_h,1_C" });
 							if (prp != null)
 							{
@@ -482,7 +479,7 @@ namespace EN50160Report.eplug
 						}
 						for (int i = 2; i <= 25; i++)
 						{
-							prp = ds.DataStore.GetPropertyPerc(types, x, lim[i],
+							prp = ds.DataStore.GetPropertyPerc(types, unit, lim[i],
 								new String[] { "Harmonics/Uh_U2_h," + i.ToString() + "_C", "Harmonics/Uh_U2_h,1_C" });
 							if (prp != null)
 							{
@@ -491,7 +488,7 @@ namespace EN50160Report.eplug
 						}
 						for (int i = 2; i <= 25; i++)
 						{
-							prp = ds.DataStore.GetPropertyPerc(types, x, lim[i],
+							prp = ds.DataStore.GetPropertyPerc(types, unit, lim[i],
 								new String[] { "Harmonics/Uh_U3_h," + i.ToString() + "_C", "Harmonics/Uh_U3_h,1_C" });
 							if (prp != null)
 							{
@@ -518,7 +515,7 @@ namespace EN50160Report.eplug
 				ArchDescriptionDB arch;
 				Type[] types;
 				List<PropertyDescEx> lst;
-				string x = "% Limit";
+				string unit = "% Limit";
 				float[] lim;
 
 				for (int j = 0; j < cRecords; j++)
@@ -541,7 +538,7 @@ namespace EN50160Report.eplug
 						for (int i = 2; i <= 25; i++)
 						{
 
-							prp = ds.DataStore.GetPropertyPerc(types, x, lim[i],
+							prp = ds.DataStore.GetPropertyPerc(types, unit, lim[i],
 								new String[] { "Harmonics/Uh_U1_h," + i.ToString() + "_C",
 									"Harmonics/Uh_U1_h,1_C" }
 								);
@@ -553,7 +550,7 @@ namespace EN50160Report.eplug
 						for (int i = 2; i <= 25; i++)
 						{
 
-							prp = ds.DataStore.GetPropertyPerc(types, x, lim[i],
+							prp = ds.DataStore.GetPropertyPerc(types, unit, lim[i],
 								new String[] { "Harmonics/Uh_U2_h," + i.ToString() + "_C",
 									"Harmonics/Uh_U2_h,1_C" }
 								);
@@ -565,7 +562,7 @@ namespace EN50160Report.eplug
 						for (int i = 2; i <= 25; i++)
 						{
 
-							prp = ds.DataStore.GetPropertyPerc(types, x, lim[i],
+							prp = ds.DataStore.GetPropertyPerc(types, unit, lim[i],
 								new String[] { "Harmonics/Uh_U3_h," + i.ToString() + "_C",
 									"Harmonics/Uh_U3_h,1_C" }
 								);
@@ -1164,12 +1161,12 @@ namespace EN50160Report.eplug
 			// The list was capped, so the caption shows how many of the total were kept.
 			if (list.Total > list.Count)
 			{
-				string x = Translation.WorstOutOf1;
+				string countFormat = Translation.WorstOutOf1;
 				if (setting.Selection == 1)
 				{
-					x = Translation.LastOutOf1;
+					countFormat = Translation.LastOutOf1;
 				}
-				caption = caption + " (" + String.Format(x, list.Count, list.Total) + ")";
+				caption = caption + " (" + String.Format(countFormat, list.Count, list.Total) + ")";
 			}
 
 			panel.Controls.Add(Report_UT.CreateLabel(caption, TextAlignment.MiddleCenter, ref y));
@@ -2226,21 +2223,21 @@ namespace EN50160Report.eplug
 				XRTableRowCollection addedRows;
 				TupleS<int, int, int> val;
 
-				int four = 0;
+				int categoryCount = 0;
 				if (PQ)
 				{
-					four++;
+					categoryCount++;
 				}
 				if (OverV)
 				{
-					four++;
+					categoryCount++;
 				}
 				if (UnderV)
 				{
-					four++;
+					categoryCount++;
 				}
 				int cAdd;
-				bool more = four > 1;
+				bool more = categoryCount > 1;
 
 				for (int rec = rowStart; rec < rowEnd; rec++)
 				{
@@ -2252,7 +2249,7 @@ namespace EN50160Report.eplug
 					i = 1;
 					if (more)
 					{
-						addedRows = Report_UT.AddInnerTable(rep.Table, cells[i++], four, 1, 1, 22f, 1f).Rows;
+						addedRows = Report_UT.AddInnerTable(rep.Table, cells[i++], categoryCount, 1, 1, 22f, 1f).Rows;
 						cAdd = 0;
 						if (PQ)
 						{
@@ -2270,7 +2267,7 @@ namespace EN50160Report.eplug
 						for (int col = colStart; col < colEnd; col++)
 						{
 							val = r.data[col];
-							addedRows = Report_UT.AddInnerTable(rep.Table, cells[i++], four, 1, 1, 22f, 1f).Rows;
+							addedRows = Report_UT.AddInnerTable(rep.Table, cells[i++], categoryCount, 1, 1, 22f, 1f).Rows;
 							cAdd = 0;
 							if (PQ)
 							{
@@ -2402,9 +2399,9 @@ namespace EN50160Report.eplug
 
 				if (okRecs!=null &&  okRecs.Count > 0)
 				{
-					List<DateTime> ttt = new List<DateTime>();
+					List<DateTime> okTimes = new List<DateTime>();
 
-					ttt.Add(endTimeL);
+					okTimes.Add(endTimeL);
 
 					List<SummaryRow> lr = new List<SummaryRow>();
 					SummaryRow r;
@@ -2414,7 +2411,7 @@ namespace EN50160Report.eplug
 						r.data.Add(new TupleS<int, int, int>(0, 0, 0));
 						lr.Add(r);
 					}
-					SummaryData newSD = new SummaryData(ttt, lr);
+					SummaryData newSD = new SummaryData(okTimes, lr);
 					newSD.AddReportTable(0, lr.Count, 0, 1, ReportInterval.Custom, startTimeL, report, ref panel, ref y, ref yy, PQ, UnderV, OverV);
 				}
 
@@ -2515,8 +2512,6 @@ namespace EN50160Report.eplug
 
 			private static XRPanel AddPanel(XtraReport_TT report, ref float y, ref float yy)
 			{
-				XRPanel p;
-
 				XRPanel panel = new XRPanel();
 				panel.WidthF = 650;
 				panel.HeightF = 5;
@@ -2524,12 +2519,11 @@ namespace EN50160Report.eplug
 				// tighter spacing between summary tables.
 				panel.LocationF = new PointF(0, y += 7);
 
-				p = panel;
-				report.Detail.Controls.Add(p);
+				report.Detail.Controls.Add(panel);
 
 				yy = 0;
 
-				return p;
+				return panel;
 
 			}
 		}

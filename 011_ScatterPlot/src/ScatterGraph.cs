@@ -450,11 +450,10 @@ namespace ScatterPlot
 		{
 			if (panel != null)
 			{
-				SimpleDelegate SD = delegate
+				CallDelegate(delegate
 				{
 					panel.Show();
-				};
-				CallDelegate(SD, panel);
+				}, panel);
 			}
 		}
 
@@ -1209,16 +1208,16 @@ namespace ScatterPlot
 				{
 					Del();
 				}
-				catch (InvalidOperationException ex3)
+				catch (InvalidOperationException ex)
 				{
-					invExc = ex3;
+					invExc = ex;
 				}
 			};
 			if ((cntrl != null) && cntrl.InvokeRequired && cntrl.IsHandleCreated)
 			{
 				try
 				{
-					cntrl.Invoke((SimpleDelegate)SpecialTask);
+					cntrl.Invoke(SpecialTask);
 					DelegateCalled = true;
 				}
 				catch (InvalidOperationException)

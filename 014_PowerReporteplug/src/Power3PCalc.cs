@@ -266,14 +266,13 @@ namespace PowerReport.eplug
 			PropertyDescEx prop = PropertyDescEx.GetByName2(n1, t);
 			if (prop == null)
 			{
-				prop = prop = PropertyDescEx.GetByName2(n2, t);
+				prop = PropertyDescEx.GetByName2(n2, t);
 			}
 			return prop;
 		}
 		public static PropertyDescEx GetProp(Type t, string n1)
 		{
-			PropertyDescEx prop = PropertyDescEx.GetByName2(n1, t);
-			return prop;
+			return PropertyDescEx.GetByName2(n1, t);
 		}
 		/// <summary>
 		/// Returns 0 for negative input. NaN fails the comparison and passes through Math.Sqrt as

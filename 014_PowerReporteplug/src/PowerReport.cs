@@ -64,8 +64,7 @@ namespace PowerReport.eplug
 
 				bool uni = ad.archType == typeof(UniArchiveBase);
 				
-				SmpMeasNameDB rec = r;
-				using (RowCollection rows = ds.GetRows(rec, ad, range, session, 0,false))
+				using (RowCollection rows = ds.GetRows(r, ad, range, session, 0,false))
 				{
 					foreach (KmbStructure row in rows)
 					{
@@ -181,6 +180,7 @@ namespace PowerReport.eplug
 				sum.AddToReport(report, rec, xrl, interval, ref crY, newPage, phases, ph3, maxi, pCaption, ref x, locale, licCheck);
 				// The caption panel goes only to the first bucket, and later calls receive null.
 				pCaption = null;
+				newPage = false;
 			}
 
 

@@ -669,15 +669,13 @@ internal partial class Module1
     {
         // The message string sits 12 bytes into the exception object, and the pointer returned
         // refers to its storage rather than a copy.
-        sbyte* s = CStr((std.ad*)((nint)a + 12));
-        return s;
+        return CStr((std.ad*)((nint)a + 12));
     }
 
     internal unsafe static sbyte* GetRuntimeErrorMessage(std.runtime_error* a)
     {
         // The runtime_error message sits at the same offset, 12.
-        sbyte* s = CStr((std.ad*)((nint)a + 12));
-        return s;
+        return CStr((std.ad*)((nint)a + 12));
     }
 
     internal static void ThrowIfComFailed(int hr)
@@ -712,8 +710,7 @@ internal partial class Module1
         // The reference count sits at offset 8 of the data block and is incremented atomically.
         // The value returned is read back afterwards, so another thread could change it first.
         InterlockedIncrement((int*)((nint)a + 8));
-        uint s = (uint)(*(int*)((nint)a + 8));
-        return s;
+        return (uint)(*(int*)((nint)a + 8));
     }
 
     [SpecialName]
@@ -731,8 +728,7 @@ internal partial class Module1
     {
         // The settings pointer is the 32-bit word at offset 84 of the observation; truncating it
         // to int assumes 32-bit pointers.
-        CPQDIF_R_Settings* s = (CPQDIF_R_Settings*)(*(int*)((nint)a + 84));
-        return s;
+        return (CPQDIF_R_Settings*)(*(int*)((nint)a + 84));
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
@@ -740,92 +736,79 @@ internal partial class Module1
     {
         // Each channel value is stored through SettingsSetGeneral under its own tag field, and the
         // getters below read the same tags.
-        bool s = SettingsSetGeneral(a, idxChannel, fm, dVal);
-        return s;
+        return SettingsSetGeneral(a, idxChannel, fm, dVal);
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool SetChannelValueHl(CPQDIF_R_Settings* a, uint idxChannel, double dVal)
     {
-        bool s = SettingsSetGeneral(a, idxChannel, hl, dVal);
-        return s;
+        return SettingsSetGeneral(a, idxChannel, hl, dVal);
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool SetChannelValueGm(CPQDIF_R_Settings* a, uint idxChannel, double dVal)
     {
-        bool s = SettingsSetGeneral(a, idxChannel, gm, dVal);
-        return s;
+        return SettingsSetGeneral(a, idxChannel, gm, dVal);
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool SetChannelValueHi(CPQDIF_R_Settings* a, uint idxChannel, double dVal)
     {
-        bool s = SettingsSetGeneral(a, idxChannel, hi, dVal);
-        return s;
+        return SettingsSetGeneral(a, idxChannel, hi, dVal);
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool SetChannelValueGe(CPQDIF_R_Settings* a, uint idxChannel, double dVal)
     {
-        bool s = SettingsSetGeneral(a, idxChannel, ge, dVal);
-        return s;
+        return SettingsSetGeneral(a, idxChannel, ge, dVal);
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool GetChannelValueFm(CPQDIF_R_Settings* a, uint idxChannel, double* dVal)
     {
         // The result goes into *dVal, so the pointer must be writable.
-        bool s = SettingsGetGeneral(a, idxChannel, fm, dVal);
-        return s;
+        return SettingsGetGeneral(a, idxChannel, fm, dVal);
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool GetChannelValueHl(CPQDIF_R_Settings* a, uint idxChannel, double* dVal)
     {
-        bool s = SettingsGetGeneral(a, idxChannel, hl, dVal);
-        return s;
+        return SettingsGetGeneral(a, idxChannel, hl, dVal);
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool GetChannelValueGm(CPQDIF_R_Settings* a, uint idxChannel, double* dVal)
     {
-        bool s = SettingsGetGeneral(a, idxChannel, gm, dVal);
-        return s;
+        return SettingsGetGeneral(a, idxChannel, gm, dVal);
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool GetChannelValueHi(CPQDIF_R_Settings* a, uint idxChannel, double* dVal)
     {
-        bool s = SettingsGetGeneral(a, idxChannel, hi, dVal);
-        return s;
+        return SettingsGetGeneral(a, idxChannel, hi, dVal);
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool GetChannelValueGe(CPQDIF_R_Settings* a, uint idxChannel, double* dVal)
     {
-        bool s = SettingsGetGeneral(a, idxChannel, ge, dVal);
-        return s;
+        return SettingsGetGeneral(a, idxChannel, ge, dVal);
     }
 
     internal unsafe static _GUID* GetElementGuid(CPQDIF_Element* a)
     {
         // The GUID is embedded at offset 4 of the element, and the pointer returned refers into
         // the element itself.
-        _GUID* s = (_GUID*)((nint)a + 4);
-        return s;
+        return (_GUID*)((nint)a + 4);
     }
 
     internal unsafe static int GetElementType(CPQDIF_Element* a)
     {
-        int s = *(int*)((nint)a + 20);
-        return s;
+        return *(int*)((nint)a + 20);
     }
 
     internal unsafe static uint GetInfoCount(CPQDIF_Info* a)
     {
-        uint s = GetElementCount((std.bk*)a);
-        return s;
+        return GetElementCount((std.bk*)a);
     }
 
     internal unsafe static void SetFlatFileName(CPQDIF_PC_FlatFile* a, sbyte* fname)
@@ -837,8 +820,7 @@ internal partial class Module1
     internal unsafe static sbyte* GetFlatFileName(CPQDIF_PC_FlatFile* a)
     {
         // The pointer returned stays valid only while the name is not reassigned.
-        sbyte* s = CStr((std.ad*)((nint)a + 32));
-        return s;
+        return CStr((std.ad*)((nint)a + 32));
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
@@ -846,8 +828,7 @@ internal partial class Module1
     {
         // The result is always false no matter what happens during the close.
         FlatFileClose(a);
-        bool s = false;
-        return s;
+        return false;
     }
 
     internal unsafe static System.ValueType ReadGuidValue(_GUID* psrc)
@@ -856,56 +837,55 @@ internal partial class Module1
         // PtrToStructure copies the 16 bytes into a boxed Guid, so later changes to the native
         // GUID do not affect the result.
         dst = (System.ValueType)(System.Guid)System.Runtime.InteropServices.Marshal.PtrToStructure((System.IntPtr)(void*)psrc, typeof(System.Guid));
-        System.ValueType s = dst;
-        return s;
+        return dst;
     }
 
     internal static int GetPhysicalType(Type type)
     {
-        int s = -1;
+        int physicalType = -1;
         // Returns -1 for any type not listed. char and byte share code 20, so both take the sbyte
         // path later.
         if (typeof(bool) == type)
         {
-            s = 2;
+            physicalType = 2;
         }
         else if (typeof(char) == type || typeof(byte) == type)
         {
-            s = 20;
+            physicalType = 20;
         }
         else if (typeof(short) == type)
         {
-            s = 21;
+            physicalType = 21;
         }
         else if (typeof(int) == type)
         {
-            s = 22;
+            physicalType = 22;
         }
         else if (typeof(float) == type)
         {
-            s = 40;
+            physicalType = 40;
         }
         else if (typeof(double) == type)
         {
-            s = 41;
+            physicalType = 41;
         }
-        return s;
+        return physicalType;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool TryConvertScalarValue(int* typePhysical, PQDIFValue* theValue, object value)
     {
-        bool flag = true;
+        bool converted = true;
         // The code taken from the value's runtime type overrides whatever the caller passed in, so
         // *typePhysical always ends up matching the managed type. An unsupported type gives -1 and
         // lands in default.
-        int num2 = GetPhysicalType(value.GetType());
-        if (*typePhysical != num2)
+        int valuePhysicalType = GetPhysicalType(value.GetType());
+        if (*typePhysical != valuePhysicalType)
         {
-            *typePhysical = num2;
+            *typePhysical = valuePhysicalType;
         }
         // A cast that does not match the boxed type throws InvalidCastException. It is caught here
-        // and flag stays true, so a true result does not prove that anything was written.
+        // and converted is set to false.
         try
         {
             switch (*typePhysical)
@@ -930,7 +910,7 @@ internal partial class Module1
 
                 case 10:
                 case 20:
-                    *(sbyte*)theValue = (sbyte)value;
+                    *(sbyte*)theValue = unchecked((sbyte)Convert.ToInt32(value));
                     break;
 
                 case 11:
@@ -971,26 +951,27 @@ internal partial class Module1
 
                 // Unknown codes, including the -1 from GetPhysicalType, return false.
                 default:
-                    flag = false;
+                    converted = false;
                     break;
             }
         }
         catch (Exception)
         {
+            converted = false;
         }
-        return flag;
+        return converted;
     }
 
     internal unsafe static Array GetVectorArray(CPQDIF_E_Vector* vect)
     {
         Array array = null;
         // The element-type word at offset 20 of the element selects how the vector buffer is read.
-        int num3 = GetElementType((CPQDIF_Element*)vect);
+        int elementType = GetElementType((CPQDIF_Element*)vect);
         try
         {
             // Each group of element-type codes maps to one reader. Codes not listed, and any
             // exception thrown by a reader, leave the result null.
-            switch (num3)
+            switch (elementType)
             {
                 case 1:
                 case 10:
@@ -1040,7 +1021,7 @@ internal partial class Module1
     {
         int i;
         int length;
-        uint* numPtr = null;
+        uint* buffer = null;
         length = ar.Length;
         // An empty array allocates nothing and returns null, so callers must accept a null pointer
         // for zero elements. The caller owns the malloc'd block and releases it with free.
@@ -1050,167 +1031,149 @@ internal partial class Module1
             // Each uint takes 4 bytes, so 3 elements need 12 bytes. A count above 0x3fffffff would
             // overflow, so it maps to -1, which malloc receives as a huge unsigned size.
             int size = (((uint)num3) <= 0x3fffffff) ? (num3 * 4) : -1;
-            numPtr = (uint*)malloc((uint)size);
+            buffer = (uint*)malloc((uint)size);
             for (i = 0; i < length; i++)
             {
-                *((int*)((nint)numPtr + (i * 4))) = (int)ar[i];
+                *((int*)((nint)buffer + (i * 4))) = (int)ar[i];
             }
         }
-        uint* numPtr2 = numPtr;
-        return numPtr2;
+        return buffer;
     }
 
     internal unsafe static uint GetElementCount(std.bk* a)
     {
         // The count is the distance between the two pointers at offsets 12 and 16 divided by the
         // 24-byte element size; a 72-byte span gives 3.
-        uint s = (uint)((*(int*)((nint)a + 16) - *(int*)((nint)a + 12)) / 24);
-        return s;
+        return (uint)((*(int*)((nint)a + 16) - *(int*)((nint)a + 12)) / 24);
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool WriteVectorSbyteValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        bool flag;
-        sbyte* numPtr;
+        sbyte* buffer;
         int length = arValues.Length;
         // The loop writes arValues.Length items into the native buffer without checking its size,
         // so the vector must already hold at least that many items. Each GetValue result must
         // unbox to exactly sbyte or the cast throws.
-        numPtr = (sbyte*)GetVectorBuffer(vect);
+        buffer = (sbyte*)GetVectorBuffer(vect);
         for (i = 0; i < length; i++)
         {
-            *((sbyte*)((nint)numPtr + i)) = (sbyte)arValues.GetValue(i);
+            *((sbyte*)((nint)buffer + i)) = (sbyte)arValues.GetValue(i);
         }
-        flag = true;
-        return flag;
+        return true;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool WriteVectorShortValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        bool flag;
-        short* numPtr;
+        short* buffer;
         int length = arValues.Length;
         // The array length sets how many 2-byte writes happen, and each item must unbox to exactly
         // short.
-        numPtr = (short*)GetVectorBuffer(vect);
+        buffer = (short*)GetVectorBuffer(vect);
         for (i = 0; i < length; i++)
         {
-            *((short*)((nint)numPtr + (i * 2))) = (short)arValues.GetValue(i);
+            *((short*)((nint)buffer + (i * 2))) = (short)arValues.GetValue(i);
         }
-        flag = true;
-        return flag;
+        return true;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool WriteVectorIntValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        bool flag;
-        int* numPtr;
+        int* buffer;
         int length = arValues.Length;
         // The array length sets how many 4-byte writes happen, and each item must unbox to exactly
         // int.
-        numPtr = (int*)GetVectorBuffer(vect);
+        buffer = (int*)GetVectorBuffer(vect);
         for (i = 0; i < length; i++)
         {
-            *((int*)((nint)numPtr + (i * 4))) = (int)arValues.GetValue(i);
+            *((int*)((nint)buffer + (i * 4))) = (int)arValues.GetValue(i);
         }
-        flag = true;
-        return flag;
+        return true;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool WriteVectorByteValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        bool flag;
-        byte* numPtr;
+        byte* buffer;
         int length = arValues.Length;
         // The array length sets how many 1-byte writes happen, and each item must unbox to exactly
         // byte.
-        numPtr = GetVectorBuffer(vect);
+        buffer = GetVectorBuffer(vect);
         for (i = 0; i < length; i++)
         {
-            *((byte*)((nint)numPtr + i)) = (byte)arValues.GetValue(i);
+            *((byte*)((nint)buffer + i)) = (byte)arValues.GetValue(i);
         }
-        flag = true;
-        return flag;
+        return true;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool WriteVectorUshortValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        bool flag;
-        ushort* numPtr;
+        ushort* buffer;
         int length = arValues.Length;
         // The array length sets how many 2-byte writes happen, and each item must unbox to exactly
         // ushort.
-        numPtr = (ushort*)GetVectorBuffer(vect);
+        buffer = (ushort*)GetVectorBuffer(vect);
         for (i = 0; i < length; i++)
         {
-            *((ushort*)((nint)numPtr + (i * 2))) = (ushort)arValues.GetValue(i);
+            *((ushort*)((nint)buffer + (i * 2))) = (ushort)arValues.GetValue(i);
         }
-        flag = true;
-        return flag;
+        return true;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool WriteVectorUintValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        bool flag;
-        uint* numPtr;
+        uint* buffer;
         int length = arValues.Length;
         // The array length sets how many 4-byte writes happen, and each item must unbox to exactly
         // uint.
-        numPtr = (uint*)GetVectorBuffer(vect);
+        buffer = (uint*)GetVectorBuffer(vect);
         for (i = 0; i < length; i++)
         {
-            *((uint*)((nint)numPtr + (i * 4))) = (uint)arValues.GetValue(i);
+            *((uint*)((nint)buffer + (i * 4))) = (uint)arValues.GetValue(i);
         }
-        flag = true;
-        return flag;
+        return true;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool WriteVectorFloatValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        bool flag;
-        float* numPtr;
+        float* buffer;
         int length = arValues.Length;
         // The array length sets how many 4-byte writes happen, and each item must unbox to exactly
         // float.
-        numPtr = (float*)GetVectorBuffer(vect);
+        buffer = (float*)GetVectorBuffer(vect);
         for (i = 0; i < length; i++)
         {
-            *((float*)((nint)numPtr + (i * 4))) = (float)arValues.GetValue(i);
+            *((float*)((nint)buffer + (i * 4))) = (float)arValues.GetValue(i);
         }
-        flag = true;
-        return flag;
+        return true;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
     internal unsafe static bool WriteVectorDoubleValues(CPQDIF_E_Vector* vect, Array arValues)
     {
         int i;
-        bool flag;
-        double* numPtr;
+        double* buffer;
         int length = arValues.Length;
         // The array length sets how many 8-byte writes happen, and each item must unbox to exactly
         // double.
-        numPtr = (double*)GetVectorBuffer(vect);
+        buffer = (double*)GetVectorBuffer(vect);
         for (i = 0; i < length; i++)
         {
-            *((double*)((nint)numPtr + (i * 8))) = (double)arValues.GetValue(i);
+            *((double*)((nint)buffer + (i * 8))) = (double)arValues.GetValue(i);
         }
-        flag = true;
-        return flag;
+        return true;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
@@ -1226,8 +1189,7 @@ internal partial class Module1
         {
             num = 0;
         }
-        bool flag = num != 0;
-        return flag;
+        return num != 0;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
@@ -1243,8 +1205,7 @@ internal partial class Module1
         {
             num = 0;
         }
-        bool flag = num != 0;
-        return flag;
+        return num != 0;
     }
 
     internal unsafe static std.aq* AnsiToWide(std.ad* src, std.aq* dst)
@@ -1269,14 +1230,12 @@ internal partial class Module1
         // AssignWideString copies the characters into dst before the temporary buffer is released,
         // so the free must come after the assign.
         free((void*)chArray);
-        std.aq* dsta = dst;
-        return dsta;
+        return dst;
     }
 
     internal unsafe static std.random_access_iterator_tag* ReturnRandomAccessTag(std.random_access_iterator_tag* cookie, std.el* s)
     {
-        std.random_access_iterator_tag* i = cookie;
-        return i;
+        return cookie;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
@@ -1291,8 +1250,7 @@ internal partial class Module1
         {
             num = 0;
         }
-        bool flag = num != 0;
-        return flag;
+        return num != 0;
     }
 
     [return: MarshalAs(UnmanagedType.I1)]
@@ -1318,8 +1276,7 @@ internal partial class Module1
         {
             num = 0;
         }
-        bool flag = num != 0;
-        return flag;
+        return num != 0;
     }
 
     internal unsafe static int IteratorDistance(std.el* a, std.el* _Right)
@@ -1334,8 +1291,7 @@ internal partial class Module1
         }
         // The byte distance between the pointers at offset 4 is halved into a count of 2-byte wide
         // chars; a 10-byte gap gives 5.
-        int num = (*((int*)((nint)a + 4)) - *((int*)((nint)_Right + 4))) >> 1;
-        return num;
+        return (*((int*)((nint)a + 4)) - *((int*)((nint)_Right + 4))) >> 1;
     }
 
     [SpecialName]

@@ -125,6 +125,13 @@ namespace PQDif
                     ds.DataStore.BeginTransactionG(q as Session);
                     transactionStarted = true;
                 }
+                // A null archList stands for every archive number from 0 up to DT_UNIARCHIVE.
+                if (archList == null)
+                {
+                    archList = new SmpArchiveTypes[(int)SmpArchiveTypes.DT_UNIARCHIVE + 1];
+                    for (int arcNum = 0; arcNum < archList.Length; arcNum++)
+                        archList[arcNum] = (SmpArchiveTypes)arcNum;
+                }
                 // Rows gets exactly one entry per archList item, null for skipped archives, so
                 // that Rows[i] and archList[i] stay aligned in the writing loop below.
                 foreach (SmpArchiveTypes arctp in archList)
@@ -211,7 +218,7 @@ namespace PQDif
                 bool succeed = pqDif.CreateContainer(new RecordInfo(null, null));
                 succeed = pqDif.CreateDataSource(new DataSourceInfo(record.MeasurementPath, Application.ProductVersion));
                 succeed = pqDif.CreateSetting();
-                bool DTIvnalime = false;
+                bool tooMuchDataWarningShown = false;
                 DateRange ExportdateRange = null;
                 // Each collection is disposed and cleared right after it is written, to keep
                 // memory low. The finally block only disposes what is left.
@@ -226,7 +233,7 @@ namespace PQDif
                         ArchDescriptionDB archDesc = ArchDescriptionDB.CreateArchiveDescription((byte)archList[i], record.identifyDB);
                         if (archDesc != null)
                         {
-                            ExportdateRange += AddArchive(pqDif, Rows[i], archDesc, arc, ds, record, dps, OM, ref DTIvnalime, parentForm);
+                            ExportdateRange += AddArchive(pqDif, Rows[i], archDesc, arc, ds, record, dps, OM, ref tooMuchDataWarningShown, parentForm);
                             Rows[i].Dispose();
                             Rows[i] = null;
                         }
@@ -1233,9 +1240,9 @@ namespace PQDif
         {
 
             QuantityMeas = QuantityMeasured.NONE;
-            int q_ = unit.IndexOf('(');
-            if (q_ > 0)
-                unit = unit.Remove(q_);
+            int parenIndex = unit.IndexOf('(');
+            if (parenIndex > 0)
+                unit = unit.Remove(parenIndex);
             switch (unit)
             {
                 case "V":
@@ -1447,8 +1454,8 @@ namespace PQDif
                 qUnit = QuantityUnits.NONE;
                 // The last character of the user name picks the phase. A name that does not end in
                 // 1, 2 or 3 gets the plain "HDO" channel.
-                char chtempss = userName[userName.Length - 1];
-                switch (chtempss)
+                char lastChar = userName[userName.Length - 1];
+                switch (lastChar)
                 {
                     case '1': phase = Phase.AN; Name = "HDO1"; break;
                     case '2': phase = Phase.BN; Name = "HDO2"; break;
@@ -1513,11 +1520,11 @@ namespace PQDif
                 GroupID = (Prop as PropertyDescExFloatArray2).i2+1;
                 if (SimonPQ)
                 {
-                    phase = (Phase)((Prop as PropertyDescExFloatArray2).i1 + 19);
+                    phase = (Phase)((Prop as PropertyDescExFloatArray2).i1 + (int)Phase.GENERAL_1);
                 }
                 else
                 {
-                    phase = (Phase)((Prop as PropertyDescExFloatArray2).i1 + 1);
+                    phase = (Phase)((Prop as PropertyDescExFloatArray2).i1 + (int)Phase.AN);
                 }
             }
             else if (group != null && group.StartsWith("Harmonics"))

@@ -215,8 +215,8 @@ namespace EltaNex.eplug
 
 			List<IntervalData> Data = new List<IntervalData>();
 
-			bool obstO = false;
-			bool obst = false;
+			bool anyWeekCalculated = false;
+			bool transactionOpen = false;
 			try
 			{
 				UniDataStore dataStore = ds.DataStore;
@@ -253,9 +253,9 @@ namespace EltaNex.eplug
 					// One transaction is opened at the first record in a universal archive and
 					// kept for all later records. The finally block commits it, including after a
 					// cancel return or an exception.
-					if(((SmpIdentify)rec.identifyDB).IsUniArch && !obst)
+					if(((SmpIdentify)rec.identifyDB).IsUniArch && !transactionOpen)
                     {
-						obst = true;
+						transactionOpen = true;
 						dataStore.BeginTransactionG(session as Session);
 					}
 					// Only universal archives supply configurations. CalculatePQWeek takes nominal
@@ -267,11 +267,11 @@ namespace EltaNex.eplug
 					// because the first successful call is what fills the limits array
 					// PreparePlugins reads.
 					if (class1)
-						obstO = CalculatePQWeek(rec, Data, startTimeL, endTimeL, range, interval, ds, session, confsUNI, 1) || obstO;
+						anyWeekCalculated = CalculatePQWeek(rec, Data, startTimeL, endTimeL, range, interval, ds, session, confsUNI, 1) || anyWeekCalculated;
 					if (class2)
-						obstO = CalculatePQWeek(rec, Data, startTimeL, endTimeL, range, interval, ds, session, confsUNI, 2) || obstO;
+						anyWeekCalculated = CalculatePQWeek(rec, Data, startTimeL, endTimeL, range, interval, ds, session, confsUNI, 2) || anyWeekCalculated;
 					if (class3)
-						obstO = CalculatePQWeek(rec, Data, startTimeL, endTimeL, range, interval, ds, session, confsUNI, 3) || obstO;
+						anyWeekCalculated = CalculatePQWeek(rec, Data, startTimeL, endTimeL, range, interval, ds, session, confsUNI, 3) || anyWeekCalculated;
 				}
 				// CalculatePQWeek appends intervals in the order records are met, so Data is
 				// sorted by time here. GetAllData and the detail loop both expect ascending times.
@@ -336,12 +336,12 @@ namespace EltaNex.eplug
 								// With HideOK set, a record is still detailed when any selected
 								// class has no result or does not reach 100 % compliance. Results
 								// for classes that are not selected are ignored by this test.
-								bool do1 = !hideOK ||
+								bool showDetail = !hideOK ||
 									(class1 && (recData.PQWeek == null || !recData.PQWeek.OK100))
 									||(class2 &&(recData.PQWeekC2 == null || !recData.PQWeekC2.OK100))
 									||(class3 &&(recData.PQWeekC3 == null || !recData.PQWeekC3.OK100));
 
-								if (do1)
+								if (showDetail)
 								{
 									if (!isCaption)
 									{
@@ -368,7 +368,7 @@ namespace EltaNex.eplug
 										panel.Controls.Add(Report_UT.CreateLabels(recData.rec.MeasurementPath, intStr, ref yy, label));
 									}
 
-									string cht = null;
+									string sourceText = null;
 									for (int cls = 1; cls <= 3; cls++)
 									{
                                         TWeekStatus PQWeek;
@@ -386,17 +386,17 @@ namespace EltaNex.eplug
 										}
                                         if (PQWeek != null)
 										{
-											if (cht == null)
+											if (sourceText == null)
 											{
-												cht = Resources.Translation.Source + ": " + SmpArchiveBase.archiveNames[mainPQ ? 4 : 0];
+												sourceText = Resources.Translation.Source + ": " + SmpArchiveBase.archiveNames[mainPQ ? 4 : 0];
 												// The aggregation interval is shown only for a
 												// Period strictly between 0 and uint.MaxValue - 1;
 												// other values print the source archive alone.
 												if (PQWeek.Period > 0 && PQWeek.Period < uint.MaxValue - 1)
 												{
-													cht += ", " + Resources.Translation.AggregationInterval + ": " + ReportInterval.GetInflectedString((int)PQWeek.Period);
+													sourceText += ", " + Resources.Translation.AggregationInterval + ": " + ReportInterval.GetInflectedString((int)PQWeek.Period);
 												}
-												panel.Controls.Add(Report_UT.CreateLabel(cht, 0, yy, 650, TextAlignment.MiddleLeft, Report_UT.fontN, ref yy));
+												panel.Controls.Add(Report_UT.CreateLabel(sourceText, 0, yy, 650, TextAlignment.MiddleLeft, Report_UT.fontN, ref yy));
 											}
 											AddPQWeekTable(PQWeek, panel, ref yy, cls, en4);
 
@@ -466,7 +466,7 @@ namespace EltaNex.eplug
 			}
 			finally
 			{
-				if (obst)
+				if (transactionOpen)
 				{
 					ds.DataStore.CommitTransactionG(session as Session);
 				}
@@ -493,10 +493,10 @@ namespace EltaNex.eplug
 				{
 					foreach (PluginInfo info in plugins)
 					{
-						string nn = info.Name;
+						string pluginName = info.Name;
 						foreach (string name in names)
 						{
-							if (nn == name)
+							if (pluginName == name)
 							{
 								plugs.Add(info.Create() as IValueListFunction);
 								plugsInf.Add(info);
@@ -698,8 +698,7 @@ namespace EltaNex.eplug
 
 		void AddHarmTable(float[][] cRate, SmpPqSettings setting, XRPanel panel, ref float y)
 		{
-			XRLabel title1 = Report_UT.CreateLabel(Resources.Translation.IndividualHarmonicLimits, 0, y, 650, TextAlignment.MiddleCenter, Report_UT.font, ref y);
-			panel.Controls.Add(title1);
+			panel.Controls.Add(Report_UT.CreateLabel(Resources.Translation.IndividualHarmonicLimits, 0, y, 650, TextAlignment.MiddleCenter, Report_UT.font, ref y));
 
 			// Left column: odd harmonics, with triplen ones first; right column: even harmonics.
 			// Both inner tables have 25 rows.
@@ -949,7 +948,7 @@ namespace EltaNex.eplug
 			// Passing null for the name and value cells leaves them to be filled by the inner
 			// tables created below.
 			table.SetText(row, null, cnt.ToString(), cc, null, null);
-			((XRLabel)table.Table.Rows[row].Cells[2]).Multiline = true;
+			table.Table.Rows[row].Cells[2].Multiline = true;
 
 			XRTable st = Report_UT.AddInnerTable(table.Table, row, 0, 1, 2, 1);
 			//set name
@@ -993,13 +992,13 @@ namespace EltaNex.eplug
 				string.Format(Resources.Translation.OfSamplesInOne1, climit, Resources.Translation.Week) + "\r\n" + cc,
 				valToStr(val),
 				ok ? Resources.Translation.Yes : Resources.Translation.No);
-			((XRLabel)table.Table.Rows[row].Cells[2]).Multiline = true;
+			table.Table.Rows[row].Cells[2].Multiline = true;
 			table.Table.Rows[row].Cells[3].ForeColor = ok ? Color.Green : Color.Red;
 			table.Table.Rows[row].Cells[4].ForeColor = ok ? Color.Green : Color.Red;
 
 			XRTable st = Report_UT.AddInnerTable(table.Table, row, 0, 1, 2, 1, 34);
 			//set name
-			st.Rows[0].Cells[0].Text = Convert.ToString(ParName);
+			st.Rows[0].Cells[0].Text = ParName;
 			st.Rows[0].Cells[0].Font = Report_UT.font;
 			st.Rows[0].Cells[0].Weight = 223;
 			st.Rows[0].Cells[1].Weight = 149;
@@ -1472,10 +1471,9 @@ namespace EltaNex.eplug
 				List<DateTime> times = data.times;
 				okRecs = new List<SmpMeasNameDB>();
 				List<SummaryRow> rows = new List<SummaryRow>();
-				List<SummaryRow> dataOk = new List<SummaryRow>();
-				List<DateTime> timesOk = new List<DateTime>();
-				// This is the number of columns, not the number of records.
-				int recCntAll = data.data[0].data.Count;
+				List<SummaryRow> errRows = new List<SummaryRow>();
+				List<DateTime> errTimes = new List<DateTime>();
+				int colCnt = data.data[0].data.Count;
 				foreach (SummaryRow row in data.data)
 				{
 					if (row.IsAllOK())
@@ -1483,30 +1481,30 @@ namespace EltaNex.eplug
 					else
 					{
 						rows.Add(row);
-						dataOk.Add(new SummaryRow(row.record));
+						errRows.Add(new SummaryRow(row.record));
 					}
 				}
 				int ci = rows.Count;
 				int j;
 				TupleS<int, int, int> x;
-				for (int i = 0; i < recCntAll; i++)
+				for (int i = 0; i < colCnt; i++)
 				{
 					for (j = 0; j < ci; j++)
 					{
 						x = rows[j].data[i];
 						if ((x.Item1 != 0 && Class1 != false) || (x.Item2 != 0 && Class2 != false) || (x.Item3 != 0 && Class3 != false))
 						{
-							timesOk.Add(times[i]);
+							errTimes.Add(times[i]);
 							for (j = 0; j < ci; j++)
 							{
-								dataOk[j].data.Add(rows[j].data[i]);
+								errRows[j].data.Add(rows[j].data[i]);
 							}
 							break;
 						}
 					}
 				}
-				okCnt = times.Count - timesOk.Count;
-				return new SummaryData(timesOk, dataOk);
+				okCnt = times.Count - errTimes.Count;
+				return new SummaryData(errTimes, errRows);
 			}
 
 			/// <summary>
@@ -1605,7 +1603,7 @@ namespace EltaNex.eplug
 						
 						cel.TextAlignment = TextAlignment.MiddleCenter;
 						cel.BackColor = Color.White;
-						((XRLabel)cel).Angle = 90;
+						cel.Angle = 90;
 					}
 				}
 				else if (interval.Value == ReportIntervalEnum.AllData || interval.Value == ReportIntervalEnum.Custom)
@@ -1633,19 +1631,19 @@ namespace EltaNex.eplug
 
 				XRTableRowCollection innerRows;
 				TupleS<int, int, int> itm;
-				int loopv = 0;
+				int classCnt = 0;
 				if (Class1)
-					loopv++;
+					classCnt++;
 				if (Class2)
-					loopv++;
+					classCnt++;
 				if (Class3)
-					loopv++;
+					classCnt++;
 
 				bool innerLoop;
 				int k;
 				// With several classes, each cell gets an inner table with one row per class. With
 				// a single class, the state is written straight into the cell.
-				innerLoop = loopv > 1;
+				innerLoop = classCnt > 1;
 
 				for (int n = rowStart; n < rowEnd; n++)
 				{
@@ -1661,7 +1659,7 @@ namespace EltaNex.eplug
 						if (EN4)
 						{
 
-							innerRows = Report_UT.AddInnerTable(table.Table, cells[i++], loopv, 1, 1, 22, 1).Rows;
+							innerRows = Report_UT.AddInnerTable(table.Table, cells[i++], classCnt, 1, 1, 22, 1).Rows;
 							k = 0;
 							if(Class1)
 							{
@@ -1680,7 +1678,7 @@ namespace EltaNex.eplug
 						for (j = colStart; j < colEnd; j++)
 						{
 							itm = rec.data[j];
-							innerRows = Report_UT.AddInnerTable(table.Table, cells[i++], loopv, 1, 1, 22, 1).Rows;
+							innerRows = Report_UT.AddInnerTable(table.Table, cells[i++], classCnt, 1, 1, 22, 1).Rows;
 							k = 0;
 							if (Class1)
 							{

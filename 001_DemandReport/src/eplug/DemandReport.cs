@@ -240,18 +240,18 @@ namespace DemandReport.eplug
             records_props.Sort(AverageProp.CompareAVGArraysDateRec);
             bool first = true;
             XRLabel parBookMark = null;
-            DateTime tmp, prevTime = DateTime.MinValue;
+            DateTime periodTime, prevTime = DateTime.MinValue;
             SmpMeasNameDB record;
             foreach (var rr in records_props)
             {
                 // recID is the index of the record in records, set through CopyArray. It must stay
                 // in step with the order of the records list.
                 record = records[rr[0].recID];
-                tmp = rr[0].IntervalTime;
-                if (tmp != prevTime)
+                periodTime = rr[0].IntervalTime;
+                if (periodTime != prevTime)
                 {
                     first = true;
-                    prevTime = tmp;
+                    prevTime = periodTime;
                 }
                 // Only quantities with at least one closed window are charted. AddToReport reads
                 // X[0] and X[yg - 1] and so needs a non-empty list.
@@ -681,7 +681,7 @@ namespace DemandReport.eplug
                     float v;
                     foreach (float val in Y)
                     {
-                        v = (float)val;
+                        v = val;
                         if (v >= minOK && v <= maxOK)
                         {
                             eOK += v;
@@ -722,18 +722,18 @@ namespace DemandReport.eplug
                     // windows of 15 min give 3,600,000 ms.
                     t.SetText(1, Resources.Translation.Critical, CriticalCnt.ToString(),
                         ReportInterval.GetInflectedStringShort(60000L * CriticalCnt * avgInt), 
-                        KMBConvert.DoubleToString((double)(showCrit / mul), def), KMBConvert.DoubleToString(eCRI, def));
+                        KMBConvert.DoubleToString(showCrit / mul, def), KMBConvert.DoubleToString(eCRI, def));
                     t.SetText(2, Resources.Translation.Warning, WarningCnt.ToString(),
                         ReportInterval.GetInflectedStringShort(60000L * WarningCnt * avgInt), 
-                        KMBConvert.DoubleToString((double)(showWarn / mul), def), KMBConvert.DoubleToString(eWAR, def));
+                        KMBConvert.DoubleToString(showWarn / mul, def), KMBConvert.DoubleToString(eWAR, def));
                     // OK windows are what is left after critical and warning windows are removed
                     // from all windows.
                     t.SetText(3, "OK", (yg - CriticalCnt - WarningCnt).ToString(),
                         ReportInterval.GetInflectedStringShort(60000L * (yg - CriticalCnt - WarningCnt) * avgInt), 
-                        KMBConvert.DoubleToString((double)(showOK / mul), def), KMBConvert.DoubleToString(eOK, def));
+                        KMBConvert.DoubleToString(showOK / mul, def), KMBConvert.DoubleToString(eOK, def));
                     t.SetText(4, Resources.Translation.Total, yg.ToString(),
                         ReportInterval.GetInflectedStringShort(60000L * yg * avgInt), 
-                        KMBConvert.DoubleToString((double)(testWorst / mul), def), KMBConvert.DoubleToString(eTOT, def));
+                        KMBConvert.DoubleToString(testWorst / mul, def), KMBConvert.DoubleToString(eTOT, def));
                     t.SetRowBackColor(1, alarmL);
                     t.SetRowBackColor(2, alarmM);
                     t.SetRowBackColor(3, okH);
@@ -804,15 +804,15 @@ namespace DemandReport.eplug
                     }
                     if (arSeries)
                     {
-                        AreaSeriesView tmp = new AreaSeriesView();
-                        tmp.Border.Color = System.Drawing.Color.Black;
-                        tmp.Border.Visible = false;
-                        tmp.MarkerOptions.Visible = false;
-                        tmp.Shadow.Visible = false;
-                        tmp.Color = Color.FromArgb(120, 0, 0, 0);
-                        tmp.FillStyle.FillMode = DevExpress.XtraCharts.FillMode.Solid;
-                        tmp.Transparency = 135;
-                        s.View = tmp;
+                        AreaSeriesView areaView = new AreaSeriesView();
+                        areaView.Border.Color = System.Drawing.Color.Black;
+                        areaView.Border.Visible = false;
+                        areaView.MarkerOptions.Visible = false;
+                        areaView.Shadow.Visible = false;
+                        areaView.Color = Color.FromArgb(120, 0, 0, 0);
+                        areaView.FillStyle.FillMode = DevExpress.XtraCharts.FillMode.Solid;
+                        areaView.Transparency = 135;
+                        s.View = areaView;
                     }
                     else
                     {

@@ -155,11 +155,11 @@ namespace PQDIFNet
     /// </summary>
     public struct CPQDIFTimeStamp : IDisposable
     {
-        int ws;
-        double wt;
+        int day;
+        double seconds;
 
-        public int Day { get { CPQDIFTimeStamp _this = this; int day = _this.ws; return day; } set { ws = value; } }
-        public double Seconds { get { CPQDIFTimeStamp _this = this; double sec = _this.wt; return sec; } set { wt = value; } }
+        public int Day { get { return day; } set { day = value; } }
+        public double Seconds { get { return seconds; } set { seconds = value; } }
 
         /// <summary>
         /// Converts to an OLE Automation date: whole days plus the fraction of a 86,400-second day.
@@ -187,8 +187,7 @@ namespace PQDIFNet
         [return: MarshalAs(UnmanagedType.I1)]
         unsafe bool IsInitialized()
         {
-            CPQDIFNet _this = this;
-            return _this.m_percont != (CPQDIF_PC_FlatFile*)null;
+            return this.m_percont != (CPQDIF_PC_FlatFile*)null;
         }
 
         unsafe CPQDIF_Element* ValidateElement(int hElement)
@@ -296,16 +295,13 @@ namespace PQDIFNet
         [return: MarshalAs(UnmanagedType.I1)]
         public bool Close()
         {
-            CPQDIFNet _this = this;
-            bool result = _this.New();
-            return result;
+            return this.New();
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool CollectionInsertEntry(ulong hCollection, int indexToInsert, ulong pElement)
         {
-            bool result = false;
-            return result;
+            return false;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
@@ -333,10 +329,9 @@ namespace PQDIFNet
         [return: MarshalAs(UnmanagedType.I1)]
         public unsafe bool ElementGetVectorArray(ulong hElement, ref Array arValues)
         {
-            CPQDIFNet _this = this;
             CPQDIF_E_Vector* peVect = (CPQDIF_E_Vector*)hElement;
             bool result = false;
-            peVect = _this.ValidateVector((int)hElement);
+            peVect = this.ValidateVector((int)hElement);
             if (peVect != (CPQDIF_E_Vector*)null)
             {
                 arValues = Module1.GetVectorArray(peVect);
@@ -348,10 +343,9 @@ namespace PQDIFNet
         [return: MarshalAs(UnmanagedType.I1)]
         public unsafe bool ElementIsString(ulong hElement)
         {
-            CPQDIFNet _this = this;
             CPQDIF_E_Vector* peVect = (CPQDIF_E_Vector*)hElement;
             bool result = false;
-            peVect = _this.ValidateVector((int)hElement);
+            peVect = this.ValidateVector((int)hElement);
             if (peVect != (CPQDIF_E_Vector*)null)
             {
                 if (Module1.GetElementType((CPQDIF_Element*)peVect) == PQDIF_DATATYPE.PQDIF_DT_ASCII_STRING ||
@@ -366,10 +360,9 @@ namespace PQDIFNet
         [return: MarshalAs(UnmanagedType.I1)]
         public unsafe bool ElementGetString(ulong hElement, ref string sValue)
         {
-            CPQDIFNet _this = this;
             CPQDIF_E_Vector* peVect = (CPQDIF_E_Vector*)hElement;
             bool result = false;
-            peVect = _this.ValidateVector((int)hElement);
+            peVect = this.ValidateVector((int)hElement);
             if (peVect != (CPQDIF_E_Vector*)null)
             {
                 sbyte* value = Module1.GetVectorString(peVect);
@@ -382,10 +375,9 @@ namespace PQDIFNet
         [return: MarshalAs(UnmanagedType.I1)]
         public unsafe bool VectorSetArray(ulong hVector, Array arValues)
         {
-            CPQDIFNet _this = this;
             CPQDIF_E_Vector* peVect = (CPQDIF_E_Vector*)hVector;
             bool result = false;
-            peVect = _this.ValidateVector((int)hVector);
+            peVect = this.ValidateVector((int)hVector);
             if (peVect != (CPQDIF_E_Vector*)null)
             {
                 result = Module1.SetVectorArray(peVect, arValues);
@@ -396,11 +388,10 @@ namespace PQDIFNet
         [return: MarshalAs(UnmanagedType.I1)]
         public unsafe bool ObservationSetSeriesBaseQty(ulong hRecordObserv, int idxChannel, int idxSeries, ref double value)
         {
-            CPQDIFNet _this = this;
             CPQDIF_R_Observation* ptrObserv = (CPQDIF_R_Observation*)hRecordObserv;
             double newValue = value;
             bool result = false;
-            ptrObserv = _this.ValidateObservation((int)hRecordObserv);
+            ptrObserv = this.ValidateObservation((int)hRecordObserv);
             if (ptrObserv != (CPQDIF_R_Observation*)null)
             {
                 result = Module1.SetObservationSeriesBaseQty(ptrObserv, idxChannel, idxSeries, newValue);
@@ -412,9 +403,8 @@ namespace PQDIFNet
         [return: MarshalAs(UnmanagedType.I1)]
         public unsafe bool RecordReleaseDataSource(ulong hRecordDS)
         {
-            CPQDIFNet _this = this;
             bool result = false;
-            if (_this.ValidateDataSource((int)hRecordDS) != (CPQDIF_R_DataSource*)null)
+            if (this.ValidateDataSource((int)hRecordDS) != (CPQDIF_R_DataSource*)null)
             {
                 result = true;
             }
@@ -436,10 +426,9 @@ namespace PQDIFNet
         /// </summary>
         public unsafe int ObservationAddChannel(ulong hRecordObserv, int idxChannelDefn)
         {
-            CPQDIFNet _this = this;
             CPQDIF_R_Observation* ptrObserv = (CPQDIF_R_Observation*)hRecordObserv;
             int result = -1;
-            ptrObserv = _this.ValidateObservation((int)hRecordObserv);
+            ptrObserv = this.ValidateObservation((int)hRecordObserv);
             if (ptrObserv != (CPQDIF_R_Observation*)null)
             {
                 result = Module1.AddObservationChannel(ptrObserv, idxChannelDefn);
@@ -450,9 +439,8 @@ namespace PQDIFNet
         [return: MarshalAs(UnmanagedType.I1)]
         public unsafe bool RecordReleaseSettings(ulong hRecordSettings)
         {
-            CPQDIFNet _this = this;
             bool result = false;
-            if (_this.ValidateSettings((int)hRecordSettings) != (CPQDIF_R_Settings*)null)
+            if (this.ValidateSettings((int)hRecordSettings) != (CPQDIF_R_Settings*)null)
             {
                 result = true;
             }
@@ -465,10 +453,9 @@ namespace PQDIFNet
         /// </summary>
         public unsafe int SettingsGetChanCount(ulong hRecordSettings)
         {
-            CPQDIFNet _this = this;
             CPQDIF_R_Settings* ptrSettings = (CPQDIF_R_Settings*)hRecordSettings;
             int count = 0;
-            ptrSettings = _this.ValidateSettings((int)hRecordSettings);
+            ptrSettings = this.ValidateSettings((int)hRecordSettings);
             if (ptrSettings != (CPQDIF_R_Settings*)null)
             {
                 count = Module1.GetSettingsChannelCount(ptrSettings);
@@ -479,8 +466,7 @@ namespace PQDIFNet
         [return: MarshalAs(UnmanagedType.I1)]
         public bool put_TagName(int index, string newVal)
         {
-            bool result = true;
-            return result;
+            return true;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
@@ -528,9 +514,8 @@ namespace PQDIFNet
         public bool RecordGetInfo2(int index, ref Guid tagRecordType, ref string nameRecordType,
                ref int sizeHeader, ref int sizeRecord, ref int posThisRecord, ref int posNextRecord)
         {
-            bool result = RecordGetInfo(index, ref tagRecordType, ref nameRecordType,
+            return RecordGetInfo(index, ref tagRecordType, ref nameRecordType,
                                             ref sizeHeader, ref sizeRecord, ref posThisRecord, ref posNextRecord);
-            return result;
         }
 
         public int RecordCreateContainer2(string language, string title,
@@ -552,10 +537,9 @@ namespace PQDIFNet
         public bool DataSourceGetInfo2(ulong hRecordDS, ref Guid idDataSourceType, ref Guid idVendor, ref Guid idEquipment, ref string serialNumberDS,
                   ref string versionDS, ref string nameDS, ref string ownerDS, ref string locationDS, ref string timeZoneDS)
         {
-            bool result = DataSourceGetInfo(hRecordDS, ref idDataSourceType, ref idVendor, ref idEquipment,
+            return DataSourceGetInfo(hRecordDS, ref idDataSourceType, ref idVendor, ref idEquipment,
                 ref serialNumberDS, ref versionDS,
                 ref nameDS, ref ownerDS, ref locationDS, ref timeZoneDS);
-            return result;
         }
 
         public int RecordCreateObservation2(int indexInsert, string name, double timeCreate, double timeStart,
@@ -578,75 +562,65 @@ namespace PQDIFNet
         public bool ObservationGetInfo2(ulong hRecordObserv, ref double timeStart,
                             ref string name, ref int countChannels)
         {
-            bool result = ObservationGetInfo(hRecordObserv, ref timeStart, ref name, ref countChannels);
-            return result;
+            return ObservationGetInfo(hRecordObserv, ref timeStart, ref name, ref countChannels);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool ObservationGetInfo2(ulong hRecordObserv, ref CPQDIFTimeStamp timeStart,
                             ref string name, ref int countChannels)
         {
-            bool result = ObservationGetInfo(hRecordObserv, ref timeStart, ref name, ref countChannels);
-            return result;
+            return ObservationGetInfo(hRecordObserv, ref timeStart, ref name, ref countChannels);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool ObservationGetChannelInfo2(ulong hRecordObserv, int idxChannel, ref string name,
                                            ref int idPhase, ref Guid idQuantityType, ref int countSeries)
         {
-            bool result = ObservationGetChannelInfo(hRecordObserv, idxChannel, ref name,
+            return ObservationGetChannelInfo(hRecordObserv, idxChannel, ref name,
                                             ref idPhase, ref idQuantityType, ref countSeries);
-            return result;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool ElementGetTag2(ulong hElement, ref Guid tagElement,
                                     ref string nameTagElement)
         {
-            bool result = ElementGetTag(hElement, ref tagElement, ref nameTagElement);
-            return result;
+            return ElementGetTag(hElement, ref tagElement, ref nameTagElement);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool VectorGetString2(ulong hElement, ref string sValue)
         {
-            bool result = ElementGetString(hElement, ref sValue);
-            return result;
+            return ElementGetString(hElement, ref sValue);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool VectorSetString2(ulong hVector, string value)
         {
-            bool result = VectorSetString(hVector, value);
-            return result;
+            return VectorSetString(hVector, value);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool ObservationSetSeriesBaseQty2(ulong hRecordObserv, int idxChannel, int idxSeries, double value)
         {
-            bool result = ObservationSetSeriesBaseQty(hRecordObserv, idxChannel, idxSeries, ref value);
-            return result;
+            return ObservationSetSeriesBaseQty(hRecordObserv, idxChannel, idxSeries, ref value);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool ObservationGetSeriesBaseQty2(ulong hRecordObserv, int idxChannel, int idxSeries, ref double value)
         {
-            bool result = ObservationGetSeriesBaseQty(hRecordObserv, idxChannel, idxSeries, ref value);
-            return result;
+            return ObservationGetSeriesBaseQty(hRecordObserv, idxChannel, idxSeries, ref value);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool ObservationGetSeriesResolvedData(ulong hRecordObserv, int idxChannel, int idxSeries, ref Array arValues)
         {
-            bool result = ObservationGetSeriesData(hRecordObserv, idxChannel, idxSeries, ref arValues);
-            return result;
+            return ObservationGetSeriesData(hRecordObserv, idxChannel, idxSeries, ref arValues);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool ObservationGetSeriesResolvedTimeStamp(ulong hRecordObserv, int idxChannel, int idxSeries, ref Array arValues)
         {
-            bool result = ObservationGetSeriesData(hRecordObserv, idxChannel, idxSeries, ref arValues);
-            return result;
+            return ObservationGetSeriesData(hRecordObserv, idxChannel, idxSeries, ref arValues);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
@@ -654,84 +628,73 @@ namespace PQDIFNet
         {
             count = RecordGetCount();
 
-            bool result = true;
-            return result;
+            return true;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool RecordDestroy2(int index)
         {
-            bool result = RecordDestroy(index);
-            return result;
+            return RecordDestroy(index);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool RecordRequestDataSource2(int index, ref ulong hRecordDS)
         {
-            bool result = RecordRequestDataSource(index, ref hRecordDS);
-            return result;
+            return RecordRequestDataSource(index, ref hRecordDS);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool RecordReleaseDataSource2(ulong hRecordDS)
         {
-            bool result = RecordReleaseDataSource(hRecordDS);
-            return result;
+            return RecordReleaseDataSource(hRecordDS);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool RecordRequestSettings2(int idxRecord, ref ulong hRecordSettings)
         {
-            bool result = RecordRequestSettings(idxRecord, ref hRecordSettings);
-            return result;
+            return RecordRequestSettings(idxRecord, ref hRecordSettings);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool RecordReleaseSettings2(ulong hRecordSettings)
         {
-            bool result = RecordReleaseSettings(hRecordSettings);
-            return result;
+            return RecordReleaseSettings(hRecordSettings);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool RecordRequestObservation2(int index, ref ulong hRecordObserv)
         {
-            bool result = RecordRequestObservation(index, ref hRecordObserv);
-            return result;
+            return RecordRequestObservation(index, ref hRecordObserv);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool RecordReleaseObservation2(ulong hRecordObserv)
         {
-            bool result = RecordReleaseObservation(hRecordObserv);
-            return result;
+            return RecordReleaseObservation(hRecordObserv);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool SettingsGetInfo2(ulong hRecordSettings, ref double timeEffective, ref double timeInstalled, ref double timeRemoved,
                         ref bool useCal, ref bool useTrans)
         {
-            bool result = SettingsGetInfo(hRecordSettings, ref timeEffective, ref timeInstalled, ref timeRemoved,
+            return SettingsGetInfo(hRecordSettings, ref timeEffective, ref timeInstalled, ref timeRemoved,
                                             ref useCal, ref useTrans);
-            return result;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool SettingsSetChanTrans2(ulong hRecordSettings, int idxChannel, int xdTransformerTypeID,
                          double xdSystemSideRatio, double xdMonitorSideRatio, double[] xdFreqResponse)
         {
-            bool result = SettingsSetChanTrans(hRecordSettings, idxChannel, xdTransformerTypeID,
+            return SettingsSetChanTrans(hRecordSettings, idxChannel, xdTransformerTypeID,
                                     xdSystemSideRatio, xdMonitorSideRatio, xdFreqResponse);
-            return result;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool SettingsSetChanCal2(ulong hRecordSettings, int idxChannel, double calTimeSkew, double calOffset,
                                 double calRatio, [MarshalAs(UnmanagedType.I1)] bool calMustUseARCal, double[] calApplied, double[] calRecorded)
         {
-            bool result = SettingsSetChanCal(hRecordSettings, idxChannel, calTimeSkew, calOffset,
+            return SettingsSetChanCal(hRecordSettings, idxChannel, calTimeSkew, calOffset,
                                     calRatio, calMustUseARCal, calApplied, calRecorded);
-            return result;
         }
 
         public int SettingsGetChanCount2(ulong hRecordSettings)
@@ -745,96 +708,84 @@ namespace PQDIFNet
             ref int idxChannelDefn, ref int triggerTypeID, ref double fullScale, ref double noiseFloor,
             ref double triggerLow, double* triggerHigh, ref double triggerRate, ref Array triggerShapeParam)
         {
-            bool result = SettingsGetChannel(hRecordSettings, idxChannel,
+            return SettingsGetChannel(hRecordSettings, idxChannel,
                                              ref idxChannelDefn, ref triggerTypeID, ref fullScale, ref noiseFloor,
                                              ref triggerLow, triggerHigh, ref triggerRate, ref triggerShapeParam);
-            return result;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool SettingsGetChanTrans2(ulong hRecordSettings, int idxChannel, ref int xdTransformerTypeID,
                          ref double xdSystemSideRatio, ref double xdMonitorSideRatio, ref Array xdFreqResponse)
         {
-            bool result = SettingsGetChanTrans(hRecordSettings, idxChannel, ref xdTransformerTypeID,
+            return SettingsGetChanTrans(hRecordSettings, idxChannel, ref xdTransformerTypeID,
                                     ref xdSystemSideRatio, ref xdMonitorSideRatio, ref xdFreqResponse);
-            return result;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool SettingsGetChanCal2(ulong hRecordSettings, int idxChannel,
             ref double calTimeSkew, ref double calOffset, ref double calRatio, ref bool calMustUseARCal, ref Array calApplied, ref Array calRecorded)
         {
-            bool result = SettingsGetChanCal(hRecordSettings, idxChannel,
+            return SettingsGetChanCal(hRecordSettings, idxChannel,
                                     ref calTimeSkew, ref calOffset, ref calRatio, ref calMustUseARCal, ref calApplied, ref calRecorded);
-            return result;
         }
 
         public int ObservationAddChannel2(ulong hRecordObserv, int idxChannelDefn)
         {
-            int result = ObservationAddChannel(hRecordObserv, idxChannelDefn);
-            return result;
+            return ObservationAddChannel(hRecordObserv, idxChannelDefn);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool ObservationGetSeriesInfo2(ulong hRecordObserv, int idxChannel, int idxSeries,
                                            ref int idQuantityUnits, ref Guid idValueType)
         {
-            bool result = ObservationGetSeriesInfo(hRecordObserv, idxChannel, idxSeries,
+            return ObservationGetSeriesInfo(hRecordObserv, idxChannel, idxSeries,
                                             ref idQuantityUnits, ref idValueType);
-            return result;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool ObservationGetTriggerInfo2(ulong hRecordObserv, ref int idTriggerMethod,
                                             ref Array arTriggerChannels, ref double timeTriggered)
         {
-            bool result = ObservationGetTriggerInfo(hRecordObserv, ref idTriggerMethod,
+            return ObservationGetTriggerInfo(hRecordObserv, ref idTriggerMethod,
                                                     ref arTriggerChannels, ref timeTriggered);
-            return result;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool ObservationGetTriggerInfo2(ulong hRecordObserv, ref int idTriggerMethod,
                                             ref Array arTriggerChannels, ref CPQDIFTimeStamp timeTriggered)
         {
-            bool result = ObservationGetTriggerInfo(hRecordObserv, ref idTriggerMethod,
+            return ObservationGetTriggerInfo(hRecordObserv, ref idTriggerMethod,
                                                     ref arTriggerChannels, ref timeTriggered);
-            return result;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool ScalarGetData2(ulong hElement, ref object value)
         {
-            bool result = ElementGetScalarData(hElement, ref value);
-            return result;
+            return ElementGetScalarData(hElement, ref value);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool VectorGetData2(ulong hElement, int index, ref object value)
         {
-            bool result = ElementGetVectorData(hElement, index, ref value);
-            return result;
+            return ElementGetVectorData(hElement, index, ref value);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool VectorGetCount2(ulong hElement, ref int count)
         {
-            bool result = ElementGetVectorCount(hElement, ref count);
-            return result;
+            return ElementGetVectorCount(hElement, ref count);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool VectorGetArray2(ulong hElement, ref Array arValues)
         {
-            bool result = ElementGetVectorArray(hElement, ref arValues);
-            return result;
+            return ElementGetVectorArray(hElement, ref arValues);
         }
 
         [return: MarshalAs(UnmanagedType.I1)]
         public bool VectorIsString2(ulong hElement)
         {
-            bool result = ElementIsString(hElement);
-            return result;
+            return ElementIsString(hElement);
         }
 
         /// <summary>
