@@ -13,7 +13,7 @@ namespace Plugins.Tests
 	/// 003 through the example host on tests/data/oscillogram.txt (32 samples a period, 200 ms blocks):
 	/// Feeder 1 holds 2 s of 230 V at 50 Hz with 11.5 V of the 3rd and 6.9 V of the 5th harmonic; Feeder 2
 	/// three blocks of 100 V, a gap, then five blocks of the same signal; Feeder 3 no oscillograms; Feeder 4
-	/// 4 samples a period, 100 V ending with half a block, a gap, then 10 V.
+	/// 4 samples a period, 100 V ending with half a block, a gap, then 10 V; Feeder 5 a current only.
 	/// </summary>
 	public class OscillogramCalculationTests
 	{
@@ -65,6 +65,8 @@ namespace Plugins.Tests
 			Assert.Equal(Rms, Value(gap, "U_min_U1_C"), 0.01);
 			Assert.Equal(Rms, Value(gap, "U_avg_U1_C"), 0.01);
 			Assert.DoesNotContain(f.Records, r => r.measName == "Feeder 3_Calc");
+			// Without a chosen channel Feeder 5 gets its record, no rows, and stops no other record.
+			Assert.Empty(f.Rows(f.Records.Single(r => r.measName == "Feeder 5_Calc"), 100));
 		}
 
 		[Fact]

@@ -661,7 +661,9 @@ namespace OscillogramCalculation.eplug
                             // Intervals under 20 use half-period blocks with one block per output
                             // row. Otherwise blocks are one period long and blocksPerRow blocks make
                             // a row. Example: lenArr = 1280 and sper = 128 give 10 periods per
-                            // row, 200/10 = 20, and interval 200 then gives blocksPerRow = 10.
+                            // row, 200/10 = 20, and interval 200 then gives blocksPerRow = 10. A
+                            // row shorter than one period, or empty for want of a chosen channel,
+                            // counts as one period.
                             if (interval < 20)
                             {
                                 cntT = sper / 2;
@@ -670,7 +672,7 @@ namespace OscillogramCalculation.eplug
                             else
                             {
                                 cntT = sper;
-                                blocksPerRow = interval / (200 / (lenArr / sper));
+                                blocksPerRow = interval / (200 / Math.Max(1, lenArr / sper));
                             }
                             sperOld = sper;
                             // A new sample layout needs a new output type, so the open appender is
