@@ -117,6 +117,9 @@ namespace Plugins.Tests
 				new PluginHost.ConsoleOperationManager(), null, false).Single();
 			Assert.Equal(new[] { 231f, 229f }, g.data.x);
 			Assert.Equal(new[] { 12f, 20f }, g.data.y);
+			// Without a dock manager there is no progress bar, and pan and zoom come on all the same.
+			ZedGraph.ZedGraphControl zg = g.Controls.OfType<ZedGraph.ZedGraphControl>().Single();
+			Assert.True(zg.IsEnableHPan && zg.IsEnableHZoom && zg.IsEnableVPan && zg.IsEnableVZoom);
 		}
 	}
 }

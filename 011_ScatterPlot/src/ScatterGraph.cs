@@ -252,25 +252,25 @@ namespace ScatterPlot
 		}
 		public bool ShowProgress(int Progress)
 		{
-			// -1 ends loading: the bar is removed and pan/zoom, off since construction, is
-			// enabled. Other values are row indices within the bar's maximum. Every call rescales
-			// the axes and refreshes the colour range from the rows loaded so far.
+			// -1 ends loading: the bar, where there is one, is removed and pan/zoom, off since
+			// construction, is enabled. Other values are row indices within the bar's maximum.
+			// Every call rescales the axes and refreshes the colour range from the rows loaded so far.
 			return CallDelegate(delegate
 			{
 				if (IsDisposed)
 					return;
-				if (pb != null)
-					if (Progress == -1)
-					{
+				if (Progress == -1)
+				{
+					if (pb != null)
 						pb.Dispose();
-						pb = null;
-						graph.IsEnableVPan = true;
-						graph.IsEnableVZoom = true;
-						graph.IsEnableHPan = true;
-						graph.IsEnableHZoom = true;
-					}
-					else
-						pb.Position = Progress;
+					pb = null;
+					graph.IsEnableVPan = true;
+					graph.IsEnableVZoom = true;
+					graph.IsEnableHPan = true;
+					graph.IsEnableHZoom = true;
+				}
+				else if (pb != null)
+					pb.Position = Progress;
 				graph.AxisChange();
 				data.SetMinMax(this);
 				Refresh();
