@@ -190,7 +190,7 @@ namespace PQDIFNet
             return this.m_percont != (CPQDIF_PC_FlatFile*)null;
         }
 
-        unsafe CPQDIF_Element* ValidateElement(int hElement)
+        unsafe CPQDIF_Element* ValidateElement(ulong hElement)
         {
             return (CPQDIF_Element*)hElement;
         }
@@ -250,7 +250,7 @@ namespace PQDIFNet
                 bool canwriteincr = false;
                 if (this.IsInitialized())
                 {
-                    canwriteincr = Module1.CloseFlatFile(this.m_percont);
+                    canwriteincr = Module1.FlatFileCanWriteIncremental(this.m_percont);
                 }
                 return canwriteincr;
             }
@@ -331,7 +331,7 @@ namespace PQDIFNet
         {
             CPQDIF_E_Vector* peVect = (CPQDIF_E_Vector*)hElement;
             bool result = false;
-            peVect = this.ValidateVector((int)hElement);
+            peVect = this.ValidateVector(hElement);
             if (peVect != (CPQDIF_E_Vector*)null)
             {
                 arValues = Module1.GetVectorArray(peVect);
@@ -345,7 +345,7 @@ namespace PQDIFNet
         {
             CPQDIF_E_Vector* peVect = (CPQDIF_E_Vector*)hElement;
             bool result = false;
-            peVect = this.ValidateVector((int)hElement);
+            peVect = this.ValidateVector(hElement);
             if (peVect != (CPQDIF_E_Vector*)null)
             {
                 if (Module1.GetElementType((CPQDIF_Element*)peVect) == PQDIF_DATATYPE.PQDIF_DT_ASCII_STRING ||
@@ -362,7 +362,7 @@ namespace PQDIFNet
         {
             CPQDIF_E_Vector* peVect = (CPQDIF_E_Vector*)hElement;
             bool result = false;
-            peVect = this.ValidateVector((int)hElement);
+            peVect = this.ValidateVector(hElement);
             if (peVect != (CPQDIF_E_Vector*)null)
             {
                 sbyte* value = Module1.GetVectorString(peVect);
@@ -377,7 +377,7 @@ namespace PQDIFNet
         {
             CPQDIF_E_Vector* peVect = (CPQDIF_E_Vector*)hVector;
             bool result = false;
-            peVect = this.ValidateVector((int)hVector);
+            peVect = this.ValidateVector(hVector);
             if (peVect != (CPQDIF_E_Vector*)null)
             {
                 result = Module1.SetVectorArray(peVect, arValues);
@@ -391,7 +391,7 @@ namespace PQDIFNet
             CPQDIF_R_Observation* ptrObserv = (CPQDIF_R_Observation*)hRecordObserv;
             double newValue = value;
             bool result = false;
-            ptrObserv = this.ValidateObservation((int)hRecordObserv);
+            ptrObserv = this.ValidateObservation(hRecordObserv);
             if (ptrObserv != (CPQDIF_R_Observation*)null)
             {
                 result = Module1.SetObservationSeriesBaseQty(ptrObserv, idxChannel, idxSeries, newValue);
@@ -404,7 +404,7 @@ namespace PQDIFNet
         public unsafe bool RecordReleaseDataSource(ulong hRecordDS)
         {
             bool result = false;
-            if (this.ValidateDataSource((int)hRecordDS) != (CPQDIF_R_DataSource*)null)
+            if (this.ValidateDataSource(hRecordDS) != (CPQDIF_R_DataSource*)null)
             {
                 result = true;
             }
@@ -428,7 +428,7 @@ namespace PQDIFNet
         {
             CPQDIF_R_Observation* ptrObserv = (CPQDIF_R_Observation*)hRecordObserv;
             int result = -1;
-            ptrObserv = this.ValidateObservation((int)hRecordObserv);
+            ptrObserv = this.ValidateObservation(hRecordObserv);
             if (ptrObserv != (CPQDIF_R_Observation*)null)
             {
                 result = Module1.AddObservationChannel(ptrObserv, idxChannelDefn);
@@ -440,7 +440,7 @@ namespace PQDIFNet
         public unsafe bool RecordReleaseSettings(ulong hRecordSettings)
         {
             bool result = false;
-            if (this.ValidateSettings((int)hRecordSettings) != (CPQDIF_R_Settings*)null)
+            if (this.ValidateSettings(hRecordSettings) != (CPQDIF_R_Settings*)null)
             {
                 result = true;
             }
@@ -455,7 +455,7 @@ namespace PQDIFNet
         {
             CPQDIF_R_Settings* ptrSettings = (CPQDIF_R_Settings*)hRecordSettings;
             int count = 0;
-            ptrSettings = this.ValidateSettings((int)hRecordSettings);
+            ptrSettings = this.ValidateSettings(hRecordSettings);
             if (ptrSettings != (CPQDIF_R_Settings*)null)
             {
                 count = Module1.GetSettingsChannelCount(ptrSettings);
