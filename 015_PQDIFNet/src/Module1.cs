@@ -402,6 +402,11 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [return: MarshalAs(UnmanagedType.I1)]
+    public unsafe extern static bool FlatFileCanWriteIncremental(CPQDIF_PC_FlatFile* p0);
+
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public unsafe extern static int FlatFileGetBytesWritten(CPQDIF_PC_FlatFile* p0);
 
     [SuppressUnmanagedCodeSecurity]
@@ -877,10 +882,10 @@ internal partial class Module1
     {
         bool converted = true;
         // The code taken from the value's runtime type overrides whatever the caller passed in, so
-        // *typePhysical always ends up matching the managed type. An unsupported type gives -1 and
-        // lands in default.
+        // *typePhysical ends up matching the managed type. A type that GetPhysicalType does not
+        // list (-1) keeps the caller's code.
         int valuePhysicalType = GetPhysicalType(value.GetType());
-        if (*typePhysical != valuePhysicalType)
+        if (valuePhysicalType != -1 && *typePhysical != valuePhysicalType)
         {
             *typePhysical = valuePhysicalType;
         }
@@ -949,7 +954,7 @@ internal partial class Module1
                 case 60:
                     break;
 
-                // Unknown codes, including the -1 from GetPhysicalType, return false.
+                // Unknown codes return false.
                 default:
                     converted = false;
                     break;
